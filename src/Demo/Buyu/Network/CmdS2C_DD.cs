@@ -1,0 +1,139 @@
+using Demo.Buyu.Controller;
+using Demo.Buyu.Model;
+using Demo.Buyu.View;
+using System;
+using UnityEngine;
+
+namespace Demo.Buyu.Network
+{
+    /// <summary>
+    /// Codes are explicit and grouped: 200 to 282 in game, 500 to 502 user info, 600 to 608 world
+    /// boss. Most actions come as a REQUEST/RESPONSE pair with adjacent numbers plus a REPORT
+    /// broadcast.
+    /// </summary>
+    public enum Message_BuYu_Game
+	{
+		REPORT_GAME_ALL_USERS_ARRAY = 200,
+	    REPORT_ENTER_GAME_USER = 201,
+	    REPORT_CANNON_TYPE_ARRAY = 202,
+	    TIME_CHECK_REQUEST = 203,
+	    TIME_CHECK_RESPONSE = 204,
+	    REPORT_NEED_TIME_CHECK = 205,
+	    REPORT_CHANGE_SCENE = 206,
+	    REPORT_SEND_FISH = 207,
+	    CHANGE_CANNON_REQUEST = 208,
+	    CHANGE_CANNON_RESPONSE = 209,
+	    REPORT_USER_CANNON_TYPE = 210,
+	    CHANGE_CANNONBULLET_REQUEST = 211,
+	    CHANGE_CANNONBULLET_RESPONSE = 212,
+	    REPORT_USER_CANNONBULLET_TYPE = 213,
+	    FIRE_REQUST = 214,
+	    FIRE_FAIL_RESPONSE = 215,
+	    REPORT_SEND_BULLET = 216,
+	    REPORT_BULLET_COLLISION = 217,
+	    REPORT_FISH_COLLISION = 218,
+	    REPORT_CATCH_FISH_GROUP = 219,
+	    REPORT_ENERGY_CANNON = 220,
+	    LOCK_FISH_REQUEST = 221,
+	    LOCK_FISH_RESPONSE = 222,
+	    UNLOCK_FISH_REQUEST = 223,
+	    UNLOCK_FISH_RESPONSE = 224,
+	    REPORT_FISH_APPEAR = 225,
+	    REPORT_LOCK_SCREEN = 226,
+	    USE_LOCK_ITEM_REQUEST = 227,
+	    USE_LOCK_ITEM_RESPONSE = 228,
+	    REPORT_USE_LOCK_ITEM = 229,
+	    USE_FREEZE_ITEM_REQUEST = 230,
+	    USE_FREEZE_ITEM_RESPONSE = 231,
+	    REPORT_USE_FREEZE_ITEM = 232,
+	    USE_BOMB_ITEM_REQUEST = 233,
+	    USE_BOMB_ITEM_RESPONSE = 234,
+	    REPORT_USE_BOMB_ITEM = 235,
+	    USE_CALLFISH_ITEM_REQUEST = 236,
+	    USE_CALLFISH_ITEM_RESPONSE = 237,
+	    REPORT_USE_CALLFISH_ITEM = 238,
+	    REPORT_SKILL_CATCH_FISH_LIST = 239,
+	    CHANGE_CANNONBULLET_MAX_REQUEST = 240,
+	    CHANGE_CUR_RIGHT_CANNONBULLET_REQUEST = 241,
+	    CHANGE_CUR_MIN_CANNONBULLET_REQUEST = 242,
+	    REPORT_RACE_OVER = 243,
+	    USE_DANTOU_ITEM_REQUEST = 244,
+	    USE_DANTOU_ITME_RESPONSE = 245,
+	    REPORT_USE_DANTOU_ITEM = 246,
+	    USE_DANTOU_CATCH_FISH_REQUEST = 247,
+	    USE_DANTOU_CATCH_FISH_RESPONSE = 248,
+	    REPORT_BOSS_SHIRENYU_APPEAR = 249,
+	    REPORT_CHANGE_FISH = 250,
+	    REPORT_JINSHIRENYU_ADDGOLD = 251,
+	    REPORT_BOSS_SHIRENYU_DISAPPEAR = 252,
+	    REPORT_START_CALLSRY = 253,
+	    REPORT_END_CALLSRY = 254,
+	    USE_CALLSRY_ITEM_REQUEST = 255,
+		USE_CALLSRY_ITEM_RESPONSE = 256,
+		REPORT_USE_CALLSRY_ITEM = 257,
+		CLIENT_KILL_FISH_REQUEST = 258,
+		CLIENT_KILL_FISH_RESPONSE = 259,
+		REPORT_USER_CHOUJIANG = 260,
+		
+        REPORT_USER_SKIN_ARRAY = 261,
+        REPORT_GAME_ALL_USERS_SKIN_ARRAY= 262,
+        REPORT_ENTER_GAME_USER_SKIN= 263,
+        CHANGE_CANNON_SKIN_REQUEST= 264,
+        CHANGE_CANNON_SKIN_RESPONSE= 265,
+        REPORT_USER_CANNON_SKIN=266,
+        REPORT_XIAO_SHIRENYU_DISAPPEAR=267,
+
+        CMD_XUANSHANG_MULTI_START=268,
+        CMD_XUANSHANG_MULTI_END=269,
+        CMD_XUANSHANG_MULTI_UPDATE=270,
+
+        CLIENT_SEND_FISH_COLLISION =271,
+
+		USE_FENSHEN_ITEM_REQUEST=272,
+		USE_FENSHEN_ITEM_RESPONSE=273,
+		REPORT_USE_FENSHEN_ITEM=274,
+		CLIENT_KILL_BOSS_REQUEST=275,
+		CLIENT_KILL_BOSS_RESPONSE=276,
+		
+ 		/// <summary>
+ 		/// Spelling differs between 278 EXCHANGE_LONGjING_RESPONSE and 277, so lookups by name must
+ 		/// match the casing exactly.
+ 		/// </summary>
+ 		EXCHANGE_LONGJING_REQUEST = 277,
+
+ 		EXCHANGE_LONGjING_RESPONSE=278,
+
+ 		GET_BOSS_LEAVE_TIME_REQUEST=279,
+
+
+		GET_BOSS_LEAVE_TIME_RESPONSE=280,//子弹变BOSS倒计时
+
+		EXCHANGE_DANTOU_FROM_LONGJING_REQUEST = 281,
+ 		EXCHANGE_DANTOU_FROM_LONGJING_RESPONSE = 282,
+ 		/// <summary>
+ 		/// Same name as Message_DanTou.REPORT_USER_INFO but a different value, 500 versus 31.
+ 		/// </summary>
+ 		REPORT_USER_INFO = 500,
+        GET_USER_COMMON_INFO_REQUEST = 501,
+        REPORT_USER_COMMON_INFO = 502,
+        //世界BOSS消息
+        WorldBossComeNotifyReq = 600, //拍打按钮通知
+        WorldBossComeNotifyRep = 601, //回复
+        WorldBossComeReq = 602, // 进入游戏 115
+        WorldBossComeRep = 603, //回复进入成功
+        ReportWorldBossHP = 604, //Boss血量消除
+        ReportWorldBossLeave = 605, //BOss离开间隔
+        ReportFinalCount = 606, //打死资源统计 618
+        ReportHitHP = 607, //击中血量 103
+        CLIENT_SEND_WorldBoss_COLLISION = 608,
+    
+    }
+	/// <summary>
+	/// With no StructLayout attribute, the default sequential layout applies.
+	/// </summary>
+	public struct CMDSChangeCannon
+	{
+		public UInt32 userId;
+		public Int32 cannonId;
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace Demo.Buyu.View
+{
+	public class HeTunJin:FishBase
+	{
+		public HeTunJin()
+		{
+		}
+
+		protected override void _init()
+		{
+			// Hit size is 135 by 135.
+			fishWidth = 135;
+			fishHeight = 135;
+		}
+	}
+}

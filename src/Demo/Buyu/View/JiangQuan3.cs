@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace Demo.Buyu.View
+{
+	public class JiangQuan3:FishBase
+	{
+		public JiangQuan3()
+		{
+		}
+
+		protected override void _init()
+		{
+			// Hit size is 102 wide by 145 high.
+			fishWidth = 102;
+			fishHeight = 145;
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace Demo.Buyu.View
+{
+	public class WuLianZhen3:FishBase
+	{
+		public WuLianZhen3()
+		{
+		}
+
+		protected override void _init()
+		{
+			// Hit size is 300 wide by 90 high.
+			fishWidth = 300;
+			fishHeight = 90;
+		}
+	}
+}

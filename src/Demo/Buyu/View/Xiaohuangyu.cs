@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace Demo.Buyu.View
+{
+	public class Xiaohuangyu:FishBase
+	{
+		public Xiaohuangyu()
+		{
+		}
+
+		protected override void _init()
+		{
+			// Hit size is 60 wide by 30 high.
+			fishWidth = 60;
+			fishHeight = 30;
+		}
+	}
+}

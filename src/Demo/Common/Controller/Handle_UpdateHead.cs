@@ -1,0 +1,23 @@
+using Demo.Lib;
+
+using Demo.Common.Network;
+using Demo.Common.Network.Response;
+using Demo.Common.Model;
+using Demo.Common.Config;
+using Demo.Common.Event;
+
+namespace Demo.Common.Controller
+{
+    public class Handle_UpdateHead : ProcAbs
+    {
+        public Handle_UpdateHead ()
+        {
+        }
+        /// <summary>
+        /// Head update replies are received and ignored, so no player data changes here.
+        /// </summary>
+        public override void Handle(NetPackage np)
+        {
+        }
+    }
+}

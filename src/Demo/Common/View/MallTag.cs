@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Demo.Common.View{
+    public class MallTag : MonoBehaviour
+    {
+        public int mallType = 0;
+
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+using SOLMEREN.UserInfo;
+
+namespace SOLMEREN.ShoppingMall
+{
+}

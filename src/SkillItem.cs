@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Both Unity callbacks are empty, so this component adds no behaviour.
+/// </summary>
+public class SkillItem : MonoBehaviour
+{
+    void Start ()
+    {
+        
+    }
+
+    void Update ()
+    {
+        
+    }
+}
