@@ -1,0 +1,2 @@
+// Stands in for the Unity engine (UnityEngine.dll): see README.
+namespace UnityEngine { }
