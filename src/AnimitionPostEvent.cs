@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using SOLMEREN.GameBuyu;
-using SOLMEREN.Sound;
 using UnityEngine;
 /// <summary>
 /// 播放鱼技能动画事件回调

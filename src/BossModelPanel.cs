@@ -4,6 +4,7 @@ using SOLMEREN.ShoppingMall;
 using System.Collections.Generic;
 using SOLMEREN.Common;
 using SOLMEREN.GameBuyu;
+using SOLMEREN.Lib;
 
 /// <summary>
 /// 展板界面

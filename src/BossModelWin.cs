@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System;
 using GalveDor;
+using SOLMEREN.Lib;
 
 /// <summary>
 /// Boss reward chest picker: spawns four chests, lets the player open one, then reveals the rest

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using SOLMEREN;
 using SOLMEREN.Common;
-using SOLMEREN.Common.Info;
 using SOLMEREN.Common.View;
 using SOLMEREN.Lib;
 using SOLMEREN.Newbie;
@@ -93,7 +92,7 @@ public class ChouJiangPanel : BasePanel
             // For example, next tier needs 5000 and the jackpot holds 3200, so the prompt says
             // 1800.
             int needGold = Singleton<ChouJiangModel>.Instance.getCfgTypeNeedGold(Singleton<ChouJiangModel>.Instance.caiJinType + 1) - Singleton<ChouJiangModel>.Instance.caiJin;
-            MessageBox.Show(Singleton<CfgModel>.Instance.GetErrMsg(15000017, menuName, needGold + ""), MessageBox.ButtonType.Back_Confirm_Close, MessageBox.Skin.Normal, "", null, null, Singleton<CfgModel>.Instance.GetErrMsg(10000221), null, null, Singleton<CfgModel>.Instance.GetErrMsg(10000220), startChouJiang, null);
+            MessageBox.Show(Singleton<CfgModel>.Instance.GetErrMsg(15000017, new[] { menuName, needGold + "" }), MessageBox.ButtonType.Back_Confirm_Close, MessageBox.Skin.Normal, "", null, null, Singleton<CfgModel>.Instance.GetErrMsg(10000221), null, null, Singleton<CfgModel>.Instance.GetErrMsg(10000220), startChouJiang, null);
         }
         else
         {

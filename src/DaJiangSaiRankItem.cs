@@ -1,6 +1,7 @@
 using Msg;
 using UnityEngine;
 using GalveDor;
+using SOLMEREN.Lib;
 
 public class DaJiangSaiRankItem : MonoBehaviour {
 

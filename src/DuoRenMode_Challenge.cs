@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using SOLMEREN;
 using Msg;
+using SOLMEREN.Lib;
 
 /// <summary>
 /// Multiplayer challenge result: win or lose title, three score totals and reward items.

@@ -9,6 +9,7 @@ using Demo.LongGong.Network;
 using Demo.Lib;
 using Demo.Buyu.Logic;
 using Demo.Buyu.View;
+using Demo.LongGong.View;
 
 /// <summary>
 /// Entry panel for the bonus stage: shows the gold and diamond entry limits, the daily entry counts

@@ -3,6 +3,7 @@ using SOLMEREN.GameBuyu;
 using SOLMEREN.NewPaTa;
 using UnityEngine;
 using System.Collections.Generic;
+using SOLMEREN.Lib;
 
 /// <summary>
 /// Plays fish attack animations and attaches the animation events that follow them. FishList holds

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using SOLMEREN.GameBuyu;
-using SOLMEREN.GameHall;
 using ProtoBuf;
 using SOLMEREN.UserInfo;
 using SOLMEREN.Lib;
@@ -36,7 +35,7 @@ public class FishSkillController : Singleton<FishSkillController>
 			return;
 		}
 		List<int> list = new List<int>();
-		Cannon cu = Cannon.GetUserPao((uint)Model.User.Role.Id);
+		Cannon cu = Cannon.GetUserPao((uint)SOLMEREN.GameBuyu.Model.User.Role.Id);
 
 		// Sends the fish currently on screen for this skill; the server decides which of them are
 		// hit.

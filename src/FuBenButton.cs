@@ -1,6 +1,5 @@
 using SOLMEREN.Bag;
 using SOLMEREN.GameBuyu;
-using SOLMEREN.UIManage;
 using Msg;
 using UnityEngine;
 

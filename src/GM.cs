@@ -1,6 +1,7 @@
 using Demo.Lib;
 using Demo.Common.View;
 using UnityEngine;
+using SOLMEREN.Lib;
 
 public class GM :MonoBehaviour
 {

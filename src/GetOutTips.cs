@@ -1,4 +1,3 @@
-using Demo.Common.Logic;
 using Demo.Lib;
 using Demo.Buyu.Logic;
 using Demo.Buyu.Model;

@@ -368,7 +368,7 @@ public class GiantSharkRankPanel : BasePanel
 					MessageToast.Show("正在下载别的游戏，稍等一下吧~", MessageToast.speed.normal, "FFFFFF");
 					return;
 				}
-				global::Global.FindChild<Downloader>(LobbyController.Instance.panel.ShouLing.transform, "Loading").StartDownloader(ShouLingCallBack);
+				Global.FindChild<Downloader>(LobbyController.Instance.panel.ShouLing.transform, "Loading").StartDownloader(ShouLingCallBack);
 			}
 
 		}
@@ -386,7 +386,7 @@ public class GiantSharkRankPanel : BasePanel
 					MessageToast.Show("正在下载别的游戏，稍等一下吧~", MessageToast.speed.normal, "FFFFFF");
 					return;
 				}
-				global::Global.FindChild<Downloader>(LobbyController.Instance.panel.Julong.transform, "Loading").StartDownloader(ShenMiCallBack);
+				Global.FindChild<Downloader>(LobbyController.Instance.panel.Julong.transform, "Loading").StartDownloader(ShenMiCallBack);
 			}
 		}
 		else if (state == 2)

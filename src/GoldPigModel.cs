@@ -109,7 +109,7 @@ public class GoldPigModel : Singleton<GoldPigModel>
         if (isFree == 0)
         {
             Cfg_Item item = CfgModel.Instance.GetCfgItem(this.getItemId);
-            desc = CfgModel.Instance.GetErrMsg(15000042, item.ItemName, this.getItemNum + "");
+            desc = CfgModel.Instance.GetErrMsg(15000042, new[] { item.ItemName, this.getItemNum + "" });
 
         }
         return desc;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Demo.Lib;
 using SOLMEREN.Lib;
+using Define = Demo.Lib.Define;
 using DevelopEngine;
 using Demo.Common.Network;
 using LitJson;
@@ -33,15 +34,15 @@ public class HttpGetGameConfig : MonoBehaviour
             string phoneModel = SdkOthers.getPhoneModel();
             int cpsId = SdkOthers.getCpsID();
             string pf = SdkOthers.getPlatform();
-            short ver = CalcUtil.GetServerVersion();
-            short verS = CalcUtil.GetServerVersionLittle();
+            short ver = Demo.Lib.CalcUtil.GetServerVersion();
+            short verS = Demo.Lib.CalcUtil.GetServerVersionLittle();
             string url = "http://gateway.example/gateway.php?cpsId=" + cpsId + "&pf=" + pf + "&ver=" + ver + "&verS=" + verS + "&phone=" + phoneModel;
             if (getTimes > 3)
             {
                 url = "http://203.0.113.10/gateway.php?cpsId=" + cpsId + "&pf=" + pf + "&ver=" + ver + "&verS=" + verS+"&phone="+ phoneModel;
             }
             YLog.Error("-=-=-=-=-=-urlurl=-=-=-=-=-=-=-=  " + url);
-            StartCoroutine(NetUtil.HttpGet(url, httpCallback));
+            StartCoroutine(Demo.Lib.NetUtil.HttpGet(url, httpCallback));
         }
     }
     private void httpCallback(string text)
@@ -68,7 +69,7 @@ public class HttpGetGameConfig : MonoBehaviour
 					Define.isMemInfo=int.Parse( content["msg"]["isOpenRam"].ToString())==1;
                 } catch (Exception){
                 }                
-                Window_Guest.SetVersionText(StrUtil.GetVersionText());
+                Window_Guest.SetVersionText(Demo.Lib.StrUtil.GetVersionText());
                 Window_Guest.SetShiMingWidget();
 
             }

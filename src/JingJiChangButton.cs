@@ -1,5 +1,6 @@
 using Demo.Buyu.Network;
 using UnityEngine;
+using Demo.Common.Network;
 
 public class JingJiChangButton : MonoBehaviour
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SOLMEREN.CommonUI;
 using SOLMEREN.Lib;
-using SuperScrollView;
 using Spine;
 using Spine.Unity;
 using DG.Tweening;

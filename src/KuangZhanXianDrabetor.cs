@@ -32,7 +32,7 @@ public class KuangZhanXianDrabetor : FishBase
         foreach (var item in AttackedGameObjects)
         {
             item.SetActive(isTrue);
-            value = item.ParticleSystemLength() > value ? item.ParticleSystemLength() : value;
+            value = FxUtil.ParticleSystemLength(item) > value ? FxUtil.ParticleSystemLength(item) : value;
         }
         return value;
     }

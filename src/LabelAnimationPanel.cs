@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using SOLMEREN.NewPaTa;
 using UnityEngine;
+using SOLMEREN.Lib;
 
 /// <summary>
 /// Floating number shown over a cannon. Every instance destroys itself within 1.5 s.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using SOLMEREN.Lib;
-using SuperScrollView;
 using DG.Tweening;
 using SOLMEREN.GameBuyu;
 using SOLMEREN.NewPaTa;
@@ -54,7 +53,7 @@ public class LengKuFaShi : FishBase
         foreach (var item in AttackedGameObjects)
         {
             item.SetActive(isTrue);
-            value = item.ParticleSystemLength() > value ? item.ParticleSystemLength() : value;
+            value = FxUtil.ParticleSystemLength(item) > value ? FxUtil.ParticleSystemLength(item) : value;
         }
         return value;
     }

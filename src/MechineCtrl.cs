@@ -1,5 +1,4 @@
 using DG.Tweening;
-using EntityModel;
 using SOLMEREN.Lib;
 using SOLMEREN.Set;
 using SOLMEREN.Common.Model;

@@ -88,7 +88,7 @@ public class OfflineTips : MonoBehaviour {
 		{
 			GameObject tttt = ResManager.getOne().Load(ResKey.Common_Widget_Offline, string.Empty) as GameObject;
 			instance = GameObject.Instantiate(tttt) as GameObject;
-			instance.transform.parent = GOManager.getOne().Get("UI Root/Resolution").transform;
+			instance.transform.parent = Demo.Lib.GOManager.getOne().Get("UI Root/Resolution").transform;
 			instance.transform.localPosition = Vector3.zero;
 			instance.transform.localScale = Vector3.one;
 			instance.transform.localEulerAngles = Vector3.zero;

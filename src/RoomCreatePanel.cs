@@ -4,13 +4,10 @@ using System.Collections.Generic;
 using DG.Tweening;
 using SOLMEREN;
 using Msg;
-using Frame;
 using SOLMEREN.Common;
 using SOLMEREN.Lib;
 using SOLMEREN.Lobby;
 using SOLMEREN.UserInfo;
-using BRIMEVELTools;
-using SOLMEREN.Common.Enum;
 using SOLMEREN.Common.View;
 using GalveDor;
 
@@ -38,7 +35,7 @@ public class RoomCreatePanel : BasePanel
         transform.localPosition = Vector3.zero;
 
         // Records which panel to return to, based on the server type when the panel opens.
-        HallController.needShowPanel = Singleton<RoomCreateModel>.Instance.serverType == (int)GameType.SHL ? ShowPanel.Fruit777Panel : ShowPanel.JuLongPanel;
+        HallController.needShowPanel = Singleton<RoomCreateModel>.Instance.serverType == (int)GameType.ShouLing ? ShowPanel.Fruit777Panel : ShowPanel.JuLongPanel;
         clone.gameObject.SetActive(false);
         UIEventListener.Get(BtnClose).onClick = OnClose;
         UIEventListener.Get(btnStart).onClick = btnStartClick;
@@ -73,7 +70,7 @@ public class RoomCreatePanel : BasePanel
             Singleton<LobbyController>.Instance.jingDianpanel.SetBtuClick(null);
         }
         // The second argument is true only for SHL servers.
-        UIManager.GetInstance.CloseWin(this, Singleton<RoomCreateModel>.Instance.serverType == (int)GameType.SHL);
+        UIManager.GetInstance.CloseWin(this, Singleton<RoomCreateModel>.Instance.serverType == (int)GameType.ShouLing);
         if (ABManager.ResLoader != null)
         {
             // Unload(false) frees the bundle but keeps assets already loaded from it. The loader

@@ -218,6 +218,6 @@ public class SeaGoldActivityPanel : BasePanel
 
 	void OnDestroy ()
 	{
-		SceneManager.UIUnusedAssets ();
+		Demo.Lib.SceneManager.UIUnusedAssets ();
 	}
 }

@@ -2,6 +2,7 @@ using SOLMEREN;
 using SOLMEREN.GameBuyu;
 using SOLMEREN.NewPaTa;
 using SOLMEREN.Lib;
+using SkillPanel = SOLMEREN.NewPaTa.SkillPanel;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

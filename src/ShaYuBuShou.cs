@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using SOLMEREN.CommonUI;
 using SOLMEREN.Lib;
-using SuperScrollView;
 using Spine;
 using Spine.Unity;
 using DG.Tweening;
@@ -103,7 +101,7 @@ public class ShaYuBuShou : FishBase
         foreach (var item in AttackedGameObjects)
         {
             item.SetActive(isTrue);
-            value = item.ParticleSystemLength() > value ? item.ParticleSystemLength() : value;
+            value = FxUtil.ParticleSystemLength(item) > value ? FxUtil.ParticleSystemLength(item) : value;
         }
         return value;
     }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using SuperScrollView;
 using SOLMEREN.Lib;
 using SOLMEREN.Common;
 using SOLMEREN.GameBuyu;
@@ -33,7 +32,7 @@ public class ShaoBingYu : FishBase
         foreach (var item in AttackedGameObjects)
         {
             item.SetActive(isTrue);
-            value = item.ParticleSystemLength() > value ? item.ParticleSystemLength() : value;
+            value = FxUtil.ParticleSystemLength(item) > value ? FxUtil.ParticleSystemLength(item) : value;
         }
         return value;
     }

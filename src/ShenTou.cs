@@ -1,7 +1,5 @@
 using SOLMEREN.Common;
 using SOLMEREN.Lib;
-using SOLMEREN.UI.Common;
-using SuperScrollView;
 using System;
 using UnityEngine;
 using SOLMEREN.GameBuyu;
@@ -27,6 +25,6 @@ public class ShenTou : FishBase
         baojinbizi.SetActive(true);
         // The duration is read from the template rather than the copy, and both share the same
         // particle setup.
-        return baojinbi.ParticleSystemLength();
+        return FxUtil.ParticleSystemLength(baojinbi);
     }
 }

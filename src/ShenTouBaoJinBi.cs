@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using SOLMEREN.GameBuyu.Model;
-using SuperScrollView;
 using DG.Tweening;
 using SOLMEREN.Lib;
 
@@ -20,7 +19,7 @@ public class ShenTouBaoJinBi : MonoBehaviour
     /// </summary>
     IEnumerator Close()
     {
-        yield return new WaitForSeconds(gameObject.ParticleSystemLength());
+        yield return new WaitForSeconds(SOLMEREN.Lib.FxUtil.ParticleSystemLength(gameObject));
         Object.Destroy(this.gameObject);
     }
 }

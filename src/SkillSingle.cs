@@ -3,6 +3,7 @@ using System.Collections;
 using SOLMEREN.NewPaTa;
 using SOLMEREN.UserInfo;
 using SOLMEREN.Lib;
+using SOLMEREN.Activity;
 
 /// <summary>
 /// One skill button: a double click casts on yourself, dragging casts at a target, and Update

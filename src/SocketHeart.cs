@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Msg;
 using UnityEngine;
-using SOLMEREN.Logic;
 using SOLMEREN.Lib;
 using SOLMEREN.GameBuyu;
 using SOLMEREN.Common.View;

@@ -10,7 +10,7 @@ using SOLMEREN.GameBuyu.Model;
 using SOLMEREN.NewPaTa;
 using SOLMEREN.UserInfo;
 using UnityEngine;
-using SOLMEREN.NewPaTa.FunctionCenter;
+using SOLMEREN.Lib;
 /// <summary>
 /// Singleton that turns server replies for story stages, boss trials and the multiplayer dungeon
 /// into model updates and panel changes; the Back_ methods run when their reply arrives.

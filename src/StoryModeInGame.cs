@@ -1,6 +1,6 @@
 using SOLMEREN;
 using SOLMEREN.GameBuyu;
-using SOLMEREN.GameBuyu.Net;
+using SOLMEREN.Lib;
 using SOLMEREN.NewPaTa;
 using DG.Tweening;
 using LitJson;
@@ -191,7 +191,7 @@ public class StoryModeInGame : BasePanel
         User.GetComponent<PlayerStatus>().ResetFx();
 
         skillPanel.SetActive(true);
-        skillPanel.GetComponent<SkillPanel>().Init();
+        skillPanel.GetComponent<SOLMEREN.NewPaTa.SkillPanel>().Init();
 
         // Buff fish left from an earlier run are cleared when a stage starts, so stale entries do
         // not carry over.

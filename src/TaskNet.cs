@@ -4,6 +4,7 @@ using SOLMEREN.Common.View;
 using SOLMEREN;
 using SOLMEREN.Bag;
 using SOLMEREN.UserInfo;
+using SOLMEREN.Common;
 
 /// 任务系统
 public class TaskNet : Singleton<TaskNet>

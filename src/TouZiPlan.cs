@@ -1,5 +1,5 @@
 using SOLMEREN.Common ;
-using SOLMEREN.Common.Controller ;
+using SOLMEREN.Lib;
 using SOLMEREN.Common.Model ;
 using SOLMEREN.Common.View ;
 using SOLMEREN.UserInfo ;

@@ -4,8 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using SOLMEREN.Lib;
 using SOLMEREN.Common;
-using SuperScrollView;
-using SOLMEREN.UI.Common;
 using Spine;
 using Spine.Unity;
 using DG.Tweening;
@@ -60,7 +58,7 @@ public class TuTeng : FishBase
     /// </summary>
     IEnumerator ChuXianHide(GameObject go)
     {
-        yield return new WaitForSeconds(go.ParticleSystemLength());
+        yield return new WaitForSeconds(FxUtil.ParticleSystemLength(go));
         go.gameObject.SetActive(false);
     }
 
@@ -74,7 +72,7 @@ public class TuTeng : FishBase
         foreach (var item in AttackedGameObjects)
         {
             item.SetActive(isTrue);
-            value = item.ParticleSystemLength() > value ? item.ParticleSystemLength() : value;
+            value = FxUtil.ParticleSystemLength(item) > value ? FxUtil.ParticleSystemLength(item) : value;
         }
         return value;
     }

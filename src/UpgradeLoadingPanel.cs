@@ -1,4 +1,3 @@
-using SOLMEREN.HomeSpace;
 using SOLMEREN.Lib;
 using UnityEngine;
 using static SOLMEREN.Lib.GlobalTaskQueue;

@@ -1,7 +1,6 @@
 using System.Linq;
 using UnityEngine;
 using Demo.Lib;
-using Demo.Common.LibWrap;
 
 
 public class Widget_JinDuTiao : MonoBehaviour

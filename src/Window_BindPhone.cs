@@ -42,7 +42,7 @@ public class Window_BindPhone : MonoBehaviour {
 		{
 			GameObject mObject = ResManager.getOne().Load(ResKey.Common_Window_BindingPhone, string.Empty) as GameObject;
 			instance = GameObject.Instantiate<GameObject>(mObject);
-			instance.transform.parent = GOManager.getOne().Get("UI Root/Resolution", string.Empty, true).transform;
+			instance.transform.parent = Demo.Lib.GOManager.getOne().Get("UI Root/Resolution", string.Empty, true).transform;
 			instance.transform.localPosition = new Vector3(0, 0, 0);
 			instance.transform.localEulerAngles = new Vector3(0, 0, 0);
 			instance.transform.localScale = new Vector3(1, 1, 1);
@@ -63,7 +63,7 @@ public class Window_BindPhone : MonoBehaviour {
 
 		// The phone number and code are appended to the URL without encoding.
 		string url = WebViewConfig.getUrl(12) + "&phone=" + phoneNO;
-		StartCoroutine(NetUtil.HttpGet(url, getCodeCallback));
+		StartCoroutine(Demo.Lib.NetUtil.HttpGet(url, getCodeCallback));
 	}
 
 	private void onSubmit(GameObject go)
@@ -82,7 +82,7 @@ public class Window_BindPhone : MonoBehaviour {
 		}
 
 		string url = WebViewConfig.getUrl(13) + "&phone=" + phoneNO + "&code=" + verifyCode;
-		StartCoroutine(NetUtil.HttpGet(url, submitCallback));
+		StartCoroutine(Demo.Lib.NetUtil.HttpGet(url, submitCallback));
 	}
 
 	private void onClose(GameObject go)

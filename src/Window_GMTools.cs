@@ -77,7 +77,7 @@ public class Window_GMTools : MonoBehaviour {
         {
             GameObject res = ResManager.getOne().Load(ResKey.Common_Window_GMTools, string.Empty) as GameObject;
             Window_GMTools.instance = UnityEngine.Object.Instantiate<GameObject>(res);
-            Window_GMTools.instance.transform.parent = GOManager.getOne().Get("UI Root/Resolution", string.Empty, true).transform;
+            Window_GMTools.instance.transform.parent = Demo.Lib.GOManager.getOne().Get("UI Root/Resolution", string.Empty, true).transform;
             Window_GMTools.instance.transform.localPosition = Vector3.zero;
             Window_GMTools.instance.transform.localEulerAngles = Vector3.zero;
             Window_GMTools.instance.transform.localScale = Vector3.one;

@@ -225,7 +225,7 @@ public class Window_SongPanel : BasePanel
         // 等级是否满足
         if (SelectedItem.TradeLimitVip > UserInfoModel.Instance.UserInfo.Vip)
         {
-            MessageToast.Show(CfgModel.Instance.GetErrMsg(11000005, SelectedItem.TradeLimitVip + "", "邮寄"), MessageToast.speed.normal);
+            MessageToast.Show(CfgModel.Instance.GetErrMsg(11000005, new[] { SelectedItem.TradeLimitVip + "", "邮寄" }), MessageToast.speed.normal);
             return;
         }
 
@@ -239,7 +239,7 @@ public class Window_SongPanel : BasePanel
         //手机是否已绑定
         if (string.IsNullOrEmpty(UserInfoModel.Instance.UserInfo.PhoneNum))
         {
-            BindingPhoneController.Instance.Show(BindingPhoneController.BindingPhoneType.BindingPhoneTypeTrading);
+            BindingPhoneController.Instance.Show(2);
             return;
         }
 

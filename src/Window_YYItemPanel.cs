@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Demo.Common.Controller;
 using Demo.Common.Model;
 using Demo.Common.Network;
-using Demo.Common.Enum;
 using Demo.Lib;
 using Demo.Common;
 

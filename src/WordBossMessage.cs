@@ -40,7 +40,7 @@ public class WordBossMessage : DevelopEngine.MonoSingleton<WordBossMessage>
 
         // Shown 3 s later and only if the current game allows it, which gives the background
         // crossfade time to finish.
-        GlobalTaskQueue.AddTask(() =>
+        SOLMEREN.Lib.GlobalTaskQueue.AddTask(() =>
         {
             if (Demo.Common.Model.Game.GetOne().isCanShowWorldBoss())
             {
@@ -53,7 +53,7 @@ public class WordBossMessage : DevelopEngine.MonoSingleton<WordBossMessage>
     public void BossShow(Demo.Buyu.Network.WorldBossCome data)
     {
         RenYuHuangHou.Create();
-        GameObject go = Global.FindChild(mRenYuMoXing.transform,"Renyuwanghou-Dun");
+        GameObject go = SOLMEREN.Lib.Global.FindChild(mRenYuMoXing.transform,"Renyuwanghou-Dun");
         // The shield starts hidden and is turned on only after the portal, and only while curHP >
         // 0.
         go.SetActive(false);
@@ -62,7 +62,7 @@ public class WordBossMessage : DevelopEngine.MonoSingleton<WordBossMessage>
         mRenYuMoXing.GetComponent<TweenScale>().ResetToBeginning();
         // Runs after the 3 s portal; mIsHasBoss is checked again because the boss may have left in
         // the meantime.
-        GlobalTaskQueue.AddTask(() =>
+        SOLMEREN.Lib.GlobalTaskQueue.AddTask(() =>
         {
             if (mRenYuMoXing && mIsHasBoss)
             {
@@ -84,11 +84,11 @@ public class WordBossMessage : DevelopEngine.MonoSingleton<WordBossMessage>
     {
         GameObject temp = ResManager.getOne().Load(ResKey.Buyu_ChuanSongMenPanel) as GameObject;
         GameObject ChuanSongMen = GameObject.Instantiate(temp);
-        ChuanSongMen.transform.parent = GOManager.getOne().Get("UI Root/Resolution", true).transform;
+        ChuanSongMen.transform.parent = SOLMEREN.Lib.GOManager.getOne().Get("UI Root/Resolution", "", true).transform;
         ChuanSongMen.transform.localPosition = new Vector3(0, 0, 600);
         ChuanSongMen.transform.localScale = Vector3.one;
         ChuanSongMen.transform.localEulerAngles = Vector3.zero;
-        GlobalTaskQueue.AddTask(() =>
+        SOLMEREN.Lib.GlobalTaskQueue.AddTask(() =>
         {
             if (ChuanSongMen)
             {
@@ -109,7 +109,7 @@ public class WordBossMessage : DevelopEngine.MonoSingleton<WordBossMessage>
         worldBackgroud.SetActive(true);
         // Starts almost transparent (alpha 01) so the fade-in from 0 to 1 does not flash fully
         // opaque first.
-        worldBackgroud.GetComponent<UITexture>().color = ColorUtil.GetColorByString("FFFFFF01");
+        worldBackgroud.GetComponent<UITexture>().color = SOLMEREN.Lib.ColorUtil.GetColorByString("FFFFFF01");
         Demo.Lib.TweenUtil.TweenAlpha(worldBackgroud, 0.0f, 1.0f, 3.0f, 0.0f, UITweener.Style.Once, UITweener.Method.EaseInOut);
     }
 
@@ -160,7 +160,7 @@ public class WordBossMessage : DevelopEngine.MonoSingleton<WordBossMessage>
              }
              GameObject worldBackgroud = back.transform.Find("background").gameObject;
              worldBackgroud.SetActive(true);
-             worldBackgroud.GetComponent<UITexture>().color = ColorUtil.GetColorByString("FFFFFF01");
+             worldBackgroud.GetComponent<UITexture>().color = SOLMEREN.Lib.ColorUtil.GetColorByString("FFFFFF01");
              Demo.Lib.TweenUtil.TweenAlpha(worldBackgroud, 0.0f, 1.0f, 3.0f, 0.0f, UITweener.Style.Once, UITweener.Method.EaseInOut);
         }
     }
@@ -217,11 +217,11 @@ public class WordBossMessage : DevelopEngine.MonoSingleton<WordBossMessage>
         if (mRenYuMoXing)
         {
             IsHunDun = false;
-            Global.FindChild(mRenYuMoXing.transform, "Renyuwanghou-Dun").SetActive(false);
-            Global.FindChild(mRenYuMoXing.transform, "Puosui").SetActive(true);
-            GlobalTaskQueue.AddTask(() =>
+            SOLMEREN.Lib.Global.FindChild(mRenYuMoXing.transform, "Renyuwanghou-Dun").SetActive(false);
+            SOLMEREN.Lib.Global.FindChild(mRenYuMoXing.transform, "Puosui").SetActive(true);
+            SOLMEREN.Lib.GlobalTaskQueue.AddTask(() =>
             {
-                Global.FindChild(mRenYuMoXing.transform, "Puosui").SetActive(false);
+                SOLMEREN.Lib.Global.FindChild(mRenYuMoXing.transform, "Puosui").SetActive(false);
             }, 3f);
         }
         

@@ -30,7 +30,7 @@ public class WxLoginMessageBox : MonoBehaviour {
     /// </summary>
     public static void Show(string content, UIEventListener.VoidDelegate CloseCallBack)
     {
-        GameObject obj = (GameObject)GameObject.Instantiate(Resources.Load(SOLMEREN.UIManager.GetInstance.GetPanelPath(SOLMEREN.UIPanelTypeEnum.WxLoginMessageBox)));
+        GameObject obj = (GameObject)GameObject.Instantiate(Resources.Load(SOLMEREN.UIManager.GetInstance.GetPanelPath(UIPanelTypeEnum.WxLoginMessageBox)));
 
         obj.transform.parent = SOLMEREN.UIManager.GetInstance.CanvasTransform;
         obj.transform.localPosition = Vector3.zero;

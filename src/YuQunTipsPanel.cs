@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using Demo.Common.LibWrap;
 using Demo.Lib;
 using Demo.Common.Model;
 using Demo.Common.Network;

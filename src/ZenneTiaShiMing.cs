@@ -1,7 +1,6 @@
 using UnityEngine;
 using SOLMEREN.UserInfo;
 using SOLMEREN.Lib;
-using SOLMEREN.Common.Widget;
 
 public class ZenneTiaShiMing : MonoBehaviour {
     public GameObject ButtonShiMing;

@@ -5,7 +5,6 @@ using Msg;
 using SOLMEREN;
 using SOLMEREN.Common;
 using SOLMEREN.ShoppingMall;
-using SOLMEREN.Hall;
 using SOLMEREN.UserInfo;
 using SOLMEREN.GameBuyu;
 using SOLMEREN.Common.View;

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Demo.ForestBall.Network;
 using Demo.ForestBall.Model;
-using Demo.ForestBall.Model.User;
+using static Demo.ForestBall.Model.User;
 
 namespace Demo
 {

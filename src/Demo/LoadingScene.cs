@@ -112,7 +112,7 @@ namespace Demo
         IEnumerator asyncLoad(string sceneName)
         {
             yield return new WaitForSeconds(0.1f);
-            async = SceneManager.LoadSceneAsync(sceneName);
+            async = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(sceneName);
             // Holds the scene at 90% loaded so that Update can decide when to activate it.
             async.allowSceneActivation = false;
 

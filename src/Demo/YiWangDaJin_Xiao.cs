@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using BaoFuLa = SOLMEREN.GameBuyu.BaoFuLa;
 namespace Demo
 {
 	namespace GameBuyu

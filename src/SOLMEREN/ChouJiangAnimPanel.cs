@@ -289,7 +289,7 @@ namespace SOLMEREN
                     .Load("Things_Icon", ViewUtil.GetItemImage(Cfg_Ticket.ItemId, false, false));
                 // ToWan(1) shortens large counts for the card face; the panel in ChouJiangPanel
                 // shows the raw number.
-                item.Find("zheng/txtNum").GetComponent<UILabel>().SetText(Cfg_Ticket.ItemNum.ToWan(1));
+                item.Find("zheng/txtNum").GetComponent<UILabel>().SetText(NumberUtil.ToWan(Cfg_Ticket.ItemNum, 1));
                 Cfg_Item cfgItem = Singleton<CfgModel>.Instance.GetCfgItem(Cfg_Ticket.ItemId);
                 item.Find("zheng/txtName").GetComponent<UILabel>().SetText(cfgItem.ItemName);
 
@@ -298,7 +298,7 @@ namespace SOLMEREN
                 {
                     selectBg.Find("icon").GetComponent<UISprite>()
                         .Load("Things_Icon", ViewUtil.GetItemImage(Cfg_Ticket.ItemId, false, false));
-                    selectBg.Find("txtNum").GetComponent<UILabel>().SetText(Cfg_Ticket.ItemNum.ToWan(1));
+                    selectBg.Find("txtNum").GetComponent<UILabel>().SetText(NumberUtil.ToWan(Cfg_Ticket.ItemNum, 1));
                     selectBg.Find("txtName").GetComponent<UILabel>().SetText(cfgItem.ItemName);
                 }
 

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
+using SOLMEREN.Lib;
 
 namespace SOLMEREN
 {

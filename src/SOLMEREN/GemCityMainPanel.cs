@@ -6,9 +6,8 @@ using DG.Tweening;
 using SOLMEREN.Lib;
 using SOLMEREN.Common;
 using SOLMEREN.UserInfo;
-using SOLMEREN.Sound;
+using SOLMEREN.LongJing;
 using SOLMEREN.GameBuyu;
-using SWPlatform;
 using SOLMEREN.ShoppingMall;
 
 namespace SOLMEREN
@@ -96,7 +95,7 @@ namespace SOLMEREN
             void Start()
             {
                 ManagerRoot.Instance.whereAmI = SOLMEREN.WhereAmI.Gaming;
-                HallController.needShowPanel = HallController.ShowPanel.SmallGame;
+                HallController.needShowPanel = ShowPanel.SmallGame;
 
                 UIEventListener.Get(BtnAuto).onClick = OnAuto;
                 UIEventListener.Get(BtnStart).onClick = OnStartGame;
@@ -558,14 +557,14 @@ namespace SOLMEREN
                 // under 5x is bonus, and 5x or more is superBonus. For example, at a bet of 100, a
                 // win of 80 is noBonus, 300 is bonus and 500 is superBonus.
                 Singleton<BaoShiMiChengController>.Instance.ShowResultPanel(
-                    Singleton<BaoShiMiChengModel>.Instance.userAwardGold < Singleton<BaoShiMiChengModel>.Instance.userButNum ? SOLMEREN.BaoShiMiCheng.ResultType.noBonus :
+                    Singleton<BaoShiMiChengModel>.Instance.userAwardGold < Singleton<BaoShiMiChengModel>.Instance.userButNum ? SOLMEREN.BaoShiMiCheng.ResultType.Piaoliang :
                     (Singleton<BaoShiMiChengModel>.Instance.userAwardGold >= Singleton<BaoShiMiChengModel>.Instance.userButNum &&
-                     Singleton<BaoShiMiChengModel>.Instance.userAwardGold < Singleton<BaoShiMiChengModel>.Instance.userButNum * 5) ? SOLMEREN.BaoShiMiCheng.ResultType.bonus : SOLMEREN.BaoShiMiCheng.ResultType.superBonus,
+                     Singleton<BaoShiMiChengModel>.Instance.userAwardGold < Singleton<BaoShiMiChengModel>.Instance.userButNum * 5) ? SOLMEREN.BaoShiMiCheng.ResultType.WaWoo : SOLMEREN.BaoShiMiCheng.ResultType.TaiBangLe,
                     (int)Singleton<BaoShiMiChengModel>.Instance.userAwardGold);
                 // Coins drop 2 seconds before the result panel's particles end, and the balance
                 // tween starts 1 second after that. If the particle length is under 2 seconds, the
                 // wait is negative and ends on the next frame.
-                yield return new WaitForSeconds(Singleton<BaoShiMiChengController>.Instance.resultPanel.gameObject.ParticleSystemLength() - 2f);
+                yield return new WaitForSeconds(FxUtil.ParticleSystemLength(Singleton<BaoShiMiChengController>.Instance.resultPanel.gameObject) - 2f);
 
                 DiaoLuoJinBi.Show(go);
 
@@ -620,7 +619,7 @@ namespace SOLMEREN
                 HUDText _mHUD = isTrue ? mHUD : mHUD.transform.parent.Find("GameObject").GetComponent<HUDText>();
                 _mHUD.gameObject.SetActive(true);
                 _mHUD.transform.position = Vector3.zero;
-                _mHUD.Add("+" + num, "FFFFFFFF".GetColorByString(), 0.5f);
+                _mHUD.Add("+" + num, ColorUtil.GetColorByString("FFFFFFFF"), 0.5f);
             }
             #endregion HUD动画
 
@@ -702,7 +701,7 @@ namespace SOLMEREN
                     // The effect is destroyed after its particles finish. It is skipped if the
                     // panel has been destroyed by then.
                     if (this) { Destroy(go); }
-                }, go.ParticleSystemLength(), string.Empty);
+                }, FxUtil.ParticleSystemLength(go), string.Empty);
             }
             #endregion
 

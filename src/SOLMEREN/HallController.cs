@@ -3,7 +3,6 @@ namespace SOLMEREN
     using SOLMEREN.Common.View;
     using SOLMEREN.GameBuyu;
     using SOLMEREN.Guild;
-    using SOLMEREN.Libs;
     using SOLMEREN.Lobby;
     using SOLMEREN.Login;
     using SOLMEREN.NewPaTa;

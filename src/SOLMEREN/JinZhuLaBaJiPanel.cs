@@ -184,12 +184,12 @@ namespace SOLMEREN
             CaiShenJiangLinPanel.SetActive(true);
 
             yield return new WaitForSeconds(0.3f);
-            TweenText tween = numLabel.gameObject.AddComponent<TweenText>();
-            tween.from = 0;
-            tween.to = num;
-            tween.duration = 0.5f;
-            tween.ResetToBeginning();
-            tween.PlayForward();
+            TweenText tweenText = numLabel.gameObject.AddComponent<TweenText>();
+            tweenText.from = 0;
+            tweenText.to = num;
+            tweenText.duration = 0.5f;
+            tweenText.ResetToBeginning();
+            tweenText.PlayForward();
 
             TweenScale ts = numLabel.gameObject.AddComponent<TweenScale>();
             ts.from = new Vector3(3.0f, 3.0f, 3.0f);

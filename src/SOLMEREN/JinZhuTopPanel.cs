@@ -1,7 +1,6 @@
 using SOLMEREN.Activity;
 using SOLMEREN.GameBuyu;
 using Msg;
-using USocket.Messages;
 using UnityEngine;
 using DG.Tweening;
 

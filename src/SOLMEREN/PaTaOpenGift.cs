@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using GalveDor;
-using GalveDor.Event;
 
 namespace SOLMEREN
 {
@@ -101,7 +100,7 @@ namespace SOLMEREN
             }
 
 
-            PaTaOpenGift panel = (PaTaOpenGift)UIManager.GetInstance.PushPanel(GalveDor.UIPanelTypeEnum.PaTaOpenGift, false, true);
+            PaTaOpenGift panel = (PaTaOpenGift)UIManager.GetInstance.PushPanel(UIPanelTypeEnum.PaTaOpenGift, false, true);
             
 
             isPlaySound = true;

@@ -266,6 +266,9 @@ namespace SOLMEREN
         /// </summary>
         DaoDanDuoBao = 11,
 
+        Fruit777Panel = 12,
+
+        JuLongPanel = 13,
     }
 
     /// <summary>

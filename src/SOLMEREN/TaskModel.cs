@@ -95,7 +95,7 @@ namespace SOLMEREN
 
 
         //设置参数
-        public void setData(DailyTaskGetListRep rep)
+        public void setData(Msg.DailyTaskGetListRep rep)
         {
             curActiveDayNum = rep.ActiveDayNum;
             curActiveWeekNum = rep.ActiveWeekNum;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using SOLMEREN.Common.Controller;
+using SOLMEREN.Lib;
 
 namespace SOLMEREN
 {

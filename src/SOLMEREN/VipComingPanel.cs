@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using SOLMEREN.Common.Model;
+using SOLMEREN.Lib;
 
 namespace SOLMEREN
 {

@@ -143,7 +143,7 @@ namespace SdkConnect
                 return;
             }
             isLogining = false;
-            DebugLog.Error("第三方登陆返回:" + json);
+            Demo.Lib.DebugLog.Error("第三方登陆返回:" + json);
             Window_Waiting.Close();
             JsonData jsonData = LitJson.JsonMapper.ToObject(json);
 
@@ -222,7 +222,7 @@ namespace SdkConnect
                 Demo.Main.ApplicationQuit(null);
                 return;
             }
-            DebugLog.Info("通知sdk退出");
+            Demo.Lib.DebugLog.Info("通知sdk退出");
             AndroidJavaClass androidJC = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject currentActivity = androidJC.GetStatic<AndroidJavaObject>("currentActivity");
             currentActivity.Call("logout");
@@ -235,7 +235,7 @@ namespace SdkConnect
         /// <param name="json"></param>
         private void doLogoutBack (string json)
         {
-            DebugLog.Info("sdk退出返回" + json);
+            Demo.Lib.DebugLog.Info("sdk退出返回" + json);
             JsonData jsonData = LitJson.JsonMapper.ToObject(json);
             // Any result other than "1" or "3" is ignored, and the game stays open.
             switch (jsonData["resultFunction"].ToString())

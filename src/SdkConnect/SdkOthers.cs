@@ -4,7 +4,6 @@
  */
 using System.Collections;
 using Demo.Common.View;
-using Demo.Connect;
 using UnityEngine;
 using UnityEngine.UI;
 using Demo.Lib;

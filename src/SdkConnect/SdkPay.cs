@@ -188,7 +188,7 @@ namespace SdkConnect
         private static void doPay (string json)
         {
             try {
-                DebugLog.Error("CallAndriodFunction->"+CallAndriodFunction + ",json->"+json);
+                Demo.Lib.DebugLog.Error("CallAndriodFunction->"+CallAndriodFunction + ",json->"+json);
                 AndroidJavaClass androidJC = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                 AndroidJavaObject currentActivity = androidJC.GetStatic<AndroidJavaObject>("currentActivity");
                 // Calls the Java method named by CallAndriodFunction, so SignPay must have set it
@@ -207,7 +207,7 @@ namespace SdkConnect
         /// <param name="json"></param>
         private void doPayBack (string json)
         {
-            DebugLog.Error(json);
+            Demo.Lib.DebugLog.Error(json);
             Window_Waiting.Close();
             JsonData jsonData = LitJson.JsonMapper.ToObject(json);
 

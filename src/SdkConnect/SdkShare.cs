@@ -4,7 +4,6 @@ using Demo.Common.View;
 using Demo.Common.Model;
 using Demo.Common.Network;
 
-using SOLMEREN.ApiLib;
 using SOLMEREN.Lib;
 using LitJson;
 
@@ -42,7 +41,7 @@ namespace SdkConnect
         /// </summary>
         public static void doShareToWXSTimeline(string title, string desc, string url)
         {
-            DebugLog.Info("请求分享SDK");
+            Demo.Lib.DebugLog.Info("请求分享SDK");
             try {
                 // Fails outside Android or when that Java class is missing; the catch then closes
                 // any waiting window.
@@ -60,7 +59,7 @@ namespace SdkConnect
         /// </summary>
         public static void doShareToWXSSession(string title, string desc, string url)
         {
-            DebugLog.Info("请求分享SDK");
+            Demo.Lib.DebugLog.Info("请求分享SDK");
             try {
                 AndroidJavaClass androidJC = new AndroidJavaClass("com.yxl.fish.wxapi.WXEntryActivity");
                 androidJC.CallStatic("sendMessageToWXSSession", title, desc, url);

@@ -8,10 +8,8 @@ using Demo.Common.Model;
 using Demo.Common.View;
 using Demo.Buyu.Logic;
 using Demo.Buyu.Model;
-using Demo.Buyu.Utility;
 using Demo.Buyu.Network;
 using Demo.Common.Network;
-using Demo.Common.Utility;
 
 namespace Demo.Buyu
 {

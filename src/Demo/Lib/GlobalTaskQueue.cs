@@ -149,7 +149,7 @@ namespace Demo.Lib
             // This overload keys only on the second command, so it has a different key space from
             // the other two.
             long taskKey = triggerSecCmd;
-            int nowGame = Game.GetOne().GetGameType();
+            int nowGame = (int)Game.GetOne().GetGameType();
 
             lock (TaskQueue)
             {

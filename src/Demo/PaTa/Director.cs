@@ -111,7 +111,7 @@ namespace Demo.PaTa
             BiBeiPanel.Instance.init();
             MenPanel.Instance.init();
             isBuYuing = true;
-            TaskPanel.Instance.startAnimate();
+            View.TaskPanel.Instance.startAnimate();
             // Levels 15 and up use the boss music.
             if (level > 14)
             {
@@ -126,7 +126,7 @@ namespace Demo.PaTa
         {
             if (isNormal)
             {
-                TaskPanel.Instance.endAnimate();
+                View.TaskPanel.Instance.endAnimate();
             }
             isBuYuing = false;
             Bullet.ClearAll();

@@ -1,27 +1,11 @@
 using UnityEngine;
 using System;
-using Lib;
 
-using Assets.Scripts.Manager;
-using UI;
-using GUIEffect;
-using Common.UI;
-using Common.View;
-using OpenFishGift;
-using Common.Enum;
 using SOLMEREN.UserInfo;
 using SOLMEREN.Common;
-using SOLMEREN.ActivityVip;
-using SOLMEREN.BuyGold;
 using SOLMEREN.MonthCard;
-using SOLMEREN.M_Popularity;
-using SOLMEREN.Activity.Lottery;
-using SOLMEREN.MyTree;
-using SOLMEREN.Activity.ChouDaJiang;
-using DepthModel;
 using GalveDor;
 using DG.Tweening;
-using SOLMEREN.Common.ReuseGift;
 
 namespace SOLMEREN.Activity
 {

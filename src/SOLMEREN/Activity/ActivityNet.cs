@@ -1,29 +1,14 @@
 using UnityEngine;
 using LitJson;
-using Lib;
-using Assets.Scripts.Manager;
 using Msg;
-using Common;
-using UI;
 using System;
 using SOLMEREN.ChangeCannon;
-using SOLMEREN.Common.ReuseGift;
 using SOLMEREN.MonthCard;
-using Common.UI;
 using SOLMEREN.Bag;
 using SOLMEREN.UserInfo;
-using Common.View;
-using SOLMEREN.Game;
-using DepthModel;
-using SOLMEREN.OpenFishGift;
-using HallPlatform;
 
 namespace SOLMEREN.Activity
 {
-    using SOLMEREN.Game.Model;
-    using SOLMEREN.MyExchange.Model;
-    using SOLMEREN.Room;
-    using Common.Models;
     using SOLMEREN.Lib;
     using SOLMEREN.Common;
     using SOLMEREN.Common.View;
@@ -54,13 +39,13 @@ namespace SOLMEREN.Activity
             SingletonMonoBehaviour<MessageCenter>.Instance.addObsever(PCK.ActivityForNewPataUserInfoRepId, CallBack_NewPataUserInfoRep);
             SingletonMonoBehaviour<MessageCenter>.Instance.addObsever(PCK.ActivityForNewPataUserProgressUpdId, NewPataUserProgressUp);
             //事件监听
-            SingletonMonoBehaviour<MessageCenter>.Instance.AddEventListener(Common.Enum.eGameLogicEventType.UserEnter, delegate(object o)
+            SingletonMonoBehaviour<MessageCenter>.Instance.AddEventListener(eGameLogicEventType.UserEnter, delegate(object o)
             {
                 // Each UserEnter event re-requests the full activity list, so re-entering
                 // refreshes configuration from scratch.
                 Send_Activity_Cfg_List();
             });
-            SingletonMonoBehaviour<MessageCenter>.Instance.AddEventListener(Common.Enum.eGameLogicEventType.ActivityCollect, delegate(object o)
+            SingletonMonoBehaviour<MessageCenter>.Instance.AddEventListener(eGameLogicEventType.ActivityCollect, delegate(object o)
             {
                 // Raised once every expected user-info reply has arrived (see the counter in
                 // CallBack_ProtoBuff_ActivityUserInfo); only then is the panel rebuilt.
@@ -271,7 +256,7 @@ namespace SOLMEREN.Activity
             //集齐数据抛出事件
             if (Singleton<ActivityBaseModel>.Instance.needWaitNum == Singleton<ActivityBaseModel>.Instance.currentCollectionNum)
             {
-                SingletonMonoBehaviour<MessageCenter>.Instance.PostEvent(Common.Enum.eGameLogicEventType.ActivityCollect, null);
+                SingletonMonoBehaviour<MessageCenter>.Instance.PostEvent(eGameLogicEventType.ActivityCollect, null);
             }
         }
 

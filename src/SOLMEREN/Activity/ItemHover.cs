@@ -13,7 +13,7 @@ namespace SOLMEREN.Activity
     {
         public Transform DescParent;
         public GameObject detailObj;
-        UILabel DescUILabel;
+        public UILabel DescUILabel;
         UISprite LabelBg;
         UIPanel descUIPanel;
         private bool showing = false;

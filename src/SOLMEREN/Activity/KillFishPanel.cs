@@ -83,7 +83,7 @@ namespace SOLMEREN.Activity
 
             LabelTime.SetText(model.GetTimeString());
             LabelDescribe.SetText(model.GetDescription());
-            LabelTips2.SetText(model.GetTargetNum().ToWan(1));
+            LabelTips2.SetText(NumberUtil.ToWan(model.GetTargetNum(), 1));
         }
 
 

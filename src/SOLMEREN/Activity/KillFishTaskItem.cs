@@ -68,7 +68,7 @@ namespace SOLMEREN.Activity
                 if (i < rewardListData.Count)
                 {
                     RewardItems[i].transform.Find("itemIcon").GetComponent<UISprite>().spriteName = Singleton<CfgModel>.Instance.GetCfgItem(rewardListData[i].itemId).PicID.ToString();
-                    RewardItems[i].transform.Find("itemNum").GetComponent<UILabel>().SetText(rewardListData[i].itemNum.ToWan(1));
+                    RewardItems[i].transform.Find("itemNum").GetComponent<UILabel>().SetText(Lib.NumberUtil.ToWan(rewardListData[i].itemNum, 1));
                     RewardItems[i].GetComponent<ItemHover>().SetDesc(Singleton<CfgModel>.Instance.GetCfgItem(rewardListData[i].itemId).Description);
                 }
                 else

@@ -330,7 +330,7 @@ namespace SOLMEREN.Activity
             RewardMovePanel.gameObject.SetActive(false);
             EnableBtns();
 
-            SOLMEREN.Common.View.OpenGift.Show(ItemNumList, Vector3.zero, OpenGift.TitleType.normol, string.Empty, 0, null, "领取", false, 0, false, false);
+            SOLMEREN.OpenGift.Show(ItemNumList, Vector3.zero, OpenGift.TitleType.normol, string.Empty, 0, null, "领取", false, 0, false, false);
         }
         /// <summary>
         /// The wheel spins and the reward pop-ups run as two coroutines in parallel; the skip

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Protocol.Role;
 using UnityEngine;
 using GalveDor;
 using SOLMEREN.Lib;

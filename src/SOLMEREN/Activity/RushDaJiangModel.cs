@@ -12,15 +12,9 @@ using SOLMEREN.Common;
 using SOLMEREN.Common.View;
 using SOLMEREN.ShoppingMall;
 using SOLMEREN.Bag;
-using SOLMEREN.SynWarfare;
-using SOLMEREN.Arean;
 using SOLMEREN.Lib;
-using SOLMEREN.Net;
-using SOLMEREN.Wechat;
 using SOLMEREN.UserInfo;
-using SOLMEREN.StageLevel;
 using SOLMEREN.MonthCard;
-using SOLMEREN.Pay;
 namespace SOLMEREN.Activity
 {
     /// <summary>

@@ -320,7 +320,7 @@ namespace SOLMEREN.Activity
                 {
                     GlobalTaskQueue.AddTask(() =>
                     {
-                        SOLMEREN.Common.View.OpenGift.Show(strReward, Vector3.zero, OpenGift.TitleType.normol, string.Empty, 0, null, "领取", false, 0, false, false);
+                        SOLMEREN.OpenGift.Show(strReward, Vector3.zero, OpenGift.TitleType.normol, string.Empty, 0, null, "领取", false, 0, false, false);
                         var panel2 = Singleton<ActivityController>.Instance.GetChildActivityPanel(id);
                         if (null != panel2)
                         {

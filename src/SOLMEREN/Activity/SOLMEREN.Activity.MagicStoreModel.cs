@@ -104,7 +104,7 @@ namespace SOLMEREN.Activity
                 // The popup is delayed 0.3 seconds.
                 SOLMEREN.Lib.GlobalTaskQueue.AddTask(() =>
                 {
-                    SOLMEREN.Common.View.OpenGift.Show(strReward, default(Vector3), Common.View.OpenGift.TitleType.normol, string.Empty, 0, null, "领 取", false, 0, true, false);
+                    SOLMEREN.OpenGift.Show(strReward, default(Vector3), SOLMEREN.OpenGift.TitleType.normol, string.Empty, 0, null, "领 取", false, 0, true, false);
                 }, 0.3f, string.Empty);
             }
             else

@@ -10,7 +10,6 @@ using SOLMEREN.Common;
 using SOLMEREN.Common.View;
 using SOLMEREN.ShoppingMall;
 using SOLMEREN.Lib;
-using SOLMEREN.Net;
 
 namespace SOLMEREN.Activity
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using SOLMEREN.Common;
+using SOLMEREN.Lib;
 
 namespace SOLMEREN.Activity
 {

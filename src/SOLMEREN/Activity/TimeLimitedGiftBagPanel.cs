@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using SOLMEREN.Common;
 using SOLMEREN.Lib;
+using GalveDor;
 
 namespace SOLMEREN.Activity
 {

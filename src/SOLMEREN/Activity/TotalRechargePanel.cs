@@ -3,6 +3,7 @@ using UnityEngine;
 using SOLMEREN.Common;
 using SOLMEREN.Lib;
 using System.Collections;
+using GalveDor;
 
 
 namespace SOLMEREN.Activity

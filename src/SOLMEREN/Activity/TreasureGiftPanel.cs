@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using SOLMEREN.Common;
 using SOLMEREN.Common.View;
-using SOLMEREN.GameBuyu.Boss;
 using SOLMEREN.Lib;
 using SOLMEREN.ShoppingMall;
 using UnityEngine;

@@ -99,7 +99,7 @@ namespace SOLMEREN.Activity
                     ActivityController.Instance.ActivitiesPanelInstance.OnClose(null);
                     // An id of 0 means no DouEBa activity is present, so a toast is shown instead
                     // of the panel.
-                    if (ActivityBaseModel.Instance.GetIdByType(ActivityType.DouEBa) != 0)
+                    if (ActivityBaseModel.Instance.GetIdByType((int)ActivitiesType.DouEBa) != 0)
                     {
                         DouEBaController.Instance.ShowDouEBaPanel();
                     }

@@ -2,7 +2,6 @@ using SOLMEREN.Common.View;
 using SOLMEREN.ShoppingMall;
 using SOLMEREN.Lib;
 using SOLMEREN.UserInfo;
-using AudioHelp;
 using UnityEngine;
 using GalveDor;
 using Transform = UnityEngine.Transform;

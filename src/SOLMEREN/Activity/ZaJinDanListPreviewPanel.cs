@@ -1,7 +1,6 @@
 using SOLMEREN.Common.View;
 using SOLMEREN.Lib;
 using SOLMEREN.UserInfo;
-using AudioHelp;
 using GalveDor;
 using Transform = UnityEngine.Transform;
 using SOLMEREN.Common;

@@ -6,6 +6,7 @@ using SOLMEREN.Bag;
 using SOLMEREN.MonthCard;
 using SOLMEREN.UserInfo;
 using SOLMEREN.Common.View;
+using SOLMEREN.Lib;
 
 namespace SOLMEREN.Activity
 {

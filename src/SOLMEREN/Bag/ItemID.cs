@@ -10,6 +10,7 @@ namespace SOLMEREN.Bag
         public const int baiyin = 305;
         public const int huangjin = 306;
         public const int baijin = 307;
+        public const int zuanshi = 2;
 
 
         public static bool isDaoDan(int itemId)

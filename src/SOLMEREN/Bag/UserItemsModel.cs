@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using SOLMEREN.Common;
-using SOLMEREN.Notification;
 using Msg;
 using SOLMEREN.UserInfo;
 

@@ -274,7 +274,7 @@ namespace SOLMEREN.Bag
                                 // A gift pack is tagged as new only when the player's VIP level
                                 // reaches the pack's use limit; UpdateHasNewBagItem uses the same
                                 // rule for the badge flag.
-                                if ((cfgItem.ItemType == (int)e_ShowType.t_Item_giftbag) && (Singleton<SOLMEREN.UserInfo.UserInfoModel>.Instance.UserInfo.Vip >= cfgItem.UseLimitVip))
+                                if ((cfgItem.ItemType == (int)e_ShowType.TItemGiftbag) && (Singleton<SOLMEREN.UserInfo.UserInfoModel>.Instance.UserInfo.Vip >= cfgItem.UseLimitVip))
                                 {
                                     cells[index].transform.Find("TipsNew").gameObject.SetActive(true);
                                 }
@@ -310,7 +310,7 @@ namespace SOLMEREN.Bag
                 itemList[index++] = cfg;
             }
 
-            itemList.OrderBy4<Cfg_Item, int>(t => t.SortId);
+            ArrayHelperUtil.OrderBy4<Cfg_Item, int>(itemList, t => t.SortId);
 
             Dictionary<int, Cfg_Item> itemDic = new Dictionary<int, Cfg_Item>();
 
@@ -374,7 +374,7 @@ namespace SOLMEREN.Bag
             }
 
             // Only these item types get a use button; OnButtonUse acts on some of them.
-            if (itemInfo.ItemType == (int)Msg.e_ShowType.t_Item_giftbag || itemInfo.ItemType == (int)e_ShowType.t_Item_TimeCard || itemInfo.ItemType == (int)e_ShowType.t_Item_Headbox || itemInfo.ItemType == (int)e_ShowType.t_Item_Veneer || itemInfo.ItemType == (int)e_ShowType.t_Item_Name)
+            if (itemInfo.ItemType == (int)Msg.e_ShowType.TItemGiftbag || itemInfo.ItemType == (int)e_ShowType.TItemTimeCard || itemInfo.ItemType == (int)e_ShowType.TItemHeadbox || itemInfo.ItemType == (int)e_ShowType.TItemVeneer || itemInfo.ItemType == (int)e_ShowType.TItemName)
             {
                 btnShow.Add(ButtonUse);
             }
@@ -415,7 +415,7 @@ namespace SOLMEREN.Bag
                 foreach (BagInfo bagInfo in Singleton<UserItemsModel>.Instance.itemMap.Values)
                 {
                     Cfg_Item cfgItem = Singleton<CfgModel>.Instance.GetCfgItem(bagInfo.ItemId);
-                    if ((bagInfo.ItemNum > 0) && (cfgItem.ItemType == (int)e_ShowType.t_Item_giftbag) && (Singleton<SOLMEREN.UserInfo.UserInfoModel>.Instance.UserInfo.Vip >= cfgItem.UseLimitVip))
+                    if ((bagInfo.ItemNum > 0) && (cfgItem.ItemType == (int)e_ShowType.TItemGiftbag) && (Singleton<SOLMEREN.UserInfo.UserInfoModel>.Instance.UserInfo.Vip >= cfgItem.UseLimitVip))
                     {
                         hasNewBagItem = true;
                         break;
@@ -577,7 +577,7 @@ namespace SOLMEREN.Bag
             Cfg_Item info = (Cfg_Item)GameObjectData.Get(SelectedCell).GetValue();
             switch (info.ItemType)
             {
-                case (int)e_ShowType.t_Item_giftbag:
+                case (int)e_ShowType.TItemGiftbag:
                     useConform.SetActive(true);
                     useConformIcon.GetComponent<Image>().Load("Things_Icon", info.PicID.ToString());
                     useConformIcon.transform.parent.GetComponent<Image>().Load("Common", ViewUtil.GetImageByFrameType(info.FrameLevel));
@@ -585,17 +585,17 @@ namespace SOLMEREN.Bag
                     setUseNum();
                     break;
 
-                case (int)Msg.e_ShowType.t_Item_Name:
+                case (int)Msg.e_ShowType.TItemName:
                     // Renaming closes the bag before opening the nickname screen.
                     OnClose(null);
                     Singleton<ChangeNickController>.Instance.Show();
                     break;
 
-                case (int)Msg.e_ShowType.t_Item_Headbox:
+                case (int)Msg.e_ShowType.TItemHeadbox:
                     OnClose(null);
                     break;
 
-                case (int)e_ShowType.t_Item_Veneer:
+                case (int)e_ShowType.TItemVeneer:
                     OnClose(null);
                     break;
             }
@@ -692,7 +692,7 @@ namespace SOLMEREN.Bag
             if (mallInfo.BuyVipLimit > Singleton<SOLMEREN.UserInfo.UserInfoModel>.Instance.UserInfo.Vip)
             {
                 MessageToast.Show(Singleton<CfgModel>
-                            .Instance.GetErrMsg(11000005, (mallInfo.BuyVipLimit + string.Empty), "购买"),
+                            .Instance.GetErrMsg(11000005, new[] { (mallInfo.BuyVipLimit + string.Empty), "购买" }),
                    MessageToast.speed.normal, "FFFFFF");
                 return;
             }
@@ -719,7 +719,7 @@ namespace SOLMEREN.Bag
             if (info.TradeLimitVip > Singleton<SOLMEREN.UserInfo.UserInfoModel>.Instance.UserInfo.Vip)
             {
                 MessageToast.Show(Singleton<CfgModel>
-                            .Instance.GetErrMsg(11000005, (info.TradeLimitVip + string.Empty), "赠送"),
+                            .Instance.GetErrMsg(11000005, new[] { (info.TradeLimitVip + string.Empty), "赠送" }),
                    MessageToast.speed.normal, "FFFFFF");
                 return;
             }

@@ -5,6 +5,7 @@ using SOLMEREN.UserInfo;
 using SOLMEREN.Common.View;
 using SOLMEREN.Common;
 using System.Collections.Generic;
+using SOLMEREN.Lib;
 
 
 namespace SOLMEREN.BaoShiMiCheng

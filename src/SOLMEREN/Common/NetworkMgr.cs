@@ -1,9 +1,9 @@
 using UnityEngine;
-using Protocol;
+using SOLMEREN.Common.Model;
 using System;
 using SOLMEREN.Lib;
 using SOLMEREN.Common.View;
-using SOLMEREN.Common.Functions;
+using SOLMEREN.LongJing;
 
 namespace SOLMEREN.Common
 {

@@ -2,7 +2,6 @@ using SOLMEREN.Common.Model;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using strGameCommon;
 
 namespace SOLMEREN.DaNaoLongGong
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using GalveDor;
 using SOLMEREN.Lib;
-using strGameCommon;
 
 namespace SOLMEREN.DaNaoLongGong
 {

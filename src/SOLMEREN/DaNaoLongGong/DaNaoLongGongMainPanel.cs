@@ -1294,10 +1294,10 @@ namespace SOLMEREN.DaNaoLongGong
             // from 1x up to under 5x gives typeB, and otherwise typeA. With a bet of 10, winnings
             // of 40 give typeB and 50 give typeA.
             Singleton<DaNaoLongGongController>.Instance.ShowResultPanel(
-                Singleton<DaNaoLongGongModel>.Instance.CurrentRoundEarnMoney < Singleton<DaNaoLongGongModel>.Instance.UserBetNum ? ResultType.typeC :
+                Singleton<DaNaoLongGongModel>.Instance.CurrentRoundEarnMoney < Singleton<DaNaoLongGongModel>.Instance.UserBetNum ? ResultType.Piaoliang :
                 (Singleton<DaNaoLongGongModel>.Instance.CurrentRoundEarnMoney >= Singleton<DaNaoLongGongModel>.Instance.UserBetNum && 
-                Singleton<DaNaoLongGongModel>.Instance.CurrentRoundEarnMoney < Singleton<DaNaoLongGongModel>.Instance.UserBetNum * 5 ? ResultType.typeB :
-                ResultType.typeA), Singleton<DaNaoLongGongModel>.Instance.CurrentRoundEarnMoney);
+                Singleton<DaNaoLongGongModel>.Instance.CurrentRoundEarnMoney < Singleton<DaNaoLongGongModel>.Instance.UserBetNum * 5 ? ResultType.WaWoo :
+                ResultType.TaiBangLe), Singleton<DaNaoLongGongModel>.Instance.CurrentRoundEarnMoney);
 
             StartCoroutine(ShowJinBiFei());
         }

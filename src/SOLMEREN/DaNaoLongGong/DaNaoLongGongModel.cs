@@ -3,7 +3,6 @@ using SOLMEREN.Lib;
 using System.Collections.Generic;
 using Msg;
 using Google.Protobuf.Collections;
-using SOLMEREN.UI;
 using SOLMEREN.Common;
 using SOLMEREN.Common.View;
 

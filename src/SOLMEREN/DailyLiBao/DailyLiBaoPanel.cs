@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using GalveDor;
 using SOLMEREN.Lib;
-using SOLMEREN.UI;
 using SOLMEREN.Common;
 using SOLMEREN.Common.View;
 using SOLMEREN.ShoppingMall;

@@ -107,7 +107,7 @@ namespace SOLMEREN.DaoDanDuoBao
 			{
 				SOLMEREN.Common.Cfg_DaoDanDuoBao_Scene dataCfg = Singleton<DaoDanDuoBaoModel>.Instance.GetDaoDanDuoBaoSceneById(rep.CostDaoDanID);
 				string costItemName = CfgModel.Instance.GetCfgItem(rep.CostDaoDanID).ItemName;
-				string tipStr = CfgModel.Instance.GetErrMsg(17001017,dataCfg.CostItemNum.ToString(),costItemName);
+				string tipStr = CfgModel.Instance.GetErrMsg(17001017,new[] {dataCfg.CostItemNum.ToString(),costItemName});
 				MessageBox.Show(tipStr,MessageBox.ButtonType.Back_Confirm,MessageBox.Skin.Normal,null,null,null,"取消",null,null,null
 					,delegate(UnityEngine.GameObject d) {
 						SendDaoDanDuoBaoStartReq(true);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using SOLMEREN.Common;
 using GalveDor;
-using Common.Data;
 using SOLMEREN.Lib;
 using SOLMEREN.Common.View;
 using SOLMEREN.Bag;
@@ -106,10 +105,10 @@ namespace SOLMEREN.DaoDanDuoBao
         {
             // The label order is fixed as DanTou, EZhiDan, ZhuiZhuiDan, JinDan. It must match the
             // order of labMyDaoDan in the inspector, and at least four labels are needed.
-            labMyDaoDan[0].SetText("x" + Singleton<UserItemsModel>.Instance.GetCountById((int)DaoDanType.DanTou));
-            labMyDaoDan[1].SetText("x" + Singleton<UserItemsModel>.Instance.GetCountById((int)DaoDanType.EZhiDan));
-            labMyDaoDan[2].SetText("x" + Singleton<UserItemsModel>.Instance.GetCountById((int)DaoDanType.ZhuiZhuiDan));
-            labMyDaoDan[3].SetText("x" + Singleton<UserItemsModel>.Instance.GetCountById((int)DaoDanType.JinDan));
+            labMyDaoDan[0].SetText("x" + Singleton<UserItemsModel>.Instance.GetCountById((int)DaoDanType.qingTong));
+            labMyDaoDan[1].SetText("x" + Singleton<UserItemsModel>.Instance.GetCountById((int)DaoDanType.baiYin));
+            labMyDaoDan[2].SetText("x" + Singleton<UserItemsModel>.Instance.GetCountById((int)DaoDanType.huangJin));
+            labMyDaoDan[3].SetText("x" + Singleton<UserItemsModel>.Instance.GetCountById((int)DaoDanType.baiJin));
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using UnityEngine;
 using SOLMEREN.Common.View;
 using SOLMEREN.Lib;
 using SOLMEREN.Common;
+using GalveDor;
 
 namespace SOLMEREN.DaoDanDuoBao
 {

@@ -1,11 +1,9 @@
 using SOLMEREN.Activity;
-using SOLMEREN.CoinExchange;
 using SOLMEREN.Common;
 using SOLMEREN.Lib;
 using SOLMEREN.Lobby;
 using SOLMEREN.ShoppingMall;
 using UnityEngine;
-using BRIMEVELGames.UI.Lib;
 using GalveDor;
 
 namespace SOLMEREN.DouEBa

@@ -1,15 +1,12 @@
 using UnityEngine;
 using SOLMEREN;
 using SOLMEREN.Common;
-using SOLMEREN.Opcode;
 using SOLMEREN.Activity;
-using SOLMEREN.Task;
 using SOLMEREN.UserInfo;
 using GalveDor;
 using SOLMEREN.BindingPhone;
 using SOLMEREN.Lib;
 using SOLMEREN.Common.View;
-using SOLMEREN.Mall;
 using SOLMEREN.DouEBa;
 
 namespace SOLMEREN.ExchangeGift
@@ -183,7 +180,7 @@ namespace SOLMEREN.ExchangeGift
 				// opens instead.
 				if (UserInfoModel.Instance.BindingPhoneStates == false)
                 {//判断是否绑定手机
-					BindingPhoneController.Instance.Show(BindingPhoneController.FromType.ExchangeGiftPanel);
+					BindingPhoneController.Instance.Show(3);
 				} 
                 else 
                 {
@@ -246,7 +243,7 @@ namespace SOLMEREN.ExchangeGift
 		void ShowRecord()
         {
 			// Only the date part of the timestamp is shown.
-			TextAddFunc.SetText(this.exchangeTime, this.itemData.CreateTime.Timestamp2Datetime().ToString("yyyy-MM-dd"));
+			TextAddFunc.SetText(this.exchangeTime, TimeUtil.Timestamp2Datetime(this.itemData.CreateTime).ToString("yyyy-MM-dd"));
 			TextAddFunc.SetText(this.orderNumber, this.itemData.OrderId.ToString());
 			TextAddFunc.SetText(this.goodsName, this.itemData.GoodsTitle.ToString());
 		}

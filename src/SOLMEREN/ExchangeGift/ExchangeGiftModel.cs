@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using SOLMEREN.Common;
 using SOLMEREN.ShoppingMall;
-using Common.Data;
 using SOLMEREN.Lib;
 using SOLMEREN.Login;
 

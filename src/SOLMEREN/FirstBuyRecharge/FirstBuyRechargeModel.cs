@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
-using SOLMEREN.Opcode;
 using SOLMEREN.Common;
-using SOLMEREN.Mall;
 using SOLMEREN.Activity;
 using SOLMEREN.UserInfo;
-using SOLMEREN.Task;
-using SOLMEREN.StatisticalSys;
 using DG.Tweening;
 using SOLMEREN.ShoppingMall;
 
@@ -45,7 +41,7 @@ namespace SOLMEREN.FirstBuyRecharge
         public Cfg_Mall GetFirstBuyRechargeData()
         {
             lstFirstBuyRecharge.Clear();
-            lstFirstBuyRecharge = Singleton<ShoppingMallModel>.Instance.GetGoodsSortByMallType((int)MallType.FirstBuyRecharge);
+            lstFirstBuyRecharge = Singleton<ShoppingMallModel>.Instance.GetGoodsSortByMallType((int)MallType.ShouChong);
             if (lstFirstBuyRecharge.Count > 0)
             {
                 firstBuyRecharge = lstFirstBuyRecharge[0];

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SOLMEREN.Opcode;
 using SOLMEREN.Common;
 
 namespace SOLMEREN.FirstBuyRecharge

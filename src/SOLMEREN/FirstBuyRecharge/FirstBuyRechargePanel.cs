@@ -1,7 +1,6 @@
 using UnityEngine;
 using SOLMEREN.Common;
-using SOLMEREN.Mall;
-using SOLMEREN.Opcode;
+using GalveDor;
 using SOLMEREN.Lib;
 using SOLMEREN.ShoppingMall;
 using SOLMEREN.UserInfo;

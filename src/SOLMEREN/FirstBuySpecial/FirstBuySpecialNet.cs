@@ -1,9 +1,7 @@
 using UnityEngine;
-using SOLMEREN.Opcode;
 using SOLMEREN.Lib;
 using SOLMEREN.Common;
 using SOLMEREN.Common.View;
-using SOLMEREN.Task;
 using SOLMEREN.Bag;
 using SOLMEREN.UserInfo;
 

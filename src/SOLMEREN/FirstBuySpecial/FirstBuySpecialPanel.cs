@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using SOLMEREN.Common;
 using SOLMEREN.Common.View;
-using SOLMEREN.Opcode;
+using GalveDor;
 using SOLMEREN.Lib;
 using SOLMEREN.ShoppingMall;
 

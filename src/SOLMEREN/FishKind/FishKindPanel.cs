@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using SOLMEREN.Common;
+using SOLMEREN.GameBuyu;
 
 
 namespace SOLMEREN.FishKind

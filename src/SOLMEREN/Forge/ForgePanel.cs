@@ -12,6 +12,7 @@ using GalveDor;
 using SOLMEREN.UserInfo;
 using SOLMEREN.Bag;
 using SOLMEREN.NewPaTa;
+using SOLMEREN.Activity;
 
 namespace SOLMEREN.Forge{
 	/// <summary>

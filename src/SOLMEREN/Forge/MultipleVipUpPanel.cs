@@ -43,7 +43,7 @@ namespace SOLMEREN.Forge{
 		public void SetInfo(){
 			Msg.MultipleVipUp m = Singleton<ForgeModel>.Instance.multipleVipUpdata;
 			VIP.GetComponent<UISprite>().spriteName = m.NewVip + "_level";
-			Desc.SetText(CfgModel.Instance.GetErrMsg(m.MsgID,m.NewVip.ToString(),m.NewMul.ToString()));
+			Desc.SetText(CfgModel.Instance.GetErrMsg(m.MsgID,new[] {m.NewVip.ToString(),m.NewMul.ToString()}));
 			
 			CannonNow.transform.Find("Icon").GetComponent<UISprite>().spriteName = "item_"+UserInfoMoreModel.Instance.UserMoreInfo.CurCannon;
 			CannonNext.transform.Find("Icon").GetComponent<UISprite>().spriteName = "item_"+UserInfoMoreModel.Instance.UserMoreInfo.CurCannon;

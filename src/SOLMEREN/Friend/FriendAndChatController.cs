@@ -193,7 +193,7 @@ namespace SOLMEREN.Friend
             if (data.Tag == 1)
             {
                 List<FriendsCommon> configList = new List<FriendsCommon>();
-                using (List<FriendsCommon>.Enumerator enumerator = data.ApplyFriendsList.GetEnumerator())
+                using (IEnumerator<FriendsCommon> enumerator = data.ApplyFriendsList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
@@ -222,7 +222,7 @@ namespace SOLMEREN.Friend
             if (data.Tag == 1)
             {
                 List<FriendsCommon> configList = new List<FriendsCommon>();
-                using (List<FriendsCommon>.Enumerator enumerator = data.BlackFriendsList.GetEnumerator())
+                using (IEnumerator<FriendsCommon> enumerator = data.BlackFriendsList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
@@ -265,7 +265,7 @@ namespace SOLMEREN.Friend
             if (data.Tag == 1)
             {
                 List<FriendsCommon> configList = new List<FriendsCommon>();
-                using (List<FriendsCommon>.Enumerator enumerator = data.FirendList.GetEnumerator())
+                using (IEnumerator<FriendsCommon> enumerator = data.FirendList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
@@ -315,7 +315,7 @@ namespace SOLMEREN.Friend
         {
             if (data.Tag == 1)
             {
-                using (List<CustomerServiceChat>.Enumerator enumerator = data.List.GetEnumerator())
+                using (IEnumerator<CustomerServiceChat> enumerator = data.List.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {

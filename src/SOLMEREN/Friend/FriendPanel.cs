@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using TELSAFEN.ToolsForUnity.Tools;
-using SOLMEREN.GameBuyu.Common;
-using SOLMEREN.GameBuyu.View;
 using SOLMEREN.Common;
 using SOLMEREN.Common.View;
 using SOLMEREN.UserInfo;
-using SOLMEREN.Sound;
 using SOLMEREN.Bag;
+using Msg;
 
 namespace SOLMEREN.Friend
 {
@@ -362,7 +359,7 @@ namespace SOLMEREN.Friend
                     MessageToast.Show(CfgModel.Instance.GetErrMsg(15000055), MessageToast.speed.normal, "FFFFFF");
                     return;
                 }
-                FriendAndChatModel.Instance.changeChatFriend(card.UserID);
+                FriendAndChatModel.Instance.changeChatFriend(card.UserID, true);
                 // The chat friend is set before this panel closes, because closing resets
                 // curFriendId.
                 this.OnBtnClose(null);

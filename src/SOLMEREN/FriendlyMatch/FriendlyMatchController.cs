@@ -1,8 +1,6 @@
 using SOLMEREN.Common;
 using SOLMEREN.Common.View;
 using SOLMEREN.GameBuyu;
-using SOLMEREN.GameBuyu.Common;
-using SOLMEREN.GameBuyu.View;
 using SOLMEREN.UserInfo;
 using SOLMEREN.GameBuyu.Model;
 using UnityEngine;

@@ -76,7 +76,7 @@ namespace SOLMEREN.FriendlyMatch
                 FriendyMatchRank firendyRank = new FriendyMatchRank();
                 firendyRank.UserId = kvp.Key;
                 firendyRank.Name = kvp.Value.NickName;
-                firendyRank.Score = kvp.Value.UserScore;
+                firendyRank.Score = (int)kvp.Value.UserScore;
                 this.RankList.Add(firendyRank);
             }
             //显示时按照积分排序

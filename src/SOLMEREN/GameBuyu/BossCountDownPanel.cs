@@ -1,6 +1,5 @@
 using System;
 using SOLMEREN.Lib;
-using SOLMEREN.Lib.Common;
 using UnityEngine;
 
 namespace SOLMEREN.GameBuyu

@@ -1,6 +1,7 @@
 using SOLMEREN.Common.Model;
 using System.Collections.Generic;
 using UnityEngine;
+using SOLMEREN.Lib;
 
 namespace SOLMEREN.GameBuyu
 {

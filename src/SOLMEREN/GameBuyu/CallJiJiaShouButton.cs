@@ -60,7 +60,7 @@ namespace SOLMEREN.GameBuyu
         private void callJiJiaShou(GameObject go)
         {
             // The summon goes out as skill 310, the same id as the card item.
-            SkillNet.Instance.UseSkillReq(310);
+            SkillNet.Instance.UseSkillReq(310, null);
         }
 
         private void JiJiaNumsChange(object _data)

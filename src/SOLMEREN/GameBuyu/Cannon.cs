@@ -18,6 +18,7 @@ using Msg;
 using Spine.Unity;
 using UnityEngine;
 using GalveDor;
+using SOLMEREN.LongJing;
 using Random = System.Random;
 
 

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Msg;
 using Google.Protobuf.Collections;
 using SOLMEREN.UserInfo;
-using LuaFramework;
 using SOLMEREN.Lib;
 using System;
 using GalveDor;

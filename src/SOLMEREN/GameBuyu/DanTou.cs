@@ -1,5 +1,5 @@
 using SOLMEREN.Common.Model;
-using SOLMEREN.GameBuyu.Model.User;
+using static SOLMEREN.GameBuyu.Model.User;
 using SOLMEREN.Lib;
 using DG.Tweening;
 using Msg;

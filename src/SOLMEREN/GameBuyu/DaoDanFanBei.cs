@@ -1,6 +1,5 @@
 using System;
 using SOLMEREN.Lib;
-using SOLMEREN.Paotai;
 using SOLMEREN.UserInfo;
 using UnityEngine;
 

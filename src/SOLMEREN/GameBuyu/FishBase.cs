@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
-using BlueCard;
 using LitJson;
 using System.Xml.Serialization;
 using Msg;
@@ -18,10 +17,6 @@ using SOLMEREN.Common.View;
 using SOLMEREN.Common.Model;
 using SOLMEREN.Newbie;
 using SOLMEREN.NewPaTa;
-using SOLMEREN.NewPaTaMatch;
-using SOLMEREN.Skill;
-using SOLMEREN.Game.UI.PaTaPanel;
-using SOLMEREN.TopTenPanel;
 
 namespace SOLMEREN.GameBuyu 
 {
@@ -821,7 +816,7 @@ namespace SOLMEREN.GameBuyu
             }
             else
             {
-                if (this.Data.type == FishType.shentou)
+                if (this.Data.type == (int)FishType.shentou)
                 {
                     StartCoroutine(this.ShenTouRealDie());
                 }

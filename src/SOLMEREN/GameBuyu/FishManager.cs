@@ -449,7 +449,7 @@ namespace SOLMEREN.GameBuyu
                                 newFish.BossHD.transform.Find("hudun_effect_r").gameObject.SetActive(true);
                                 newFish.BossHD.transform.Find("baozha").gameObject.SetActive(false);
                                 // Dictionary.Add throws if this boss id already has a shield bar.
-                                BossHD_Hp.BossHdDic.Add(fishInfo.FishId, BossHD_Hp.Show(fishInfo.FishId, fishInfo.NewPataBossShiled));
+                                NewPaTa.BossHD_Hp.BossHdDic.Add(fishInfo.FishId, NewPaTa.BossHD_Hp.Show(fishInfo.FishId, fishInfo.NewPataBossShiled));
                             }
                         }
 

@@ -96,13 +96,13 @@ namespace SOLMEREN.GameBuyu
             {
                 for (int j = 0; j < needChangeRenderer[i].materials.Length; j++)
                 {
-                    // The original colour is saved to aqf only when it is not already the hit red,
+                    // The original colour is saved to oldColor only when it is not already the hit red,
                     // so repeated hits still restore the true colour.
                     Color red = ColorUtil.GetColorByString("FF8B8BFF");
                     Color color = needChangeRenderer[i].materials[j].GetColor("_Color");
                     if (color != red)
                     {
-                        aqf = color;
+                        oldColor = color;
                     }
 
                     mpb.SetColor("_Color", red);
@@ -122,7 +122,7 @@ namespace SOLMEREN.GameBuyu
             {
                 for (int j = 0; j < needChangeRenderer[i].materials.Length; j++)
                 {
-                    mpb.SetColor("_Color", aqf);
+                    mpb.SetColor("_Color", oldColor);
                     needChangeRenderer[i].SetPropertyBlock(mpb);
                 }
             }

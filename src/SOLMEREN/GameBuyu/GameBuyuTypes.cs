@@ -53,7 +53,15 @@ namespace SOLMEREN.GameBuyu
         Fish_JuBaoPen = 309,
         Fish_JinZhu = 336,
         Fish_DaShaYu = 411,
-        Fish_DaShaYu2 = 412
+        Fish_DaShaYu2 = 412,
+        BaoFuLa = 504,
+        YuKongDANiao = 505,
+        ZuLianFeiChuan = 506,
+        shentou = 507,
+        Fish_BiBi = 601,
+        Fish_FeiTouMan = 602,
+        Fish_ZhuYin = 603,
+        Fish_BuZhiHuo = 604
     }
 
     /// <summary>

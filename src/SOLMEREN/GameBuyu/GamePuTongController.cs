@@ -3,7 +3,6 @@ using Msg;
 using SOLMEREN.Common;
 using SOLMEREN.Common.View;
 using SOLMEREN.Lib;
-using SOLMEREN.Logic;
 using SOLMEREN.Lobby;
 using SOLMEREN.UserInfo;
 using SOLMEREN.BaoShiMiCheng;

@@ -1,6 +1,5 @@
 using SOLMEREN.Common;
-using SOLMEREN.Common.CookieSystem;
-using SOLMEREN.Common.Sound;
+using SOLMEREN.Common.Model;
 using SOLMEREN.Common.View;
 using SOLMEREN.FriendlyMatch;
 using SOLMEREN.GameBuyu.Model;
@@ -688,7 +687,7 @@ namespace SOLMEREN.GameBuyu
 		{
 			// The JiJiaShou mode preloads the AutoCannon bundle, and JuLong or ShenMi preload
 			// SeaMonster. Other modes load nothing.
-			this.ResLoader(Game.GetOne().isPlayingJiJiaShou(GameType.NULL) ? GameType.AutoCannon : ((Game.GetOne().isPlayingJuLong(GameType.NULL) || Game.GetOne().isPlayingShenMi(GameType.NULL)) ? GameType.SeaMonster : GameType.NULL));
+			this.ResLoader(Game.GetOne().isPlayingJiJiaShou(GameType.NULL) ? GameType.JiJiaShouH : ((Game.GetOne().isPlayingJuLong(GameType.NULL) || Game.GetOne().isPlayingShenMi(GameType.NULL)) ? GameType.JuLongH : GameType.NULL));
 			EnterTableReq etr = new EnterTableReq();
 			etr.TableId = tableId;
 			// A Pos of -1 and a StageID of 0 are sent for every table request.

@@ -7,6 +7,7 @@ using SOLMEREN.Lib;
 using SOLMEREN.Newbie;
 using SOLMEREN.Forge;
 using SOLMEREN.UserInfo;
+using GalveDor;
 
 namespace SOLMEREN.GameBuyu{
 	/// <summary>

@@ -3,7 +3,6 @@ using SOLMEREN.Lib;
 using Demo.Buyu.Model;
 using Demo.Common.Model;
 using UnityEngine;
-using SOLMEREN.Common.Control.Analyze;
 using SOLMEREN.Bag;
 
 namespace SOLMEREN.GameBuyu

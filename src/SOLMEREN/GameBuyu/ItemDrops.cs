@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using SOLMEREN.GameBuyu.Model;
 using SOLMEREN.Common.View;
 using SOLMEREN.Lib;
-using Game;
 using System;
 using DG.Tweening;
 using SOLMEREN.Common.Model;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using SOLMEREN.LaBa;
 using System;
 using UnityEngine;
+using SOLMEREN.Lib;
 
 namespace SOLMEREN.GameBuyu
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using SOLMEREN.Lib;
 namespace SOLMEREN.GameBuyu
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using SOLMEREN.Lib;
-using SOLMEREN.Paotai;
 using UnityEngine;
 
 namespace SOLMEREN.GameBuyu

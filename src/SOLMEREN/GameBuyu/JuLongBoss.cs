@@ -1,6 +1,5 @@
 using UnityEngine;
 using SOLMEREN.Lib;
-using SuperScrollView;
 
 namespace SOLMEREN.GameBuyu
 {

@@ -3,7 +3,6 @@ using SOLMEREN.Lib;
 using Demo.Buyu.Model;
 using Demo.Common.Model;
 using DG.Tweening;
-using Demo.Common.Control.Analyze;
 using UnityEngine;
 
 namespace SOLMEREN.GameBuyu

@@ -1,7 +1,7 @@
 using SOLMEREN.Common;
 using SOLMEREN.Common.Model;
 using SOLMEREN.GameBuyu.Model;
-using SOLMEREN.GameBuyu.Model.User;
+using static SOLMEREN.GameBuyu.Model.User;
 using System.Collections;
 using UnityEngine;
 

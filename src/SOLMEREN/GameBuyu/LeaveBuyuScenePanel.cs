@@ -2,11 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using SOLMEREN.Common;
-using SOLMEREN.Common.Control.BuyuControl;
 using SOLMEREN.Common.Model;
 using SOLMEREN.Common.View;
-using Demo.Common.CrossWindow;
-using Demo.Export;
 using UnityEngine;
 using GalveDor;
 

@@ -1,4 +1,3 @@
-using SOLMEREN.GameBuyu.Model.User;
 using SOLMEREN.Lib;
 using UnityEngine;
 

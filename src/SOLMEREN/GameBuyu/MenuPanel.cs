@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using SOLMEREN.ActivitySystem;
 using SOLMEREN.FishKind;
 using SOLMEREN.Newbie;
 using SOLMEREN.Lib;

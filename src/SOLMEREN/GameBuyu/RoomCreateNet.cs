@@ -6,7 +6,6 @@ using SOLMEREN.Common;
 using SOLMEREN.Common.View;
 using Google.Protobuf;
 using SOLMEREN.GameBuyu;
-using SOLMEREN.GameBaoHuang;
 using SOLMEREN.Guild;
 using SOLMEREN.Lobby;
 using System;
@@ -222,8 +221,8 @@ namespace SOLMEREN.GameBuyu
         {
             // Starts loading the game's asset bundle alongside the create request; other game
             // types load nothing.
-            ResLoader(Game.GetOne().isPlayingJiJiaShou() ? GameType.JIJIASHOU :
-                (Game.GetOne().isPlayingJuLong() || Game.GetOne().isPlayingShenMi()) ? GameType.JULONGZHENGBA : GameType.NULL);
+            ResLoader(Game.GetOne().isPlayingJiJiaShou() ? GameType.JiJiaShouH :
+                (Game.GetOne().isPlayingJuLong() || Game.GetOne().isPlayingShenMi()) ? GameType.JuLongH : GameType.NULL);
 
             CreatePwdTableReq req = new CreatePwdTableReq();
             req.TableName = name;

@@ -1,9 +1,7 @@
 namespace SOLMEREN.GameBuyu
 {
     using SOLMEREN.Common.View;
-    using SOLMEREN.Common.Widget;
     using SOLMEREN.Lib;
-    using SOLMEREN.Logic;
     using SOLMEREN.Newbie;
     using System;
     using System.Collections;

@@ -1,5 +1,4 @@
 using SOLMEREN.GameBuyu;
-using SOLMEREN.InitScene;
 using UnityEngine;
 
 /// <summary>

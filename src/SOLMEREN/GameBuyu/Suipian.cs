@@ -4,8 +4,6 @@ using SOLMEREN.GameBuyu.Model;
 using SOLMEREN.Common;
 using System.Collections.Generic;
 using SOLMEREN.Lib;
-using SOLMEREN.HomePage.Model;
-using SOLMEREN.GameBuyu.Model.Items;
 using DG.Tweening;
 
 namespace SOLMEREN.GameBuyu

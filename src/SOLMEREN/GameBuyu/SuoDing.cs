@@ -3,7 +3,7 @@ using SOLMEREN.Common.Model;
 using SOLMEREN.UserInfo;
 using System.Collections;
 using UnityEngine;
-using Role = SOLMEREN.GameBuyu.Model.User.Role;
+using static SOLMEREN.GameBuyu.Model.User;
 using UserData = SOLMEREN.GameBuyu.Model.UserData;
 
 namespace SOLMEREN.GameBuyu

@@ -1,6 +1,5 @@
 using SOLMEREN.Bag;
 using SOLMEREN.Common;
-using SOLMEREN.Common.DataModel;
 using SOLMEREN.Lib;
 using SOLMEREN.UserInfo;
 using System.Collections.Generic;

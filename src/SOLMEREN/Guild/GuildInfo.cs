@@ -1,5 +1,4 @@
 using SOLMEREN.Common;
-using SOLMEREN.Common.DataModel;
 using SOLMEREN.Common.View;
 using SOLMEREN.Lib;
 using SOLMEREN.Set;

@@ -1,3 +1,4 @@
+using SOLMEREN.Lib;
 namespace SOLMEREN.LaBa
 {
     using DG.Tweening;

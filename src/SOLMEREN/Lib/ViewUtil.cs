@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using UnityEngine;
-using YXLogicEngine;
 using GalveDor;
 namespace SOLMEREN.Lib {
     /// <summary>

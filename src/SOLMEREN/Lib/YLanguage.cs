@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using YXLogicEngine;
 
 namespace SOLMEREN.Lib {
     using BYLog = SOLMEREN.Lib.YLog;

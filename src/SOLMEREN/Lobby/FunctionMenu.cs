@@ -1145,7 +1145,7 @@ namespace SOLMEREN.Lobby
         /// </summary>
         public void OnShowRankPanel(GameObject obj)
         {
-            if (ActivityBaseModel.Instance.GetIdByType((int)ActivitiesType.JuSha) == 0)
+            if (ActivityBaseModel.Instance.GetIdByType((int)ActivitiesType.GiantShark) == 0)
             {
                 OnRank(obj);
             }

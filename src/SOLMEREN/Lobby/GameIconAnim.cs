@@ -338,8 +338,8 @@ namespace SOLMEREN.Lobby
 		{
 			var msg = string.Empty;
 			var cfg = CfgModel.Instance.GetCfgScene(this.SceneId);
-			UserInfoRep userRep = UserInfoModel.Instance.GetUserInfo();
-			UserMoreInfoRep userMoreRep = UserInfoMoreModel.Instance.UserMoreInfo;
+			Msg.UserInfoRep userRep = UserInfoModel.Instance.GetUserInfo();
+			Msg.UserMoreInfoRep userMoreRep = UserInfoMoreModel.Instance.UserMoreInfo;
 			if (userRep.Vip < cfg.MinVip)
 			{
 				msg = CfgModel.Instance.GetErrMsg(17000010, cfg.MinVip.ToString());

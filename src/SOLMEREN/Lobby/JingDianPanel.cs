@@ -1,7 +1,6 @@
 using SOLMEREN.Activity;
 using SOLMEREN.Common;
 using SOLMEREN.GameBuyu;
-using SOLMEREN.IConst;
 using SOLMEREN.Lib;
 using SOLMEREN.UserInfo;
 using Msg;

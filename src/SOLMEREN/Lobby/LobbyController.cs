@@ -5,8 +5,7 @@ using SOLMEREN.Common.View;
 using SOLMEREN.GameBuyu;
 using SOLMEREN.UserInfo;
 using SOLMEREN.Main;
-using SOLMEREN.Task;
-using SOLMEREN.EquipmentForge;
+using SOLMEREN.Common;
 using SOLMEREN.Mail;
 using SOLMEREN.Newbie;
 
@@ -445,7 +444,7 @@ namespace SOLMEREN.Lobby
         public void OnGoldPig(GameObject go)
         {
             Init(null);
-            GoldPig.GoldPigController.Instance.Show();
+            GoldPigController.Instance.Show();
             ClickMonitor.recordClick(ClickMonitorType.gameHall_GoldPig);
         }
 
@@ -499,8 +498,8 @@ namespace SOLMEREN.Lobby
             Init(null);
             // The static state is set before ShowUIPanel, because the panel reads it when it
             // opens.
-            Common.ZhiSheng.ZhiShengLiBaoCtrl.GoPanelState=2;
-            Common.ZhiSheng.ZhiShengLiBaoCtrl.Instance.ShowUIPanel();
+            ZhiShengLiBaoCtrl.GoPanelState=2;
+            ZhiShengLiBaoCtrl.Instance.ShowUIPanel();
         }
 
         public void OnTouZiPlan(GameObject go)
@@ -584,7 +583,7 @@ namespace SOLMEREN.Lobby
             // panel is used with no null check, unlike OnBag.
             panel.functionMenu.HideExchangeRedPoint();
             ClickMonitor.recordClick(ClickMonitorType.gameHall_Exchange);
-            SOLMEREN.Common.BuryingPointManager.instance.AddBuryingPointMsg(BuryingPointType.Lobby_DuiHuanClick);
+            BuryingPointManager.instance.AddBuryingPointMsg(BuryingPointType.Lobby_DuiHuanClick);
         }
 
         /// <summary>
@@ -625,7 +624,7 @@ namespace SOLMEREN.Lobby
         public void OnMall(GameObject go)
         {
             Init(null);
-            ShoppingMall.ShoppingMallController.Instance.ShowNormalMallPanel(MallType.Gold);
+            ShoppingMall.ShoppingMallController.Instance.ShowNormalMallPanel(ShoppingMall.MallType.Gold);
             ClickMonitor.recordClick(ClickMonitorType.gameHall_ShoppingMall);
         }
 
@@ -635,14 +634,14 @@ namespace SOLMEREN.Lobby
             // The VIP level is sent as a string together with the tracking event, before the panel
             // opens.
             string vip = UserInfoModel.Instance.UserInfo.Vip.ToString();
-            SOLMEREN.TelephoneBillActivity.TelephoneBillActivityCtrl.Instance.BuryIngPointEvent(BuryingPointType.RechargeSeven_ShowActivity, vip);
-            SOLMEREN.TelephoneBillActivity.TelephoneBillActivityCtrl.Instance.ShowPanel();
+            TelephoneBillActivityCtrl.Instance.BuryIngPointEvent(BuryingPointType.RechargeSeven_ShowActivity, vip);
+            TelephoneBillActivityCtrl.Instance.ShowPanel();
             ClickMonitor.recordClick(ClickMonitorType.gameHall_ContinuitySeven);
         }
         public void OnSeaGoldActivity(GameObject obj)
         {
             Init(null);
-            SOLMEREN.SeaGoldActivity.SeaGoldActivityCtrl.Instance.ShowPanel();
+            SeaGoldActivityCtrl.Instance.ShowPanel();
         }
 
         /// <summary>

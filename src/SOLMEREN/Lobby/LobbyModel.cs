@@ -4,11 +4,8 @@ using UnityEngine;
 using DG.Tweening;
 using SOLMEREN.Lobby;
 using Msg;
-using SOLMEREN.Vip;
-using SOLMEREN.UserCenter;
 using SOLMEREN.Common;
 using SOLMEREN.UserInfo;
-using SOLMEREN.RealName;
 using SOLMEREN.FirstBuyRecharge;
 
 namespace SOLMEREN.Lobby

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using UnityEngine.Networking;
+using SOLMEREN.Common.Model;
 
 namespace SOLMEREN.Lobby
 {

@@ -8,6 +8,7 @@ using SOLMEREN.NewPaTa;
 using SOLMEREN.ShenHaiXunBao;
 using SOLMEREN.SmallGameWeekRank;
 using SOLMEREN.GameBuyu;
+using SOLMEREN.Lib;
 
 namespace SOLMEREN.Lobby
 {

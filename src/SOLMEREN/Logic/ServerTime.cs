@@ -1,7 +1,6 @@
 using System;
-using SOLMEREN.Logic;
 
-namespace SOLMEREN.Logic
+namespace SOLMEREN.GameBuyu
 {
     internal class ServerTime
     {

@@ -3,8 +3,6 @@ using SOLMEREN.Common.View;
 using SOLMEREN.Common;
 using System;
 using SOLMEREN.Lib;
-using SOLMEREN.Config;
-using Net;
 using Msg;
 using SdkConnect;
 using SOLMEREN.Login;

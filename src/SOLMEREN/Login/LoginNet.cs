@@ -9,6 +9,7 @@ using DG.Tweening;
 using Google.Protobuf;
 using Msg;
 using UnityEngine;
+using SOLMEREN.Common.Model;
 
 namespace SOLMEREN.Login
 {

@@ -1,5 +1,4 @@
 using System;
-using SOLMEREN.Common.Control.Analyze;
 using Demo.Buyu.Model;
 using UnityEngine;
 namespace SOLMEREN.LuckyBug

@@ -8,6 +8,7 @@ using Msg;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using GalveDor;
 
 namespace SOLMEREN.Mail
 {
@@ -345,7 +346,7 @@ namespace SOLMEREN.Mail
 				clickMailId = 0;
 				DelMailReq delMailReq = new DelMailReq();
 				delMailReq.MailId = 0;
-				Singleton<MailNet>.Instance.Send_DelMailReq(delMailReq, OnlyRead: true);
+				Singleton<MailNet>.Instance.Send_DelMailReq(delMailReq, isDelAll: true);
 			}
 			ClickMonitor.recordClick(ClickMonitorType.Email_get_all);
 		}
@@ -377,7 +378,7 @@ namespace SOLMEREN.Mail
 			{
 				DelMailReq delMailReq = new DelMailReq();
 				delMailReq.MailId = currentMailId;
-				Singleton<MailNet>.Instance.Send_DelMailReq(delMailReq, OnlyRead: false);
+				Singleton<MailNet>.Instance.Send_DelMailReq(delMailReq, isDelAll: false);
 				ClickMonitor.recordClick(ClickMonitorType.Email_del);
 				// Removal is applied locally right after the request is sent, without waiting for
 				// the reply, and the first remaining mail becomes current.

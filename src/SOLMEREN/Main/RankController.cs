@@ -13,7 +13,7 @@ namespace SOLMEREN.Main
 		/// </summary>
 		public void ShowRankPanel()
 		{
-			rankPanel = (UIManager.GetInstance.PushPanel(UIPanelTypeEnum.RankingPanel, isNeedDefaultHide: true, isNeedActionAnim: true) as RankingPanel);
+			rankPanel = (UIManager.GetInstance.PushPanel(UIPanelTypeEnum.RankingPanel, true, true) as RankingPanel);
 			rankPanel.SetData();
 			rankPanel.SetRankingData(0);
 		}

@@ -8,6 +8,7 @@ using Msg;
 using GalveDor;
 using SOLMEREN.UserInfo;
 using SOLMEREN.Main;
+using SOLMEREN.Lib;
 
 namespace SOLMEREN.Main
 {

@@ -1,6 +1,5 @@
 using Msg;
 using GalveDor;
-using MessageCenter = Msg.MessageCenter;
 using SOLMEREN.Common;
 
 namespace SOLMEREN.MonthCard

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using SOLMEREN.Common;
-using SOLMEREN.Log;
 using SOLMEREN.ShoppingMall;
 using GalveDor;
 using SOLMEREN.Lib;

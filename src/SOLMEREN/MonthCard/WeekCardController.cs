@@ -2,7 +2,6 @@ using UnityEngine;
 using SOLMEREN;
 using SOLMEREN.Common;
 using SOLMEREN.Bag;
-using SOLMEREN.Handbook;
 using SOLMEREN.Lib;
 using SOLMEREN.ShoppingMall;
 using Msg;

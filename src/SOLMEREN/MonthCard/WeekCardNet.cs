@@ -59,10 +59,10 @@ namespace SOLMEREN.MonthCard
             // shows nothing.
             if(msg.Tag == 1)
             {
-                OpenGift.Show(msg.RewardList, OpenGift.EndPosBag, OpenGift.TitleType.normol, CfgModel.Instance.GetErrMsg(msg.MsgId), delayedTask: () =>
+                OpenGift.Show(msg.RewardList, OpenGift.EndPosBag, OpenGift.TitleType.normol, CfgModel.Instance.GetErrMsg(msg.MsgId), callBack: () =>
                 {
                     MessageCenter.Instance.PostEvent(eGameLogicEventType.QueueWindowEvent);
-                }, _buttonText: "领 取");
+                }, ButtonText: "领 取");
                 Msg.WeekCardReceiveRep newMsg = msg;
                 // IsGet is forced to 1 before storing, so the model marks today's reward as
                 // claimed whatever the reply carried.

@@ -61,7 +61,7 @@ namespace SOLMEREN.MonthCard
                 Cfg_Item cfgItem = CfgModel.Instance.GetCfgItem(lstItems[i].itemId);
                 goodsIcons[i].spriteName = cfgItem.PicID.ToString();
                 // For example, itemNum 5 gives "ItemName×5/" followed by the translated day word.
-                goodsTexts[i].SetText(CfgModel.Instance.GetCfgItem(lstItems[i].itemId).ItemName + "×" + lstItems[i].itemNum + "/" + "天".Translate());
+                goodsTexts[i].SetText(CfgModel.Instance.GetCfgItem(lstItems[i].itemId).ItemName + "×" + lstItems[i].itemNum + "/" + YLanguage.Translate("天"));
             }
             List<WeekCardItem> lstItemsZs = WeekCardModel.Instance.GetLstWeekCardZsItems();
             // The gift list must hold at least ZengSongIcons.Length entries.

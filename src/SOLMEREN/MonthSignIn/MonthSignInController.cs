@@ -2,8 +2,6 @@ using UnityEngine;
 using SOLMEREN.UserInfo;
 using SOLMEREN.VIP;
 using SOLMEREN.ShoppingMall;
-using SOLMEREN.ChargeSdk;
-using SOLMEREN.GameMarquee;
 using Google.Protobuf;
 using SOLMEREN.Bag;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using SOLMEREN.GameBuyu;
-using Debuger = SOLMEREN.Common.Debuger;
+using SOLMEREN.Lib;
 namespace SOLMEREN.NewPaTa
 {
     public class BossHD_Hp : MonoBehaviour

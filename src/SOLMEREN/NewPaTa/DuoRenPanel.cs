@@ -285,7 +285,7 @@ namespace SOLMEREN.NewPaTa
             // The skill panel is re-initialised and the buff-fish table cleared every time this
             // closes, not only in stage layout.
             skillPanel.GetComponent<SkillPanel>().Init();
-            GameBuyu.FishController.Instance.BuffFishDic.Clear();
+            FishController.Instance.BuffFishDic.Clear();
         }
 
         /// <summary>

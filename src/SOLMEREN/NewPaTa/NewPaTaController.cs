@@ -3,7 +3,6 @@ using UnityEngine;
 using SOLMEREN.GameBuyu;
 using SOLMEREN.GameBuyu.Model;
 using SOLMEREN.Lib;
-using SOLMEREN.Audio;
 using SOLMEREN.Common.View;
 namespace SOLMEREN.NewPaTa
 {

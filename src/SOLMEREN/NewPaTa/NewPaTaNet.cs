@@ -46,7 +46,7 @@ namespace SOLMEREN.NewPaTa
 
 				if (rep.GameServerType == (int)GameType.NewPaTa) {
 					Singleton<StoryModeNet>.Instance.Send_GetJuQingConfigReq ();
-				}else if (rep.GameServerType == (int)GameType.NewPaTaBOSS) {
+				}else if (rep.GameServerType == (int)GameType.NewPaTa_BossModel) {
 					Singleton<NewPaTaController>.Instance.ShowBossModelPanel ();
 				}
 			} else {

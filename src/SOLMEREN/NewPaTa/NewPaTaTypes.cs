@@ -80,7 +80,8 @@ namespace SOLMEREN.NewPaTa
         PataJH = 3,
         PataZL = 4,
         PataXY = 5,
-        JinShaQiShi_PuTong = 6
+        JinShaQiShi_PuTong = 6,
+        FishPataJH = 7
     }
 
     public enum PataExpType

@@ -5,12 +5,10 @@ using SOLMEREN.UserInfo;
 using Spine.Unity;
 using SOLMEREN.Bag;
 using SOLMEREN.Lib;
-using SOLMEREN.GameFishYD;
+using SOLMEREN.Activity;
 using SOLMEREN.Common;
 using SOLMEREN.GameBuyu;
-using SlotEngine2;
 using SOLMEREN.Common.View;
-using SOLMEREN.SlotEngine;
 using UnityEngine;
 
 namespace SOLMEREN.NewPaTa

@@ -1,8 +1,6 @@
 using SOLMEREN.Friend;
 using SOLMEREN.Mail;
-using SOLMEREN.Mission;
 using GalveDor;
-using SOLMEREN.NewRank;
 using System.Collections.Generic;
 using UnityEngine;
 using SOLMEREN.Common.View;

@@ -4,6 +4,7 @@ using SOLMEREN.UserInfo;
 using SOLMEREN.GameBuyu.Model;
 using SOLMEREN.Common;
 using UnityEngine;
+using SOLMEREN.Lib;
 
 namespace SOLMEREN.NewPaTa {
     /// <summary>

@@ -1,6 +1,4 @@
 using SOLMEREN.Common;
-using SOLMEREN.Common.Event;
-using SOLMEREN.Common.Mgr;
 using SOLMEREN.Common.Model;
 using SOLMEREN.Common.View;
 using SOLMEREN.GameBuyu;
@@ -10,7 +8,6 @@ using SOLMEREN.UserInfo;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using SelfBackpack;
 
 namespace SOLMEREN.NewPaTa
 {
@@ -72,7 +69,7 @@ namespace SOLMEREN.NewPaTa
                     // running outside story or boss play.
                     if (!SkillPanel.Instance.GetIsCD() || Game.GetOne().IsPlay_JuQingOrBoss())
                     {
-                        SkillPanel.Instance.SetSkillCD(data.Type == (int)PaTaSkillPrefab.FishPataJH ? PaTaSkillPrefab.PataJH : (PaTaSkillPrefab)data.Type, isCOld: false);
+                        SkillPanel.Instance.SetSkillCD(data.Type == (int)PaTaSkillPrefab.FishPataJH ? PaTaSkillPrefab.PataJH : (PaTaSkillPrefab)data.Type, isTrue: false);
                     }
                 }
                 MessageToast.Show(CfgModel.Instance.GetErrMsg(data.MsgId, data.MsgParam));

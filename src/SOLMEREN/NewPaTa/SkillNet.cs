@@ -7,23 +7,13 @@ using SOLMEREN.Common.View;
 using SOLMEREN.Common;
 using SOLMEREN.GameBuyu;
 using SOLMEREN.UserInfo;
-using LuaInterface;
-using SOLMEREN.Common.MessageSystem.Facade;
 using SOLMEREN.Common;
-using SOLMEREN.Common.Manager;
-using SOLMEREN.Common.Tools;
 using SOLMEREN.Common.View;
 using SOLMEREN.GameBuyu;
-using SOLMEREN.Socket;
-using SOLMEREN.SSH;
 using UnityEngine;
 using SOLMEREN.GameBuyu.Model;
 using SOLMEREN.NewPaTa;
-using SOLMEREN.Common.SoundPlayTool;
 using SOLMEREN.UserInfo;
-using SOLMEREN.GameBuyu.Model.UserBag;
-using SOLMEREN.GameBuyu.Model.Pata2;
-using SOLMEREN.HeadDecoration;
 
 namespace SOLMEREN.NewPaTa
 {

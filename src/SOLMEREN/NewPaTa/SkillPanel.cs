@@ -1,5 +1,6 @@
 using UnityEngine;
 using SOLMEREN.Lib;
+using SOLMEREN.Activity;
 
 namespace SOLMEREN.NewPaTa {
     /// <summary>
@@ -18,7 +19,7 @@ namespace SOLMEREN.NewPaTa {
         /// </summary>
         public static SkillPanel Instance = null;
 
-        void Start() {
+        public void Start() {
             Instance = this;
             // 305 places dragged skill icons above the sort order of 300 used by the effects and
             // result panel.

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using SOLMEREN.NewPaTa;
 using SOLMEREN.Lib;
-using SOLMEREN.LittleGame;
+using SOLMEREN.Activity;
 using SOLMEREN.Common;
 using Msg;
 using SOLMEREN.UserInfo;

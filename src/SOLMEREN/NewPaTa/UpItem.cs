@@ -48,7 +48,7 @@ namespace SOLMEREN.NewPaTa
             costDiamond.GetComponent<UILabel>().text = currCfg.NeedItemNum.ToString();
             // The HJ type has no cooldown or skill text, so those labels keep whatever they held
             // before.
-            if (type != global::Msg.PataExpType.PataHJ)
+            if ((int)type != (int)global::Msg.PataExpType.PataHJ)
             {
                 addTime.GetComponent<UILabel>().text = (float)currCfg.CD / 1000f + "秒";
                 addTime.transform.parent.gameObject.GetComponent<UILabel>().text = "冷却时间：";

@@ -50,7 +50,7 @@ namespace SOLMEREN.NewPaTa
             upLevel.num2.GetComponent<UILabel>().text = currCfg.Para + "→" + nextCfg.Para;
 
             // For HJ the cooldown row is relabelled to show the level change instead.
-            if (type != global::Msg.PataExpType.PataHJ)
+            if ((int)type != (int)global::Msg.PataExpType.PataHJ)
             {
 
             }

@@ -3,6 +3,7 @@ using SOLMEREN.Common;
 using Msg;
 using SOLMEREN.Lib;
 using SOLMEREN.NewPaTa;
+using SOLMEREN.Activity;
 
 namespace SOLMEREN.NewPaTa
 {

@@ -1,9 +1,6 @@
 using SOLMEREN.Common;
-using SOLMEREN.Common.SkyBox;
 using SOLMEREN.Common.View;
 using SOLMEREN.GameBuyu;
-using SOLMEREN.GameBuyu.Bomb;
-using SOLMEREN.Log;
 using Spine.Unity;
 using SOLMEREN.Lib;
 using System.Collections;

@@ -368,11 +368,11 @@ namespace SOLMEREN.Newbie
                 Newbie.Window_BeginnerGuide.showTips6();
                 // The coins go into Money1 at once; OutsideGold holds the same amount for 3 s
                 // while the coin animation flies, then is taken off again.
-                Model.User.Role.Money1 += coinNum;
-                Model.User.Role.OutsideGold += coinNum;
+                GameBuyu.Model.User.Role.Money1 += coinNum;
+                GameBuyu.Model.User.Role.OutsideGold += coinNum;
                 GlobalTaskQueue.AddTask(() =>
                 {
-                    Model.User.Role.OutsideGold -= coinNum;
+                    GameBuyu.Model.User.Role.OutsideGold -= coinNum;
                 }, 3f);
                 CoinManager.showCoin(fishPos, Cannon.GetRolePao().GetCoinPositon(), 3, CoinType.JinBi, true, coinNum);
             }

@@ -57,7 +57,7 @@ namespace SOLMEREN.Newbie
             // Ten gold coins fly from screen point (960, 540) toward the player's cannon.
             CoinManager.showCoin(new Vector3(960f, 540f), Cannon.GetRolePao().transform.localPosition, 10, CoinType.JinBi, true, 0L);
             Vector3 scorePos = Cannon.GetRolePao().GetPaoUpPos();
-            ScorePanel.GetOne(Singleton<UserInfoModel>.Instance.Id, scorePos, data.Gold, "jinshayu");
+            ScorePanel.GetOne(Singleton<UserInfoModel>.Instance.Id, scorePos, data.Gold, "jinshayu", 0);
             Cannon rolePao = Cannon.GetRolePao();
             if (rolePao != null)
             {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using SOLMEREN.GameBuyu;
-using Msg.ClientMessage;
 using SOLMEREN.Lib;
 using DG.Tweening;
 using SOLMEREN.Common.View;
@@ -350,7 +349,7 @@ namespace SOLMEREN.Newbie
             // Step 8 plays the missile. At 1.2 s the fish is killed and the boss gold is
             // requested. When the reply arrives the DragonBall config runs a timeline: tips panel
             // at 2 s, boss entrance at 4 s, and window close at 5 s after the reply.
-            DanTou.Show(SOLMEREN.GameBuyu.Model.User.Role.Id, 0, 311, 0, 1);
+            SOLMEREN.GameBuyu.DanTou.Show(SOLMEREN.GameBuyu.Model.User.Role.Id, 0, 311, 0, 1);
             GlobalTaskQueue.AddTask(() =>
             {
                 NewbieGuide.DaoDanFishDead();

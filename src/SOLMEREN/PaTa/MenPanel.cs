@@ -74,7 +74,7 @@ namespace SOLMEREN.PaTa
             {
                 SpineMenArray[i].SetActive(false);
             }
-            TweenUtil.TweenMove(CanMove, new Vector3(0, 1000, 0), new Vector3(0, 0, 0), 1, loop: UITweener.Style.Once, method: UITweener.Method.BounceIn);
+            TweenUtil.TweenMove(CanMove, new Vector3(0, 1000, 0), new Vector3(0, 0, 0), 1, moveStyle: UITweener.Style.Once, method: UITweener.Method.BounceIn);
         }
 
         /// <summary>

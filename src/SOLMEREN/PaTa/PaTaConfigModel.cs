@@ -1,4 +1,3 @@
-using Game;
 using SOLMEREN.Common;
 using System.Collections.Generic;
 using Msg;

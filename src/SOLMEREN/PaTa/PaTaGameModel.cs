@@ -1,12 +1,9 @@
 using UnityEngine;
-using Game;
-using SOLMEREN.Scene;
 using SOLMEREN.GameBuyu;
 using SOLMEREN.Common;
 using System.Collections.Generic;
 using Msg;
 using SOLMEREN.GameBuyu.Model;
-using SOLMEREN.PaTa.Scene;
 using SOLMEREN.Common.View;
 using SOLMEREN.Common.Model;
 

@@ -1,6 +1,5 @@
 using SOLMEREN.Common.Model;
 using SOLMEREN.Lib;
-using GameData;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,12 +1,9 @@
 using SOLMEREN.Bag;
 using SOLMEREN.Common;
 using SOLMEREN.GameBuyu;
-using SOLMEREN.LocalNetData;
 using SOLMEREN.Lib;
 using SOLMEREN.ShoppingMall;
 using SOLMEREN.UserInfo;
-using DataCfg;
-using ImgMgr;
 using System.Collections.Generic;
 using UnityEngine;
 

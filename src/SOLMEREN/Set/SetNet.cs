@@ -1,4 +1,3 @@
-using SOLMEREN.Common.Net;
 using Demo.Common.Network;
 using Demo.Lib;
 

@@ -1,5 +1,4 @@
 using System;
-using SOLMEREN.Common.Net;
 using Demo.Common.Network;
 using UnityEngine;
 using Demo.Lib;

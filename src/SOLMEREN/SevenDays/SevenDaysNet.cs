@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using SOLMEREN.Bag;
 using SOLMEREN.Common;
-using SOLMEREN.Common.Net;
 using SOLMEREN.Lib;
 using SOLMEREN.UserInfo;
 using Demo.Common.Network;

@@ -5,6 +5,7 @@ using SOLMEREN.Lib;
 using SOLMEREN.Common.Model;
 using SOLMEREN.Common;
 using Msg;
+using GalveDor;
 
 namespace SOLMEREN.ShakeYourPhone
 {

@@ -85,7 +85,7 @@ namespace SOLMEREN.Share
             {
                 // Tag 1 means the claim worked and the rewards are shown; any other tag shows the
                 // server's error text. The data refresh below runs in both cases.
-                OpenGift.Show(rep.RewardList, default(UnityEngine.Vector3), OpenGift.TitleType.normol, "", 0f, null, "领 取");
+                OpenGift.Show(rep.RewardList, default(UnityEngine.Vector3), OpenGift.TitleType.normol, "", 0, null, "领 取");
             }
             else
             {
@@ -122,7 +122,7 @@ namespace SOLMEREN.Share
             {
                 // This pop-up passes extra options that the other reward pop-ups in this file do
                 // not pass.
-                OpenGift.Show(rep.RewardList, default(UnityEngine.Vector3), OpenGift.TitleType.normol, "", 0f, null, "领取", false, 0, true, true);
+                OpenGift.Show(rep.RewardList, default(UnityEngine.Vector3), OpenGift.TitleType.normol, "", 0, null, "领取", false, 0, true, true);
             }
             else
             {
@@ -175,7 +175,7 @@ namespace SOLMEREN.Share
             Msg.GetFriendRewardRep rep = SocketManager.ProtoBuf_Deserialize<GetFriendRewardRep>(_data);
             if (rep.Tag == 1)
             {
-                OpenGift.Show(rep.RewardList, default(UnityEngine.Vector3), OpenGift.TitleType.normol, "", 0f, null, "领 取");
+                OpenGift.Show(rep.RewardList, default(UnityEngine.Vector3), OpenGift.TitleType.normol, "", 0, null, "领 取");
                 // Only a successful friend claim refreshes data here; a failure does no refresh.
                 List<Msg.PCK> messageList = new List<Msg.PCK>
             {
@@ -262,7 +262,7 @@ namespace SOLMEREN.Share
             GetDailyShareRewardRep rep = SocketManager.ProtoBuf_Deserialize<GetDailyShareRewardRep>(_msgData);
             if (rep.Tag == 1)
             {
-                OpenGift.Show(rep.RewardList, default(UnityEngine.Vector3), OpenGift.TitleType.normol, "", 0f, null, "领 取");
+                OpenGift.Show(rep.RewardList, default(UnityEngine.Vector3), OpenGift.TitleType.normol, "", 0, null, "领 取");
             }
             else
             {
@@ -291,7 +291,7 @@ namespace SOLMEREN.Share
             SetShareParentRep rep = SocketManager.ProtoBuf_Deserialize<SetShareParentRep>(_data);
             if (rep.Tag == 1)
             {
-                OpenGift.Show(rep.RewardList, default(UnityEngine.Vector3), OpenGift.TitleType.normol, "", 0f, null, "领 取");
+                OpenGift.Show(rep.RewardList, default(UnityEngine.Vector3), OpenGift.TitleType.normol, "", 0, null, "领 取");
             }
             else
             {
@@ -322,7 +322,7 @@ namespace SOLMEREN.Share
             Msg.GetFriendRewardRep rep = SocketManager.ProtoBuf_Deserialize<GetFriendRewardRep>(_data);
             if (rep.Tag == 1)
             {
-                OpenGift.Show(rep.RewardList, default(UnityEngine.Vector3), OpenGift.TitleType.normol, "", 0f, null, "领 取");
+                OpenGift.Show(rep.RewardList, default(UnityEngine.Vector3), OpenGift.TitleType.normol, "", 0, null, "领 取");
                 List<Msg.PCK> messageList = new List<Msg.PCK>
             {
                 Msg.PCK.GetUserInfoRepId,

@@ -57,7 +57,7 @@ namespace SOLMEREN.Share
             // sends 2.
             if (isSuccess)
             {
-                if (shareToWhere == SdkConnect.ShareToWhere.WxFriend)
+                if (shareToWhere == SdkConnect.ShareToWhere.ShareToWxFriend)
                 {
                     Singleton<SOLMEREN.Share.HonBaoShareNet>.Instance.SendShareReward(1);
                 }

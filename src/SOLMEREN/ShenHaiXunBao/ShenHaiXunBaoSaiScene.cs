@@ -6,7 +6,6 @@ using GalveDor;
 using SOLMEREN.Common;
 using System.Linq;
 using Msg;
-using ToSvrCfgData = Msg.MsgEnum.ServerConfigID;
 using SOLMEREN.UserInfo;
 using SOLMEREN.Lobby;
 using SOLMEREN.GameBuyu;

@@ -8,9 +8,6 @@ using SOLMEREN.Common;
 using SOLMEREN.ShoppingMall;
 using UnityEngine.EventSystems;
 using SOLMEREN.UserInfo;
-using SOLMEREN.Common.Audio;
-using SOLMEREN.Common.Res;
-using SOLMEREN.Network;
 using SOLMEREN.ShenHaiXunBao;
 using SOLMEREN.Tip;
 

@@ -13,7 +13,7 @@ namespace SOLMEREN.ShoppingMall
     /// </summary>
     public class FastBuyPanel : BasePanel
     {
-        Cfg_Mall cfgFastMall = null;
+        Cfg_Mall cfgFastMall;
         public UISprite icon;
         public UILabel  name;
         public UILabel  price;

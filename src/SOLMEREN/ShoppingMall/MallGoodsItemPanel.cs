@@ -7,12 +7,10 @@ using SOLMEREN.Common.View;
 
 using SOLMEREN.ChangeCannon;
 
-using SOLMEREN.Game;
 
 using SOLMEREN.Lib;
 
 using SOLMEREN.Bag;
-using SOLMEREN.PayButton;
 using DG.Tweening;
 using SOLMEREN.VIP;
 using SOLMEREN.LuckyBag;
@@ -105,7 +103,7 @@ namespace SOLMEREN.ShoppingMall
 
         void SetCannonInfo()
         {
-            if ((MallType)itemData.MallType != MallType.CannonSkin)
+            if ((MallType)itemData.MallType != MallType.CannonSkinBuy)
             {
                 Cannon.SetActive(true);
                 CannonTime.SetText(itemData.SendItemNum + "小时");
@@ -171,7 +169,7 @@ namespace SOLMEREN.ShoppingMall
 
             if (itemData.MallType == (int)MallType.VIPLiBao)
             {
-                lab_GiftNum.SetText(CfgModel.Instance.GetErrMsg(14000203, CfgModel.Instance.GetCfgItem(itemData.SendItemId).ItemName, itemData.SendItemNum.ToString()));
+                lab_GiftNum.SetText(CfgModel.Instance.GetErrMsg(14000203, new[] { CfgModel.Instance.GetCfgItem(itemData.SendItemId).ItemName, itemData.SendItemNum.ToString() }));
                 spr_GiftIcon.spriteName = CfgModel.Instance.GetCfgItem(itemData.SendItemId).PicID.ToString();
                 tips_GiveGift.SetActive(true);
             }
@@ -184,7 +182,7 @@ namespace SOLMEREN.ShoppingMall
             spr_LimitTime.SetActive(false);
 
 
-            if ((MallType)itemData.MallType == MallType.CannonSkin)
+            if ((MallType)itemData.MallType == MallType.CannonSkinBuy)
             {
                 timeTag.SetActive(true);
                 if (itemData.GiveItemNum == 720)
@@ -264,7 +262,7 @@ namespace SOLMEREN.ShoppingMall
             btnPanelGo.SetActive(false);
 
             // OpenPanel packs show a button that opens their own panel instead of a price.
-            if (itemData_LB.mallInfo.MallLiBaoType == (int)MallLiBaoType.OpenPanel)
+            if (itemData_LB.mallInfo.MallLiBaoType == (int)MallLiBaoType.btnPanelLB)
             {
                 btnPanelGo.SetActive(true);
                 btnPanelGo.transform.Find("Price_LB").GetComponent<UILabel>().SetText(itemData.GoodsTitle);
@@ -291,7 +289,7 @@ namespace SOLMEREN.ShoppingMall
 
         void OnClickItem(GameObject go)
         {
-            if (itemData.MallLiBaoType == (int)MallLiBaoType.OpenPanel)
+            if (itemData.MallLiBaoType == (int)MallLiBaoType.btnPanelLB)
             {
                 OnClickOpenPanel(null);
             }
@@ -378,11 +376,11 @@ namespace SOLMEREN.ShoppingMall
 
             // Only LuckyBag and FirstBuyRecharge take their time from their own models. Other
             // packs keep the remainSec they were given, and it is not counted down here.
-            if (itemData.MallType == (int)MallType.LuckyBag)
+            if (itemData.MallType == (int)MallType.XingYunFuDai)
             {
                 itemData_LB.remainSec = LuckyBagModel.Instance.LuckyBagRemainTime;
             }
-            else if (itemData.MallType == (int)MallType.FirstBuyRecharge)
+            else if (itemData.MallType == (int)MallType.ShouChong)
             {
                 itemData_LB.remainSec = FirstBuyRechargeModel.Instance.FirstBuyRechargeRestSeconds;
             }

@@ -53,6 +53,12 @@ namespace SOLMEREN.ShoppingMall
         WeekCard = 29,
         SeaGoldActivity = 30,
         ZhiShengLiBao = 31,
+        CannonRate = 32,
+        Yueka = 33,
+        Retriever_Pack = 34,
+        BMLabradorRetrieverYueKa_Pack = 35,
+        Mall7ChargeReward = 36,
+        VIPLiBao = 37,
      }
     /// <summary>
     /// Only Gold is numbered. The rest follow implicitly, ZuanShi = 2 through RMB = 6, so inserting
@@ -66,6 +72,8 @@ namespace SOLMEREN.ShoppingMall
         JiangQuan,
         YaoQingJiFen,
         RMB,
+        AliPayType = 2,
+        WeChatPayType = 3,
     }
 
     /// <summary>

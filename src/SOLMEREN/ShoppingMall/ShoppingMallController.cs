@@ -103,8 +103,8 @@ namespace SOLMEREN.ShoppingMall
                         {
                             // For mall type 11 the first message argument is GiveItemNum / 24 in
                             // integer division, so a GiveItemNum of 72 shows 3 and 30 shows 1.
-                            MessageBox.Show(Common.CfgModel.Instance.GetErrMsg(14000240, (data.GiveItemNum / 24).ToString(),
-                                data.CostItemNum.ToString()), MessageBox.ButtonType.Back_Confirm_Close, MessageBox.Skin.Normal, "关闭", null, null, "取消", null, null, "确定", ToDoBuy);
+                            MessageBox.Show(Common.CfgModel.Instance.GetErrMsg(14000240, new[] { (data.GiveItemNum / 24).ToString(),
+                                data.CostItemNum.ToString() }), MessageBox.ButtonType.Back_Confirm_Close, MessageBox.Skin.Normal, "关闭", null, null, "取消", null, null, "确定", ToDoBuy);
                         }
                         else
                         {
@@ -143,7 +143,7 @@ namespace SOLMEREN.ShoppingMall
             else if (nowBuyGoods.CostItemId == 4)
             {
                 lanID = 14000230;
-                MessageBox.Show(Common.CfgModel.Instance.GetErrMsg(lanID, nowBuyGoods.CostItemNum.ToString(), nowBuyGoods.GoodsTitle), MessageBox.ButtonType.Back_Confirm_Close, MessageBox.Skin.Normal, "关闭", null, null, "取消", null, null, "确定", ToDoBuy);
+                MessageBox.Show(Common.CfgModel.Instance.GetErrMsg(lanID, new[] { nowBuyGoods.CostItemNum.ToString(), nowBuyGoods.GoodsTitle }), MessageBox.ButtonType.Back_Confirm_Close, MessageBox.Skin.Normal, "关闭", null, null, "取消", null, null, "确定", ToDoBuy);
             }
 
         }
@@ -182,7 +182,7 @@ namespace SOLMEREN.ShoppingMall
         {
             if (shoppingMallPanel != null)
             {
-                shoppingMallPanel.RefreshShow();
+                shoppingMallPanel.RefreshShow(null);
             }
         }
 

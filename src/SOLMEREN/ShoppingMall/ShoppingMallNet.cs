@@ -1,8 +1,7 @@
 using UnityEngine;
-using SOLMEREN.Game;
+using SOLMEREN.Common;
 using SOLMEREN.MonthCard;
 using SOLMEREN.DailyLiBao;
-using SOLMEREN.SevenCharge;
 using SOLMEREN.ChangeCannon;
 using SOLMEREN.HappyPlayBuyBags;
 using SOLMEREN.LuckyBag;
@@ -138,7 +137,7 @@ namespace SOLMEREN.ShoppingMall
                 int mallType = CfgModel.Instance.GetCfgMall(data.GoodsId).MallType;
                 // Coin (JingBi) purchases get only a toast. Every other type gets a message box
                 // whose buttons may open the recharge confirmation.
-                if (mallType == (int)MallType.JingBi)
+                if (mallType == (int)MallType.Gold)
                 {
                     Common.View.MessageToast.Show(CfgModel.Instance.GetErrMsg(data.MsgId, data.MsgParam), Common.View.MessageToast.speed.normal, "FFFFFF");
                 }
@@ -155,38 +154,38 @@ namespace SOLMEREN.ShoppingMall
                 case MallType.ZuanShi:
                     SOLMEREN.UserInfo.UserInfoNet.Instance.SendMoreInfo();
                     break;
-                case MallType.MonthCardMall:
+                case MallType.MonthCard:
                     SOLMEREN.MonthCard.MonthCardNet.Instance.SendMothCardInfoReq();
                     break;
                 case MallType.WeekCard:
                     SOLMEREN.MonthCard.WeekCardNet.Instance.SendMothCardInfoReq();
                     break;
-                case MallType.LuckyBag:
+                case MallType.XingYunFuDai:
                     SOLMEREN.LuckyBag.LuckyBagNet.Instance.SendLuckyBagRemainTime();
                     break;
-                case MallType.FirstBuyRecharge:
+                case MallType.ShouChong:
                     SOLMEREN.FirstBuyRecharge.FirstBuyRechargeNet.Instance.SendFirstChargeRewardStatus();
                     break;
-                case MallType.HappyPlayBuyBags:
+                case MallType.ChangWan:
                     SOLMEREN.HappyPlayBuyBags.HappyPlayBuyBagsNet.Instance.SendGetAlreadyBuyGoodsId();
                     break;
                 case MallType.DailyLiBao:
                     SOLMEREN.DailyLiBao.DailyLiBaoNet.Instance.SendDailyLiBaoStatusReq();
                     break;
-                case MallType.CannonSkin:
+                case MallType.CannonSkinBuy:
                 case MallType.CannonRate:
                     SOLMEREN.ChangeCannon.ChangeCannonNet.Instance.SendUserCannonSkinReq();
                     break;
                 case MallType.Yueka:
                 case MallType.Retriever_Pack:                           // 捕鱼大师购买(尊享包)
-                case MallType.JingBi:
+                case MallType.Gold:
                 case MallType.BMLabradorRetrieverYueKa_Pack:        //拉布拉多寻回犬月卡
                     ShoppingMallController.Instance.ReceiveBuyFinish(data.GoodsId);
                     break;
 
                 case MallType.Mall7ChargeReward:
                     ShoppingMallController.Instance.ReceiveBuyFinish(data.GoodsId);
-                    SOLMEREN.SevenCharge.SeaGoldActivityNet.Instance.GetSevenChargeData();
+                    SeaGoldActivityNet.Instance.GetSevenChargeData();
                     break;
                 case MallType.ZhiShengLiBao:
                     Singleton<ZhiShengLiBaoCtrl>.Instance.ClosePanel(data.GoodsId);

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using SOLMEREN.Common;
-using SOLMEREN.ArtActivity;
 using SOLMEREN.Lobby;
 using SOLMEREN.Common.View;
 

@@ -2,7 +2,6 @@ using SOLMEREN.Common;
 using SOLMEREN.Lib;
 using SOLMEREN.ShoppingMall;
 using SOLMEREN.UserInfo;
-using SOLMEREN.Vip;
 using UnityEngine;
 
 namespace SOLMEREN.TouZiPlan

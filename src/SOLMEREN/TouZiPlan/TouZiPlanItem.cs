@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using SOLMEREN.Common.Res;
 using SOLMEREN.UserInfo;
 using SOLMEREN.ShoppingMall;
 using SOLMEREN.Common;

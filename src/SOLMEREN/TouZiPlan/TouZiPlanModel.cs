@@ -4,7 +4,6 @@ using SOLMEREN.Lib;
 using LitJson;
 using UnityEngine;
 using SOLMEREN.UserInfo;
-using SOLMEREN.Vip;
 using System;
 namespace SOLMEREN.TouZiPlan
 {

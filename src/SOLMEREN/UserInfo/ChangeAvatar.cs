@@ -2,7 +2,6 @@ using UnityEngine;
 using SOLMEREN.Common.View;
 using SOLMEREN.Lobby;
 using SOLMEREN.ShoppingMall;
-using SOLMEREN.Task;
 namespace SOLMEREN.UserInfo
 {
     /// <summary>

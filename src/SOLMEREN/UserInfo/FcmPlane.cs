@@ -1,5 +1,6 @@
 using UnityEngine;
 using SOLMEREN.Common.View;
+using SOLMEREN.Common;
 
 namespace SOLMEREN.UserInfo
 {

@@ -1,19 +1,9 @@
 using DG.Tweening;
-using SOLMEREN.Activity.CZZF;
-using SOLMEREN.Log;
 using SOLMEREN.Activity;
-using SOLMEREN.Network;
-using SOLMEREN.Config;
 using SOLMEREN.Common;
-using SOLMEREN.Common.Audio;
-using SOLMEREN.Common.Utils;
-using SOLMEREN.Icon;
 using SOLMEREN.Login;
-using SOLMEREN.Task;
 using SOLMEREN.Tip;
 using SOLMEREN.VIP;
-using SOLMEREN.YuanBaoShop;
-using SOLMEREN.ZuanShiShop;
 namespace SOLMEREN.UserInfo
 {
     /// <summary>

@@ -1,8 +1,4 @@
-using SOLMEREN.HotFix;
-using SOLMEREN.Log;
 using SOLMEREN.Login;
-using SOLMEREN.Network;
-using SOLMEREN.Popups;
 using SOLMEREN.UserInfo;
 
 using UnityEngine;

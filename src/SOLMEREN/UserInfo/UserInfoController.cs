@@ -3,6 +3,7 @@ using SOLMEREN;
 using SOLMEREN.Common;
 using SOLMEREN.Common.View;
 using UnityEngine;
+using SOLMEREN.LongJing;
 
 namespace SOLMEREN.UserInfo
 {

@@ -5,6 +5,7 @@ using UnityEngine;
 using Msg;
 using SOLMEREN.Common.View;
 using SOLMEREN.Common;
+using SOLMEREN.Lib;
 
 
 namespace SOLMEREN.VIP

@@ -1,6 +1,5 @@
 using SOLMEREN.Common;
 using SOLMEREN.YY;
-using SOLMEREN.YY.Api;
 using UnityEngine;
 namespace SOLMEREN.YY
 {

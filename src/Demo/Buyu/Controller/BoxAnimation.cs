@@ -1,9 +1,5 @@
 using Demo.Buyu.View;
 using Demo.Common;
-using Demo.Common.Animation;
-using Demo.Common.Pool;
-using Demo.Common.Sound;
-using Demo.Common.Utility;
 using UnityEngine;
 
 using SOLMEREN;

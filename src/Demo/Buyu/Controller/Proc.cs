@@ -10,12 +10,13 @@ using Demo.Common.View;
 using Demo.Buyu.Network;
 using Demo.Buyu.View;
 using Demo.Buyu.Logic;
-using Demo.Common.Network.LoginMessage;
 using Demo.Lib;
-using Demo.Common.Utils;
+using NetUtil = Demo.Lib.NetUtil;
+using DebugLog = Demo.Lib.DebugLog;
 using Demo.Buyu.view;
 using UnityEngine;
 using Demo.Common.Controller;
+using DaJiangState = SOLMEREN.DaJiangState;
 
 namespace Demo.Buyu.Controller
 {
@@ -56,15 +57,15 @@ namespace Demo.Buyu.Controller
             // (rank list) must not remain in a normal room table, which does not define id 23.
             ProcMap.Clear();
             // 不同游戏的回包处理器不一样
-            if ((int)Game.GetOne().GetGameType() >= (int)GameType.Pk2Dantou)
+            if ((int)Game.GetOne().GetGameType() >= (int)GameType.Pk2DanTou_1)
             {
                 AddPk2DanTouProcMethods();
             }
-            else if ((int)Game.GetOne().GetGameType() >= (int)GameType.DaJiangSai)
+            else if ((int)Game.GetOne().GetGameType() >= (int)GameType.DaJiang)
             {
                 AddDaJiangProcMethods();
             }
-            else if ((int)Game.GetOne().GetGameType() >= (int)GameType.RaceSai)
+            else if ((int)Game.GetOne().GetGameType() >= (int)GameType.DuiKang_1)
             {
                 AddRaceProcMethods();
             }
@@ -396,19 +397,19 @@ namespace Demo.Buyu.Controller
             {
                 if (Game.GetOne().isPlayingDaJiangType())
                 {  //比赛场：大奖赛
-                    SceneManager.GetOne().LoadScene("BuyuDaJiang");
+                    Lib.SceneManager.GetOne().LoadScene("BuyuDaJiang");
                 }
                 else if (Game.GetOne().isPlayingDuiKangType())
                 {   //比赛场：对抗赛
-                    SceneManager.GetOne().LoadScene("BuyuRace");
+                    Lib.SceneManager.GetOne().LoadScene("BuyuRace");
                 }
                 else if(Game.GetOne().isPlayingJuLong()||Game.GetOne().isPlayingBingJing())
                 {   //矩龙
-                    SceneManager.GetOne().LoadScene("BuyuPet");
+                    Lib.SceneManager.GetOne().LoadScene("BuyuPet");
                 }
                 else
                 {   //普通房
-                    SceneManager.GetOne().LoadScene("Buyu");
+                    Lib.SceneManager.GetOne().LoadScene("Buyu");
                 }
                 // The close callback is set only after a successful enter. The leave handlers
                 // later clear it to null when they take over the exit themselves.
@@ -443,7 +444,7 @@ namespace Demo.Buyu.Controller
                 user.SetUserInfo(userInfo);
                 // The VIP banners are queued with 3 as the second argument rather than shown at
                 // once, so several arrivals do not pile up on screen.
-                GlobalTaskQueue.AddTask(()=>TopVipComing.Show(userInfo.vipLevel, userInfo.nick, userInfo.userId), 3);
+                Lib.GlobalTaskQueue.AddTask(()=>TopVipComing.Show(userInfo.vipLevel, userInfo.nick, userInfo.userId), 3);
 				
             }
 
@@ -514,7 +515,7 @@ namespace Demo.Buyu.Controller
                         // The close callback is cleared before the scene changes, so a server
                         // close during the load does not run ExitRoundGame a second time.
                         GameServerClose.OnGameServerCloseCallback = null;
-                        SceneManager.GetOne().LoadMainScene();
+                        Lib.SceneManager.GetOne().LoadMainScene();
                     }
                 }
             }
@@ -539,7 +540,7 @@ namespace Demo.Buyu.Controller
             // leave time and show the banner at once.
             if (cmd.type == 402 || cmd.type == 401 || cmd.type == 403)
             {
-                GlobalTaskQueue.AddTask(delegate() { BossLaiXi.Show((FishType)cmd.type, false); }, 5);
+                Lib.GlobalTaskQueue.AddTask(delegate() { BossLaiXi.Show((FishType)cmd.type, false); }, 5);
             }
             if (cmd.type == 404 || cmd.type == 405 || cmd.type == 406)
             {
@@ -736,7 +737,7 @@ namespace Demo.Buyu.Controller
                 // delay of 3. This keeps the counter raised while the coin animation plays. Both
                 // steps use the same totalCoin, so they cancel out.
                 User.GetInstance(cmd.userId, false).BaseInfo.OutsideGold += totalCoin;
-                GlobalTaskQueue.AddTask(delegate()
+                Lib.GlobalTaskQueue.AddTask(delegate()
                 {
                     UserInfo.Role.OutsideGold -= totalCoin;
                 }, 3);
@@ -1417,7 +1418,7 @@ namespace Demo.Buyu.Controller
         void Proc_ReportWorldBossHP(byte[] response, int length)
         {
             ReportWorldBossHP cmd = NetUtil.BytesToStruct<ReportWorldBossHP>(response);
-            MonoSingleton<WordBossMessage>.Instance.SetXueTiaoNum((double)cmd.curHP);
+            MonoSingleton<WordBossMessage>.Instance.SetXueTiaoNum((long)cmd.curHP);
         }
 
         //返回 世界boss死了
@@ -1712,7 +1713,7 @@ namespace Demo.Buyu.Controller
                     {
                         Director.ExitRoundGame();
                         GameServerClose.OnGameServerCloseCallback = null;
-                        SceneManager.GetOne().LoadMainScene();
+                        Lib.SceneManager.GetOne().LoadMainScene();
                     }
                 }
             }

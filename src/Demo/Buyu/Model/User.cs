@@ -6,6 +6,7 @@ using Demo.Common.Model;
 using Demo.Common.Network;
 using Demo.Buyu.Network;
 using Demo.Buyu.View;
+using PositionUtil = Demo.Lib.PositionUtil;
 
 namespace Demo.Buyu.Model
 {

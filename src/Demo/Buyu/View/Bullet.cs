@@ -8,6 +8,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using QuYuScreen = SOLMEREN.GameBuyu.QuYuScreen;
+using PositionUtil = Demo.Lib.PositionUtil;
 
 namespace Demo.Buyu.View
 {
@@ -131,7 +133,7 @@ namespace Demo.Buyu.View
             else
             {
                 GameObject prefab = ResManager.getOne().Load(ResKey.Buyu_PaoPrefab_Bullet_WITH_ID, bullet_name) as GameObject;
-                Transform parent = GOManager.getOne().Get("UI Root/Resolution/3DGameObject/Water/BulletPanel", string.Empty, true).transform;
+                Transform parent = Lib.GOManager.getOne().Get("UI Root/Resolution/3DGameObject/Water/BulletPanel", string.Empty, true).transform;
 
                 // position may be changed in pool init.
                 bullet = GameObject.Instantiate(prefab, new Vector3(-10000, -1000), new Quaternion()) as GameObject;
@@ -386,7 +388,7 @@ namespace Demo.Buyu.View
                 }
                 else
                 {
-                    isCollid2 = CalcUtil.ComputeCollision(
+                    isCollid2 = Lib.CalcUtil.ComputeCollision(
                        dd.getFishPosX(), dd.getFishPosY(), dd.getFishWidth(), dd.getFishHeight(), dd.getFishRotation(),
                        transform.localPosition.x, transform.localPosition.y, bulletRadius);
 
@@ -463,7 +465,7 @@ namespace Demo.Buyu.View
 
                 if (resultIndex == -1)
                 {
-                    DebugLog.Error("AA  not found " );
+                    Lib.DebugLog.Error("AA  not found " );
                     return;
                 }
 

@@ -7,12 +7,13 @@ using Demo.Buyu.Model;
 using Demo.Buyu.Logic;
 using Demo.Common.Model;
 using Demo.Buyu.view;
-using Demo.Buyu.Sound;
 using Demo.Lib;
-using Demo.Buyu.network;
 using Demo.Buyu.Network;
-using Demo.Network.FBase;
 using SOLMEREN.Lib;
+using QuYuScreen = SOLMEREN.GameBuyu.QuYuScreen;
+using BaoFuLa = SOLMEREN.GameBuyu.BaoFuLa;
+using BaoFuLa_Xiao = SOLMEREN.GameBuyu.BaoFuLa_Xiao;
+using CalcUtil = Demo.Lib.CalcUtil;
 
 namespace Demo.Buyu.View
 {
@@ -174,7 +175,7 @@ namespace Demo.Buyu.View
                     // layer.
                     Vector3 offset_layer = new Vector3(0, 0, layer * layerZ);
                     Vector3 tem = new Vector3();
-                    tem = PositionUtil.PositionTransform(new Vector3(pathPoint[i].pos.x, pathPoint[i].pos.y, pathPoint[i].pos.z) + offset + offset_layer);
+                    tem = Lib.PositionUtil.PositionTransform(new Vector3(pathPoint[i].pos.x, pathPoint[i].pos.y, pathPoint[i].pos.z) + offset + offset_layer);
                     pathPos_offset.Add(tem);
                     rotationList.Add(pathPoint[i].rotation);
                 }
@@ -1025,7 +1026,7 @@ namespace Demo.Buyu.View
                 try
                 {
                     GameObject local_go = ResManager.getOne().Load(ResKey.Buyu_Fish_Pic_With_Id, FishTypeMap[(FishType)fishType]) as GameObject;
-                    GameObject fish_parent = GOManager.getOne().Get(root + "/3DGameObject/Water/UnderWater");
+                    GameObject fish_parent = Lib.GOManager.getOne().Get(root + "/3DGameObject/Water/UnderWater");
                     if (fish_parent == null)
                     {
                         return;
@@ -1223,7 +1224,7 @@ namespace Demo.Buyu.View
                     str += fish.id + "; ";
                     fish.FreezeSelf();
                 }
-                DebugLog.Info("冰冻的鱼冰冻的鱼冰冻的鱼冰冻的鱼冰冻的鱼冰冻的鱼 " + str);
+                Lib.DebugLog.Info("冰冻的鱼冰冻的鱼冰冻的鱼冰冻的鱼冰冻的鱼冰冻的鱼 " + str);
             }
             else
             {
@@ -1233,7 +1234,7 @@ namespace Demo.Buyu.View
                     fish.UnfreezeSelf();
                     str += fish.id + "; ";
                 }
-                DebugLog.Info("解冰的鱼解冰的鱼解冰的鱼解冰的鱼解冰的鱼解冰的鱼 " + str);
+                Lib.DebugLog.Info("解冰的鱼解冰的鱼解冰的鱼解冰的鱼解冰的鱼解冰的鱼 " + str);
             }
         }
 
@@ -1385,7 +1386,7 @@ namespace Demo.Buyu.View
             }
             // This runs on the global behaviour because this fish may already be inactive or back
             // in the pool when the delay ends.
-            GOManager.GetGlobalMono().StartCoroutine(late_late_late(id, deadAnimateTime));
+            Lib.GOManager.GetGlobalMono().StartCoroutine(late_late_late(id, deadAnimateTime));
         }
         private static IEnumerator late_late_late(int fishId, float delayTime = 0)
         {
@@ -1431,7 +1432,7 @@ namespace Demo.Buyu.View
                     {
                         ItemDrops.PearlDrops(pos, new Vector3());
                         
-                        GlobalTaskQueue.AddTask(delegate {
+                        Lib.GlobalTaskQueue.AddTask(delegate {
                             ZhenZhuPanel.Show();
                         }, 4f);
                     }
@@ -1516,7 +1517,7 @@ namespace Demo.Buyu.View
                     jiangQuanDrops(item, pos, userId, pao, dropsItemNum[item]);
                     if (userId == UserInfo.Role.Id)
                     {
-                        GlobalTaskQueue.AddTask(delegate { ZhenZhuPanel.Show(); }, 4f);
+                        Lib.GlobalTaskQueue.AddTask(delegate { ZhenZhuPanel.Show(); }, 4f);
                     }
                 }
                 else if (userId == User.Role.Id)
@@ -1626,7 +1627,7 @@ namespace Demo.Buyu.View
 
             if (num > 0)
             {
-                GlobalTaskQueue.AddTask(delegate
+                Lib.GlobalTaskQueue.AddTask(delegate
                 {
                     GainCoinAnimation.GetOne(new Vector3(pao.PitX - 50, pao.PitY, 0), num, false, "奖券");
                 }, 3f);
@@ -1778,7 +1779,7 @@ namespace Demo.Buyu.View
 
             if (scoreNum > 0)
             {
-                GlobalTaskQueue.AddTask(delegate 
+                Lib.GlobalTaskQueue.AddTask(delegate 
                 {
                     GoldAnimation.GetOne(pos, scoreNum, userId == User.Role.Id);
                 }, 0.5f);
@@ -1843,7 +1844,7 @@ namespace Demo.Buyu.View
             // in settings.
             if (isShake && userId == UserInfo.Role.Id && Window_Setting.GetZhenpingSwith())
             {
-                iTween.ShakePosition(GOManager.getOne().Get("backgroundParent").gameObject,
+                iTween.ShakePosition(Lib.GOManager.getOne().Get("backgroundParent").gameObject,
                                      iTween.Hash("isLocal", true, "x", 20, "y", 20, "time", 1.5f));
             }
         }
@@ -1939,7 +1940,7 @@ namespace Demo.Buyu.View
                     // The current colour is saved as normal only when it is not already the hit
                     // tint. Repeated hits within 0.5 s then do not store the tint as the normal
                     // colour. Cancelling the pending restore restarts the 0.5 s timer on each hit.
-                    Color color = ColorUtil.GetColorByString("FF8B8BFF");
+                    Color color = Lib.ColorUtil.GetColorByString("FF8B8BFF");
                     Color normal = needChangeRenderer[i].materials[j].GetColor("_Color");
                     if (normal != color)
                     {

@@ -13,7 +13,7 @@ namespace Demo.Buyu.View
     /// Holds the in-game tip popups. Other code reaches it through the static instance, which Start
     /// sets.
     /// </summary>
-    public class GameTipsPanel : MonoBehaviour
+    public partial class GameTipsPanel : MonoBehaviour
     {
 		public GameObject yourPlace;
 		public GameObject guideSuoDing;

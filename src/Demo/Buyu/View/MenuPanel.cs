@@ -6,6 +6,7 @@ using Demo.Lib;
 using Demo.Buyu.Network;
 using Demo.Common.Model;
 using Demo.Common.View;
+using DaJiangState = SOLMEREN.DaJiangState;
 namespace Demo.Buyu.View
 {
     /// <summary>
@@ -60,7 +61,7 @@ namespace Demo.Buyu.View
             {
                 // A finished DaJiang race closes its result window instead of prompting to quit.
                 if (DaJiangInGamePanel.GetOne().raceState == DaJiangState.finished) {
-                    DaJiangInGamePanel.GetOne().resultPanel.GetComponent<Window_DaJiangFinishInfo>().OnClose();
+                    DaJiangInGamePanel.GetOne().resultPanel.GetComponent<Window_DaJiangFinishInfo>().OnClose(null);
                 } else {
                     var msg = "比赛正在进行中，确定要退出比赛吗？";
                     MessageBox.Show("提示", msg, 3, "继续游戏", null, null, "残忍退出", QuitBuYuScene, null, string.Empty, 0, 0);

@@ -12,6 +12,7 @@ namespace Demo.Buyu.View
 	using Logic;
 	using Network;
 	using UnityEngine;
+using AutoChangePaoPanel = SOLMEREN.GameBuyu.AutoChangePaoPanel;
 
 	public class Pao : MonoBehaviour
 	{

@@ -49,7 +49,7 @@ namespace Demo.Buyu.View
             bgOld.GetComponent<UISprite>().depth = -2;
             GameObject temp = ResManager.getOne().Load(ResKey.Buyu_Common_Background) as GameObject;
             GameObject bg = GameObject.Instantiate(temp);
-            bg.transform.parent = GOManager.getOne().Get("UI Root/Resolution/2DUI/backgroundParent", true).transform;
+            bg.transform.parent = GOManager.getOne().Get("UI Root/Resolution/2DUI/backgroundParent", "", true).transform;
             // Starts off screen to the right at x=2720 and slides to 0 in 2720/500 = 5.44 s, which
             // overrides the 7-second value passed in.
             bg.transform.localPosition = new Vector3(1260 + 1460, 0, 10000);
@@ -103,7 +103,7 @@ namespace Demo.Buyu.View
             lastWaveTime = DateTime.Now.Ticks;
             GameObject temp = ResManager.getOne().Load(ResKey.Buyu_Common_WaterWave) as GameObject;
             GameObject obj = GameObject.Instantiate(temp);
-            obj.transform.parent = GOManager.getOne().Get("UI Root/Resolution/2DUI/backgroundParent", true).transform;
+            obj.transform.parent = GOManager.getOne().Get("UI Root/Resolution/2DUI/backgroundParent", "", true).transform;
             obj.transform.localPosition = new Vector3(1460 + 480, 0, 0);
             obj.transform.localEulerAngles = Vector3.zero;
             obj.transform.localScale = Vector3.one;

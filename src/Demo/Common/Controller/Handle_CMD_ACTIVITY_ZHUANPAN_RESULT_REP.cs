@@ -1,11 +1,9 @@
 using Demo.Lib;
-using Demo.Game.Model;
 using Demo.Common.Network;
 using Demo.Common.Model;
 using LitJson;
 using Demo.Buyu.View;
 using Demo.Common.View;
-using Demo.Common.Config;
 
 namespace Demo.Common.Controller
 {    

@@ -1,5 +1,4 @@
 using Demo.Lib;
-using Demo.Game.Model;
 using Demo.Common.Network;
 using Demo.Common.Model;
 using LitJson;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Demo.Lib;
-using Demo.Game.Model;
 using Demo.Common.Network;
 using Demo.Common.Model;
 using LitJson;

@@ -3,7 +3,6 @@ using UnityEngine;
 using Demo.Lib;
 using Demo.Common.Network;
 
-using Demo.Common.Runtime;
 using Demo.Common.View;
 namespace Demo.Common.Controller
 {

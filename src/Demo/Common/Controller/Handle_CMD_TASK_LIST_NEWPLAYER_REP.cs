@@ -2,7 +2,6 @@ using UnityEngine;
 using Demo.Lib;
 using Demo.Common.Network;
 
-using Demo.Common.Runtime;
 namespace Demo.Common.Controller
 {
     /// <summary>

@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using Demo.Lib;
 using Demo.Common.Network;
-using Demo.DataSource;
 using Demo.Common.View;
 
-using Demo.Common.Runtime;
 namespace Demo.Common.Controller
 {
     /// <summary>

@@ -1,9 +1,6 @@
 using Demo.Lib;
 using Demo.Common.Model;
-using Demo.Common.Config;
 using Demo.Common.Network;
-using Demo.Common.Network.Response;
-using Demo.Common.Event;
 using Demo.Common.View;
 using LitJson;
 

@@ -1,10 +1,7 @@
 using Demo.Lib;
 
 using Demo.Common.Network;
-using Demo.Common.Network.Response;
 using Demo.Common.Model;
-using Demo.Common.Config;
-using Demo.Common.Event;
 
 namespace Demo.Common.Controller
 {

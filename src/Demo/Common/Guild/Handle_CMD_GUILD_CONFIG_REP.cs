@@ -13,7 +13,7 @@ namespace Demo.Common.Guild
     {
         public override void Handle(NetPackage np)
         {
-            GuildConfigRep rep = NetUtil.BytesToStruct<GuildConfigRep>(np.GetContent());
+            GuildConfigRep rep = Lib.NetUtil.BytesToStruct<GuildConfigRep>(np.GetContent());
             YLog.Error("公会显示:" + rep.showIcon);
             GuildModel.Instance.guildConfigRep = rep;
         }

@@ -16,7 +16,7 @@ namespace Demo.Common.Guild
         /// </summary>
         public override void Handle(NetPackage np)
         {
-            GuildInfoRep rep = NetUtil.BytesToStruct<GuildInfoRep>(np.GetContent());
+            GuildInfoRep rep = Lib.NetUtil.BytesToStruct<GuildInfoRep>(np.GetContent());
             YLog.Error("公会ID:" + rep.guildId);
             GuildModel.Instance.guildInfoRep = rep;
             if (GuildModel.Instance.guildInfoRep.guildId > 0)

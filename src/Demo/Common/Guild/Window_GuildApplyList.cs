@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using SOLMEREN.Lib;
 using DevelopEngine;
 using Demo.Common.View;
+using GameObjectData = Demo.Lib.GameObjectData;
 
 namespace Demo.Common.Guild
 {
@@ -25,7 +26,7 @@ namespace Demo.Common.Guild
             {               
                 GameObject gmObj = ResManager.getOne().Load(ResKey.Common_Window_GuildApplyList, string.Empty);
                 instance = (GameObject)GameObject.Instantiate(gmObj);
-                instance.transform.parent = GOManager.getOne().Get("UI Root/Resolution", string.Empty).transform;
+                instance.transform.parent = Lib.GOManager.getOne().Get("UI Root/Resolution", string.Empty).transform;
                 instance.transform.localPosition = Vector3.zero;
                 instance.transform.localScale = Vector3.one;
                 instance.transform.localEulerAngles = Vector3.zero;

@@ -4,7 +4,6 @@ using DG.Tweening;
 using Demo.Common.Model;
 using Demo.Common.View;
 using SOLMEREN.Lib;
-using Demo.Common.Sound;
 using Demo.Common.Network;
 
 namespace Demo.Common.Guild
@@ -27,7 +26,7 @@ namespace Demo.Common.Guild
             {            
                 GameObject gmObj = ResManager.getOne().Load(ResKey.Common_Window_GuildInvitedPlayer, string.Empty);
                 instance = (GameObject)GameObject.Instantiate(gmObj);
-                instance.transform.parent = GOManager.getOne().Get("UI Root/Resolution", string.Empty).transform;
+                instance.transform.parent = Lib.GOManager.getOne().Get("UI Root/Resolution", string.Empty).transform;
                 instance.transform.localPosition = Vector3.zero;
                 instance.transform.localScale = Vector3.one;
                 instance.transform.localEulerAngles = Vector3.zero;

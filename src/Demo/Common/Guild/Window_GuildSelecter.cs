@@ -6,7 +6,6 @@ using DG.Tweening;
 using Demo.Common.Model;
 using Demo.Common.View;
 using SOLMEREN.Lib;
-using Demo.Common.Sound;
 using DevelopEngine;
 
 namespace Demo.Common.Guild
@@ -70,7 +69,7 @@ namespace Demo.Common.Guild
                
                 GameObject gmObj = ResManager.getOne().Load(ResKey.Common_Window_GuildSelecter, string.Empty);
                 instance = (GameObject)GameObject.Instantiate(gmObj);
-                instance.transform.parent = GOManager.getOne().Get("UI Root/Resolution", string.Empty).transform;
+                instance.transform.parent = Lib.GOManager.getOne().Get("UI Root/Resolution", string.Empty).transform;
                 instance.transform.localPosition = Vector3.zero;
                 instance.transform.localScale = Vector3.one;
                 instance.transform.localEulerAngles = Vector3.zero;
@@ -102,7 +101,7 @@ namespace Demo.Common.Guild
                 clone.transform.localEulerAngles = Vector3.zero;
                 clone.transform.localScale = Vector3.one;
                 CloneGameObject.Add(clone);
-                GameObjectData.Get(clone).SetValue(_guildRankRep);
+                Lib.GameObjectData.Get(clone).SetValue(_guildRankRep);
                 UIEventListener.Get(clone).onClick = OnShowGiuldInfo;
                 clone.transform.Find("GuildInfo/LeaderNick").GetComponent<UILabel>().text = _guildRankRep.leaderNick;
                 clone.transform.Find("GuildInfo/GuildName").GetComponent<UILabel>().text = _guildRankRep.guildName;
@@ -126,7 +125,7 @@ namespace Demo.Common.Guild
         void OnShowGiuldInfo(GameObject go) {
             HideAll();
             go.transform.Find("Choose").gameObject.SetActive(true);
-            GuildRankRep rep = (GuildRankRep)GameObjectData.Get(go).GetValue();
+            GuildRankRep rep = (GuildRankRep)Lib.GameObjectData.Get(go).GetValue();
             guildId = rep.guildId;
             GuildInfo.transform.Find("GuildName").GetComponent<UILabel>().text = rep.guildName;
             GuildInfo.transform.Find("Manifesto").GetComponent<UILabel>().text = rep.xuanyan;

@@ -7,7 +7,7 @@ namespace Demo.Common.Model
     /// <summary>
     /// Item table kept both keyed by ID and as a list sorted by SortID.
     /// </summary>
-    internal class Items
+    internal partial class Items
     {
         public static Dictionary<int, ItemInfo> itemDict = new Dictionary<int, ItemInfo>();
         public static List<ItemInfo> itemList = new List<ItemInfo>();

@@ -3,6 +3,7 @@ using AndroidAudioBypass;
 using Demo.Common.View;
 using Demo.Lib;
 using UnityEngine;
+using CalcUtil = Demo.Lib.CalcUtil;
 
 namespace Demo.Common.Model
 {

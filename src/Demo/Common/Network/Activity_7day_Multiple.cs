@@ -1,4 +1,3 @@
-using Gate.Network;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
 

@@ -1,5 +1,3 @@
-using Demo.Common.Utility;
-using Gate.Network;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using UnityEngine;

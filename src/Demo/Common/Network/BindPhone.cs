@@ -1,7 +1,5 @@
-using Gate.Network;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
-using Demo.Common.Utility;
 using DG.Tweening;
 
 namespace Demo.Common.Network

@@ -278,7 +278,7 @@ namespace Demo.Common.Network
                     procObj = new Handle_CMD_BIND_PHONE_REP();
                     break;
                 case Message_First_CMD.CMD_UPDATE_HEAD_PIC_NICK_REP:
-                    procObj = new Handle_CMD_UPDATE_HEAD_PIC_NICK_REP();
+                    procObj = new Handle_UpdateHead();
                     break;
                 case Message_First_CMD.CMD_SIGNUP_MONTHCONFIG_REP:
                     procObj = new Handle_CMD_SIGNUP_MONTHCONFIG_REP();

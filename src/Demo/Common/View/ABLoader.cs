@@ -11,8 +11,6 @@ using UnityEngine;
 using LitJson;
 using UnityEngine.EventSystems;
 using Demo.Buyu.Model;
-using TelvoRa;
-using Demo.Hall.Controller;
 
 
 namespace Demo.Common.View

@@ -1,4 +1,5 @@
 using UnityEngine;
+using ControlID = Demo.Buyu.View.ControlID;
 
 namespace Demo.Common.View
 {

@@ -1,6 +1,7 @@
 using Demo.Buyu.View;
 using Demo.Lib;
 using UnityEngine;
+using Demo.Common.Network;
 
 /**************************************
  * 文件名    : AutoFirePanel.cs

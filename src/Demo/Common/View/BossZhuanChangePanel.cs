@@ -11,6 +11,7 @@ using System;
 using Demo.Lib;
 using Demo.Buyu.Network;
 using Demo.Buyu.Controller;
+using GameObjectData = Demo.Lib.GameObjectData;
 
 namespace Demo.Common.View
 {
@@ -137,7 +138,7 @@ namespace Demo.Common.View
             RequestSender.Send_LEAVE_GAME_SERVER_REQUEST();
             Window_Waiting.Show(0.7f, string.Empty, 0.5f, true);
             changeRoom = true;
-            GlobalTaskQueue.AddTask(new GlobalTaskQueue.DelegateTask(delegate()
+            Lib.GlobalTaskQueue.AddTask(new Lib.GlobalTaskQueue.DelegateTask(delegate()
             {
                 // The value is read when the task runs, from the data attached to the clicked
                 // button in SetServerList.

@@ -8,6 +8,7 @@ using Demo.Buyu.Controller;
 using Demo.Common.Controller;
 using Demo.Buyu.Network;
 using Demo.Common.Network;
+using DaJiangState = SOLMEREN.DaJiangState;
 
 namespace Demo.Common.View
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using Demo.Lib;
 using Demo.Common.Network;
 using Demo.Common.Model;
-using Demo.Common.Widget;
 
 namespace Demo.Common.View
 {

@@ -688,7 +688,7 @@ namespace Demo.Common.View
                 MessageToast.Show("需要解锁" + MonoSingleton<GuildModel>.Instance.guildConfigRep.showGuildMul + "炮倍才能加入公会哦~", MessageToast.speed.normal, "[73BDEE]");
                 return;
             }
-            RequestSender.Send_CMD_GUILD_INFO_REQ(true);
+            Guild.RequestSender.Send_CMD_GUILD_INFO_REQ(true);
         }
 
         void onYueKa(GameObject go)
@@ -780,7 +780,7 @@ namespace Demo.Common.View
         }
         void onFestivalActivity(GameObject go)
         {
-            Singleton<ActivityController>.Instance.DoOpenActivityPanel(ActivityType.none);
+            Singleton<ActivityController>.Instance.DoOpenActivityPanel((int)ActivityType.none);
         }
         void onMail(GameObject go)
         {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using Demo.Common.Model;
+using Demo.Common.Network;
 
 namespace Demo.Common.View
 {

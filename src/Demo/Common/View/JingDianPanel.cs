@@ -2,7 +2,6 @@ using UnityEngine;
 using Demo.Lib;
 using Demo.Common.Model;
 using Demo.Common.View;
-using Demo.Common.Utility;
 
 
 namespace Demo.Common.View

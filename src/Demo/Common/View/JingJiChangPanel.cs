@@ -1,7 +1,6 @@
 using UnityEngine;
 using Demo.Lib;
 using Demo.Common.Model;
-using Demo.Common.Utity;
 
 namespace Demo.Common.View
 {

@@ -3,7 +3,6 @@ using Demo.Lib;
 using Demo.Common.Model;
 using Demo.Common.Network;
 using Demo.Common.View;
-using Demo.Common.Utity;
 
 namespace Demo.Common.View
 {
@@ -45,7 +44,7 @@ namespace Demo.Common.View
             // also reported for stats.
             GameCommonRequestSender.Request_LEAVE_GAME_TABLE_REQUEST();
             HallController.needShowPanel = ShowPanel.ShowPanel_JJC8Ren;
-            Buyu.Utility.UserCommitBtn.CommitCheckBtn(CommitButtonType.EightPeopleBtn, 1);
+            UserCommitBtn.CommitCheckBtn(CommitButtonType.EightPeopleBtn, 1);
         }
 
         void onPk2DanTou(GameObject go)
@@ -57,7 +56,7 @@ namespace Demo.Common.View
         {
             GameCommonRequestSender.Request_LEAVE_GAME_TABLE_REQUEST();
             HallController.needShowPanel = ShowPanel.ShowPanel_DaJiangSai;
-            Buyu.Utility.UserCommitBtn.CommitCheckBtn(CommitButtonType.GrandPrixBtn, 1);
+            UserCommitBtn.CommitCheckBtn(CommitButtonType.GrandPrixBtn, 1);
         }
     }
 }

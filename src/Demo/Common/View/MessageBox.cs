@@ -2,13 +2,12 @@ using UnityEngine;
 
 using Demo.Lib;
 using Demo.Common.Network;
-using Demo.Common.Constant;
 
 namespace Demo.Common.View{
     /// <summary>
     /// Modal dialog; only the last shown box is kept in instance, and closing any box clears it.
     /// </summary>
-    public class MessageBox : MonoBehaviour
+    public partial class MessageBox : MonoBehaviour
     {
         public static GameObject instance = null;
         public GameObject back;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using Demo.Lib;
-using Demo.Common.Constant;
 
 namespace Demo.Common.View{
     public class MessageToast : MonoBehaviour

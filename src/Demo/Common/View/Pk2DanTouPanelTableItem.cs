@@ -1,9 +1,9 @@
 using Demo.Buyu.Network;
-using Demo.Buyu.UI;
 using Demo.Common.View;
 using Demo.Lib;
 using SOLMEREN.Lib;
 using UnityEngine;
+using GameObjectData = Demo.Lib.GameObjectData;
 
 namespace Demo.Common.View
 {

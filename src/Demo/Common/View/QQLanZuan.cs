@@ -4,9 +4,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using SOLMEREN.Lib;
 using Demo.Lib;
-using SOLMEREN.EventLib;
 using Demo.Common.Network;
 using Demo.Common.Model;
+using GameObjectData = Demo.Lib.GameObjectData;
 
 namespace Demo.Common.View
 {
@@ -111,7 +111,7 @@ namespace Demo.Common.View
                 HallController.HideMainPanel(true);
                 GameObject UIWindow = ResManager.getOne().Load(ResKey.Common_Window_QQlanzuan, string.Empty) as GameObject;
                 instance = GameObject.Instantiate(UIWindow);
-                instance.transform.parent = GOManager.getOne().Get("UI Root/Resolution", string.Empty, true).transform;
+                instance.transform.parent = Lib.GOManager.getOne().Get("UI Root/Resolution", string.Empty, true).transform;
                 instance.transform.localPosition = Vector3.zero;
                 instance.transform.localScale = Vector3.one;
                 instance.transform.localEulerAngles = Vector3.zero;
@@ -272,7 +272,7 @@ namespace Demo.Common.View
                 case 2:
                     // One row per daily item. Row i stands for membership tier i + 1, and only the
                     // row equal to blue_level can be claimed.
-                    List<CommonItemNum> itemArr = ArrayUtil.GetItemList(data.DailyReward);
+                    List<CommonItemNum> itemArr = Lib.ArrayUtil.GetItemList(data.DailyReward);
                     for (int i = 0; i < itemArr.Count; i++)
                     {
                         //克隆物品
@@ -476,7 +476,7 @@ namespace Demo.Common.View
         /// </summary>
         private void showLibao(string Reward, bool canGet, bool Getted, string tips, int RewardType)
         {
-            List<CommonItemNum> itemArr = ArrayUtil.GetItemList(Reward);
+            List<CommonItemNum> itemArr = Lib.ArrayUtil.GetItemList(Reward);
             for (int i = 0; i < itemArr.Count; i++)
             {
                 //克隆物品

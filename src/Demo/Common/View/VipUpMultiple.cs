@@ -4,7 +4,6 @@ using Demo.Lib;
 using Demo.Buyu.Model;
 using Demo.Common.Model;
 using Demo.Buyu.Controller;
-using Demo.Common.Widget;
 
 namespace Demo.Common.View
 {

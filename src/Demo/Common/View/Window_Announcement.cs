@@ -1,5 +1,6 @@
 using LitJson;
 using UnityEngine;
+using Demo.Lib;
 
 namespace Demo.Common.View
 {

@@ -294,7 +294,7 @@ namespace Demo.Common.View
             hideTips();
             // The fish kill and the kill request both wait 1.2 s, so the warhead hit can play
             // first. The follow-up panel waits 4 s, which is after both of them.
-            DanTou.Show(Buyu.View.NewbieGuide.fishObj, UserInfo.Role.Id);
+            DanTou.Show(Buyu.View.NewbieGuide.fishObj, UserInfo.Role.Id, 0);
             //等鱼弹起
             GlobalTaskQueue.AddTask(
                 new GlobalTaskQueue.DelegateTask(delegate ()

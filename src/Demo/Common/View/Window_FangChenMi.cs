@@ -1,7 +1,6 @@
 using UnityEngine;
 using Demo.Common.View;
 using Demo.Common.Network;
-using Demo.Net;
 using Demo.Lib;
 using Demo.Common.Model;
 

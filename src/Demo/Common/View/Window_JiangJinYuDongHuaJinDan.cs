@@ -1,9 +1,6 @@
-using Demo.Common.Models;
 using Demo.Common.Model;
-using Demo.Common.Network.Proto;
 using Demo.Lib;
 using Demo.Common.Network;
-using Demo.Common.Skin.Model;
 using System.Collections.Generic;
 using System.Collections;
 using DG.Tweening;

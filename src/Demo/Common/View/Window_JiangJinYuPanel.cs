@@ -1,17 +1,13 @@
-using Demo.Common.Models;
 using Demo.Common.Model;
 using Demo.Buyu.Model;
 using Demo.Buyu.Network;
 using Demo.Buyu.View;
-using Demo.Common.Network.Proto;
 using Demo.GameBuyu;
 using Demo.Lib;
 using Demo.Common.Network;
-using Demo.Common.Skin.Model;
 using System.Collections.Generic;
 using System;
 using DG.Tweening;
-using Demo.Common.View.NewVersion;
 using UnityEngine;
 namespace Demo.Common.View
 {

@@ -1,11 +1,8 @@
-using Demo.Common.Models;
 using Demo.Common.Model;
 using Demo.Buyu.Network;
-using Demo.Common.Network.Proto;
 using Demo.GameBuyu;
 using Demo.Lib;
 using Demo.Common.Network;
-using Demo.Common.Skin.Model;
 using UnityEngine;
 namespace Demo.Common.View
 {

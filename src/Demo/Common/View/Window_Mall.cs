@@ -5,6 +5,7 @@ using Demo.Common.Network;
 using Demo.Lib;
 using SdkConnect;
 using UnityEngine;
+using FinishBuyDelegate = SOLMEREN.ShoppingMall.ShoppingMallController.FinishBuyDelegate;
 
 namespace Demo.Common.View
 {

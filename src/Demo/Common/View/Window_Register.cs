@@ -58,7 +58,7 @@ namespace Demo.Common.View {
                 UIEventListener.Get(uitexture.gameObject).onClick = setCaptcha;
                 OnPhoneType(null);
             }
-            versionLabel.text = StrUtil.GetVersionText();
+            versionLabel.text = Lib.StrUtil.GetVersionText();
         }
 
         SRegUser userInfo;
@@ -100,8 +100,8 @@ namespace Demo.Common.View {
             if (SdkConnect.SdkOthers.getCpsID() != 172 && SdkConnect.SdkOthers.getCpsID() != 136 && !SdkConnect.SdkOthers.IsShiMing()) {
                 return;
             }
-            string url = Define.WebService + "/home/news/captcha?verifyKey=" + uniqId;
-            StartCoroutine(FileUtil.LoadImage(url, uitexture, true));
+            string url = Lib.Define.WebService + "/home/news/captcha?verifyKey=" + uniqId;
+            StartCoroutine(Lib.FileUtil.LoadImage(url, uitexture, true));
         }
         private void OnCancel(GameObject button) {
             this.gameObject.SetActive(false);
@@ -146,8 +146,8 @@ namespace Demo.Common.View {
             userInfo.cIMEI = SdkConnect.SdkOthers.getImei();
             userInfo.CEquid = SdkConnect.SdkOthers.getDeviceId();
             userInfo.cpsID = SdkConnect.SdkOthers.getCpsID();
-            userInfo.versionNo = CalcUtil.GetServerVersion();
-            userInfo.versionNoLittle = CalcUtil.GetServerVersionLittle();
+            userInfo.versionNo = Lib.CalcUtil.GetServerVersion();
+            userInfo.versionNoLittle = Lib.CalcUtil.GetServerVersionLittle();
             // A stored positive "tuid" is sent as the parent name; zero or a missing key sends
             // nothing.
             if (LocalStorage.HasKey("tuid") && LocalStorage.GetInt("tuid") > 0) {
@@ -185,7 +185,7 @@ namespace Demo.Common.View {
                 MessageToast.Show("请输入正确的手机号", MessageToast.speed.normal, "[73BDEE]");
                 return;
             }
-            string url = Define.WebService + "/home/news/phonecode";
+            string url = Lib.Define.WebService + "/home/news/phonecode";
             StartCoroutine(PostCodeImage(url, phoneNo, Captcha, uniqId));
             // The countdown starts as soon as the request is sent; a failure reply ends it early
             // through ValComplete.
@@ -238,7 +238,7 @@ namespace Demo.Common.View {
                     return false;
                 }
                 if (SdkConnect.SdkOthers.IsShiMing()) {
-                    if (!CalcUtil.CheckIDCard18(userInfo.ShenFenZheng)) {
+                    if (!Lib.CalcUtil.CheckIDCard18(userInfo.ShenFenZheng)) {
                         MessageToast.Show("请输入正确的身份证号", MessageToast.speed.normal, "[73BDEE]");
                         return false;
                     }
@@ -286,7 +286,7 @@ namespace Demo.Common.View {
             form.AddField("verifyKey", verifyKey);
             WWW w = new WWW(url, form);
             yield return w;
-            DebugLog.Info("发送手机号 " + url + phoneNo);
+            Lib.DebugLog.Info("发送手机号 " + url + phoneNo);
             if (w.error != null) {
                 YLog.Error(new object[] { " w.error  " + w.error });
                 MessageBox.Show("请求失败", w.error);

@@ -3,7 +3,6 @@ using Demo.Common.Network;
 using Demo.Lib;
 using Demo.Common.View;
 using Demo.Common.Model;
-using Demo.Lib.GlobalTaskQueue;
 
 namespace Demo.Common.View
 {

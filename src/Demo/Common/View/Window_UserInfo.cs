@@ -1,6 +1,5 @@
 using UnityEngine;
 using Demo.Common.Network;
-using Demo.Net;
 using Demo.Lib;
 using Demo.Common.Model;
 using System.Collections.Generic;

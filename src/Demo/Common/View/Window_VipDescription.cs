@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Demo.Common.Controller;
 using Demo.Common.Model;
 using Demo.Common.Network;
-using Demo.Common.Enum;
 using Demo.Lib;
 
 namespace Demo.Common.View

@@ -2,7 +2,6 @@ using UnityEngine;
 using Demo.Common.Controller;
 using Demo.Common.Model;
 using Demo.Common.Network;
-using Demo.Common.Enum;
 using Demo.Common;
 using Demo.Lib;
 

@@ -8,7 +8,6 @@ using Demo.Common.Model;
 using Demo.Lib;
 using Demo.Common.Network;
 using DG.Tweening;
-using Demo.Lib.GlobalTaskQueue;
 namespace Demo.Common.View
 {
     public class chouJiang : MonoBehaviour

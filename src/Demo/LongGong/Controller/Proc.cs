@@ -1,4 +1,3 @@
-using Demo.Lib.Extension;
 using Demo.LongGong.View;
 using Demo.LongGong.Network;
 using Demo.LongGong.Model;
@@ -68,7 +67,7 @@ namespace Demo.LongGong.Controller
             ProcMap[(uint)MessageType.LEAVE_GAME_SERVER_RESPONSE] = Proc_LEAVE_GAME_SERVER_RESPONSE;
             ProcMap[(uint)MessageType.REPORT_USER_INFO] = Proc_REPORT_USER_INFO;
             ProcMap[(uint)MessageType.SELECT_USER_TABLE_ALLUSERS_ARRAY_RESPONSE] = Proc_SELECT_USER_TABLE_ALLUSERS_ARRAY_RESPONSE;
-            ProcMap[(uint)MessageType.GM_KEEP_ENTER_GAME_RESPONSE] = Proc_GM_KICK_ENTER_GAME_RESPONSE;
+            ProcMap[(uint)MessageType.GM_KICK_ENTER_GAME_RESPONSE] = Proc_GM_KICK_ENTER_GAME_RESPONSE;
         }
 
         private void AddCoreProcMethods()

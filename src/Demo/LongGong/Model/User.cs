@@ -2,6 +2,7 @@ using System;
 using SOLMEREN.Lib;
 using Demo.Common.Model;
 using Demo.Lib;
+using PositionUtil = Demo.Lib.PositionUtil;
 
 namespace Demo.LongGong.Model
 {

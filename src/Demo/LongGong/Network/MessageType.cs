@@ -58,5 +58,6 @@ namespace Demo.LongGong.Network
         REPROT_GAME_USER_INFO = 500,//上报玩家相关信息
         GET_USER_COMMON_INFO_REQUEST,
         REPORT_USER_COMMON_INFO,
+        USER_ASSET_CHANGE_NOTIFY,
     }
 }

@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Demo.LongGong.Model;
-using Demo.LongGong.Config;
-using Demo.Network;
 
 namespace Demo.LongGong.View
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Demo.LongGong.Config;
 
 namespace Demo.NiuNiu.View
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Demo.LongGong.Config;
 using Demo.NiuNiu.Model;
 
 namespace Demo.NiuNiu.View

@@ -6,7 +6,6 @@ using Demo.Lib;
 using Demo.Common.View;
 using LitJson;
 using DG.Tweening;
-using Demo.NiuNiu.Message;
 
 namespace Demo.NiuNiu.View
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Demo.NiuNiu.Message;
 using Demo.NiuNiu.Network;
 using Demo.NiuNiu.Model;
 using Demo.Lib;

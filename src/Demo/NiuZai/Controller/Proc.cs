@@ -1,6 +1,7 @@
 using Demo.Lib;
 using Demo.Common.View;
 using Demo.NiuZai.Network;
+using SubCode = Demo.NiuZai.Network.MessageType;
 using Demo.NiuZai.Model;
 using Demo.Common.Network;
 using Demo.NiuZai.View;

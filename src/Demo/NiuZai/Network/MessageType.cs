@@ -57,5 +57,6 @@ namespace Demo.NiuZai.Network
 
         GET_USER_COMMON_INFO_REQUEST,
         REPORT_USER_COMMON_INFO,
+        send_all_card,
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Demo.NiuZai.Network;
+using Demo.NiuZai.Model;
 
 namespace Demo.NiuZai.View
 {

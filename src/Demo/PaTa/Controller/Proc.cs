@@ -3,6 +3,7 @@ using UnityEngine;
 using Demo.Common.Controller;
 using SOLMEREN.Lib;          //算作实时日志扩展吧
 using Demo.Lib;
+using NetUtil = Demo.Lib.NetUtil;
 using Demo.Common.View;
 using Demo.Common.Network;
 using Demo.Common.Model;
@@ -90,7 +91,7 @@ namespace Demo.PaTa.Controller
 				MessageBox.ShowResultReasonCode (data, "进入游戏失败");
 			} else {
                 //秒换场景
-				SceneManager.GetOne().LoadScene("SmallGame", true);
+				Lib.SceneManager.GetOne().LoadScene("SmallGame", true);
 			}
 		}
 
@@ -108,7 +109,7 @@ namespace Demo.PaTa.Controller
 				Demo.Buyu.View.FishBase.ClearAll ();
 				PaTaGameModel.Instance.Clear ();
 				PaTaConfigModel.Instance.Clear ();
-				GlobalTaskQueue.RemoveAllTask ();
+				Lib.GlobalTaskQueue.RemoveAllTask ();
 				FishCreator.Instance = null;
 				AwardPanel.Instance = null;
 				BiBeiPanel.Instance = null;
@@ -116,7 +117,7 @@ namespace Demo.PaTa.Controller
 				MousePos.instance = null;
 				Director.Instance = null;
 				PackSender.GetUserInfo(true);
-				SceneManager.GetOne().LoadMainScene(ShowPanel.ShowPanel_Main);
+				Lib.SceneManager.GetOne().LoadMainScene(ShowPanel.ShowPanel_Main);
 				// The game type and id are reset only after leaving has succeeded. On failure the
 				// player stays in the game.
 				Game.GetOne().SetGameType(GameType.NULL);
@@ -131,13 +132,13 @@ namespace Demo.PaTa.Controller
 
 		private void Proc_GET_USER_INFO_RESPONSE (byte[] response, int length)
 		{		
-			UserInfo data = NetUtil.BytesToStruct<UserInfo> (response);
+			Network.UserInfo data = NetUtil.BytesToStruct<Network.UserInfo> (response);
 			PaTa.Model.User.Role.SetUserInfo(data);
 		}
 
 		private void Proc_REPORT_USER_INFO (byte[] response, int length)
 		{		
-			UserInfo data = NetUtil.BytesToStruct<UserInfo> (response);
+			Network.UserInfo data = NetUtil.BytesToStruct<Network.UserInfo> (response);
 			PaTa.Model.User.Role.SetUserInfo(data);
 		}
 

@@ -5,6 +5,7 @@ using UnityEngine;
 using Demo.PaTa.Network;
 using Demo.Lib;
 using Demo.PaTa.Model;
+using QuYuScreen = SOLMEREN.GameBuyu.QuYuScreen;
 
 namespace Demo.PaTa.View
 {

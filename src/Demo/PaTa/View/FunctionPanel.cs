@@ -40,7 +40,7 @@ namespace Demo.PaTa.View
             {
                 Director.Instance.StopGame(false);
                 Director.Instance.showStart();
-            }, null, string.Empty, 0f, 1);
+            }, null, string.Empty, 0, 1);
         }
 
         /// <summary>

@@ -56,7 +56,7 @@ namespace Demo.PaTa.View
                     MessageBox.Show(string.Empty, "您当前拥有的挑战券不足，是否前往购买？", MessageBox.SHOW_MODE.CLOSE_BTN_SHOW, "放弃", null, null, "购买", delegate (GameObject aaa)
                     {
                         Window_Mall.OnBuy(goodsId, 1);
-                    }, null, string.Empty, 0f, 1);
+                    }, null, string.Empty, 0, 1);
                 }
                 else if (Singleton<PaTaGameModel>.Instance.GetCurrLevel() >= 15)
                 {
@@ -70,7 +70,7 @@ namespace Demo.PaTa.View
                                 // without waiting for any reply.
                                 Singleton<PaTaGameModel>.Instance.SetCurrLevel(level);
                             }
-                        }, null, string.Empty, 0f, 1);
+                        }, null, string.Empty, 0, 1);
                 }
                 else
                 {
@@ -81,7 +81,7 @@ namespace Demo.PaTa.View
                             Singleton<RequestSender>.Instance.Send_START_PATA_REQUEST(level);
                             Singleton<PaTaGameModel>.Instance.SetCurrLevel(level);
                         }
-                    }, null, string.Empty, 0f, 1);
+                    }, null, string.Empty, 0, 1);
                 }
             }
         }

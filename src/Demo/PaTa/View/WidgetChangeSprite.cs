@@ -3,7 +3,6 @@ using Demo.Lib;
 using Demo.Buyu.View;
 using Demo.PaTa.Network;
 using Demo.PaTa.Model;
-using Demo.PaTa.Data;
 
 namespace Demo.PaTa.View
 {

@@ -5,6 +5,7 @@ using Demo.Common.Controller;
 using Demo.ShuiHuZhuan.View;
 using Demo.Lib;
 using Demo.ShuiHuZhuan.Network;
+using ProtoMsg = Demo.ShuiHuZhuan.Network;
 using Demo.ShuiHuZhuan.Model;
 namespace Demo.ShuiHuZhuan.Controller
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Demo.ShuiHuZhuan.Network;
 
 namespace Demo.ShuiHuZhuan.View
 {

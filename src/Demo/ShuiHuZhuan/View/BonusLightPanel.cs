@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Demo.ShuiHuZhuan.Network;
 using Demo.Lib;
-using Demo.Common.View.Tween;
 using Demo.Common.View;
 using Demo.Common.Model;
 using Demo.ShuiHuZhuan.Model;

@@ -1,5 +1,4 @@
 using Demo.Lib;
-using Demo.Model.Data;
 using Demo.ShuiHuZhuan.Model;
 using Demo.ShuiHuZhuan.Network;
 using System;

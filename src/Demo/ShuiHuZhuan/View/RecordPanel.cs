@@ -3,6 +3,7 @@ using Demo.Lib;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Demo.ShuiHuZhuan.Network;
 
 namespace Demo.ShuiHuZhuan.View
 {
@@ -34,7 +35,7 @@ namespace Demo.ShuiHuZhuan.View
                 {
                     jiluList[jiluList.Count - 1].GetComponent<UISprite>().spriteName = "jiluDaNormal";
                 }
-                else if (lastType == SzTypeEnum.BUY_XIAO)
+                else if (lastType == SzTypeEnum.BUY_SMALL)
                 {
                     jiluList[jiluList.Count - 1].GetComponent<UISprite>().spriteName = "jiluXiaoNormal";
                 }
@@ -53,7 +54,7 @@ namespace Demo.ShuiHuZhuan.View
             {
                 record.GetComponent<UISprite>().spriteName = "jiluDaFlash";
             }
-            else if (type == SzTypeEnum.BUY_XIAO)
+            else if (type == SzTypeEnum.BUY_SMALL)
             {
                 record.GetComponent<UISprite>().spriteName = "jiluXiaoFlash";
             }

@@ -1,7 +1,7 @@
 using Demo.ShuiHuZhuan.Network;
 using UnityEngine;
 using Demo.Lib;
-using Demo.ShuiHuZhuan.Model.User;
+using static Demo.ShuiHuZhuan.Model.User;
 
 namespace Demo.ShuiHuZhuan.View
 {

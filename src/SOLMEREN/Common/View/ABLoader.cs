@@ -39,7 +39,7 @@ namespace SOLMEREN.Common.View
         private void Start()
         {
             //这里保证版本更新时清空Unity缓存
-            var cfgVersion = string.Format("LoadedCfg_{0}_{1}", ProductSetting.localVersion, ProductSetting.cpsId);
+            var cfgVersion = string.Format("LoadedCfg_{0}_{1}", Define.localVersionInfo, ProductSetting.cpsId);
             // The key includes both localVersion and cpsId. The cache is therefore cleared once
             // for each new version and channel pair, and left alone on later launches.
             if (!PlayerPrefs.HasKey(cfgVersion))

@@ -1,6 +1,7 @@
 using UnityEngine;
 using SOLMEREN.GameBuyu;
 using SOLMEREN.Common.View;
+using SOLMEREN.Lib;
 
 namespace SOLMEREN.Common.View
 {

@@ -1,6 +1,5 @@
 using SOLMEREN;
 using SOLMEREN.Lib;
-using Protocols;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -87,7 +87,7 @@ namespace SOLMEREN.Common.View
                 spriteIndex = (int)(time * framePerSec) + startOffset;
 
                 //改变帧
-                if ((int)playType == (int)PlayType.NoLoop && spriteIndex >= (maxFrame - 1))
+                if ((int)playType == (int)PlayType.Once && spriteIndex >= (maxFrame - 1))
                 {
                     Pause();
                     return;

@@ -1,0 +1,9 @@
+namespace Demo.Common.Guild
+{
+    public enum eGuildType
+    {
+        info = 1,
+        member,
+        cangku
+    }
+}

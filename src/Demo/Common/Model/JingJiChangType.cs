@@ -1,0 +1,6 @@
+namespace Demo.Common.Model
+{
+    public enum JingJiChangType
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Demo
+{
+    public enum HotKeyState
+    {
+        Free,
+        window
+    }
+}

@@ -1,0 +1,7 @@
+namespace Demo.Lib
+{
+    public class DialogType
+    {
+        public const int single = 1;
+    }
+}

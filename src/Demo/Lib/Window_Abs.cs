@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Demo.Lib
+{
+    public abstract class Window_Abs : MonoBehaviour
+    {
+    }
+}

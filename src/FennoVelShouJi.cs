@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FennoVelShouJi : MonoBehaviour
+{
+    public static void Show()
+    {
+        GameObject.Instantiate(Resources.Load("FennoVelShouJi"));
+    }
+}

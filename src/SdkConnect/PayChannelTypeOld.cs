@@ -1,0 +1,9 @@
+namespace SdkConnect
+{
+    public enum PayChannelTypeOld
+    {
+        defaultIOS,
+        weifutong,
+        alipay
+    }
+}

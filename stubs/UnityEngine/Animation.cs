@@ -1,0 +1,113 @@
+// Stands in for the Unity engine: Animation, AnimationState, AnimationClip, AnimationEvent, Animator (play state on the frame clock, no art).
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class AnimationEvent
+    {
+        public string functionName { get; set; }
+        public float time { get; set; }
+        public string stringParameter { get; set; }
+    }
+
+    public class AnimationClip : Object
+    {
+        List<AnimationEvent> eventList = new List<AnimationEvent>();
+
+        public float length { get; set; }
+        public AnimationEvent[] events { get { return eventList.ToArray(); } set { eventList = new List<AnimationEvent>(value ?? new AnimationEvent[0]); } }
+
+        public void AddEvent(AnimationEvent evt) { eventList.Add(evt); }
+    }
+
+    public class AnimationState
+    {
+        internal float startTime;
+
+        public AnimationClip clip { get; internal set; }
+        public string name { get; internal set; }
+        public float length { get { return clip.length; } }
+        public float normalizedTime { get { return length > 0f ? (Time.time - startTime) / length : 0f; } }
+    }
+
+    // Holds its clips as named states; a state plays from Play/CrossFade until its clip's length has passed.
+    public class Animation : Behaviour, IEnumerable
+    {
+        readonly List<AnimationState> states = new List<AnimationState>();
+        AnimationClip defaultClip;
+        AnimationState playing;
+
+        public AnimationClip clip
+        {
+            get { return defaultClip; }
+            set
+            {
+                defaultClip = value;
+                if (value != null && this[value.name] == null)
+                {
+                    states.Add(new AnimationState { clip = value, name = value.name });
+                }
+            }
+        }
+
+        public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }
+
+        public AnimationClip GetClip(string name) { return this[name]?.clip; }
+
+        public bool Play(string animation)
+        {
+            AnimationState s = this[animation];
+            if (s == null)
+            {
+                return false;
+            }
+            s.startTime = Time.time;
+            playing = s;
+            return true;
+        }
+
+        public void CrossFade(string animation) { Play(animation); }
+
+        public bool IsPlaying(string name) { return playing != null && playing.name == name && Time.time < playing.startTime + playing.length; }
+
+        public void Stop() { playing = null; }
+
+        public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        internal string stateName;
+        internal float elapsed;
+
+        // No controller art exists: a state has no clip, so its length is 0 and its time counts in seconds.
+        public float length { get { return 0f; } }
+        public float normalizedTime { get { return elapsed; } }
+
+        public bool IsName(string name) { return stateName == name; }
+    }
+
+    // Keeps its parameters and the state last played.
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        string stateName = "";
+        float stateTime;
+
+        [field: SerializeField] public float speed { get; set; } = 1f;
+
+        public void SetBool(string name, bool value) { bools[name] = value; }
+
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            this.stateName = stateName;
+            stateTime = Time.time;
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            return new AnimatorStateInfo { stateName = stateName, elapsed = (Time.time - stateTime) * speed };
+        }
+    }
+}

@@ -1,0 +1,306 @@
+// Stands in for the Unity engine: the player loop (frame clock, life cycle calls, coroutines, Invoke, Destroy) and its host API.
+using System;
+using System.Collections;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public static class Engine
+    {
+        public const float FrameTime = 1f / 30;
+
+        sealed class InvokeEntry
+        {
+            public MonoBehaviour owner;
+            public string method;
+            public float at, rate;
+        }
+
+        internal static readonly List<GameObject> roots = new List<GameObject>();
+        internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+        internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+        static readonly List<Coroutine> routines = new List<Coroutine>();
+        static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
+        static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
+        static readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+
+        public static bool QuitRequested { get; internal set; }
+
+        public static void RegisterScene(string sceneName, Action buildRoots)
+        {
+            scenes[sceneName] = buildRoots;
+        }
+
+        public static void Post(Action action) { posted.Enqueue(action); }
+        public static void PressKey(KeyCode key) { Input.Press(key); }
+        public static IEnumerable<GameObject> Roots() { return roots.Where(g => !g.destroyed).ToArray(); }
+
+        public static void Run(float seconds)
+        {
+            int frames = (int)Math.Ceiling(seconds / FrameTime - 0.001);
+            for (int i = 0; i < frames; i++)
+            {
+                Step();
+            }
+        }
+
+        public static void Step()
+        {
+            Time.BeginFrame();
+            Input.BeginFrame();
+            while (posted.TryDequeue(out Action a))
+            {
+                Safe(a);
+            }
+            MonoBehaviour[] snap = behaviours.ToArray();
+            while (Time.NextFixedStep())
+            {
+                foreach (MonoBehaviour mb in snap)
+                {
+                    if (mb.onEnabled && mb.started && !mb.destroyed)
+                    {
+                        Call(mb, "FixedUpdate");
+                    }
+                }
+                RunRoutines(2);
+            }
+            Time.EndFixed();
+            foreach (MonoBehaviour mb in snap)
+            {
+                if (mb.onEnabled && !mb.started && !mb.destroyed)
+                {
+                    mb.started = true;
+                    if (Call(mb, "Start") is IEnumerator e)
+                    {
+                        StartRoutine(mb, e, "Start");
+                    }
+                }
+            }
+            Each(snap, "Update");
+            RunInvokes();
+            RunRoutines(0);
+            Each(snap, "LateUpdate");
+            for (int i = 0; i < destroys.Count; i++)
+            {
+                if (Time.Reached(destroys[i].Value))
+                {
+                    Object o = destroys[i].Key;
+                    destroys.RemoveAt(i--);
+                    if (Object.Alive(o))
+                    {
+                        o.DestroyNow();
+                    }
+                }
+            }
+            SceneManagement.SceneManager.EndOfFrame();
+            behaviours.RemoveAll(b => b.destroyed);
+        }
+
+        static void Each(MonoBehaviour[] snap, string method)
+        {
+            foreach (MonoBehaviour mb in snap)
+            {
+                if (mb.onEnabled && mb.started && !mb.destroyed)
+                {
+                    Call(mb, method);
+                }
+            }
+        }
+
+        internal static void ScheduleDestroy(Object obj, float t) { destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
+
+        internal static void Forget(MonoBehaviour mb)
+        {
+            StopRoutines(mb, c => true);
+            CancelInvokes(mb, null);
+        }
+
+        internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string method)
+        {
+            if (routine == null)
+            {
+                return null;
+            }
+            if (owner.destroyed || owner.go == null || !owner.go.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+                return null;
+            }
+            var c = new Coroutine(owner, routine, method);
+            routines.Add(c);
+            c.Advance();
+            return c;
+        }
+
+        internal static void StopRoutines(MonoBehaviour owner, Func<Coroutine, bool> match)
+        {
+            foreach (Coroutine c in routines)
+            {
+                if (c.owner == (object)owner && match(c))
+                {
+                    c.done = true;
+                }
+            }
+        }
+
+        static void RunRoutines(int phase)
+        {
+            foreach (Coroutine c in routines.ToArray())
+            {
+                if (!c.done && c.Ready(phase))
+                {
+                    c.Advance();
+                }
+            }
+            routines.RemoveAll(c => c.done);
+        }
+
+        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float rate)
+        {
+            invokes.Add(new InvokeEntry { owner = owner, method = method, at = Time.time + time, rate = rate });
+        }
+
+        internal static void CancelInvokes(MonoBehaviour owner, string method) { invokes.RemoveAll(e => e.owner == (object)owner && (method == null || e.method == method)); }
+        internal static bool IsInvoking(MonoBehaviour owner, string method) { return invokes.Any(e => e.owner == (object)owner && (method == null || e.method == method)); }
+
+        static void RunInvokes()
+        {
+            foreach (InvokeEntry e in invokes.ToArray())
+            {
+                if (!Time.Reached(e.at) || !invokes.Contains(e))
+                {
+                    continue;
+                }
+                if (e.rate > 0f)
+                {
+                    e.at += e.rate;
+                }
+                else
+                {
+                    invokes.Remove(e);
+                }
+                if (e.owner.destroyed)
+                {
+                    invokes.Remove(e);
+                    continue;
+                }
+                MethodInfo m = FindMethod(e.owner.GetType(), e.method);
+                if (m == null)
+                {
+                    Debug.LogError("Trying to Invoke method: " + e.owner.GetType().Name + "." + e.method + " couldn't be called.");
+                    continue;
+                }
+                Invoke(e.owner, m, null);
+            }
+        }
+
+        internal static IEnumerable<Object> FindObjects(Type type)
+        {
+            IEnumerable<GameObject> all = roots.ToArray().SelectMany(r => r.Tree(false));
+            return type == typeof(GameObject) ? all : all.SelectMany(g => g.GetComponents(type)).Cast<Object>();
+        }
+
+        internal static MethodInfo FindMethod(Type type, string name)
+        {
+            if (methods.TryGetValue((type, name), out MethodInfo found))
+            {
+                return found;
+            }
+            for (Type t = type; t != null && found == null; t = t.BaseType)
+            {
+                found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .Where(m => m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethodDefinition)
+                    .OrderBy(m => m.GetParameters().Length).FirstOrDefault();
+            }
+            methods[(type, name)] = found;
+            return found;
+        }
+
+        internal static object Call(object target, string method)
+        {
+            MethodInfo m = FindMethod(target.GetType(), method);
+            return m == null || m.GetParameters().Length != 0 ? null : Invoke(target, m, null);
+        }
+
+        internal static object Invoke(object target, MethodInfo m, object arg)
+        {
+            try
+            {
+                ParameterInfo[] ps = m.GetParameters();
+                object[] args = ps.Length == 0 ? null : new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) };
+                return m.Invoke(target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException ?? e);
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
+            return null;
+        }
+
+        internal static void Safe(Action a)
+        {
+            try
+            {
+                a();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
+        }
+
+        internal static Type FindType(string name, Type baseType)
+        {
+            if (types.TryGetValue(name, out Type found))
+            {
+                return found != null && baseType.IsAssignableFrom(found) ? found : null;
+            }
+            foreach (string an in new[] { "Assembly-CSharp", "Plugins" })
+            {
+                try
+                {
+                    Assembly.Load(an);
+                }
+                catch (Exception)
+                {
+                }
+            }
+            Assembly[] asms = AppDomain.CurrentDomain.GetAssemblies()
+                .OrderBy(a => a.GetName().Name == "Assembly-CSharp" ? 0 : a.GetName().Name == "Plugins" ? 1 : a == typeof(Engine).Assembly ? 2 : 3).ToArray();
+            foreach (Assembly a in asms)
+            {
+                string an = a.GetName().Name;
+                if (an != "Assembly-CSharp" && an != "Plugins" && a != typeof(Engine).Assembly)
+                {
+                    continue;
+                }
+                Type[] ts;
+                try
+                {
+                    ts = a.GetTypes();
+                }
+                catch (ReflectionTypeLoadException e)
+                {
+                    ts = e.Types.Where(t => t != null).ToArray();
+                }
+                found = ts.Where(t => (t.Name == name || t.FullName == name) && typeof(Object).IsAssignableFrom(t))
+                    .OrderBy(t => (t.Namespace ?? "").StartsWith("SOLMEREN") ? 0 : t.Namespace == null ? 1 : 2).FirstOrDefault();
+                if (found != null)
+                {
+                    break;
+                }
+            }
+            types[name] = found;
+            return found != null && baseType.IsAssignableFrom(found) ? found : null;
+        }
+    }
+}

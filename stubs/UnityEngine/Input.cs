@@ -1,0 +1,44 @@
+// Stands in for the Unity engine: UnityEngine.Input and KeyCode, fed by Engine.PressKey.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        Escape = 27, Space = 32,
+        C = 99, E = 101, Q = 113, R = 114, T = 116, W = 119, Y = 121,
+        UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
+        F1 = 282, F2 = 283, F3 = 284, F5 = 286,
+        Mouse0 = 323
+    }
+
+    public static class Input
+    {
+        static readonly List<KeyCode> queued = new List<KeyCode>();
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+
+        internal static void Press(KeyCode key) { lock (queued) queued.Add(key); }
+
+        internal static void BeginFrame()
+        {
+            up.Clear();
+            up.UnionWith(held);
+            held.Clear();
+            down.Clear();
+            lock (queued)
+            {
+                down.UnionWith(queued);
+                queued.Clear();
+            }
+            held.UnionWith(down);
+            up.ExceptWith(down);
+        }
+
+        public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
+        public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
+        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
+        public static Vector3 mousePosition { get; internal set; }
+        public static int touchCount { get { return 0; } }
+    }
+}

@@ -1,2 +1,0 @@
-// Stands in for the Unity engine (UnityEngine.dll): see README.
-namespace UnityEngine { }

@@ -1,0 +1,91 @@
+// Stands in for the Unity player: the typed commands (tree, click, type, key, wait, quit).
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+public static class Commands
+{
+    /// <summary>Runs one command line; false ends the player.</summary>
+    public static bool Run(string line, ref float waitLeft)
+    {
+        line = line.Trim();
+        if (line.Length == 0) return true;
+        int space = line.IndexOf(' ');
+        string verb = space < 0 ? line : line.Substring(0, space);
+        string rest = space < 0 ? string.Empty : line.Substring(space + 1).Trim();
+        switch (verb)
+        {
+            case "tree":
+                if (rest.Length == 0)
+                {
+                    foreach (GameObject root in Engine.Roots().Where(r => r.activeSelf)) Print(root.transform, 0);
+                }
+                else
+                {
+                    Print(Find(rest).transform, 0);
+                }
+                break;
+            case "click":
+                Click(Find(rest));
+                break;
+            case "type":
+                string path = Split(rest, out string text);
+                UIInput input = Find(path).GetComponent<UIInput>();
+                if (input == null) throw new InvalidOperationException(path + " has no UIInput");
+                input.value = text;
+                break;
+            case "key":
+                Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
+                break;
+            case "wait":
+                waitLeft = float.Parse(rest, CultureInfo.InvariantCulture);
+                break;
+            case "quit":
+                return false;
+            default:
+                Console.WriteLine("commands: tree [path] | click path | type path text | key KeyCode | wait seconds | quit");
+                break;
+        }
+        return true;
+    }
+
+    /// <summary>Raises NGUI's click on the object: its OnClick receivers (UIEventListener, UIToggle, the game's own).</summary>
+    public static void Click(GameObject go)
+    {
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+    }
+
+    public static GameObject Find(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        if (go == null) throw new InvalidOperationException("no active object at " + path);
+        return go;
+    }
+
+    /// <summary>"path text" or "\"path with spaces\" text".</summary>
+    static string Split(string rest, out string tail)
+    {
+        if (rest.StartsWith("\""))
+        {
+            int end = rest.IndexOf('"', 1);
+            tail = rest.Substring(end + 1).Trim();
+            return rest.Substring(1, end - 1);
+        }
+        int space = rest.IndexOf(' ');
+        tail = space < 0 ? string.Empty : rest.Substring(space + 1);
+        return space < 0 ? rest : rest.Substring(0, space);
+    }
+
+    static void Print(Transform t, int depth)
+    {
+        string line = new string(' ', depth * 2) + t.name;
+        foreach (UILabel label in t.gameObject.GetComponents<UILabel>()) line += " \"" + label.text + "\"";
+        Console.WriteLine(line);
+        for (int i = 0; i < t.childCount; i++)
+        {
+            Transform child = t.GetChild(i);
+            if (child.gameObject.activeSelf) Print(child, depth + 1);
+        }
+    }
+}
