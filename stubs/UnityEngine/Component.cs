@@ -1,6 +1,4 @@
 // Stands in for the Unity engine: UnityEngine.Component and Behaviour.
-using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {

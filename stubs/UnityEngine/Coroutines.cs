@@ -26,9 +26,8 @@ namespace UnityEngine
 
     public class WaitForSecondsRealtime : CustomYieldInstruction
     {
-        float until = -1f;
-
         readonly float waitTime;
+        float until = -1f;
 
         public WaitForSecondsRealtime(float time) { waitTime = time; }
 
@@ -38,9 +37,9 @@ namespace UnityEngine
             {
                 if (until < 0f)
                 {
-                    until = Time.realtimeSinceStartup + waitTime;
+                    until = Time.time + waitTime;
                 }
-                if (Time.realtimeSinceStartup < until)
+                if (!Time.Reached(until))
                 {
                     return true;
                 }
@@ -63,10 +62,9 @@ namespace UnityEngine
         bool done;
         float prog;
 
-        internal bool isDone { get { return done; } set { done = value; if (value) { prog = 1f; var c = completed; completed = null; c?.Invoke(this); } } }
+        internal bool isDone { get { return done; } set { done = value; if (value) prog = 1f; } }
         public float progress { get { return prog; } internal set { prog = value; } }
         public bool allowSceneActivation { get; set; } = true;
-        public event Action<AsyncOperation> completed;
     }
 
     public sealed class Coroutine : YieldInstruction

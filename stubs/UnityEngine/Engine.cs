@@ -60,13 +60,7 @@ namespace UnityEngine
             MonoBehaviour[] snap = behaviours.ToArray();
             while (Time.NextFixedStep())
             {
-                foreach (MonoBehaviour mb in snap)
-                {
-                    if (mb.onEnabled && mb.started && !mb.destroyed)
-                    {
-                        Call(mb, "FixedUpdate");
-                    }
-                }
+                Each(snap, "FixedUpdate");
                 RunRoutines(2);
             }
             Time.EndFixed();

@@ -224,7 +224,7 @@ namespace UnityEngine
         internal T GetComponentInChildren<T>(bool includeInactive)
         {
             T found = Tree(includeInactive).SelectMany(g => g.GetComponents<T>()).FirstOrDefault();
-            return found != null || !placeholder || !(includeInactive || activeInHierarchy) ? found : GetComponent<T>();
+            return found != null || !placeholder ? found : GetComponent<T>();
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return Tree(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray(); }

@@ -15,22 +15,20 @@ namespace UnityEngine
     public static class Input
     {
         static readonly List<KeyCode> queued = new List<KeyCode>();
-        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 
         internal static void Press(KeyCode key) { lock (queued) queued.Add(key); }
 
         internal static void BeginFrame()
         {
             up.Clear();
-            up.UnionWith(held);
-            held.Clear();
+            up.UnionWith(down);
             down.Clear();
             lock (queued)
             {
                 down.UnionWith(queued);
                 queued.Clear();
             }
-            held.UnionWith(down);
             up.ExceptWith(down);
         }
 
@@ -38,7 +36,7 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
-        public static Vector3 mousePosition { get; internal set; }
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
         public static int touchCount { get { return 0; } }
     }
 }

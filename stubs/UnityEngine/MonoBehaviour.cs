@@ -1,5 +1,4 @@
 // Stands in for the Unity engine: UnityEngine.MonoBehaviour (life cycle, coroutines, Invoke).
-using System;
 using System.Collections;
 using System.Reflection;
 

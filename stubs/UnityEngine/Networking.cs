@@ -1,5 +1,4 @@
 // Stands in for the Unity engine: UnityEngine.Networking (UnityWebRequest with upload and download handlers, over the WWW transport).
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Networking

@@ -1,6 +1,5 @@
 // Stands in for the Unity engine: UnityEngine.Object (fake null, Instantiate, Destroy, Find), ScriptableObject and HideFlags.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine

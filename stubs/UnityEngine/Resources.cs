@@ -78,9 +78,8 @@ namespace UnityEngine
         public static Object Load(string path) { return (Object)ReadText(path) ?? Load(path, typeof(GameObject)); }
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
-        public static Object Load(string path, Type systemTypeInstance)
+        static Object Load(string path, Type t)
         {
-            Type t = systemTypeInstance;
             if (t == typeof(TextAsset))
             {
                 return ReadText(path);

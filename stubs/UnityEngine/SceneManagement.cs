@@ -1,5 +1,4 @@
 // Stands in for the Unity engine: UnityEngine.SceneManagement (scenes are built by the builders the host registered).
-using System.Linq;
 
 namespace UnityEngine.SceneManagement
 {

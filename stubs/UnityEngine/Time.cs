@@ -7,7 +7,6 @@ namespace UnityEngine
 
         public static float time { get { return (float)now; } }
         public static float deltaTime { get; private set; }
-        internal static float realtimeSinceStartup { get { return time; } }
         public static float fixedDeltaTime { get; set; } = Engine.FrameTime;
         public static int frameCount { get; private set; }
 

@@ -238,7 +238,7 @@ partial class Session
                 Clan.All.Add(c);
                 JoinClan(c, s.Acc);
             }
-            s.Send(PCK.GuildCreateRepId, Res<GuildCreateRep>(err, err == E.Lack ? Cfg.Row("Cfg_Item", "ID", 2)?.Str("ItemName") : null, E.Done));
+            s.Send(PCK.GuildCreateRepId, Res<GuildCreateRep>(err, Lacks(err, 2), E.Done));
         });
         On(PCK.GuildRankReqId, (s, b) =>
         {

@@ -13,7 +13,7 @@ class Tower
 {
     public static readonly Dictionary<int, Tower> Of = new Dictionary<int, Tower>();
     public int Level, Reached = 1, AwardItem, Top, BossTop, Mode, Stage, Progress, Dungeon;
-    public long AwardNum, ShotsFrom;
+    public long AwardNum, From;
     public bool Awarded;
     public readonly long[] Exp = new long[5];
     public int Slots = 1;
@@ -120,7 +120,7 @@ partial class Session
         if (tag == 1 && t.Mode == 50)
         {
             JsonElement c = Cfg.Row("Cfg_NPLevelConfig", "StageID", t.Stage).Value;
-            long shots = Acc.Counted("fire") - t.ShotsFrom, target = Math.Max(1, Cfg.Pairs(c.Str("FishTask"))[0].num);
+            long shots = Acc.Counted("fire") - t.From, target = Math.Max(1, Cfg.Pairs(c.Str("FishTask"))[0].num);
             end.StarNum = shots <= target * TowerCfg.Int("ThreeStarShots") ? 3 : shots <= target * TowerCfg.Int("TwoStarShots") ? 2 : 1;
             end.RewardList = c.Str("Award");
             Acc.Add(end.RewardList);
@@ -162,7 +162,7 @@ partial class Session
                 (t.Level, t.AwardItem, t.Awarded) = (level, 0, false);
                 s.Acc.Count("pata");
             }
-            s.Send(PCK.StartPataRepId, Res<StartPataRep>(err, cost == "" ? null : Cfg.Row("Cfg_Item", "ID", Cfg.Pairs(cost)[0].id)?.Str("ItemName")));
+            s.Send(PCK.StartPataRepId, Res<StartPataRep>(err, cost == "" ? null : Lacks(err, Cfg.Pairs(cost)[0].id)));
         });
         On(PCK.SelectPataDoorReqId, (s, b) =>
         {
@@ -234,7 +234,7 @@ partial class Session
             Tower t = s.T;
             JsonElement? row = type < 1 || type > 4 ? null : SkillRow(type, t.Exp[type]);
             int err = row == null || row.Value.Int("NextLevel") == 0 ? E.NotYet : !s.Pay(row.Value.Int("NeedItemID") + ":" + row.Value.Int("NeedItemNum")) ? E.Lack : 0;
-            UpPataSkillLevelRep rep = Res<UpPataSkillLevelRep>(err, row == null ? null : Cfg.Row("Cfg_Item", "ID", row.Value.Int("NeedItemID"))?.Str("ItemName"));
+            UpPataSkillLevelRep rep = Res<UpPataSkillLevelRep>(err, Lacks(err, row?.Int("NeedItemID") ?? 0));
             rep.Type = type;
             if (err == 0)
             {
@@ -280,7 +280,7 @@ partial class Session
             int pos = OpenTreasureQuicklyReq.Parser.ParseFrom(b).Pos;
             Tower t = s.T;
             int err = pos < 1 || pos > 4 || t.Chests[pos].item == 0 || s.QuickOpensLeft <= 0 ? E.NotYet : !s.Pay("2:" + Cfg.Rows("Cfg_PataOut").First().Int("NeedDiamond")) ? E.Lack : 0;
-            OpenTreasureQuicklyRep rep = Res<OpenTreasureQuicklyRep>(err, Cfg.Row("Cfg_Item", "ID", 2)?.Str("ItemName"));
+            OpenTreasureQuicklyRep rep = Res<OpenTreasureQuicklyRep>(err, Lacks(err, 2));
             if (err == 0)
             {
                 s.Acc.Count("quickopen");
@@ -297,7 +297,7 @@ partial class Session
             JsonElement? c = Cfg.Row("Cfg_TreasurePos", "Level", pos);
             int err = c == null || pos != t.Slots + 1 ? E.NotYet : !s.Pay(c.Value.Int("NeedItemID") + ":" + c.Value.Int("NeedItemNum")) ? E.Lack : 0;
             t.Slots += err == 0 ? 1 : 0;
-            UpTreasureLevelRep rep = Res<UpTreasureLevelRep>(err, c == null ? null : Cfg.Row("Cfg_Item", "ID", c.Value.Int("NeedItemID"))?.Str("ItemName"));
+            UpTreasureLevelRep rep = Res<UpTreasureLevelRep>(err, Lacks(err, c?.Int("NeedItemID") ?? 0));
             rep.Pos = pos;
             s.Send(PCK.UpTreasureLevelRepId, rep);
         });
@@ -333,7 +333,7 @@ partial class Session
             JsonElement j = JuQing;
             string gift = Cfg.Row("Cfg_Cannon", "ID", j.Int("GiveItemID")).Value.Int("GoodsId") + ":" + j.Int("GiveItemNum");
             int err = s.Acc[Cfg.Row("Cfg_Cannon", "ID", j.Int("GiveItemID")).Value.Int("GoodsId")] > 0 ? E.Claimed : !s.Pay(j.Int("NeedItemID") + ":" + j.Int("NeedItemNum")) ? E.Lack : 0;
-            GetJuQingCannonRewardRep rep = Res<GetJuQingCannonRewardRep>(err, Cfg.Row("Cfg_Item", "ID", j.Int("NeedItemID"))?.Str("ItemName"));
+            GetJuQingCannonRewardRep rep = Res<GetJuQingCannonRewardRep>(err, Lacks(err, j.Int("NeedItemID")));
             if (err == 0)
             {
                 s.Acc.Add(gift);
@@ -403,7 +403,7 @@ partial class Session
                 if (err == 0)
                 {
                     Tower t = s.T;
-                    (t.Mode, t.Stage, t.Progress, t.ShotsFrom) = (scene, s.stageAsked, 0, s.Acc.Counted("fire"));
+                    (t.Mode, t.Stage, t.Progress, t.From) = (scene, s.stageAsked, 0, s.Acc.Counted("fire"));
                     rep.Descriptor.FindFieldByName("LeftSec").Accessor.SetValue(rep, TowerCfg.Long("StageSeconds"));
                 }
                 s.Send(repId, rep);
@@ -428,12 +428,12 @@ partial class Session
         {
             Room r = s.Acc.Room;
             int err = r == null || r.SceneId != 65 ? E.NoRoom : r.Seats.Any(x => x != null && x.T.Dungeon > 0) ? E.NotYet : !s.Pay(TowerCfg.Str("DungeonTicket")) ? E.Lack : 0;
-            s.Send(PCK.UseStartDuoRenItemRepId, Res<UseStartDuoRenItemRep>(err, Cfg.Row("Cfg_Item", "ID", Cfg.Pairs(TowerCfg.Str("DungeonTicket"))[0].id)?.Str("ItemName")));
+            s.Send(PCK.UseStartDuoRenItemRepId, Res<UseStartDuoRenItemRep>(err, Lacks(err, Cfg.Pairs(TowerCfg.Str("DungeonTicket"))[0].id)));
             if (err == 0)
             {
                 foreach (Session x in r.Seats.Where(x => x != null))
                 {
-                    (x.T.Dungeon, x.T.Progress) = (1, 0);
+                    (x.T.Dungeon, x.T.Progress, x.T.From) = (1, 0, x.Acc.Counted("catch"));
                 }
                 Broadcast(r, PCK.RoportDuoRenChangeStangeId, new RoportDuoRenChangeStange { StangeID = 1 });
             }
@@ -441,7 +441,7 @@ partial class Session
         On(PCK.ReInitUserStatusReqId, (s, b) =>
         {
             int err = s.Acc.Room == null ? E.NoRoom : !s.Pay("2:" + JuQing.Int("ReInitUserStatusNeedNum")) ? E.Lack : 0;
-            ReInitUserStatusRep rep = Res<ReInitUserStatusRep>(err, Cfg.Row("Cfg_Item", "ID", 2)?.Str("ItemName"));
+            ReInitUserStatusRep rep = Res<ReInitUserStatusRep>(err, Lacks(err, 2));
             rep.UserID = s.Acc.Id;
             if (err == 0)
             {
@@ -528,7 +528,7 @@ partial class Session
                 {
                     string reward = TowerCfg.Str("DungeonReward");
                     x.Acc.Add(reward);
-                    x.Send(PCK.ReportUserScoreRewardId, new ReportUserScoreReward { Tag = 2, FishScore = (int)x.Acc.Counted("catch"), RewardList = reward, IsGetItem = 1 });
+                    x.Send(PCK.ReportUserScoreRewardId, new ReportUserScoreReward { Tag = 2, FishScore = (int)(x.Acc.Counted("catch") - x.T.From), RewardList = reward, IsGetItem = 1 });
                     x.Send(PCK.ReportJuQingEndId, new ReportJuQingEnd { Tag = 1, RewardList = reward, IsGetItem = 1 });
                 }
             }

@@ -34,6 +34,14 @@ partial class Session
         return Cfg.Root.GetProperty(name);
     }
 
+    /// <summary>
+    /// The item name that an E.Lack error ("{0}不足") names; other errors take no parameter.
+    /// </summary>
+    static string Lacks(int err, int item)
+    {
+        return err == E.Lack ? Cfg.Row("Cfg_Item", "ID", item)?.Str("ItemName") : null;
+    }
+
     static long[] Bets(string game)
     {
         return Game(game).Str("Bets").Split('|').Select(long.Parse).ToArray();
@@ -204,7 +212,7 @@ partial class Session
             long bet = BaoShiMiChengBeginGameReq.Parser.ParseFrom(b).BetNum;
             Play p = s.P;
             int err = p.GemMission > 3 || !Bets("Gem").Contains(bet) ? E.NotYet : s.Acc[s.Stake] < bet ? (s.Stake == 1 ? E.Gold : E.Lack) : 0;
-            BaoShiMiChengBeginGameRep rep = Res<BaoShiMiChengBeginGameRep>(err, Cfg.Row("Cfg_Item", "ID", s.Stake)?.Str("ItemName"));
+            BaoShiMiChengBeginGameRep rep = Res<BaoShiMiChengBeginGameRep>(err, Lacks(err, s.Stake));
             if (err == 0)
             {
                 int size = p.GemMission + 3;
@@ -294,7 +302,7 @@ partial class Session
             bet = p.DnRound > 0 ? p.DnBet : bet;
             p.DnHp = p.DnHp < 0 ? Dn().Int("BossMaxHP") : p.DnHp;
             int err = p.DnHp <= 0 || p.DnRound >= Dn().Int("MaxRound") || !Bets("Dnlg").Contains(bet) ? E.NotYet : s.Acc[s.Stake] < bet ? (s.Stake == 1 ? E.Gold : E.Lack) : 0;
-            DaNaoLongGongBeginGameRep rep = Res<DaNaoLongGongBeginGameRep>(err, Cfg.Row("Cfg_Item", "ID", s.Stake)?.Str("ItemName"));
+            DaNaoLongGongBeginGameRep rep = Res<DaNaoLongGongBeginGameRep>(err, Lacks(err, s.Stake));
             if (err == 0)
             {
                 List<int> list = new List<int>();
@@ -337,7 +345,7 @@ partial class Session
                 p.DnRound = 0;
                 p.DnHp = Dn().Int("BossMaxHP");
             }
-            s.Send(PCK.DaNaoLongGongResetGameRepId, Res<DaNaoLongGongResetGameRep>(err, Cfg.Row("Cfg_Item", "ID", Cfg.Pairs(Dn().Str("ResetCost"))[0].id)?.Str("ItemName")));
+            s.Send(PCK.DaNaoLongGongResetGameRepId, Res<DaNaoLongGongResetGameRep>(err, Lacks(err, Cfg.Pairs(Dn().Str("ResetCost"))[0].id)));
         });
         On(PCK.DaNaoLongGongRemoveLogReqId, (s, b) =>
         {
@@ -370,7 +378,7 @@ partial class Session
             JsonElement? c = Cfg.Row("Cfg_DaoDanDuoBao_Scene", "CostItemID", q.CostDaoDanID);
             string cost = q.CostDaoDanID + ":" + (c?.Int("CostItemNum") ?? 0);
             int err = c == null || s.sceneId != 26 ? E.NoRoom : !q.EnsureCostDaoDan ? E.NotYet : !s.Pay(cost) ? E.Lack : 0;
-            DaoDanDuoBaoStartRep rep = Res<DaoDanDuoBaoStartRep>(err, Cfg.Row("Cfg_Item", "ID", q.CostDaoDanID)?.Str("ItemName"));
+            DaoDanDuoBaoStartRep rep = Res<DaoDanDuoBaoStartRep>(err, Lacks(err, q.CostDaoDanID));
             rep.CostDaoDanID = q.CostDaoDanID;
             rep.NeedCostDaoDan = c != null && !q.EnsureCostDaoDan;
             if (err == 0)
@@ -414,7 +422,7 @@ partial class Session
                 p.MsEggs = Ms().Int("ZaDanTimes");
                 p.MsBullets = Ms().Int("StartBullet");
             }
-            DaoDanDuoBaoZaDanResetRep rep = Res<DaoDanDuoBaoZaDanResetRep>(err, Cfg.Row("Cfg_Item", "ID", Cfg.Pairs(Ms().Str("ResetZaDanCost"))[0].id)?.Str("ItemName"));
+            DaoDanDuoBaoZaDanResetRep rep = Res<DaoDanDuoBaoZaDanResetRep>(err, Lacks(err, Cfg.Pairs(Ms().Str("ResetZaDanCost"))[0].id));
             rep.RemainTimes = p.MsEggs;
             s.Send(PCK.DaoDanDuoBaoZaDanResetRepId, rep);
         });

@@ -1,0 +1,108 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the server stand-in on 127.0.0.1 and the player's scene "main", as the README's two
+/// commands do, with the data folder in a temporary folder.
+/// </summary>
+public sealed class GameFixture : IDisposable
+{
+    public static readonly string Root = FindRoot();
+    readonly Process server;
+
+    public GameFixture()
+    {
+        int http = FreePort(), tcp = FreePort();
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
+        Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", Path.Combine(Root, "data", "Resources"));
+        Environment.SetEnvironmentVariable("GAME_HOST_MAP", $"gate-a.example=127.0.0.1:{http};gate-b.example=127.0.0.1:{http};gate-c.example=127.0.0.1:{http}");
+        Environment.SetEnvironmentVariable("GAME_LOG", "quiet");
+        var start = new ProcessStartInfo("dotnet", "run --no-build --project " + Path.Combine(Root, "stubs", "GameServer"))
+        {
+            RedirectStandardOutput = true,
+            UseShellExecute = false,
+        };
+        start.Environment["GAME_SERVER_HTTP_PORT"] = http.ToString();
+        start.Environment["GAME_SERVER_TCP_PORT"] = tcp.ToString();
+        server = Process.Start(start);
+        server.OutputDataReceived += (s, e) => { };
+        server.BeginOutputReadLine();
+        WaitForPort(tcp);
+        Scenes.Register();
+        UnityEngine.SceneManagement.SceneManager.LoadScene("main");
+    }
+
+    /// <summary>Runs frames until the condition holds; the network gets real time between frames.</summary>
+    public static void Until(Func<bool> condition, float seconds = 20f)
+    {
+        var clock = Stopwatch.StartNew();
+        while (!condition())
+        {
+            if (clock.Elapsed.TotalSeconds > seconds) throw new TimeoutException("condition not met in " + seconds + " s");
+            Engine.Step();
+            Thread.Sleep(1);
+        }
+    }
+
+    /// <summary>The active object at a path, after frames run until it shows.</summary>
+    public static GameObject Shown(string path)
+    {
+        Until(() => GameObject.Find(path) != null);
+        return GameObject.Find(path);
+    }
+
+    public static void Click(string path)
+    {
+        Commands.Click(Shown(path));
+    }
+
+    public void Dispose()
+    {
+        server.Kill();
+    }
+
+    static string FindRoot()
+    {
+        return typeof(GameFixture).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "Root").Value;
+    }
+
+    static int FreePort()
+    {
+        var l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+
+    static void WaitForPort(int port)
+    {
+        var clock = Stopwatch.StartNew();
+        while (true)
+        {
+            try
+            {
+                using (new TcpClient("127.0.0.1", port)) return;
+            }
+            catch (SocketException) when (clock.Elapsed.TotalSeconds < 20)
+            {
+                Thread.Sleep(50);
+            }
+        }
+    }
+}
+
+[CollectionDefinition("game")]
+public class GameCollection : ICollectionFixture<GameFixture>
+{
+}
