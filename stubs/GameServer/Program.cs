@@ -10,7 +10,8 @@ using System.Threading;
 static class Program
 {
     static int httpPort, tcpPort;
-    static byte[] cfgZip;
+    static byte[] cfgZip, emptyZip;
+    static readonly string[] bundles = { "pata", "newpata", "baoshimicheng", "danaolonggong", "shenhaixunbao", "baiguiyexing", "jijiasho", "julongchaoxue" };
 
     static void Main()
     {
@@ -25,6 +26,9 @@ static class Program
             w.Write(cfgText);
         }
         cfgZip = ms.ToArray();
+        ms = new MemoryStream();
+        new ZipArchive(ms, ZipArchiveMode.Create, true).Dispose();
+        emptyZip = ms.ToArray();
         Listen(tcpPort, c => new Session(c).Run());
         Console.WriteLine("game server stand-in: http 127.0.0.1:" + httpPort + ", tcp 127.0.0.1:" + tcpPort);
         Listen(httpPort, Http).Join();
@@ -63,6 +67,14 @@ static class Program
     }
 
     /// <summary>
+    /// The mini-game bundles that the gate lists (Name, AssetName, DownloadUrl, Version): empty bundles, whose assets are blank.
+    /// </summary>
+    static string SmallGames(string self)
+    {
+        return "[" + string.Join(",", Array.ConvertAll(bundles, n => "{\"Name\":\"" + n + "\",\"AssetName\":\"" + n + "\",\"DownloadUrl\":\"" + self + "/ab/" + n + "\",\"Version\":\"1\"}")) + "]";
+    }
+
+    /// <summary>
     /// Minimal HTTP/1.1: one request per connection, answered by path.
     /// </summary>
     static void Http(TcpClient c)
@@ -85,16 +97,26 @@ static class Program
                 body = Encoding.UTF8.GetBytes("{\"Res\":1,\"Data\":{\"Status\":0,\"Address\":\"127.0.0.1\",\"Port\":" + tcpPort +
                     ",\"WebService\":\"" + self + "\",\"ChannelAddress\":\"" + self + "\",\"LoginAddress\":\"" + self +
                     "\",\"version\":1,\"CfgAbUrl\":\"" + self + "/cfg_data.ab\",\"IsShiMing\":0,\"WxRealName\":0,\"RealIp\":\"127.0.0.1\"," +
-                    "\"SmallGame\":[],\"IsNickLogin\":\"1\",\"IsOpenGW\":\"0\",\"WxLogin\":\"0\",\"IsOpenZx\":\"1\",\"IsOpenYsxy\":\"0\"}}");
+                    "\"SmallGame\":" + SmallGames(self) + ",\"IsNickLogin\":\"1\",\"IsOpenGW\":\"0\",\"WxLogin\":\"0\",\"IsOpenZx\":\"1\",\"IsOpenYsxy\":\"0\"}}");
             }
             else if (path.StartsWith("/gate/small_game"))
             {
-                body = Encoding.UTF8.GetBytes("{\"Res\":1,\"Data\":[]}");
+                body = Encoding.UTF8.GetBytes("{\"Res\":1,\"Data\":" + SmallGames(self) + "}");
+            }
+            else if (path.StartsWith("/ab/"))
+            {
+                body = emptyZip;
+                type = "application/octet-stream";
             }
             else if (path.StartsWith("/cfg_data.ab"))
             {
                 body = cfgZip;
                 type = "application/octet-stream";
+            }
+            else if (path.StartsWith("/activity/"))
+            {
+                body = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNkYPhfDwAChwGA60e6kgAAAABJRU5ErkJggg==");
+                type = "image/png";
             }
             else if (path.StartsWith("/extend/notice"))
             {

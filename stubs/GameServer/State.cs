@@ -13,6 +13,7 @@ class Account
     public string Name, Password, Nick, Phone = "", Email = "";
     public int Vip, AvatarId = 1, TitleId, ShiMingRenZheng, CurMultiple = 1, CurCannon = 1, WingId;
     public long Exp, DepRmb;
+    public bool Minor;
     /// <summary>
     /// Item id to count; ids 1 to 4 are the currencies Money1 (gold) to Money4.
     /// </summary>

@@ -39,6 +39,16 @@ namespace UnityEngine
         public static void Post(Action action) { posted.Enqueue(action); }
         public static void PressKey(KeyCode key) { Input.Press(key); }
         public static IEnumerable<GameObject> Roots() { return roots.Where(g => !g.destroyed).ToArray(); }
+        public static IEnumerable<Transform> Children(Transform t) { return t.Visible(); }
+        public static GameObject Find(string path) { return GameObject.Find(path, false); }
+
+        // An object that the host builds as blank art: children, components and serialized fields are made on demand.
+        public static GameObject Blank(string name, Transform parent)
+        {
+            var g = new GameObject(name) { placeholder = true };
+            g.transform.SetParent(parent, false);
+            return g;
+        }
 
         public static void Run(float seconds)
         {

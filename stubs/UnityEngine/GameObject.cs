@@ -9,7 +9,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool isAsset, placeholder, dontDestroy;
+        internal bool isAsset, placeholder, holder, dontDestroy;
         internal int depth;
         Transform tf;
         bool selfActive = true;
@@ -230,21 +230,26 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return Tree(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray(); }
         internal T GetComponentInParent<T>() { return Ancestors().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).FirstOrDefault(); }
 
-        public static GameObject Find(string name)
+        public static GameObject Find(string name) { return Find(name, false) ?? Find(name, true); }
+
+        // With make, a missing part of the path below a placeholder is made, as transform.Find does (the host looks without).
+        internal static GameObject Find(string name, bool make)
         {
             string[] path = name.TrimStart('/').Split('/');
             foreach (GameObject root in Engine.roots.ToArray())
             {
                 foreach (GameObject g in root.Tree(false))
                 {
-                    if (g.name != path[0] || (name.StartsWith("/") && g != root))
+                    if (g.holder || g.name != path[0] || (name.StartsWith("/") && g != root))
                     {
                         continue;
                     }
                     Transform t = g.tf;
                     for (int i = 1; i < path.Length && t != null; i++)
                     {
-                        t = t.children.FirstOrDefault(c => c.go.name == path[i] && c.go.activeInHierarchy);
+                        Transform[] named = t.Visible().Where(c => c.go.name == path[i]).ToArray();
+                        t = named.FirstOrDefault(c => c.go.activeInHierarchy)
+                            ?? (make && named.Length == 0 && t.go.placeholder ? Placeholder.MakeChild(t.go, path[i]).transform : null);
                     }
                     if (t != null)
                     {

@@ -84,6 +84,7 @@ namespace UnityEngine
             g.tag = src.tag;
             g.layer = src.layer;
             g.placeholder = src.placeholder;
+            g.holder = src.holder;
             g.depth = src.depth;
             if (!src.activeSelf)
             {

@@ -23,14 +23,22 @@ namespace UnityEngine
             return g;
         }
 
-        internal static GameObject MakeChild(GameObject parent, string name)
+        internal static GameObject MakeChild(GameObject parent, string name, int depth = 1)
         {
             var g = new GameObject(name, parent.isAsset);
             g.placeholder = true;
-            g.depth = parent.depth + 1;
+            g.depth = parent.depth + depth;
             g.layer = parent.layer;
             g.transform.SetParent(parent.transform, false);
             return g;
+        }
+
+        // A holder is skipped by paths (Find, the player's tree) and shows only in the parent chain.
+        static GameObject MakeHolder(GameObject parent, string name)
+        {
+            GameObject h = MakeChild(parent, name, 0);
+            h.holder = true;
+            return h;
         }
 
         internal static IEnumerable<FieldInfo> SerializedFields(Type type)
@@ -47,11 +55,20 @@ namespace UnityEngine
             }
         }
 
-        internal static bool IsEngineObject(Type t)
+        static bool IsGameType(Type t) { return t.Assembly != typeof(Object).Assembly && t.Assembly.GetName().Name != "Plugins"; }
+
+        // A game component that the object or an ancestor carries (a back reference to the owning panel).
+        static Component Owner(Component c, Type t)
         {
-            string an = t.Assembly.GetName().Name;
-            return t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericTypeDefinition
-                && (t.Assembly == typeof(Object).Assembly || an == "Plugins"));
+            for (Transform p = c.transform; p != null; p = p.parentT)
+            {
+                Component o = p.go.components.FirstOrDefault(x => x != c && !x.destroyed && t.IsInstanceOfType(x));
+                if (o != null)
+                {
+                    return o;
+                }
+            }
+            return null;
         }
 
         internal static void Fill(Component c)
@@ -76,11 +93,20 @@ namespace UnityEngine
                 {
                     f.SetValue(c, Activator.CreateInstance(ft));
                 }
-                else if (g.depth < MaxDepth && IsEngineObject(ft))
+                else if (ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !ft.IsGenericTypeDefinition))
                 {
-                    Transform child = g.transform.children.FirstOrDefault(x => x.name == f.Name);
-                    GameObject cg = child != null ? child.gameObject : MakeChild(g, f.Name);
-                    f.SetValue(c, ft == typeof(GameObject) ? cg : (object)cg.GetComponent(ft, true));
+                    Component o = IsGameType(ft) ? Owner(c, ft) : null;
+                    if (o == null && g.depth < MaxDepth)
+                    {
+                        // Each field object sits in its own holder, as prefab objects sit in their containers.
+                        Transform child = g.transform.Visible().FirstOrDefault(x => x.name == f.Name);
+                        GameObject cg = child != null ? child.gameObject : MakeChild(MakeHolder(g, "(" + f.Name + ")"), f.Name);
+                        f.SetValue(c, ft == typeof(GameObject) ? cg : (object)cg.GetComponent(ft, true));
+                    }
+                    else if (o != null)
+                    {
+                        f.SetValue(c, o);
+                    }
                 }
             }
         }

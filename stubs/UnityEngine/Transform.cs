@@ -131,7 +131,7 @@ namespace UnityEngine
             Transform cur = this;
             foreach (string seg in n.Split('/'))
             {
-                Transform next = cur.children.FirstOrDefault(c => c.go.name == seg);
+                Transform next = cur.Visible().FirstOrDefault(c => c.go.name == seg);
                 if (next == null)
                 {
                     if (!cur.go.placeholder)
@@ -144,6 +144,9 @@ namespace UnityEngine
             }
             return cur;
         }
+
+        // The children that paths see: a placeholder's field holders are looked through.
+        internal IEnumerable<Transform> Visible() { return children.ToArray().SelectMany(c => c.go.holder ? c.Visible() : new[] { c }); }
 
         static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
         static Vector3 Mul(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }

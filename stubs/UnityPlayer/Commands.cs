@@ -63,7 +63,7 @@ public static class Commands
         return go;
     }
 
-    /// <summary>"path text" or "\"path with spaces\" text".</summary>
+    /// <summary>"path text" (the longest leading part that names an active object) or "\"path\" text".</summary>
     static string Split(string rest, out string tail)
     {
         if (rest.StartsWith("\""))
@@ -71,6 +71,13 @@ public static class Commands
             int end = rest.IndexOf('"', 1);
             tail = rest.Substring(end + 1).Trim();
             return rest.Substring(1, end - 1);
+        }
+        int cut = rest.Length;
+        while (cut > 0 && GameObject.Find(rest.Substring(0, cut)) == null) cut = rest.LastIndexOf(' ', cut - 1);
+        if (cut > 0)
+        {
+            tail = rest.Substring(cut).Trim();
+            return rest.Substring(0, cut);
         }
         int space = rest.IndexOf(' ');
         tail = space < 0 ? string.Empty : rest.Substring(space + 1);
@@ -82,10 +89,9 @@ public static class Commands
         string line = new string(' ', depth * 2) + t.name;
         foreach (UILabel label in t.gameObject.GetComponents<UILabel>()) line += " \"" + label.text + "\"";
         Console.WriteLine(line);
-        for (int i = 0; i < t.childCount; i++)
+        foreach (Transform child in Engine.Children(t))
         {
-            Transform child = t.GetChild(i);
-            if (child.gameObject.activeSelf) Print(child, depth + 1);
+            if (child.gameObject.activeInHierarchy) Print(child, depth + 1);
         }
     }
 }

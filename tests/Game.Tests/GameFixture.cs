@@ -61,9 +61,45 @@ public sealed class GameFixture : IDisposable
         return GameObject.Find(path);
     }
 
+    /// <summary>Clicks the object once it shows and a frame has drawn it (its Start has run).</summary>
     public static void Click(string path)
     {
-        Commands.Click(Shown(path));
+        GameObject go = Shown(path);
+        Engine.Step();
+        Commands.Click(go);
+    }
+
+    /// <summary>
+    /// Back to the lobby with no other panel open: leaves a room (the leave request that the room
+    /// menu's confirm sends), logs in as a guest when the login screen shows (the guest button's
+    /// handler), then closes every other pushed panel through UIManager and every message box.
+    /// </summary>
+    public static void Lobby()
+    {
+        const string lobby = "UI Root/Resolution/LobbyPanel", login = "UI Root/Resolution/FastLoginPanel";
+        if (SOLMEREN.Lib.SceneManager.GetCurrentScene() != "main")
+        {
+            SOLMEREN.GameBuyu.GamePuTongController.Instance.SendLeaveTabel();
+        }
+        Until(() => GameObject.Find(lobby) != null || (GameObject.Find(login) != null && SOLMEREN.Lib.Define.IsGetNetGate
+            && Singleton<SOLMEREN.Common.CfgModel>.Instance.GetCfg_SceneGuides_Sorted() != null));
+        if (GameObject.Find(lobby) == null)
+        {
+            Singleton<SOLMEREN.Login.LoginController>.Instance.DoGuestLogin(null);
+            Shown(lobby);
+        }
+        foreach (BasePanel panel in UnityEngine.Object.FindObjectsOfType<BasePanel>())
+        {
+            if (panel is SOLMEREN.Common.View.MessageBox)
+            {
+                UnityEngine.Object.Destroy(panel.gameObject);
+            }
+            else if (panel.panelType != UIPanelTypeEnum.LobbyPanel && panel.panelType != UIPanelTypeEnum.None)
+            {
+                SOLMEREN.UIManager.GetInstance.CloseWin(panel);
+            }
+        }
+        Engine.Step();
     }
 
     public void Dispose()

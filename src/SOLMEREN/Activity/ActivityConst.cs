@@ -52,10 +52,10 @@ namespace SOLMEREN.ExchangeGift
 
 namespace SOLMEREN.Common
 {
-    /// <summary>Cfg_Mall.MallType of exchange goods bought directly ("兑换金币", MallType.Gold); other exchange goods open the info panel.</summary>
+    /// <summary>Cfg_Mall.MallType of exchange goods bought directly (virtual goods, MallType.XuNiDaoJu); other exchange goods open the info panel.</summary>
     public enum Cfg_Mall_Type
     {
-        Mall_Duihuan_Type = 3
+        Mall_Duihuan_Type = 13
     }
 }
 

@@ -9,7 +9,7 @@ namespace SOLMEREN.Lib
         private static Dictionary<string, Texture2D> images = new Dictionary<string, Texture2D>();
 
         /// <summary>
-        /// Downloads a picture (once, when useCache) and shows it on the texture, if one is given.
+        /// Downloads a picture (once, when useCache), tells ActivityLoadImageCanShow (the url) and shows it on the texture, if one is given.
         /// </summary>
         public static IEnumerator LoadImage(string url, UITexture texture = null, bool useCache = true)
         {
@@ -27,6 +27,7 @@ namespace SOLMEREN.Lib
                 {
                     images[url] = image;
                 }
+                Msg.MessageCenter.Instance.PostEvent(eGameLogicEventType.ActivityLoadImageCanShow, url);
             }
             if (texture != null)
             {

@@ -44,7 +44,7 @@ namespace SOLMEREN.NewPaTa
 			if (rep.Tag == 1) {
 				Game.GetOne().SetGameType ((GameType)rep.GameServerType);
 
-				if (rep.GameServerType == (int)GameType.NewPaTa) {
+				if (rep.GameServerType == (int)GameType.NewPaTa_JuQing) {
 					Singleton<StoryModeNet>.Instance.Send_GetJuQingConfigReq ();
 				}else if (rep.GameServerType == (int)GameType.NewPaTa_BossModel) {
 					Singleton<NewPaTaController>.Instance.ShowBossModelPanel ();

@@ -35,9 +35,41 @@ partial class Session
     /// </summary>
     static string Code(string to)
     {
-        string code = (to.Sum(c => (int)c) * 7919 % 900000 + 100000).ToString();
+        string code = (to.Sum(c => (int)c) * 7919 % 90000 + 10000).ToString();
         Console.WriteLine("verification code for " + to + ": " + code);
         return code;
+    }
+
+    /// <summary>
+    /// LoginRep/RegRep MsgId that opens the (forced) real-name check.
+    /// </summary>
+    const int RealName = 410;
+
+    static bool Minor(string idCard)
+    {
+        return DateTime.ParseExact(idCard.Substring(6, 8), "yyyyMMdd", null).AddYears(18) > DateTime.Today;
+    }
+
+    /// <summary>
+    /// The play-time notice for an account that has not passed the real-name check or is a minor.
+    /// </summary>
+    void Fcm(bool named)
+    {
+        if (named && (Acc.ShiMingRenZheng != 2 || Acc.Minor))
+        {
+            Send(PCK.ReportFcmMsgId, new ReportFcmMsg { MsgId = E.Fcm, MsgParam = "1.5", Rate = 1 });
+        }
+    }
+
+    /// <summary>
+    /// A binding sends the 10000 gold that the bind panel promises, by mail.
+    /// </summary>
+    void BindReward(int err)
+    {
+        if (err == 0)
+        {
+            Acc.Mails.Add(new Mail { Id = Acc.Mails.Count + 1, Title = "绑定奖励", Content = "感谢绑定, 请收下奖励。", Attachment = "1:10000" });
+        }
     }
 
     static void Accounts()
@@ -61,8 +93,10 @@ partial class Session
                 rep.Nick = a.Nick;
                 rep.UserId = a.Id;
                 rep.IsNew = isNew ? 1 : 0;
+                rep.MsgId = q.Type == 0 && a.ShiMingRenZheng != 2 ? RealName : 0;
             }
             s.Send(PCK.LoginRepId, rep);
+            s.Fcm(err == 0 && q.Type == 0);
         });
         On(PCK.RegReqId, (s, b) =>
         {
@@ -75,12 +109,15 @@ partial class Session
                 Account a = Account.Create(q.UserName, q.Password, q.UserName);
                 a.Phone = q.Phone;
                 a.ShiMingRenZheng = q.IdCard != "" ? 2 : 0;
+                a.Minor = q.IdCard != "" && Minor(q.IdCard);
                 s.LogIn(a);
                 rep.IsNew = 1;
+                rep.MsgId = q.IdCard == "" ? RealName : 0;
                 rep.Nick = a.Nick;
                 rep.UserId = a.Id;
             }
             s.Send(PCK.RegRepId, rep);
+            s.Fcm(err == 0);
         });
         On(PCK.SendPhoneCodeReqId, (s, b) =>
         {
@@ -98,8 +135,9 @@ partial class Session
         On(PCK.GetSmallGameDetailStatusReqId, (s, b) => s.Send(PCK.GetSmallGameDetailStatusRepId, new GetSmallGameDetailStatusRep { ButtonIDs = { Buttons("SmallGames").ButtonIDs } }));
         On(PCK.UpdAvatarReqId, (s, b) =>
         {
-            s.Acc.AvatarId = UpdAvatarReq.Parser.ParseFrom(b).AvaterId;
-            s.Send(PCK.UpdAvatarRepId, new UpdAvatarRep { Tag = 1, MsgId = E.Done });
+            int id = UpdAvatarReq.Parser.ParseFrom(b).AvaterId, err = id > 12 && s.Acc.Vip < 1 ? E.Vip : 0;
+            s.Acc.AvatarId = err == 0 ? id : s.Acc.AvatarId;
+            s.Send(PCK.UpdAvatarRepId, Res<UpdAvatarRep>(err, null, E.Done));
         });
         On(PCK.UserTitleInfoReqId, (s, b) =>
         {
@@ -125,6 +163,7 @@ partial class Session
             BindPhoneReq q = BindPhoneReq.Parser.ParseFrom(b);
             int err = s.Acc.Phone != "" ? E.Bound : Account.Find(q.Phone) != null ? E.Taken : q.PhoneCode != Code(q.Phone) ? E.Code : 0;
             s.Acc.Phone = err == 0 ? q.Phone : s.Acc.Phone;
+            s.BindReward(err);
             s.Send(PCK.BindPhoneRepId, Res<BindPhoneRep>(err, null, E.Done));
         });
         On(PCK.SendEmailCodeReqId, (s, b) =>
@@ -137,15 +176,16 @@ partial class Session
             BindEmailReq q = BindEmailReq.Parser.ParseFrom(b);
             int err = s.Acc.Email != "" ? E.Bound : q.EmailCode != Code(q.Email) ? E.Code : 0;
             s.Acc.Email = err == 0 ? q.Email : s.Acc.Email;
+            s.BindReward(err);
             s.Send(PCK.BindEmailRepId, Res<BindEmailRep>(err, null, E.Done));
         });
         On(PCK.IdCardVerifyReqId, (s, b) =>
         {
             IdCardVerifyReq q = IdCardVerifyReq.Parser.ParseFrom(b);
             bool ok = q.Name != "" && q.IdCard.Length == 18 && int.TryParse(q.IdCard.Substring(6, 4), out int year);
-            int age = ok ? DateTime.Today.Year - int.Parse(q.IdCard.Substring(6, 4)) : 0;
             s.Acc.ShiMingRenZheng = ok ? 2 : s.Acc.ShiMingRenZheng;
-            s.Send(PCK.IdCardVerifyRepId, new IdCardVerifyRep { Tag = ok ? 1 : 0, IsAdult = age >= 18 ? 1 : 0, MsgID = ok ? E.Done : E.IdCard });
+            s.Acc.Minor = ok ? Minor(q.IdCard) : s.Acc.Minor;
+            s.Send(PCK.IdCardVerifyRepId, new IdCardVerifyRep { Tag = ok ? 1 : 0, IsAdult = ok && !s.Acc.Minor ? 1 : 0, MsgID = ok ? E.Done : E.IdCard });
         });
         On(PCK.GetUserMoneyReqId, (s, b) =>
         {

@@ -30,12 +30,17 @@ partial class Session
         return Cfg.Rows(table).Where(c => c.Int("GoodsId") == 0 || Acc[c.Int("GoodsId")] > 0).Select(c => c.Int("ID")).ToArray();
     }
 
+    /// <summary>
+    /// LimitTime of a skin or wing that never expires (2100-01-01): the client counts one whose LimitTime has passed as expired.
+    /// </summary>
+    const long Forever = 4102444800;
+
     static void Items()
     {
         On(PCK.UserCannonSkinReqId, (s, b) =>
         {
             UserCannonSkinRep rep = new UserCannonSkinRep();
-            rep.UserCannonSkinList.AddRange(s.Owned("Cfg_Cannon").Select(i => new UserCannonSkinInfo { CannonSkinID = i }));
+            rep.UserCannonSkinList.AddRange(s.Owned("Cfg_Cannon").Select(i => new UserCannonSkinInfo { CannonSkinID = i, LimitTime = Forever }));
             s.Send(PCK.UserCannonSkinRepId, rep);
         });
         On(PCK.ModifyUserCannonSkinOperationReqId, (s, b) =>
@@ -52,7 +57,7 @@ partial class Session
         On(PCK.UserWingReqId, (s, b) =>
         {
             UserWingRep rep = new UserWingRep();
-            rep.UserWingList.AddRange(s.Owned("Cfg_Wing").Select(i => new UserWingInfo { WingID = i }));
+            rep.UserWingList.AddRange(s.Owned("Cfg_Wing").Select(i => new UserWingInfo { WingID = i, LimitTime = Forever }));
             s.Send(PCK.UserWingRepId, rep);
         });
         On(PCK.ChangeWingReqId, (s, b) =>
@@ -68,19 +73,30 @@ partial class Session
         });
         On(PCK.UpdMultipleReqId, (s, b) =>
         {
+            // UpdType 1 unlocks the next multiple for its diamonds and pays its RewardGold (reply Type 0); 3 forges it for CostGold,
+            // 2 for its materials and diamonds (reply Type 1), sure with DefiniteSucCost essence (item 38), else one try in two, a failure returning 1 essence.
             UpdMultipleReq q = UpdMultipleReq.Parser.ParseFrom(b);
             JsonElement? next = Cfg.Row("Cfg_Multiple", "Multiple", Cfg.Row("Cfg_Multiple", "Multiple", s.Acc.CurMultiple)?.Int("Next") ?? 0);
-            string cost = next == null ? "" : next.Value.Str("NeedZuanshi") + (q.UpdType == 1 ? "|" + next.Value.Str("NeedCailiao") : "")
-                + (q.UpdType == 1 && q.UseJingHua == 1 ? "|38:" + next.Value.Int("DefiniteSucCost") : "");
-            int err = next == null ? E.Cannon : Cfg.Pairs(cost).Any(p => s.Acc[p.id] < p.num) ? E.Lack : 0;
-            UpdMultipleRep rep = Res<UpdMultipleRep>(err);
-            rep.Type = q.UpdType;
+            string cost = next == null ? "" : q.UpdType == 1 ? next.Value.Str("NeedZuanshi") : q.UpdType == 3 ? "1:" + next.Value.Long("CostGold")
+                : next.Value.Str("NeedCailiao") + "|" + next.Value.Str("NeedZuanshi") + (q.UseJingHua == 1 ? "|38:" + next.Value.Int("DefiniteSucCost") : "");
+            int err = next == null ? E.Cannon : Cfg.Pairs(cost).Any(p => s.Acc[p.id] < p.num) ? (q.UpdType == 1 ? E.Diamond : E.Lack) : 0;
+            bool ok = err == 0 && (q.UpdType != 2 || q.UseJingHua == 1 || s.Acc.Rng.Next(2) == 0);
+            UpdMultipleRep rep = Res<UpdMultipleRep>(ok ? 0 : err == 0 ? E.NotYet : err);
+            rep.Type = q.UpdType == 1 ? 0 : 1;
             if (err == 0)
             {
-                s.Acc.Add(Times(cost, -1));
+                s.Acc.Add(cost, -1);
+            }
+            if (ok)
+            {
                 s.Acc.CurMultiple = next.Value.Int("Multiple");
-                rep.RewardGold = q.UpdType == 0 ? next.Value.Long("RewardGold") : 0;
+                rep.RewardGold = q.UpdType == 1 ? next.Value.Long("RewardGold") : 0;
                 s.Acc[1] += rep.RewardGold;
+            }
+            else if (err == 0)
+            {
+                rep.RewardJingHua = 1;
+                s.Acc[38] += 1;
             }
             rep.NewMultiple = s.Acc.CurMultiple;
             s.Send(PCK.UpdMultipleRepId, rep);
@@ -136,7 +152,7 @@ partial class Session
             int count = System.Math.Max(1, q.Count), cost = g == null ? 0 : g.Value.Int("CostItemId");
             long price = g == null ? 0 : g.Value.Long("CostItemNum") * count;
             int err = g == null ? E.NoGoods : cost == 6 ? E.NeedPay : s.Acc.Vip < g.Value.Int("BuyVipLimit") ? E.Vip : s.Acc[cost] < price ? E.Lack : 0;
-            BuyMallGoodsRep rep = Res<BuyMallGoodsRep>(err, err == E.Lack ? Cfg.Row("Cfg_Item", "ID", cost)?.Str("ItemName") : null);
+            BuyMallGoodsRep rep = Res<BuyMallGoodsRep>(err, err == E.Lack ? Cfg.Row("Cfg_Item", "ID", cost)?.Str("ItemName") : null, E.Bought);
             rep.GoodsId = q.GoodsId;
             if (err == E.Lack)
             {
@@ -151,9 +167,10 @@ partial class Session
                 int type = g.Value.Int("MallType");
                 if (type >= 12 && type <= 14)
                 {
+                    // Order states as the record list shows them: 2 under review (can be cancelled), 5 done, 6 cancelled.
                     DuiHuanLog log = new DuiHuanLog
                     {
-                        StatusId = type == 14 ? 0 : 1, StatusDescription = Cfg.Err(type == 14 ? E.Waiting : E.Sent), CreateTime = DateTimeOffset.Now.ToUnixTimeSeconds(),
+                        StatusId = type == 14 ? 2 : 5, StatusDescription = Cfg.Err(type == 14 ? E.Waiting : E.Sent), CreateTime = DateTimeOffset.Now.ToUnixTimeSeconds(),
                         OrderId = s.Acc.Id * 1000L + s.Acc.Exchanges.Count + 1, GoodsTitle = g.Value.Str("GoodsTitle")
                     };
                     s.Acc.Exchanges.Add(log);
@@ -165,12 +182,12 @@ partial class Session
         On(PCK.MallCancelOrderReqId, (s, b) =>
         {
             long id = MallCancelOrderReq.Parser.ParseFrom(b).OrderId;
-            DuiHuanLog log = s.Acc.Exchanges.FirstOrDefault(x => x.OrderId == id && x.StatusId == 0);
+            DuiHuanLog log = s.Acc.Exchanges.FirstOrDefault(x => x.OrderId == id && x.StatusId == 2);
             MallCancelOrderRep rep = Res<MallCancelOrderRep>(log == null ? E.NotYet : 0);
             rep.OrderId = id;
             if (log != null)
             {
-                log.StatusId = 2;
+                log.StatusId = 6;
                 rep.StatusDescription = log.StatusDescription = Cfg.Err(E.Cancelled);
                 s.Acc.Add(s.Acc.Refunds[id]);
             }

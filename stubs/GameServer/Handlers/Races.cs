@@ -62,6 +62,9 @@ partial class Session
         get { return clock.ElapsedMilliseconds / 1000; }
     }
 
+    /// <summary>
+    /// Puts h in front of the handler of id (registered before); h calls next to run that handler.
+    /// </summary>
     static void Wrap(PCK id, Action<Session, byte[], Action<Session, byte[]>> h)
     {
         Action<Session, byte[]> next = table[id];

@@ -273,7 +273,7 @@ partial class Session
                 s.Acc.Count("sign" + month);
                 s.Acc.Add(reward);
             }
-            MonthSignInRep rep = Res<MonthSignInRep>(err);
+            MonthSignInRep rep = Res<MonthSignInRep>(err, err == E.Lack ? Cfg.Row("Cfg_Item", "ID", Cfg.Pairs(cost.Value.Str("SignInConsume"))[0].id)?.Str("ItemName") : null);
             rep.RewardList = err == 0 ? reward : "";
             s.Send(PCK.MonthSignInRepId, rep);
         });
@@ -342,13 +342,13 @@ partial class Session
         On(PCK.GetVipFreeGoldReqId, (s, b) =>
         {
             string gold = string.Join("|", Cfg.Pairs(Cfg.Row("Cfg_Vip", "VipLevel", s.Acc.Vip).Value.Str("VipPresents")).Where(p => p.id == 1).Select(p => p.id + ":" + p.num));
-            int err = s.Acc.Vip == 0 ? E.Vip : s.Claim("vipgold" + Account.Day(), gold);
+            int err = gold == "" ? E.Vip : s.Claim("vipgold" + Account.Day(), gold);
             s.Send(PCK.GetVipFreeGoldRepId, Res<GetVipFreeGoldRep>(err, gold.Split(':').Last(), E.Got));
         });
         On(PCK.GetVipDailyRewardListReqId, (s, b) =>
         {
             string gifts = string.Join("|", Cfg.Pairs(Cfg.Row("Cfg_Vip", "VipLevel", s.Acc.Vip).Value.Str("VipPresents")).Where(p => p.id != 1).Select(p => p.id + ":" + p.num));
-            int err = s.Acc.Vip == 0 ? E.Vip : s.Claim("vipdaily" + Account.Day(), gifts);
+            int err = gifts == "" ? E.Vip : s.Claim("vipdaily" + Account.Day(), gifts);
             GetVipDailyRewardListRep rep = Res<GetVipDailyRewardListRep>(err);
             rep.RewardList = err == 0 ? gifts : "";
             s.Send(PCK.GetVipDailyRewardListRepId, rep);

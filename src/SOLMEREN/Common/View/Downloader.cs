@@ -7,8 +7,8 @@ namespace SOLMEREN.Common.View
 {
     /// <summary>
     /// Sits on a game button's "Loading" child: downloads (or takes from the cache) the asset bundle
-    /// of its game that the gate listed, shows the progress, and then runs the callback. A game with
-    /// no bundle runs the callback at once.
+    /// of its game (gameType, else the type the caller set) that the gate listed, shows the progress,
+    /// and then runs the callback. A game with no bundle runs the callback at once.
     /// </summary>
     public class Downloader : MonoBehaviour
     {
@@ -20,7 +20,7 @@ namespace SOLMEREN.Common.View
         {
             string name;
             SmallGameABInfo info;
-            if (!Game.GameName.TryGetValue(gameType, out name) || Define.ABInfo == null || !Define.ABInfo.TryGetValue(name, out info))
+            if (!Game.GameName.TryGetValue(gameType != GameType.NULL ? gameType : Game.GetOne().GetGameType(), out name) || Define.ABInfo == null || !Define.ABInfo.TryGetValue(name, out info))
             {
                 callBack();
                 return;
