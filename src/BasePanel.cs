@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A panel that UIManager pushes: its type, the highest depth it takes on the stack, and the hooks
-/// that panels override. OnExit runs when the panel goes away, hidden or destroyed.
+/// that panels override. OnExit runs when the panel goes away (destroyed, or a parent hidden), not when only
+/// the panel itself is hidden and shown again (DouEBaPanel.OnClose shows the lobby that DouEBa hid).
 /// </summary>
 public class BasePanel : MonoBehaviour
 {
@@ -38,7 +39,10 @@ public class BasePanel : MonoBehaviour
 
     protected void OnDisable()
     {
-        OnExit();
+        if (gameObject.activeSelf)
+        {
+            OnExit();
+        }
     }
 }
 

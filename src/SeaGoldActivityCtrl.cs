@@ -12,10 +12,14 @@ public class SeaGoldActivityCtrl : Singleton<SeaGoldActivityCtrl>
     public SeaGoldActivityData data;
     private SeaGoldActivityPanel panel;
 
-    /// <summary>{"StartTime","EndTime","PackageList":[{"Name","GoodsId","Status","LastTime","OverdueSec","GiveItemStr"}]}</summary>
+    /// <summary>Replies of the other activities pass by. {"ActivityType":36,"StartTime","EndTime","PackageList":[{"Name","GoodsId","Status","LastTime","OverdueSec","GiveItemStr"}]}</summary>
     public void OnUpActivityData(string json)
     {
         JsonData jd = JsonMapper.ToObject(json);
+        if (!jd.ContainsKey("ActivityType") || jd["ActivityType"].ToString() != "36")
+        {
+            return;
+        }
         SeaGoldActivityData d = new SeaGoldActivityData();
         d.startTime = jd["StartTime"].ToString();
         d.endTime = jd["EndTime"].ToString();

@@ -43,6 +43,7 @@ partial class Session
         Guilds();
         SmallGames();
         Towers();
+        Packs();
     }
 
     static void On(PCK id, Action<Session, byte[]> handler)

@@ -11,7 +11,7 @@ class Account
     public int Id;
     public ulong SessionId;
     public string Name, Password, Nick, Phone = "", Email = "";
-    public int Vip, AvatarId = 1, TitleId, ShiMingRenZheng, CurMultiple = 1, CurCannon = 1, WingId;
+    public int Vip, AvatarId = 1, TitleId, ShiMingRenZheng, CurMultiple = 1, CurCannon = 200, WingId;
     public long Exp, DepRmb;
     public bool Minor;
     /// <summary>
@@ -136,9 +136,16 @@ class Room
     public string Name = "", Pwd = "";
     public readonly Session[] Seats = new Session[4];
     public readonly Dictionary<int, int> Fish = new Dictionary<int, int>();
+    /// <summary>
+    /// Each fish's path and the server clock (ms) at which it set off on it.
+    /// </summary>
+    public readonly Dictionary<int, (int path, long at)> Swim = new Dictionary<int, (int, long)>();
     public readonly Dictionary<(int, long), int> Bullets = new Dictionary<(int, long), int>();
     public readonly System.Random Rng;
-    public int NextFishId = 1;
+    /// <summary>
+    /// Fish ids are unique over all rooms: after a change of table the old table's fish still swim on the client.
+    /// </summary>
+    public static int NextFishId = 1;
 
     public Room(int sceneId, int tableId)
     {

@@ -1,6 +1,7 @@
-// Stands in for the Unity engine: Animation, AnimationState, AnimationClip, AnimationEvent, Animator (play state on the frame clock, no art).
+// Stands in for the Unity engine: Animation, AnimationState, AnimationClip, AnimationEvent, Animator (play state on the frame clock; controller transitions from text data).
 using System.Collections;
 using System.Collections.Generic;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -97,7 +98,17 @@ namespace UnityEngine
 
         [field: SerializeField] public float speed { get; set; } = 1f;
 
-        public void SetBool(string name, bool value) { bools[name] = value; }
+        // The controller's transitions are art: text data "Animator/<object name>" maps "parameter=value" to the state it enters.
+        public void SetBool(string name, bool value)
+        {
+            bool changed = !bools.TryGetValue(name, out bool old) || old != value;
+            bools[name] = value;
+            TextAsset controller = changed ? Resources.Load<TextAsset>("Animator/" + gameObject.name) : null;
+            if (controller != null && JsonSerializer.Deserialize<Dictionary<string, string>>(controller.text).TryGetValue(name + "=" + value, out string state))
+            {
+                Play(state, 0, 0f);
+            }
+        }
 
         public void Play(string stateName, int layer, float normalizedTime)
         {

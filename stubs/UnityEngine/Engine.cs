@@ -22,18 +22,25 @@ namespace UnityEngine
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+        internal static readonly Dictionary<string, Action<GameObject>> prefabs = new Dictionary<string, Action<GameObject>>();
         static readonly List<Coroutine> routines = new List<Coroutine>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
         static readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-        static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+        static readonly Dictionary<string, Type[]> types = new Dictionary<string, Type[]>();
 
         public static bool QuitRequested { get; internal set; }
 
         public static void RegisterScene(string sceneName, Action buildRoots)
         {
             scenes[sceneName] = buildRoots;
+        }
+
+        // The host's parts of a prefab that the code picks by index or component (the rest stays blank): run on each placeholder made for that asset name.
+        public static void RegisterPrefab(string name, Action<GameObject> shape)
+        {
+            prefabs[name] = shape;
         }
 
         public static void Post(Action action) { posted.Enqueue(action); }
@@ -262,49 +269,41 @@ namespace UnityEngine
             }
         }
 
+        // The game's (then the plug-ins', then the engine's) type of that name deriving from baseType: namespace SOLMEREN.* first, then global.
         internal static Type FindType(string name, Type baseType)
         {
-            if (types.TryGetValue(name, out Type found))
+            if (!types.TryGetValue(name, out Type[] found))
             {
-                return found != null && baseType.IsAssignableFrom(found) ? found : null;
+                foreach (string an in new[] { "Assembly-CSharp", "Plugins" })
+                {
+                    try
+                    {
+                        Assembly.Load(an);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+                found = AppDomain.CurrentDomain.GetAssemblies()
+                    .Where(a => a.GetName().Name == "Assembly-CSharp" || a.GetName().Name == "Plugins" || a == typeof(Engine).Assembly)
+                    .OrderBy(a => a.GetName().Name == "Assembly-CSharp" ? 0 : a.GetName().Name == "Plugins" ? 1 : 2)
+                    .SelectMany(a => Loadable(a).Where(t => (t.Name == name || t.FullName == name) && typeof(Object).IsAssignableFrom(t))
+                        .OrderBy(t => (t.Namespace ?? "").StartsWith("SOLMEREN") ? 0 : t.Namespace == null ? 1 : 2)).ToArray();
+                types[name] = found;
             }
-            foreach (string an in new[] { "Assembly-CSharp", "Plugins" })
+            return found.FirstOrDefault(t => baseType.IsAssignableFrom(t));
+        }
+
+        static Type[] Loadable(Assembly a)
+        {
+            try
             {
-                try
-                {
-                    Assembly.Load(an);
-                }
-                catch (Exception)
-                {
-                }
+                return a.GetTypes();
             }
-            Assembly[] asms = AppDomain.CurrentDomain.GetAssemblies()
-                .OrderBy(a => a.GetName().Name == "Assembly-CSharp" ? 0 : a.GetName().Name == "Plugins" ? 1 : a == typeof(Engine).Assembly ? 2 : 3).ToArray();
-            foreach (Assembly a in asms)
+            catch (ReflectionTypeLoadException e)
             {
-                string an = a.GetName().Name;
-                if (an != "Assembly-CSharp" && an != "Plugins" && a != typeof(Engine).Assembly)
-                {
-                    continue;
-                }
-                Type[] ts;
-                try
-                {
-                    ts = a.GetTypes();
-                }
-                catch (ReflectionTypeLoadException e)
-                {
-                    ts = e.Types.Where(t => t != null).ToArray();
-                }
-                found = ts.Where(t => (t.Name == name || t.FullName == name) && typeof(Object).IsAssignableFrom(t))
-                    .OrderBy(t => (t.Namespace ?? "").StartsWith("SOLMEREN") ? 0 : t.Namespace == null ? 1 : 2).FirstOrDefault();
-                if (found != null)
-                {
-                    break;
-                }
+                return e.Types.Where(t => t != null).ToArray();
             }
-            types[name] = found;
-            return found != null && baseType.IsAssignableFrom(found) ? found : null;
         }
     }
 }

@@ -184,9 +184,11 @@ namespace UnityEngine
                     return c;
                 }
             }
-            if (add && !destroyed && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+            if (add && !destroyed && typeof(Component).IsAssignableFrom(type))
             {
-                return AddComponent(type);
+                // The prefab's own script: a type named after the object that derives from the one asked for.
+                Type own = Engine.FindType(goName.Replace("(Clone)", ""), type) ?? type;
+                return own.IsAbstract || own.IsGenericTypeDefinition ? null : AddComponent(own);
             }
             return null;
         }
@@ -220,11 +222,16 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 
-        // On a placeholder, a component that no object of the subtree has is added to the object itself.
+        // On a placeholder, a component that no object of the subtree has is made on a child named after its type.
         internal T GetComponentInChildren<T>(bool includeInactive)
         {
             T found = Tree(includeInactive).SelectMany(g => g.GetComponents<T>()).FirstOrDefault();
-            return found != null || !placeholder ? found : GetComponent<T>();
+            if (found != null || !placeholder)
+            {
+                return found;
+            }
+            string n = typeof(T).Name;
+            return (tf.Visible().FirstOrDefault(c => c.name == n)?.go ?? Placeholder.MakeChild(this, n)).GetComponent<T>();
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return Tree(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray(); }

@@ -20,6 +20,10 @@ namespace UnityEngine
             {
                 g.AddComponent(t);
             }
+            if (Engine.prefabs.TryGetValue(name, out Action<GameObject> shape))
+            {
+                shape(g);
+            }
             return g;
         }
 

@@ -58,7 +58,7 @@ public static class Commands
 
     public static GameObject Find(string path)
     {
-        GameObject go = GameObject.Find(path);
+        GameObject go = Engine.Find(path);
         if (go == null) throw new InvalidOperationException("no active object at " + path);
         return go;
     }
@@ -73,7 +73,7 @@ public static class Commands
             return rest.Substring(1, end - 1);
         }
         int cut = rest.Length;
-        while (cut > 0 && GameObject.Find(rest.Substring(0, cut)) == null) cut = rest.LastIndexOf(' ', cut - 1);
+        while (cut > 0 && Engine.Find(rest.Substring(0, cut)) == null) cut = rest.LastIndexOf(' ', cut - 1);
         if (cut > 0)
         {
             tail = rest.Substring(cut).Trim();

@@ -1,6 +1,7 @@
 // Stands in for the Unity player's scenes: the root objects that each scene holds (no scene files
 // are written; art is blank).
 using System.Collections.Generic;
+using System.Linq;
 using SOLMEREN.GameBuyu;
 using UnityEngine;
 
@@ -18,6 +19,13 @@ public static class Scenes
         {
             Engine.RegisterScene(room, Room);
         }
+        // The mini games' scene: a room whose "UI Root" carries SmallGameController, and the "SoundList" they take clips from.
+        Engine.RegisterScene("SmallGame", () =>
+        {
+            Room();
+            Engine.Find("UI Root").AddComponent<SOLMEREN.SmallGameController>();
+            Engine.Blank("SoundList", null);
+        });
     }
 
     /// <summary>
@@ -35,34 +43,37 @@ public static class Scenes
         Transform water = Node(res, "3DGameObject/Water");
         Node(water, "UnderWater");
         Node(water, "BulletPanel");
-        MonoBehaviour scene = Part(ui, "Scene").GetComponents<MonoBehaviour>()[0];
+        MonoBehaviour scene = Part<MonoBehaviour>(ui, "Scene", "SOLMEREN.GameBuyu.Scene");
         var seats = (List<GameObject>)scene.GetType().GetField("userInfo").GetValue(scene);
         Transform main = Node(ui, "MainUI");
         Vector3[] pits = { new Vector3(1430, 70), new Vector3(1430, 1010), new Vector3(490, 1010), new Vector3(490, 70) };
         for (int i = 0; i < pits.Length; i++)
         {
-            Cannon seat = Part(main, "Pao" + i, "Cannon").GetComponent<Cannon>();
+            Cannon seat = Part<Cannon>(main, "Pao" + i);
             seat.transform.localPosition = pits[i];
             seat.PitX = (int)pits[i].x;
             seat.PitY = (int)pits[i].y;
             seats.Add(seat.gameObject);
         }
-        Part(main, "MousePos");
-        SkillPanel skills = Part(main, "SkillPanel").GetComponent<SkillPanel>();
+        Part<MousePos>(main, "MousePos");
+        SkillPanel skills = Part<SkillPanel>(main, "SkillPanel");
         Skill(skills.SkillSuoDing, 301);
         Skill(skills.SkillFreeze, 302);
         Skill(skills.SkillZhaoHuan, 303);
         Skill(skills.SkillZhaoHuanRight, 303);
-        KuangBaoPanel kuangBao = Part(main, "KuangBaoPanel").GetComponent<KuangBaoPanel>();
-        kuangBao.kuangBaos = new[] { Skill(skills.SkillKuangBao1, 308), Skill(skills.SkillKuangBao2, 309) };
-        DanTouPanel danTou = Part(main, "DanTouPanel").GetComponent<DanTouPanel>();
+        Part<KuangBaoPanel>(main, "KuangBaoPanel").kuangBaos = new[] { Skill(skills.SkillKuangBao1, 308), Skill(skills.SkillKuangBao2, 309) };
+        DanTouPanel danTou = Part<DanTouPanel>(main, "DanTouPanel");
         Skill(danTou.SkillZhaDan, 300);
-        danTou.danTous = new[] { Skill(Node(danTou.transform, "DanTou304"), 304), Skill(Node(danTou.transform, "DanTou305"), 305), Skill(Node(danTou.transform, "DanTou306"), 306), Skill(Node(danTou.transform, "DanTou307"), 307) };
-        foreach (string n in new[] { "MenuPanel", "AutoFirePanel", "ChouJiangButton", "ChenChuanButton" })
-        {
-            Part(main, n);
-        }
-        Part(null, "HotKeyController");
+        danTou.danTous = new[] { 304, 305, 306, 307 }.Select(id => Skill(Node(danTou.transform, "DanTou" + id), id)).ToArray();
+        Part<MenuPanel>(main, "MenuPanel");
+        Part<AutoFirePanel>(main, "AutoFirePanel");
+        Part<ChouJiangButton>(main, "ChouJiangButton");
+        Part<ChenChuanButton>(main, "ChenChuanButton");
+        Part<GameTipsPanel>(main, "GameTipsPanel");
+        Part<GameSenceUnlock>(main, "GameSenceUnlock");
+        Part<MallButton>(main, "MallButton");
+        Part<SOLMEREN.WorldBoss.WorldBossTitle>(main, "WorldBossTitle");
+        Part<SOLMEREN.HotKeyController>(null, "HotKeyController");
     }
 
     /// <summary>A plain object at a path under parent (made where missing).</summary>
@@ -81,12 +92,11 @@ public static class Scenes
         return parent;
     }
 
-    /// <summary>Blank art (parts made on demand) carrying the game's component named type (default: name).</summary>
-    static GameObject Part(Transform parent, string name, string type = null)
+    /// <summary>Blank art (its parts made on demand) carrying the game's component T (the type named type).</summary>
+    static T Part<T>(Transform parent, string name, string type = null) where T : Component
     {
-        GameObject g = Object.Instantiate(Resources.Load<GameObject>("Scenes/" + (type ?? name)), parent);
-        g.name = name;
-        return g;
+        GameObject g = Engine.Blank(name, parent);
+        return type == null ? g.AddComponent<T>() : (T)g.AddComponent(typeof(Cannon).Assembly.GetType(type));
     }
 
     static SkillWidget Skill(Transform t, int id)

@@ -57,8 +57,8 @@ public sealed class GameFixture : IDisposable
     /// <summary>The active object at a path, after frames run until it shows.</summary>
     public static GameObject Shown(string path)
     {
-        Until(() => GameObject.Find(path) != null);
-        return GameObject.Find(path);
+        Until(() => Engine.Find(path) != null);
+        return Engine.Find(path);
     }
 
     /// <summary>Clicks the object once it shows and a frame has drawn it (its Start has run).</summary>
@@ -81,9 +81,9 @@ public sealed class GameFixture : IDisposable
         {
             SOLMEREN.GameBuyu.GamePuTongController.Instance.SendLeaveTabel();
         }
-        Until(() => GameObject.Find(lobby) != null || (GameObject.Find(login) != null && SOLMEREN.Lib.Define.IsGetNetGate
+        Until(() => Engine.Find(lobby) != null || (Engine.Find(login) != null && SOLMEREN.Lib.Define.IsGetNetGate
             && Singleton<SOLMEREN.Common.CfgModel>.Instance.GetCfg_SceneGuides_Sorted() != null));
-        if (GameObject.Find(lobby) == null)
+        if (Engine.Find(lobby) == null)
         {
             Singleton<SOLMEREN.Login.LoginController>.Instance.DoGuestLogin(null);
             Shown(lobby);

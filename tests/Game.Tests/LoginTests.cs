@@ -16,7 +16,7 @@ public class LoginTests
     {
         ManagerRoot.Instance.DoLogout(null);
         GameFixture.Shown("UI Root/Resolution/FastLoginPanel");
-        GameFixture.Until(() => GameObject.Find(Lobby) == null);
+        GameFixture.Until(() => Engine.Find(Lobby) == null);
     }
 
     static void Type(string path, string text)
@@ -63,11 +63,11 @@ public class LoginTests
         Type(Login + "/InputPwd", "wrong");
         GameFixture.Click(Login + "/BtnLogin");
         GameFixture.Until(() => Toast("账号或密码错误"));
-        Assert.Null(GameObject.Find(Lobby));
+        Assert.Null(Engine.Find(Lobby));
         Type(Login + "/InputPwd", "pw1234");
         GameFixture.Click(Login + "/BtnLogin");
         Assert.Equal(id, Entered());
         GameFixture.Until(() => UserInfoModel.Instance.UserInfo.Nick == name);
-        Assert.Null(GameObject.Find(Login));
+        Assert.Null(Engine.Find(Login));
     }
 }

@@ -82,9 +82,7 @@ namespace SOLMEREN.Main
                 SetMyInfo(RankModel.Instance.UserLevelRank);
             }
             float tempTime = 0;
-            // The bound is Count - 1, so the last entry in the list never gets a row, and an empty
-            // list gives no rows.
-            for (int index = 0; index < list.Count - 1; index++)
+            for (int index = 0; index < list.Count; index++)
             {
                 GameObject go = Object.Instantiate(rankingItem);
                 go.transform.SetParent(rankingItem.transform.parent);

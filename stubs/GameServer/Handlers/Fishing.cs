@@ -8,7 +8,7 @@ using Msg;
 
 partial class Session
 {
-    const int FishMax = 12;
+    const int FishMax = 12, FishLife = 15600;
     static readonly List<Room> rooms = new List<Room>();
     int sceneId, lastMul = 1;
 
@@ -46,11 +46,32 @@ partial class Session
             {
                 r.Fish.Remove(r.Fish.Keys.Min());
             }
-            NewFishInfo f = new NewFishInfo { FishId = r.NextFishId++, FishType = types[r.Rng.Next(types.Length)], PathId = r.Rng.Next(10) };
+            NewFishInfo f = new NewFishInfo { FishId = Room.NextFishId++, FishType = types[r.Rng.Next(types.Length)], PathId = r.Rng.Next(10) };
             r.Fish[f.FishId] = f.FishType;
+            r.Swim[f.FishId] = (f.PathId, clock.ElapsedMilliseconds);
             rep.Fishs.Add(f);
         }
         Broadcast(r, PCK.ReportSendFishId, rep);
+    }
+
+    /// <summary>
+    /// Once a second: fish past their swim time (the client's paths: 240 points of 0.065 s) have left, and the rooms
+    /// with players get new ones up to FishMax.
+    /// </summary>
+    static void FishTick()
+    {
+        foreach (Room r in rooms.Where(x => x.Seats.Any(p => p != null)))
+        {
+            foreach (int id in r.Swim.Where(x => clock.ElapsedMilliseconds - x.Value.at >= FishLife).Select(x => x.Key).ToList())
+            {
+                r.Swim.Remove(id);
+                r.Fish.Remove(id);
+            }
+            if (r.Fish.Count < FishMax)
+            {
+                Spawn(r, FishMax - r.Fish.Count);
+            }
+        }
     }
 
     static Room NewRoom(int scene, int tableId = 0)
@@ -169,7 +190,10 @@ partial class Session
             s.Send(PCK.ReportTableUserListId, list);
             Broadcast(r, PCK.ReportTableNewUserId, new ReportTableUser { User = s.TableUser() }, s);
             ReportSendFish fish = new ReportSendFish();
-            fish.Fishs.AddRange(r.Fish.Select(f => new NewFishInfo { FishId = f.Key, FishType = f.Value }));
+            fish.Fishs.AddRange(r.Fish.Where(f => r.Swim.ContainsKey(f.Key)).Select(f => new NewFishInfo
+            {
+                FishId = f.Key, FishType = f.Value, PathId = r.Swim[f.Key].path, RunTime = (int)(clock.ElapsedMilliseconds - r.Swim[f.Key].at)
+            }));
             s.Send(PCK.ReportSendFishId, fish);
             Spawn(r, FishMax - r.Fish.Count);
         });
@@ -233,7 +257,7 @@ partial class Session
             if (q.ItemId == 303)
             {
                 Spawn(r, 1);
-                report.FishType = r.Fish[r.NextFishId - 1];
+                report.FishType = r.Fish[Room.NextFishId - 1];
             }
             Broadcast(r, PCK.ReportUseSkillItemId, report);
         });
@@ -324,6 +348,10 @@ partial class Session
             if (r == null && old != null)
             {
                 r = NewRoom(s.sceneId);
+            }
+            foreach (Session o in old?.Seats.Where(x => x != null && x != s) ?? new Session[0])
+            {
+                s.Send(PCK.ReportUserLeaveTableId, new ReportUserLeaveTable { UserId = o.Acc.Id });
             }
             s.Leave();
             int err = r == null ? E.NoRoom : s.Enter(r.TableId, "");

@@ -54,6 +54,14 @@ partial class Session
                 Broadcast(s.Acc.Room, PCK.ReportUserCannonSkinId, new ReportUserCannonSkin { UserId = s.Acc.Id, SkinId = id });
             }
         });
+        On(PCK.TableUserInfoChangeReqId, (s, b) =>
+        {
+            // The client asks after its diamonds changed (an unlock, a purchase): the room is told the new balance.
+            if (s.Acc.Room != null)
+            {
+                Broadcast(s.Acc.Room, PCK.ReportTableUserInfoChangeId, new ReportTableUserInfoChange { UserId = s.Acc.Id, Money2 = s.Acc[2] });
+            }
+        });
         On(PCK.UserWingReqId, (s, b) =>
         {
             UserWingRep rep = new UserWingRep();

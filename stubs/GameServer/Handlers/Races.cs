@@ -398,7 +398,7 @@ partial class Session
     }
 
     /// <summary>
-    /// Once a second: races out of bullets end, friendly matches out of time end, the world boss moves on.
+    /// Once a second: races out of bullets end, friendly matches out of time end, the world boss moves on, fish swim off and new ones come.
     /// </summary>
     static void Tick()
     {
@@ -411,6 +411,7 @@ partial class Session
             MatchEnd(m);
         }
         BossTick();
+        FishTick();
     }
 
     static void Races()

@@ -195,6 +195,7 @@ partial class Session
                 JsonElement g = Cfg.Row("Cfg_Mall", "GoodsId", box.Int("GoodsId")).Value;
                 rep.BoxID = box.Int("BoxID");
                 rep.Reward = g.Int("GiveItemId") + ":" + g.Long("GiveItemNum");
+                rep.OldMoney = g.Int("FullCostNum");
             }
             s.Send(PCK.NewShakeRepId, rep);
         });
@@ -342,20 +343,20 @@ partial class Session
         On(PCK.GetVipFreeGoldReqId, (s, b) =>
         {
             string gold = string.Join("|", Cfg.Pairs(Cfg.Row("Cfg_Vip", "VipLevel", s.Acc.Vip).Value.Str("VipPresents")).Where(p => p.id == 1).Select(p => p.id + ":" + p.num));
-            int err = gold == "" ? E.Vip : s.Claim("vipgold" + Account.Day(), gold);
+            int err = s.Acc.Vip == 0 ? E.Vip : s.Claim("vipgold" + Account.Day(), gold);
             s.Send(PCK.GetVipFreeGoldRepId, Res<GetVipFreeGoldRep>(err, gold.Split(':').Last(), E.Got));
         });
         On(PCK.GetVipDailyRewardListReqId, (s, b) =>
         {
             string gifts = string.Join("|", Cfg.Pairs(Cfg.Row("Cfg_Vip", "VipLevel", s.Acc.Vip).Value.Str("VipPresents")).Where(p => p.id != 1).Select(p => p.id + ":" + p.num));
-            int err = gifts == "" ? E.Vip : s.Claim("vipdaily" + Account.Day(), gifts);
-            GetVipDailyRewardListRep rep = Res<GetVipDailyRewardListRep>(err);
+            int err = s.Acc.Vip == 0 ? E.Vip : s.Claim("vipdaily" + Account.Day(), gifts);
+            GetVipDailyRewardListRep rep = Res<GetVipDailyRewardListRep>(err, null, 15000014);
             rep.RewardList = err == 0 ? gifts : "";
             s.Send(PCK.GetVipDailyRewardListRepId, rep);
         });
-        On(PCK.MonthCardInfoReqId, (s, b) => s.Send(PCK.MonthCardInfoRepId, new MonthCardReceiveRep { Tag = 1 }));
+        On(PCK.MonthCardInfoReqId, (s, b) => s.Send(PCK.MonthCardInfoRepId, new MonthCardReceiveRep { Tag = 1, Days = -1 }));
         On(PCK.MonthCardReceiveReqId, (s, b) => s.Send(PCK.MonthCardReceiveRepId, Res<MonthCardReceiveRep>(E.NeedPay)));
-        On(PCK.WeekCardInfoReqId, (s, b) => s.Send(PCK.WeekCardInfoRepId, new WeekCardInfoRep { Tag = 1 }));
+        On(PCK.WeekCardInfoReqId, (s, b) => s.Send(PCK.WeekCardInfoRepId, new WeekCardInfoRep { Tag = 1, Days = -1 }));
         On(PCK.WeekCardReceiveReqId, (s, b) => s.Send(PCK.WeekCardReceiveRepId, Res<WeekCardReceiveRep>(E.NeedPay)));
         On(PCK.GetInvestmentStateReqId, (s, b) => s.Send(PCK.GetInvestmentStateRepId, new GetInvestmentStateRep
         {

@@ -55,7 +55,7 @@ namespace DG.Tweening
                 onComplete?.Invoke();
                 if (complete && !sequenced)
                 {
-                    Kill();
+                    Stop(false);
                 }
             }
         }
@@ -66,7 +66,7 @@ namespace DG.Tweening
             return includeLoops || duration <= 0f ? e : e % duration;
         }
 
-        public void Kill(bool complete = false)
+        internal void Stop(bool complete)
         {
             if (killed)
             {
@@ -226,6 +226,12 @@ namespace DG.Tweening
         public static Sequence Sequence() { return Add(new Sequence(), null); }
 
         public static int Kill(object targetOrId, bool complete = false) { return Each(targetOrId, t => t.Kill(complete)); }
+    }
+
+    // An extension, so that killing a tween that was never made (null) does nothing.
+    public static class TweenExtensions
+    {
+        public static void Kill(this Tween t, bool complete = false) { t?.Stop(complete); }
     }
 
     public static class TweenSettings

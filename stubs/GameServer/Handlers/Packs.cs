@@ -1,0 +1,75 @@
+// Stands in for the game server: the gift packs' states (first top-up, happy-play, daily, lucky bag, level-up, seven-day top-up, sea gold).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+using Msg;
+
+partial class Session
+{
+    /// <summary>
+    /// Seconds left today: the daily packs and offers end at midnight.
+    /// </summary>
+    static long TodayLeft()
+    {
+        return (long)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
+    }
+
+    /// <summary>
+    /// Packs are paid with real money only, so no purchase ever completes here: every pack stays unbought and
+    /// the first top-up rewards stay unclaimable until DepRmb (top-ups made) is above 0.
+    /// </summary>
+    static void Packs()
+    {
+        JsonElement c = Cfg.Root.GetProperty("Packs");
+        On(PCK.FirstChargeLiBaoStatusReqId, (s, b) => s.Send(PCK.FirstChargeLiBaoStatusRepId, new FirstChargeLiBaoStatusRep
+        {
+            ShowIcon = s.Acc.Claimed.Contains("firstlibao") ? 0 : 1, CanGet = s.Acc.DepRmb > 0 && !s.Acc.Claimed.Contains("firstlibao") ? 1 : 0
+        }));
+        On(PCK.FirstChargeLiBaoGetRewardReqId, (s, b) =>
+        {
+            string reward = Cfg.Rows("Cfg_FirstChargeLibao").First().Str("RewardList");
+            FirstChargeLiBaoGetRewardRep rep = Res<FirstChargeLiBaoGetRewardRep>(s.Acc.DepRmb <= 0 ? E.NeedPay : s.Claim("firstlibao", reward));
+            rep.RewardList = rep.Tag == 1 ? reward : "";
+            s.Send(PCK.FirstChargeLiBaoGetRewardRepId, rep);
+        });
+        On(PCK.FirstChargeRewardStatusReqId, (s, b) => s.Send(PCK.FirstChargeRewardStatusRepId, new FirstChargeRewardStatusRep
+        {
+            RemainSecond = s.Acc.DepRmb > 0 ? 0 : Math.Max(0, (long)(s.Acc.RegDay.AddDays(c.Int("FirstRechargeDays")) - DateTime.Now).TotalSeconds)
+        }));
+        On(PCK.GetChangWanAlreadyBuyReqId, (s, b) => s.Send(PCK.GetChangWanAlreadyBuyRepId, new GetChangWanAlreadyBuyRep()));
+        On(PCK.DailyLibaoStatusReqId, (s, b) => s.Send(PCK.DailyLibaoStatusRepId, new DailyLibaoStatusRep()));
+        On(PCK.XingYunFuDaiRemainTimeReqId, (s, b) => s.Send(PCK.XingYunFuDaiRemainTimeRepId, new XingYunFuDaiRemainTimeRep { RemainTime = TodayLeft() }));
+        On(PCK.ZhiShengLiBaoBuyStatusReqId, (s, b) => s.Send(PCK.ZhiShengLiBaoBuyStatusRepId, new ZhiShengLiBaoBuyStatusRep()));
+        On(PCK.SevenDayChargeGetInfoReqId, (s, b) =>
+        {
+            JsonElement d = c.GetProperty("SevenDayCharge");
+            JsonElement g = Cfg.Row("Cfg_Mall", "GoodsId", d.Int("LiBaoGoodsID")).Value;
+            s.Send(PCK.SevenDayChargeGetInfoRepId, new SevenDayChargeGetInfoRep
+            {
+                RewardHuaFei = d.Int("RewardHuaFei"), NeedChargeDay = d.Int("NeedChargeDay"), DayChargeRMB = d.Int("DayChargeRMB"),
+                RemainDuiHuanSec = (long)(s.Acc.RegDay.AddDays(d.Int("Days")) - DateTime.Now).TotalSeconds, LiBaoGoodsID = d.Int("LiBaoGoodsID"),
+                LiBaoReward = g.Str("Detail"), DuiHuanQuanReward = d.Str("DuiHuanQuanReward"), DuiHuanGoodsID = d.Str("DuiHuanGoodsID"),
+                ExchangeGoldRate = d.Int("ExchangeGoldRate"), ExchangeGoldGoodsID = d.Int("ExchangeGoldGoodsID"), UserDuiHuanQuan = (int)s.Acc[4]
+            });
+        });
+        Wrap(PCK.ActivityUserInfoReqId, (s, b, next) =>
+        {
+            if (ActivityUserInfoReq.Parser.ParseFrom(b).ActivityType != 36)
+            {
+                next(s, b);
+                return;
+            }
+            JsonElement sea = c.GetProperty("SeaGold");
+            var packs = sea.GetProperty("Packages").EnumerateArray().Select(p => new Dictionary<string, object>
+            {
+                ["Name"] = p.Str("Name"), ["GoodsId"] = p.Str("GoodsId"), ["Status"] = 0, ["LastTime"] = TodayLeft(), ["OverdueSec"] = p.Int("OverdueSec"), ["GiveItemStr"] = p.Str("GiveItemStr")
+            });
+            string json = JsonSerializer.Serialize(new Dictionary<string, object>
+            {
+                ["ActivityType"] = 36, ["StartTime"] = s.Acc.RegDay.ToString("yyyy-MM-dd HH:mm:ss"), ["EndTime"] = s.Acc.RegDay.AddDays(sea.Int("Days")).ToString("yyyy-MM-dd HH:mm:ss"), ["PackageList"] = packs
+            });
+            s.Send(PCK.ActivityUserInfoRepId, new ActivityUserInfoRep { JsonData = json });
+        });
+    }
+}

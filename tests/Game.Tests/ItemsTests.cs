@@ -1,0 +1,430 @@
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using Google.Protobuf;
+using Msg;
+using SOLMEREN.Bag;
+using SOLMEREN.Common;
+using SOLMEREN.Common.View;
+using SOLMEREN;
+using SOLMEREN.ExchangeGift;
+using SOLMEREN.Forge;
+using SOLMEREN.GameBuyu;
+using SOLMEREN.JiuJiJin;
+using SOLMEREN.Login;
+using SOLMEREN.Lib;
+using SOLMEREN.ShoppingMall;
+using SOLMEREN.UserInfo;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 8-14: bag, shop, top-up, exchange, cannon multiples, skins and wings, relief gold.</summary>
+[Collection("game")]
+public class ItemsTests
+{
+    const string Ui = "UI Root/Resolution/";
+
+    static UserInfoRep Me
+    {
+        get { return UserInfoModel.Instance.UserInfo; }
+    }
+
+    static int Count(int item)
+    {
+        return UserItemsModel.Instance.GetCountById(item);
+    }
+
+    static void OpenBag()
+    {
+        GameFixture.Lobby();
+        GameFixture.Click(Ui + "LobbyPanel/functionMenu/Bag/Icon");
+    }
+
+    /// <summary>The icon of the bag cell that UserInfoPanel.ShowBag filled with the item.</summary>
+    static GameObject Cell(int item)
+    {
+        GameObject panel = GameFixture.Shown(Ui + "UserInfoPanel");
+        GameObject icon = null;
+        GameFixture.Until(() => (icon = panel.GetComponentsInChildren<Transform>().Select(t => t.gameObject)
+            .FirstOrDefault(g => g.name == "Icon" && g.activeInHierarchy && GameObjectData.Get(g).GetValue() is Cfg_Item c && c.ID == item)) != null);
+        return icon;
+    }
+
+    static T Shown<T>(string panel, System.Func<T, bool> which) where T : Component
+    {
+        T found = null;
+        GameFixture.Until(() => (found = GameFixture.Shown(Ui + panel).GetComponentsInChildren<T>().FirstOrDefault(which)) != null);
+        return found;
+    }
+
+    static void Toasted(string text)
+    {
+        GameFixture.Until(() => Object.FindObjectsOfType<MessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains(text)));
+    }
+
+    static MessageBox Box(string text)
+    {
+        MessageBox box = null;
+        GameFixture.Until(() => (box = Object.FindObjectsOfType<MessageBox>().FirstOrDefault(b => b.labelContent.GetComponent<UILabel>().text.Contains(text))) != null);
+        return box;
+    }
+
+    /// <summary>Clicks the confirm button of the message box that says text.</summary>
+    static void Confirm(string text)
+    {
+        MessageBox box = Box(text);
+        GameFixture.Until(() => UIEventListener.Get(box.BtnConfirm).onClick != null);
+        Commands.Click(box.BtnConfirm);
+    }
+
+    static void Give(int item, string nick)
+    {
+        Commands.Click(Cell(item));
+        GameFixture.Click(Ui + "ItemInfo/BtnSong");
+        GameFixture.Shown(Ui + "ItemConform/SongConform").transform.Find("InputId").GetComponent<UIInput>().value = nick;
+        GameFixture.Click(Ui + "ItemConform/SongConform/BtnSong");
+    }
+
+    /// <summary>A second player, logged in as a guest by a bare client of the game protocol: its nick.</summary>
+    static string OtherPlayer(string name)
+    {
+        using (TcpClient c = new TcpClient(Define.IP, Define.Port))
+        {
+            byte[] body = new LoginReq { Type = 1, UserName = name, Password = name }.ToByteArray();
+            BinaryWriter w = new BinaryWriter(c.GetStream());
+            w.Write(body.Length);
+            w.Write(0);
+            w.Write(0UL);
+            w.Write(0L);
+            w.Write(0);
+            w.Write((int)PCK.LoginReqId);
+            w.Write(body);
+            BinaryReader r = new BinaryReader(c.GetStream());
+            while (true)
+            {
+                int length = r.ReadInt32();
+                r.ReadBytes(24);
+                PCK cmd = (PCK)r.ReadInt32();
+                byte[] reply = r.ReadBytes(length);
+                if (cmd == PCK.LoginRepId)
+                {
+                    return LoginRep.Parser.ParseFrom(reply).Nick;
+                }
+            }
+        }
+    }
+
+    static void OpenMall(string add)
+    {
+        OpenBag();
+        GameFixture.Click(Ui + "UserInfoPanel/" + add);
+    }
+
+    static void Buy(int goods)
+    {
+        Commands.Click(Shown<MallGoodsItemPanel>("ShoppingMallPanel", m => m.itemData.GoodsId == goods).gameObject);
+    }
+
+    [Fact]
+    public void BagUsesAGiftBoxAndGivesACard()
+    {
+        OpenBag();
+        string friend = OtherPlayer("items-friend");
+        long gold = Me.Money1;
+        int boxes = Count(501), cards = Count(301);
+        Commands.Click(Cell(501));
+        GameFixture.Click(Ui + "ItemInfo/BtnUse");
+        GameFixture.Click(Ui + "ItemConform/UseConform/BtnUse");
+        GameFixture.Until(() => Engine.Find(Ui + "ItemConform") == null && Me.Money1 == gold + 20000);
+        Assert.Equal(boxes - 1, Count(501));
+        Assert.Equal("20000金币", GameFixture.Shown(Ui + "OpenGift/thingsPrefab(Clone)/name").GetComponent<UILabel>().text);
+
+        Give(301, friend);
+        Toasted("赠送成功");
+        GameFixture.Until(() => Count(301) == cards - 1);
+    }
+
+    [Fact]
+    public void BagRefusesAGiftToAnUnknownNick()
+    {
+        OpenBag();
+        int cards = Count(301);
+        Give(301, "no such player");
+        Toasted("用户不存在");
+        FreshBag();
+        Assert.Equal(cards, Count(301));
+        Assert.NotNull(Engine.Find(Ui + "ItemConform"));
+    }
+
+    /// <summary>Waits for a fresh bag from the server.</summary>
+    static void FreshBag()
+    {
+        bool got = false;
+        MessageCenter.Instance.addObsever(PCK.GetUserBagRepId, b => got = true);
+        BagNet.Instance.Send_GetUserBagReq();
+        GameFixture.Until(() => got);
+    }
+
+    [Fact]
+    public void ShopSellsGoldForDiamonds()
+    {
+        OpenMall("glod/AddGlod");
+        long gold = Me.Money1, diamonds = Me.Money2;
+        Buy(1001);
+        Confirm("确定购买10万金币吗?");
+        GameFixture.Until(() => Me.Money1 == gold + 100000 && Me.Money2 == diamonds - 10);
+        Toasted("购买成功");
+    }
+
+    [Fact]
+    public void ShopShortOfDiamondsLeadsToTheDiamondPage()
+    {
+        OpenMall("glod/AddGlod");
+        long gold = Me.Money1, diamonds = Me.Money2;
+        Buy(1006);
+        Confirm("确定购买1000万金币吗?");
+        Confirm("钻石不足,是否前往商城购买?");
+        Assert.Equal("60钻石", Shown<MallGoodsItemPanel>("ShoppingMallPanel", m => m.itemData.GoodsId == 2001).goodsName.text);
+        Assert.Equal("6", Shown<MallGoodsItemPanel>("ShoppingMallPanel", m => m.itemData.GoodsId == 2001).price.text);
+        Assert.Equal(gold, Me.Money1);
+        Assert.Equal(diamonds, Me.Money2);
+    }
+
+    [Fact]
+    public void TopUpEndsUnpaid()
+    {
+        OpenMall("shell/AddShell");
+        long diamonds = Me.Money2;
+        int paid = Me.DepRMB;
+        Buy(2002);
+        Toasted("支付未完成");
+        FreshBag();
+        Assert.Equal(diamonds, Me.Money2);
+        Assert.Equal(paid, Me.DepRMB);
+    }
+
+    static void OpenExchange()
+    {
+        GameFixture.Lobby();
+        GameFixture.Click(Ui + "LobbyPanel/functionMenu/Exchange/Icon");
+    }
+
+    static void Exchange(int goods)
+    {
+        Commands.Click(Shown<GiftItemPanel>("ExchangeGiftPanel", g => g.itemData.GoodsId == goods).gameObject);
+    }
+
+    /// <summary>
+    /// An unbound player who picks a prize gets the phone binding panel instead; binds there with the code
+    /// the server stand-in sends (it prints it: (sum of the number's chars * 7919) % 90000 + 10000).
+    /// </summary>
+    static void BindPhoneFirst(int goods)
+    {
+        if (UserInfoModel.Instance.BindingPhoneStates)
+        {
+            return;
+        }
+        Exchange(goods);
+        const string phone = "13912340011";
+        GameFixture.Shown(Ui + "BindingPhonePanel/InputPhoneNum").GetComponent<UIInput>().value = phone;
+        GameFixture.Click(Ui + "BindingPhonePanel/BtnGetCode");
+        GameFixture.Shown(Ui + "BindingPhonePanel/InputCode").GetComponent<UIInput>().value = (phone.Sum(c => c) * 7919 % 90000 + 10000).ToString();
+        GameFixture.Click(Ui + "BindingPhonePanel/BtnBinding");
+        GameFixture.Until(() => UserInfoModel.Instance.BindingPhoneStates);
+    }
+
+    [Fact]
+    public void ExchangeOrdersAPrizeAndCancelsTheOrder()
+    {
+        OpenExchange();
+        BindPhoneFirst(3001);
+        long points = Me.Money4;
+        Exchange(3003);
+        GameFixture.Click(Ui + "ExchangeInfoPanel/BtnConfirm");
+        Confirm("确定花费90购买兑换实物: 钥匙扣吗?");
+        GameFixture.Until(() => Me.Money4 == points - 90);
+        GameFixture.Click(Ui + "ExchangeGiftPanel/BtnRecord");
+        RecordItemPanel order = Shown<RecordItemPanel>("ExchangeRecordPanel", r => r.itemData.GoodsTitle == "兑换实物: 钥匙扣" && r.underReview.activeSelf);
+        Assert.Equal("待发货", order.underReview.GetComponent<UILabel>().text);
+        Commands.Click(order.btnOrderOperation);
+        GameFixture.Until(() => order.cancleOrder.activeSelf && Me.Money4 == points);
+        Assert.Equal("已取消", order.cancleOrder.GetComponent<UILabel>().text);
+        Assert.False(order.btnOrderOperation.activeSelf);
+    }
+
+    [Fact]
+    public void ExchangeRefusesShortPointsAndPaysVirtualGoodsAtOnce()
+    {
+        OpenExchange();
+        BindPhoneFirst(3001);
+        long points = Me.Money4;
+        Exchange(3004);
+        Toasted("奖券不足");
+        Assert.Null(Engine.Find(Ui + "ExchangeInfoPanel"));
+
+        long gold = Me.Money1;
+        Exchange(3001);
+        Confirm("确定花费50购买兑换10万金币吗?");
+        GameFixture.Until(() => Me.Money4 == points - 50 && Me.Money1 == gold + 100000);
+        Assert.Null(Engine.Find(Ui + "ExchangeInfoPanel"));
+        GameFixture.Click(Ui + "ExchangeGiftPanel/BtnRecord");
+        RecordItemPanel order = Shown<RecordItemPanel>("ExchangeRecordPanel", r => r.itemData.GoodsTitle == "兑换10万金币");
+        Assert.True(order.completed.activeSelf);
+        Assert.False(order.btnOrderOperation.activeSelf);
+    }
+
+    /// <summary>Logs out and back in as a new guest account (50000 gold), so the test can spend all its gold.</summary>
+    static void NewPlayer(string name)
+    {
+        GameFixture.Lobby();
+        ManagerRoot.Instance.DoLogout(null);
+        GameFixture.Until(() => Engine.Find(Ui + "LobbyPanel") == null);
+        GameFixture.Shown(Ui + "FastLoginPanel");
+        LoginController.Instance.DoLogin(name, name, LoginModel.LoginTypeGuest);
+        GameFixture.Until(() => Engine.Find(Ui + "LobbyPanel") != null && Me.Nick != "" && LoginModel.Instance.LastLoginType == LoginModel.LoginTypeGuest);
+        GameFixture.Lobby();
+    }
+
+    /// <summary>Back to the fixture's own guest account.</summary>
+    static void OwnPlayer()
+    {
+        GameFixture.Lobby();
+        ManagerRoot.Instance.DoLogout(null);
+        GameFixture.Until(() => Engine.Find(Ui + "LobbyPanel") == null);
+        GameFixture.Lobby();
+    }
+
+    /// <summary>Buys lock cards (1000 gold each) in the bag until the gold is spent.</summary>
+    static void SpendAllGold()
+    {
+        OpenBag();
+        long gold = Me.Money1;
+        Commands.Click(Cell(301));
+        GameFixture.Click(Ui + "ItemInfo/BtnBuy");
+        for (long n = 1; n < gold / 1000; n++)
+        {
+            GameFixture.Click(Ui + "ItemConform/BuyConform/BtnAdd");
+        }
+        GameFixture.Click(Ui + "ItemConform/BuyConform/BtnBuy");
+        Confirm("确定购买" + gold / 1000 + "*锁定卡吗?");
+        GameFixture.Until(() => Me.Money1 == 0);
+        GameFixture.Lobby();
+    }
+
+    static GameObject Relief
+    {
+        get { return GameFixture.Shown(Ui + "LobbyPanel/JiuJiJinPanel"); }
+    }
+
+    static void ClaimRelief()
+    {
+        GameObject button = null;
+        GameFixture.Until(() => (button = Relief.GetComponent<JiuJiJinPanel>().JiuJiJin).activeSelf && JiuJiJinController.Instance.CanGet);
+        Commands.Click(button);
+        GameFixture.Until(() => Me.Money1 > 0);
+    }
+
+    [Fact]
+    public void ReliefGoldForABrokePlayer()
+    {
+        NewPlayer("items-broke-1");
+        try
+        {
+            Assert.Equal(50000, Me.Money1);
+            SpendAllGold();
+            ClaimRelief();
+            Assert.Equal(3000, Me.Money1);
+            Assert.NotNull(Box("恭喜领取了3000金币哦! 赶快进入游戏吧"));
+            Assert.False(Relief.GetComponent<JiuJiJinPanel>().JiuJiJin.activeSelf);
+        }
+        finally
+        {
+            OwnPlayer();
+        }
+    }
+
+    [Fact]
+    public void ReliefGoldRunsOutAfterThreeClaimsADay()
+    {
+        NewPlayer("items-broke-2");
+        try
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                SpendAllGold();
+                ClaimRelief();
+            }
+            SpendAllGold();
+            GameObject tips = Relief.GetComponent<JiuJiJinPanel>().tipsEnd;
+            GameFixture.Until(() => tips.activeInHierarchy);
+            Assert.Equal("今日救济金已领完", tips.GetComponent<UILabel>().text);
+            Assert.False(JiuJiJinController.Instance.CanGet);
+            Assert.Equal(0, Me.Money1);
+        }
+        finally
+        {
+            OwnPlayer();
+        }
+    }
+
+    const string Unlock = "2DUI/MainUI/GameSenceUnlock";
+
+    static int Multiple
+    {
+        get { return UserInfoMoreModel.Instance.UserMoreInfo.CurMultiple; }
+    }
+
+    static void EnterRoom()
+    {
+        GameFixture.Click(Ui + "LobbyPanel/StartGame");
+        GameFixture.Shown(Ui + Unlock + "/Info");
+    }
+
+    [Fact]
+    public void UnlockingTheNextCannonMultipleInARoom()
+    {
+        NewPlayer("items-unlock-1");
+        try
+        {
+            EnterRoom();
+            long gold = Me.Money1, diamonds = Me.Money2;
+            GameFixture.Click(Ui + Unlock + "/Info");
+            GameFixture.Until(() => Multiple == 2 && Me.Money2 == diamonds - 4 && Me.Money1 == gold + 1000);
+            Assert.Equal("1000金币", Object.FindObjectsOfType<UnlockPaoRewardPanel>().Single().labelRewardNum.text);
+            GameFixture.Until(() => Cannon.GetRolePao().labelCurrZuan.text == (diamonds - 4).ToString());
+            GameFixture.Until(() => GameFixture.Shown(Ui + Unlock + "/Info/NeedHide/LabelNextBeishu").GetComponent<UILabel>().text == "5");
+        }
+        finally
+        {
+            OwnPlayer();
+        }
+    }
+
+    [Fact]
+    public void UnlockShortOfDiamondsLeadsToTheDiamondShop()
+    {
+        NewPlayer("items-unlock-2");
+        try
+        {
+            EnterRoom();
+            GameFixture.Click(Ui + Unlock + "/Info");
+            GameFixture.Until(() => Multiple == 2);
+            GameFixture.Click(Ui + Unlock + "/Info");
+            GameFixture.Until(() => Multiple == 5);
+            long diamonds = Me.Money2;
+            GameFixture.Click(Ui + Unlock + "/Info");
+            CannonItem next = Shown<CannonItem>("UnlockPanel", c => c.Choose.activeSelf);
+            Assert.Equal("10", next.Normal.text);
+            Commands.Click(next.gameObject);
+            Confirm("钻石不足,是否前往商城购买?");
+            Shown<MallGoodsItemPanel>("ShoppingMallPanel", m => m.itemData.GoodsId == 2001);
+            GameFixture.Until(() => Engine.Find(Ui + "UnlockPanel") == null);
+            Assert.Equal(5, Multiple);
+            Assert.Equal(diamonds, Me.Money2);
+        }
+        finally
+        {
+            OwnPlayer();
+        }
+    }
+}
