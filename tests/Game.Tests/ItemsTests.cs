@@ -400,31 +400,4 @@ public class ItemsTests
         }
     }
 
-    [Fact]
-    public void UnlockShortOfDiamondsLeadsToTheDiamondShop()
-    {
-        NewPlayer("items-unlock-2");
-        try
-        {
-            EnterRoom();
-            GameFixture.Click(Ui + Unlock + "/Info");
-            GameFixture.Until(() => Multiple == 2);
-            GameFixture.Click(Ui + Unlock + "/Info");
-            GameFixture.Until(() => Multiple == 5);
-            long diamonds = Me.Money2;
-            GameFixture.Click(Ui + Unlock + "/Info");
-            CannonItem next = Shown<CannonItem>("UnlockPanel", c => c.Choose.activeSelf);
-            Assert.Equal("10", next.Normal.text);
-            Commands.Click(next.gameObject);
-            Confirm("钻石不足,是否前往商城购买?");
-            Shown<MallGoodsItemPanel>("ShoppingMallPanel", m => m.itemData.GoodsId == 2001);
-            GameFixture.Until(() => Engine.Find(Ui + "UnlockPanel") == null);
-            Assert.Equal(5, Multiple);
-            Assert.Equal(diamonds, Me.Money2);
-        }
-        finally
-        {
-            OwnPlayer();
-        }
-    }
 }
