@@ -128,6 +128,7 @@ class Mail
     public int Id;
     public string Title, Content, Attachment;
     public bool Read, Received;
+    public long Time = System.DateTimeOffset.Now.ToUnixTimeSeconds();
 }
 
 class Room

@@ -32,11 +32,12 @@ namespace UnityEngine
         public float normalizedTime { get { return length > 0f ? (Time.time - startTime) / length : 0f; } }
     }
 
-    // Holds its clips as named states; a state plays from Play/CrossFade until its clip's length has passed.
+    // Holds its clips (copied with the prefab) as named states; a state plays from Play/CrossFade until its clip's length has passed.
     public class Animation : Behaviour, IEnumerable
     {
-        readonly List<AnimationState> states = new List<AnimationState>();
-        AnimationClip defaultClip;
+        [SerializeField] List<AnimationClip> clips = new List<AnimationClip>();
+        [SerializeField] AnimationClip defaultClip;
+        readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         AnimationState playing;
 
         public AnimationClip clip
@@ -47,12 +48,23 @@ namespace UnityEngine
                 defaultClip = value;
                 if (value != null && this[value.name] == null)
                 {
-                    states.Add(new AnimationState { clip = value, name = value.name });
+                    clips.Add(value);
                 }
             }
         }
 
-        public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }
+        public AnimationState this[string name]
+        {
+            get
+            {
+                AnimationClip c = clips.Find(x => x != null && x.name == name);
+                if (c != null && !states.ContainsKey(name))
+                {
+                    states[name] = new AnimationState { clip = c, name = name };
+                }
+                return c == null ? null : states[name];
+            }
+        }
 
         public AnimationClip GetClip(string name) { return this[name]?.clip; }
 
@@ -74,7 +86,7 @@ namespace UnityEngine
 
         public void Stop() { playing = null; }
 
-        public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
+        public IEnumerator GetEnumerator() { return clips.FindAll(c => c != null).ConvertAll(c => this[c.name]).GetEnumerator(); }
     }
 
     public struct AnimatorStateInfo

@@ -1,5 +1,6 @@
 // Stands in for the Unity player's prefab art where the code picks a prefab's parts by name (all
 // other art is blank: placeholders make what is asked for).
+using System;
 using System.Collections.Generic;
 using SOLMEREN;
 using SOLMEREN.Common.View;
@@ -23,7 +24,20 @@ public static class Prefabs
         }
         // The lobby carries the relief-gold button; it registers itself with JiuJiJinController when it starts.
         Resources.Load<SOLMEREN.Lobby.LobbyPanel>(UIManager.GetInstance.GetPanelPath(UIPanelTypeEnum.LobbyPanel)).transform.Find("JiuJiJinPanel").gameObject.AddComponent<SOLMEREN.JiuJiJin.JiuJiJinPanel>();
+        // The shop lays its goods out three a row (ShoppingMallPanel.ItemAnim places each tile by that count).
+        Resources.Load<SOLMEREN.ShoppingMall.ShoppingMallPanel>(UIManager.GetInstance.GetPanelPath(UIPanelTypeEnum.ShoppingMallPanel)).scrollViewContent.GetComponent<UIGrid>().maxPerLine = 3;
         MiniGames();
+        Daily();
+        Fishing();
+    }
+
+    /// <summary>The fishing rooms' panels: counted parts their code indexes.</summary>
+    static void Fishing()
+    {
+        // The room chat has a speech bubble over each of the four seats.
+        Engine.RegisterPrefab("RoomChatPanel", g => Parts(g.GetComponent<SOLMEREN.Friend.ChatRoomPanel>().mRoomChatBg, g.transform, "RoomChatBg", 4));
+        // The leave box shows the icon of the draw tier in reach (tiers 1 to 6).
+        Engine.RegisterPrefab("LeaveBuyuScenePanel", g => g.GetComponent<SOLMEREN.GameBuyu.LeaveBuyuScenePanel>().ChouJiangTypeList = Parts(new List<GameObject>(), g.transform, "ChouJiangType", 6).ToArray());
     }
 
     /// <summary>The hall's mini games: counted parts their code indexes, and the sound lists it finds by component.</summary>
@@ -51,12 +65,144 @@ public static class Prefabs
                 }
             }
         });
+        // The tower hub: its sound list (NewPaTa_SoundList), the story panel's star-reward boxes (Cfg_PataJuQing's three
+        // tiers) and a won stage's three stars.
+        Engine.RegisterPrefab("NewPaTaPanel", g =>
+        {
+            g.transform.Find("NewPaTa_SoundList").gameObject.AddComponent<SOLMEREN.NewPaTa.NewPaTa_SoundList>();
+            StoryModePanel story = g.transform.Find("StoryModePanel").GetComponent<StoryModePanel>();
+            Parts(story.AwardList, story.transform, "Award", 3);
+            SettleAccountsPanel settle = g.transform.Find("StoryModeInGame").GetComponent<StoryModeInGame>().SettleAccountsPanel.GetComponent<SettleAccountsPanel>();
+            ChallengeWin win = settle.ChallengeWin.GetComponent<ChallengeWin>();
+            win.stars = Parts(new List<GameObject>(), win.transform, "Star", 3);
+        });
+        // Fish: each shows through the renderer of its "rendererObj" (BaiGuiYeXing aims at that renderer, FishBase.GetFishPos).
+        foreach (string path in ResPrefabData.DicPrefabPath.Values)
+        {
+            if (path.StartsWith("Prefab/Fish/"))
+            {
+                Engine.RegisterPrefab(path.Substring(path.LastIndexOf('/') + 1), g =>
+                {
+                    var fish = g.GetComponent<SOLMEREN.GameBuyu.FishBase>();
+                    fish.needChangeRenderer = new Renderer[] { fish.rendererObj.GetComponent<SkinnedMeshRenderer>() };
+                });
+            }
+        }
         // Missile treasure: the four missile buttons and counts (Cfg_DaoDanDuoBao_Scene) and the three score tiers' rewards.
         var missile = Resources.Load<SOLMEREN.DaoDanDuoBao.DaoDanDuoBaoPanel>(UIManager.GetInstance.GetPanelPath(UIPanelTypeEnum.DaoDanDuoBaoPanel));
         missile.duoBaoBtns = Parts(new List<GameObject>(), missile.transform, "DuoBaoBtn", 4).ToArray();
         missile.labMyDaoDan = System.Array.ConvertAll(missile.duoBaoBtns, b => b.transform.Find("Num").GetComponent<UILabel>());
         missile.rewardsIcon = Parts(new List<GameObject>(), missile.reward.transform, "Reward", 3).ConvertAll(r => r.GetComponent<UISprite>()).ToArray();
         missile.rewardsNum = System.Array.ConvertAll(missile.rewardsIcon, r => r.transform.Find("Num").GetComponent<UILabel>());
+    }
+
+    /// <summary>The lobby's daily rewards, cards and gift packs: counted parts and children their code reads by index.</summary>
+    static void Daily()
+    {
+        // Investment plan: the gold page's day buttons sit in its "Grid" (the diamond page, a copy of it, finds them there); page
+        // backgrounds and buy buttons hold their labels as first children, as do the multiple plan's "Coin" and "Gem".
+        Engine.RegisterPrefab("TouZiPlanPanel", g =>
+        {
+            var p = g.GetComponent<SOLMEREN.TouZiPlan.TouZiPlanPanel>();
+            p.goldBtnPrefab = p.panel1.transform.Find("Grid/GoldBtn").gameObject;
+            foreach (string part in new[] { "Bg/Num1", "Bg/Num2", "Bottom/BtnBuy/Label" })
+            {
+                p.panel1.transform.Find(part).GetComponent<UILabel>();
+            }
+            foreach (string part in new[] { "Coin/Num", "Gem/Num" })
+            {
+                p.cannonMultBtnPrefab.transform.Find(part).GetComponent<UILabel>();
+            }
+        });
+        // Reward slots, one per item of the pack's reward or detail list in the data (icon "GoodsN", its "Num"/"Name" labels).
+        Engine.RegisterPrefab("MonthCardPanel", g =>
+        {
+            var p = g.GetComponent<SOLMEREN.MonthCard.MonthCardPanel>();
+            p.goodsIcons = Slots<UISprite>(g.transform, "Goods", 2);
+            p.goodsTexts = Labels(p.goodsIcons, "Num");
+        });
+        Engine.RegisterPrefab("WeekCardPanel", g =>
+        {
+            var p = g.GetComponent<SOLMEREN.MonthCard.WeekCardPanel>();
+            p.goodsIcons = Slots<UISprite>(g.transform, "Goods", 2);
+            p.goodsTexts = Labels(p.goodsIcons, "Num");
+            p.ZengSongIcons = Slots<UISprite>(g.transform, "ZengSong", 1);
+            p.ZengSongTexts = Labels(p.ZengSongIcons, "Num");
+        });
+        Engine.RegisterPrefab("FirstBuySpecialPanel", g =>
+        {
+            var p = g.GetComponent<SOLMEREN.FirstBuySpecial.FirstBuySpecialPanel>();
+            p.goodsIcons = Slots<UISprite>(g.transform, "Goods", 3);
+            p.goodsTexts = Labels(p.goodsIcons, "Num");
+        });
+        Engine.RegisterPrefab("DailyLiBaoPanel", g =>
+        {
+            var p = g.GetComponent<SOLMEREN.DailyLiBao.DailyLiBaoPanel>();
+            p.goodsIcons = Slots<UISprite>(g.transform, "Goods", 3);
+            p.goodsNames = Labels(p.goodsIcons, "Name");
+            p.goodsNums = Labels(p.goodsIcons, "Num");
+        });
+        Engine.RegisterPrefab("LuckyBagPanel", g =>
+        {
+            var p = g.GetComponent<SOLMEREN.LuckyBag.LuckyBagPanel>();
+            p.icon = Slots<UISprite>(g.transform, "Goods", 2);
+            p.iconNum = Labels(p.icon, "Num");
+        });
+        // Happy-play packs: three tiers (buy button, prices, page dot, on/off switch), four reward slots each.
+        Engine.RegisterPrefab("HappyPlayBuyBagsPanel", g =>
+        {
+            var p = g.GetComponent<SOLMEREN.HappyPlayBuyBags.HappyPlayBuyBagsPanel>();
+            p.btnBuy = Parts(new List<GameObject>(), g.transform, "BtnBuy", 3).ToArray();
+            p.levelOnOffSwitch = Parts(new List<GameObject>(), g.transform, "Level", 3).ToArray();
+            p.dot = Parts(new List<GameObject>(), g.transform.Find("Dots"), "Dot", 3).ToArray();
+            p.txtGoldPrice = Labels(p.btnBuy, "GoldPrice");
+            p.nowPrice = Labels(p.btnBuy, "NowPrice");
+            p.nowPriceDes = Labels(p.btnBuy, "NowPriceDes");
+            p.fullPrice = Labels(p.btnBuy, "FullPrice");
+            p.downLevalIcons = Slots<UISprite>(p.levelOnOffSwitch[0].transform, "Goods", 4);
+            p.middleLevelIcons = Slots<UISprite>(p.levelOnOffSwitch[1].transform, "Goods", 4);
+            p.highLevelIcons = Slots<UISprite>(p.levelOnOffSwitch[2].transform, "Goods", 4);
+            p.downLecelNums = Labels(p.downLevalIcons, "Num");
+            p.middleLevelNums = Labels(p.middleLevelIcons, "Num");
+            p.highLevelNums = Labels(p.highLevelIcons, "Num");
+        });
+        // Seven-day top-up: the day's amount (2 digits) and the total (3 digits) as digit sprites, and the 7 days' marks.
+        Engine.RegisterPrefab("TelephoneBillActivityPanel", g =>
+        {
+            var p = g.GetComponent<TelephoneBillActivityPanel>();
+            p.Title_DayCoins = Slots<UISprite>(g.transform, "DayCoin", 2);
+            p.Title_DayAllCoins = Slots<UISprite>(g.transform, "DayAllCoin", 3);
+            p.Title_Days = Slots<UILabel>(g.transform, "TitleDay", 7);
+            p.DownDayBgs = Slots<UISprite>(g.transform, "Day", 7);
+            p.DownDayLabel = Labels(p.DownDayBgs, "Label");
+            p.DownDaymark = Array.ConvertAll(p.DownDayBgs, d => d.transform.Find("Mark").GetComponent<UISprite>());
+        });
+        // Sea gold: one button per package of the data, the base and follow-up packs' items (2 each) and the gift's items (2).
+        Engine.RegisterPrefab("SeaGoldActivityPanel", g =>
+        {
+            var p = g.GetComponent<SeaGoldActivityPanel>();
+            p.LeftBtnItems = Slots<SeaGoldActivityTypeItem>(g.transform, "LeftBtn", 1);
+            p.TopActivityItems = Slots<SeaGoldActivityItem>(g.transform, "TopItem", 2);
+            p.CenterActivityItems = Slots<SeaGoldActivityItem>(g.transform, "CenterItem", 2);
+            p.DownActivityItems = Slots<SeaGoldActivityItem>(g.transform, "DownItem", 2);
+        });
+        // The welcome gift shows the new-player reward's five items.
+        Engine.RegisterPrefab("QiHangPanel", g => g.GetComponent<SOLMEREN.Newbie.QiHangPanel>().ItemGOList = Parts(new List<GameObject>(), g.transform, "Item", 5).ToArray());
+    }
+
+    static T[] Slots<T>(Transform parent, string name, int count) where T : Component
+    {
+        return Parts(new List<GameObject>(), parent, name, count).ConvertAll(o => o.GetComponent<T>()).ToArray();
+    }
+
+    static UILabel[] Labels(Component[] slots, string name)
+    {
+        return Labels(Array.ConvertAll(slots, s => s.gameObject), name);
+    }
+
+    static UILabel[] Labels(GameObject[] slots, string name)
+    {
+        return Array.ConvertAll(slots, s => s.transform.Find(name).GetComponent<UILabel>());
     }
 
     static List<GameObject> Parts(List<GameObject> list, Transform parent, string name, int count)

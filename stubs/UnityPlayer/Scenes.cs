@@ -53,6 +53,8 @@ public static class Scenes
             seat.transform.localPosition = pits[i];
             seat.PitX = (int)pits[i].x;
             seat.PitY = (int)pits[i].y;
+            seat.panelPaoMenu.transform.Find("Chat").GetComponent<ChatButton>();
+            seat.panelPaoMenu.transform.Find("changePao").GetComponent<SOLMEREN.GameBuyu.ChangePaoButton>();
             seats.Add(seat.gameObject);
         }
         Part<MousePos>(main, "MousePos");

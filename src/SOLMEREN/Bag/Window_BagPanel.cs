@@ -100,8 +100,8 @@ namespace SOLMEREN.Bag
             UIEventListener.Get(SongConformBtn1).onClick = this.OnSongConformBtn1;
             UIEventListener.Get(SongConformBtn2).onClick = this.OnSongConformBtn2;
 
-            UIEventListener.Get(BuyConformBtn1).onClick = this.OnButtonBuyAdd;
-            UIEventListener.Get(BuyConformBtn2).onClick = this.OnButtonBuyDel;
+            UIEventListener.Get(BuyConformBtn1).onClick = this.OnButtonBuyDel;
+            UIEventListener.Get(BuyConformBtn2).onClick = this.OnButtonBuyAdd;
 
             Singleton<BagNet>.Instance.Send_GetUserBagReq();
             StartCoroutine(SetBagPanel(true));

@@ -68,7 +68,7 @@ partial class Session
     {
         if (err == 0)
         {
-            Acc.Mails.Add(new Mail { Id = Acc.Mails.Count + 1, Title = "绑定奖励", Content = "感谢绑定, 请收下奖励。", Attachment = "1:10000" });
+            Acc.Mails.Add(new Mail { Id = Acc.Mails.Select(m => m.Id).DefaultIfEmpty().Max() + 1, Title = "绑定奖励", Content = "感谢绑定, 请收下奖励。", Attachment = "1:10000" });
         }
     }
 

@@ -237,7 +237,7 @@ partial class Session
             Room r = s.Acc.Room;
             string allow = r == null ? "" : Cfg.Row("Cfg_Scene", "SceneId", r.SceneId).Value.Str("AllowSkill");
             int err = r == null ? E.NoRoom : allow != "" && !allow.Split('|').Contains(q.ItemId.ToString()) ? E.CantUse : s.Acc[q.ItemId] < 1 ? E.Lack : 0;
-            UseSkillRep rep = Res<UseSkillRep>(err);
+            UseSkillRep rep = Res<UseSkillRep>(err, err == E.Lack ? Cfg.Row("Cfg_Item", "ID", q.ItemId)?.Str("ItemName") : null);
             rep.ItemId = q.ItemId;
             s.Send(PCK.UseSkillRepId, rep);
             if (err != 0)

@@ -496,7 +496,7 @@ partial class Session
                 if (task.id == type || task.id == -1)
                 {
                     t.Progress++;
-                    s.Send(PCK.ReportJuQingEndId, new ReportJuQingEnd { Tag = 0, FishID = type, Num = t.Progress, RewardList = "" });
+                    s.Send(PCK.ReportJuQingEndId, new ReportJuQingEnd { Tag = 0, FishID = type, Num = 1, RewardList = "" });
                 }
                 if (t.Progress >= task.num)
                 {

@@ -16,7 +16,8 @@ partial class Session
     }
 
     /// <summary>
-    /// Packs are paid with real money only, so no purchase ever completes here: every pack stays unbought and
+    /// Packs are paid with real money only, so no purchase ever completes here: every pack stays unbought (the level-up packs all
+    /// buyable) and
     /// the first top-up rewards stay unclaimable until DepRmb (top-ups made) is above 0.
     /// </summary>
     static void Packs()
@@ -29,9 +30,8 @@ partial class Session
         On(PCK.FirstChargeLiBaoGetRewardReqId, (s, b) =>
         {
             string reward = Cfg.Rows("Cfg_FirstChargeLibao").First().Str("RewardList");
-            FirstChargeLiBaoGetRewardRep rep = Res<FirstChargeLiBaoGetRewardRep>(s.Acc.DepRmb <= 0 ? E.NeedPay : s.Claim("firstlibao", reward));
-            rep.RewardList = rep.Tag == 1 ? reward : "";
-            s.Send(PCK.FirstChargeLiBaoGetRewardRepId, rep);
+            int err = s.Acc.DepRmb <= 0 ? E.NeedPay : s.Claim("firstlibao", reward);
+            s.Send(PCK.FirstChargeLiBaoGetRewardRepId, new FirstChargeLiBaoGetRewardRep { Tag = err == 0 ? 1 : 0, MsgID = err, RewardList = err == 0 ? reward : "" });
         });
         On(PCK.FirstChargeRewardStatusReqId, (s, b) => s.Send(PCK.FirstChargeRewardStatusRepId, new FirstChargeRewardStatusRep
         {
@@ -40,7 +40,12 @@ partial class Session
         On(PCK.GetChangWanAlreadyBuyReqId, (s, b) => s.Send(PCK.GetChangWanAlreadyBuyRepId, new GetChangWanAlreadyBuyRep()));
         On(PCK.DailyLibaoStatusReqId, (s, b) => s.Send(PCK.DailyLibaoStatusRepId, new DailyLibaoStatusRep()));
         On(PCK.XingYunFuDaiRemainTimeReqId, (s, b) => s.Send(PCK.XingYunFuDaiRemainTimeRepId, new XingYunFuDaiRemainTimeRep { RemainTime = TodayLeft() }));
-        On(PCK.ZhiShengLiBaoBuyStatusReqId, (s, b) => s.Send(PCK.ZhiShengLiBaoBuyStatusRepId, new ZhiShengLiBaoBuyStatusRep()));
+        On(PCK.ZhiShengLiBaoBuyStatusReqId, (s, b) =>
+        {
+            ZhiShengLiBaoBuyStatusRep rep = new ZhiShengLiBaoBuyStatusRep();
+            rep.GoodsId.AddRange(Cfg.Rows("Cfg_Mall").Where(g => g.Int("MallType") == 31).Select(g => g.Int("GoodsId")));
+            s.Send(PCK.ZhiShengLiBaoBuyStatusRepId, rep);
+        });
         On(PCK.SevenDayChargeGetInfoReqId, (s, b) =>
         {
             JsonElement d = c.GetProperty("SevenDayCharge");

@@ -139,14 +139,14 @@ partial class Session
         On(PCK.CustomerServiceChatReqId, (s, b) =>
         {
             string text = CustomerServiceChatReq.Parser.ParseFrom(b).ChatMsg;
-            string time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            string time = DateTimeOffset.Now.ToUnixTimeSeconds().ToString();
             s.Acc.ServiceChat.Add((text, time));
             s.Send(PCK.CustomerServiceChatRepId, new CustomerServiceChatRep { Tag = 1, ChatMsg = text, CreateTime = time });
         });
         On(PCK.CustomerServiceChatListReqId, (s, b) =>
         {
             CustomerServiceChatListRep rep = new CustomerServiceChatListRep { Tag = 1 };
-            rep.List.AddRange(s.Acc.ServiceChat.Select(c => new CustomerServiceChat { ChatMsg = c.text, CreateTime = c.time, ReceiveID = 0 }));
+            rep.List.AddRange(s.Acc.ServiceChat.Select(c => new CustomerServiceChat { ChatMsg = c.text, CreateTime = c.time, ReceiveID = s.Acc.Id }));
             s.Send(PCK.CustomerServiceChatListRepId, rep);
         });
         On(PCK.GetMailListReqId, (s, b) =>
@@ -166,7 +166,7 @@ partial class Session
                 return;
             }
             m.Read = true;
-            MailDetailInfo d = new MailDetailInfo { MailId = m.Id, Title = m.Title, MailContent = m.Content };
+            MailDetailInfo d = new MailDetailInfo { MailId = m.Id, Title = m.Title, MailContent = m.Content, SendTime = m.Time };
             d.AttachmentList.AddRange(Cfg.Pairs(m.Attachment).Select(p => new MailAttachmentInfo { ItemId = p.id, ItemNum = (int)p.num }));
             s.Send(PCK.GetMailDetailRepId, new GetMailDetailRep { Mail = d });
         });

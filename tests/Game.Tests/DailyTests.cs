@@ -1,0 +1,327 @@
+using System;
+using System.Linq;
+using SOLMEREN;
+using SOLMEREN.Common.View;
+using SOLMEREN.UserInfo;
+using UnityEngine;
+using Xunit;
+
+[Collection("game")]
+public class DailyTests
+{
+    const string UI = "UI Root/Resolution/", Menu = UI + "LobbyPanel/functionMenu/";
+
+    static Msg.UserInfoRep Me
+    {
+        get { return UserInfoModel.Instance.UserInfo; }
+    }
+
+    static string Text(string path)
+    {
+        return GameFixture.Shown(path).GetComponent<UILabel>().text;
+    }
+
+    static bool Toast(string text)
+    {
+        return UnityEngine.Object.FindObjectsOfType<MessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains(text));
+    }
+
+    /// <summary>Opens a lobby button of the free-gift (FreeGift) or offer (ChaoZhi) bar.</summary>
+    static void Open(string bar, string button)
+    {
+        GameFixture.Click(Menu + bar + "/TeXiao/Icon");
+        GameFixture.Click(Menu + bar + "/" + button);
+    }
+
+    /// <summary>Confirms the reward dialog and waits until it is gone.</summary>
+    static string Claim()
+    {
+        string got = Text(UI + "OpenGift/thingsPrefab(Clone)/name");
+        GameFixture.Click(UI + "OpenGift/ButtonSubmit");
+        GameFixture.Until(() => Engine.Find(UI + "OpenGift") == null);
+        return got;
+    }
+
+    static int accounts;
+
+    /// <summary>
+    /// The lobby as a new player (registered by nick, its welcome panels closed): today's daily rewards and
+    /// balances start from the config's new-player values whatever ran before.
+    /// </summary>
+    static void Fresh()
+    {
+        GameFixture.Lobby();
+        ManagerRoot.Instance.DoLogout(null);
+        GameFixture.Until(() => Engine.Find(UI + "LobbyPanel") == null && Engine.Find(UI + "FastLoginPanel") != null);
+        string nick = "daily" + Environment.ProcessId % 1000 + "x" + ++accounts;
+        SOLMEREN.Register.RegisterController.Instance.DoFastModelNickRegister(nick, "pw1234", "pw1234");
+        GameFixture.Shown(UI + "LobbyPanel");
+        GameFixture.Until(() => Me.Nick == nick);
+        GameFixture.Lobby();
+    }
+
+    /// <summary>Clicks a real-money buy button: the pay stand-in answers unpaid.</summary>
+    static void EndsUnpaid(string button)
+    {
+        GameFixture.Until(() => !Toast("支付未完成"));
+        GameFixture.Click(button);
+        GameFixture.Until(() => Toast("支付未完成"));
+    }
+
+    /// <summary>What the player holds of an item: gold and diamonds from the user info, others from the bag.</summary>
+    static long Held(int item)
+    {
+        return item == 1 ? Me.Money1 : item == 2 ? Me.Money2 : SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(item);
+    }
+
+    /// <summary>The shown row (a template clone) whose label child "label" reads text.</summary>
+    static Transform Row(string text, string label = "Name")
+    {
+        GameFixture.Until(() => UnityEngine.Object.FindObjectsOfType<UILabel>().Any(l => l.name == label && l.text == text && l.gameObject.activeInHierarchy));
+        return UnityEngine.Object.FindObjectsOfType<UILabel>().First(l => l.name == label && l.text == text && l.gameObject.activeInHierarchy).transform.parent;
+    }
+
+    [Fact]
+    public void DailyTaskOpensFromMultiple100AndPaysADoneTaskOnce()
+    {
+        Fresh();
+        GameFixture.Click(Menu + "Task/Icon");
+        GameFixture.Until(() => Toast("炮倍达到100才能开启任务"));
+        Assert.Null(Engine.Find(UI + "TaskPanel"));
+        TaskNet.Instance.DailyTaskGetListReq(true);
+        GameFixture.Shown(UI + "TaskPanel");
+        Transform row = Row("购买1次商品");
+        Assert.False(row.Find("BtnGet").gameObject.activeSelf);
+        TaskNet.Instance.DailyTaskGetRewardReq(1, 4);
+        GameFixture.Until(() => Toast("条件尚未达成"));
+        SOLMEREN.ShoppingMall.ShoppingMallController.Instance.ToDoBuy(1001);
+        TaskNet.Instance.DailyTaskGetListReq(true);
+        GameFixture.Until(() => Row("购买1次商品").Find("BtnGet").gameObject.activeSelf);
+        Assert.Equal("1/1", Row("购买1次商品").Find("Progress").GetComponent<UILabel>().text);
+        long cards = Held(301), gold = Me.Money1;
+        Commands.Click(Row("购买1次商品").Find("BtnGet").gameObject);
+        Assert.Equal("2锁定卡", Claim());
+        GameFixture.Until(() => Row("购买1次商品").Find("Got").gameObject.activeSelf && Held(301) == cards + 2);
+        Assert.False(Row("购买1次商品").Find("BtnGet").gameObject.activeSelf);
+        TaskNet.Instance.DailyTaskGetRewardReq(1, 4);
+        GameFixture.Until(() => Toast("奖励已领取"));
+        Assert.Equal("25", Text(UI + "TaskPanel/ActiveNum"));
+        Commands.Click(Row("25", "Num").Find("BtnGet").gameObject);
+        Assert.Equal("5000金币", Claim());
+        GameFixture.Until(() => Me.Money1 == gold + 5000 && Row("25", "Num").Find("Got").gameObject.activeSelf);
+        Assert.False(Row("50", "Num").Find("BtnGet").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void MonthSignInSignsTodayOnceAndMakesUpMissedDaysForDiamonds()
+    {
+        Fresh();
+        const string Panel = UI + "MonthSignInPanel/";
+        Open("FreeGift", "MonthSignIn/Icon");
+        Assert.Equal("[CCFAFFFF]本月累计签到次数：[FFD200FF]0/" + DateTime.DaysInMonth(DateTime.Today.Year, DateTime.Today.Month), Text(Panel + "LeiJiTimes"));
+        long gold = Me.Money1, diamonds = Me.Money2;
+        GameFixture.Click(Panel + "BtnSignIn");
+        Assert.Equal("1000金币", Claim());
+        GameFixture.Until(() => Text(Panel + "LeiJiTimes").Contains("1/") && Me.Money1 == gold + 1000);
+        Assert.NotNull(Engine.Find(Panel + "BtnSignIn/Label2"));
+        GameFixture.Click(Panel + "BtnSignIn");
+        GameFixture.Until(() => Toast("奖励已领取"));
+        GameFixture.Click(Panel + "BtnCheckIn");
+        if (DateTime.Today.Day == 1)
+        {
+            GameFixture.Until(() => Toast("条件尚未达成"));
+            return;
+        }
+        Assert.Equal("2000金币", Claim());
+        GameFixture.Until(() => Text(Panel + "LeiJiTimes").Contains("2/") && Me.Money2 == diamonds - 10);
+        Assert.Contains("补签次数：[FFD200FF]2", Text(Panel + "RestTimes"));
+        GameFixture.Click(Panel + "BtnCheckIn");
+        GameFixture.Until(() => Toast(DateTime.Today.Day == 2 ? "条件尚未达成" : "钻石不足"));
+        Assert.Contains("2/", Text(Panel + "LeiJiTimes"));
+    }
+
+    [Fact]
+    public void LuckyWheelGivesOneFreeSpinADayAndRefusesASecond()
+    {
+        Fresh();
+        ZhuanPanController.Instance.Show();
+        GameFixture.Shown(UI + "ZhuanPanPanel/content/free");
+        ZhuanPanModel model = ZhuanPanModel.Instance;
+        var held = new[] { 1, 2, 301, 302 }.ToDictionary(i => i, Held);
+        GameFixture.Click(UI + "ZhuanPanPanel/btnZhuanFree");
+        GameFixture.Until(() => model.prizeRewardList != null);
+        int item = int.Parse(model.prizeRewardList.Split(':')[0]), num = int.Parse(model.prizeRewardList.Split(':')[1]);
+        Assert.Equal(num + SOLMEREN.Common.CfgModel.Instance.GetCfgItem(item).ItemName, Claim());
+        GameFixture.Until(() => Held(item) == held[item] + num);
+        GameFixture.Until(() => Engine.Find(UI + "ZhuanPanPanel") == null);
+        ZhuanPanController.Instance.Show();
+        GameFixture.Until(() => model.isFree == 0);
+        ZhuanPanNet.Instance.GetTurntableReq();
+        GameFixture.Until(() => Toast("条件尚未达成"));
+        Assert.Null(Engine.Find(UI + "ZhuanPanPanel"));
+    }
+
+    [Fact]
+    public void RankingListsEveryRankedPlayerWithTheServersRanks()
+    {
+        GameFixture.Lobby();
+        GameFixture.Click(Menu + "Rank/Icon");
+        const string Panel = UI + "RankingPanel/";
+        GameFixture.Shown(Panel + "myInfo");
+        var gold = SOLMEREN.Main.RankModel.Instance.GetLevelRankList();
+        Msg.RankingModel mine = gold.First(r => r.UserId == UserInfoModel.Instance.Id);
+        Assert.Equal(mine.Rank.ToString(), Text(Panel + "myInfo/Rank"));
+        Assert.Equal(mine.Gold.ToString(), Text(Panel + "myInfo/Score"));
+        Assert.Equal(gold.Select(r => r.Nick).OrderBy(n => n), RankRows().OrderBy(n => n));
+        GameFixture.Click(Panel + "Btn_BuyuRank");
+        var fish = SOLMEREN.Main.RankModel.Instance.GetBuyuRankList();
+        GameFixture.Until(() => RankRows().Length == fish.Count);
+        Assert.Equal(fish.First(r => r.UserId == UserInfoModel.Instance.Id).Rank.ToString(), Text(Panel + "myInfo/Rank"));
+    }
+
+    static string[] RankRows()
+    {
+        return UnityEngine.Object.FindObjectsOfType<UILabel>().Where(l => l.name == "Nick" && l.gameObject.activeInHierarchy && l.transform.parent.name.StartsWith("rankingItem")).Select(l => l.text).ToArray();
+    }
+
+    [Fact]
+    public void ShakeWinsABoxOfferThatEndsUnpaidAndCountsTheDaysShakes()
+    {
+        Fresh();
+        const string Panel = UI + "ShakePanel/";
+        Open("ChaoZhi", "YaoYiYao/yaoyi/Icon");
+        int left = int.Parse(Text(Panel + "UILabelPlayerShakeTimes"));
+        Assert.Equal(3, left);
+        for (int shake = 1; shake <= left; shake++)
+        {
+            GameFixture.Click(Panel + "BtnYao");
+            GameFixture.Shown(Panel + "RechargeGiftPanel");
+            Msg.NewShakeRep won = SOLMEREN.ShakeYourPhone.ShakeYourPhoneModel.Instance.UserDoShakeRep;
+            var goods = SOLMEREN.Common.CfgModel.Instance.GetCfgMall(SOLMEREN.Common.CfgModel.Instance.GetCfgNewShake(won.BoxID).GoodsId);
+            Assert.Equal(goods.GiveItemNum.ToString(), Text(Panel + "UILabelRewardNum"));
+            Assert.Equal("现价：" + goods.CostItemNum / 100 + "元", Text(Panel + "UILabelNowPrice"));
+            long before = Held(goods.GiveItemId);
+            GameFixture.Click(Panel + "BtnBuy");
+            GameFixture.Until(() => Toast("支付未完成"));
+            Assert.Equal(before, Held(goods.GiveItemId));
+            GameFixture.Click(Panel + "GiveUpBtn");
+            if (shake < left)
+            {
+                GameFixture.Until(() => Engine.Find(Panel + "RechargeGiftPanel") == null && Text(Panel + "UILabelPlayerShakeTimes") == (left - shake).ToString());
+            }
+        }
+        GameFixture.Until(() => Engine.Find(UI + "ShakePanel") == null);
+        Open("ChaoZhi", "YaoYiYao/yaoyi/Icon");
+        GameFixture.Until(() => Toast("今日摇一摇次数已用完"));
+        SOLMEREN.ShakeYourPhone.ShakeYourPhoneNet.Instance.Send_UserDoShake();
+        GameFixture.Until(() => Toast("条件尚未达成"));
+        Assert.Null(Engine.Find(UI + "ShakePanel"));
+    }
+
+    [Fact]
+    public void TomorrowGiftAndSevenDaysShowTheirRewardsAndRefuseEarlyClaims()
+    {
+        Fresh();
+        Open("FreeGift", "Tomorrow/Icon");
+        const string Gift = UI + "TomorrowGiftPanel/";
+        Assert.Equal("10000金币", Text(Gift + "ContentGoods/Goods1/Num"));
+        Assert.Equal("2冰冻卡", Text(Gift + "ContentGoods/Goods2/Num"));
+        Assert.Equal("明日登录即可领取以下奖励哦！", Text(Gift + "Tips/Tips1"));
+        long gold = Me.Money1;
+        SOLMEREN.TomorrowGift.TomorrowGiftNet.Instance.SendReceive();
+        GameFixture.Until(() => Toast("条件尚未达成") && Engine.Find(UI + "TomorrowGiftPanel") == null);
+        GameFixture.Lobby();
+        Open("FreeGift", "Happy7/Icon");
+        Transform today = Row("开炮50次", "Desc").GetComponentInParent<SOLMEREN.SevenDays.TaskItem>().transform;
+        Assert.Equal("今天 " + DateTime.Today.ToString("M月d日"), today.Find("Title/Dates").GetComponent<UILabel>().text);
+        Assert.Equal("0/50", today.Find("Task/Progress/Text").GetComponent<UILabel>().text);
+        Assert.True(today.Find("Status/Todo").gameObject.activeSelf);
+        Assert.True(Row("开炮100次", "Desc").GetComponentInParent<SOLMEREN.SevenDays.TaskItem>().transform.Find("Status/NotDo").gameObject.activeSelf);
+        SOLMEREN.SevenDays.SevenDaysNet.Instance.SendReceive(1);
+        GameFixture.Until(() => Toast("条件尚未达成"));
+        Assert.Equal(gold, Me.Money1);
+    }
+
+    [Fact]
+    public void GoldPigShowsTheDaysFragmentAndAnEmptyBankCannotBeHit()
+    {
+        Fresh();
+        Open("FreeGift", "GoldPig/Icon");
+        const string Bank = UI + "GoldPigPanel/pigBank/";
+        Assert.Equal("0", Text(Bank + "txtGoldBg/txtGold"));
+        Assert.Equal("1/1", Text(Bank + "txtCount"));
+        GameFixture.Click(Bank + "btnHitStart");
+        GameFixture.Until(() => Toast("金猪里还没有金币"));
+        GoldPigNet.Instance.ZaJinZhuOperationReq();
+        GameFixture.Until(() => Toast("条件尚未达成"));
+        Assert.Equal(1, Held(64));
+    }
+
+    [Fact]
+    public void CardsAndInvestmentPlansAreBoughtWithRealMoneyAndEndUnpaid()
+    {
+        GameFixture.Lobby();
+        long diamonds = Me.Money2;
+        Open("ChaoZhi", "Weekcard/Icon");
+        Assert.Equal("购买周卡", Text(UI + "WeekCardPanel/btnBuy/Label"));
+        Assert.Equal("12", Text(UI + "WeekCardPanel/TitleUseRmbNum"));
+        EndsUnpaid(UI + "WeekCardPanel/btnBuy");
+        GameFixture.Lobby();
+        SOLMEREN.MonthCard.MonthCardController.Instance.ShowMonthCard();
+        Assert.Equal("购买月卡", Text(UI + "MonthCardPanel/btnBuy/Label"));
+        Assert.True(SOLMEREN.MonthCard.MonthCardModel.Instance.IsOverDue());
+        EndsUnpaid(UI + "MonthCardPanel/btnBuy");
+        GameFixture.Lobby();
+        SOLMEREN.TouZiPlan.TouZiPlanController.Instance.Show();
+        GameFixture.Until(() => Text(UI + "TouZiPlanPanel/btnLabelBuyGold") == "马上投资");
+        Assert.Equal("10炮倍", Text(UI + "TouZiPlanPanel/cannonMultBtnPrefab(Clone)/GoodsName"));
+        EndsUnpaid(UI + "TouZiPlanPanel/btnBuyGold");
+        SOLMEREN.MonthCard.MonthCardNet.Instance.SendMonthCardReceiveReq();
+        SOLMEREN.TouZiPlan.TouZiPlanNet.Instance.Send_ReceiveInvestmentReq(SOLMEREN.TouZiPlan.TouZiType.GoldTouZi, 1);
+        GameFixture.Until(() => Toast("请使用充值购买"));
+        Assert.Equal(diamonds, Me.Money2);
+    }
+
+    [Fact]
+    public void GiftPacksShowTheirGoodsAndEveryPurchaseEndsUnpaid()
+    {
+        GameFixture.Lobby();
+        long diamonds = Me.Money2, gold = Me.Money1;
+        Open("ChaoZhi", "FirstChargeGift/Icon");
+        Assert.Equal("钻石100", Text(UI + "FirstBuySpecialPanel/Goods1/Num"));
+        SOLMEREN.FirstBuySpecial.FirstBuySpecialNet.Instance.SendFirstChargeLiBaoGetRewardReq();
+        GameFixture.Until(() => Toast("请使用充值购买"));
+        GameFixture.Lobby();
+        Open("ChaoZhi", "FirstChargeRecharge/Icon");
+        Assert.Equal("仅需6元", Text(UI + "FirstBuyRechargePanel/nowPrice"));
+        EndsUnpaid(UI + "FirstBuyRechargePanel/btnBuy");
+        GameFixture.Lobby();
+        Open("ChaoZhi", "PlayGift/Icon");
+        Assert.Equal("30元", Text(UI + "HappyPlayBuyBagsPanel/BtnBuy2/FullPrice").Replace("原价", ""));
+        EndsUnpaid(UI + "HappyPlayBuyBagsPanel/BtnBuy3");
+        GameFixture.Lobby();
+        Open("ChaoZhi", "DailyLibao/Icon");
+        Assert.Equal("价值30元大礼包", Text(UI + "DailyLiBaoPanel/fullPrice"));
+        EndsUnpaid(UI + "DailyLiBaoPanel/btnBuy");
+        GameFixture.Lobby();
+        SOLMEREN.LuckyBag.LuckyBagController.Instance.ShowLuckyBagPanel();
+        Assert.Equal("现价10元", Text(UI + "LuckyBagPanel/nowPrice"));
+        EndsUnpaid(UI + "LuckyBagPanel/btnBuy");
+        GameFixture.Lobby();
+        LobbyOpen("OnLuckBag");
+        EndsUnpaid(UI + "ZhiShengLiBaoUIPanel/LeftViewItem/BuyItemBtn");
+        GameFixture.Lobby();
+        TelephoneBillActivityCtrl.Instance.ShowPanel();
+        Assert.Equal("6元可购买", Text(UI + "TelephoneBillActivityPanel/label_buyBtn"));
+        EndsUnpaid(UI + "TelephoneBillActivityPanel/Btn_DayBuy");
+        GameFixture.Lobby();
+        SeaGoldActivityCtrl.Instance.ShowPanel();
+        EndsUnpaid(UI + "SeaGodActivityPanel/DwonBuyBtn");
+        Assert.Equal((diamonds, gold), (Me.Money2, Me.Money1));
+    }
+
+    static void LobbyOpen(string handler)
+    {
+        typeof(SOLMEREN.Lobby.LobbyController).GetMethod(handler).Invoke(SOLMEREN.Lobby.LobbyController.Instance, new object[] { null });
+    }
+}
