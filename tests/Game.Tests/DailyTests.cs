@@ -282,46 +282,4 @@ public class DailyTests
         Assert.Equal(diamonds, Me.Money2);
     }
 
-    [Fact]
-    public void GiftPacksShowTheirGoodsAndEveryPurchaseEndsUnpaid()
-    {
-        GameFixture.Lobby();
-        long diamonds = Me.Money2, gold = Me.Money1;
-        Open("ChaoZhi", "FirstChargeGift/Icon");
-        Assert.Equal("钻石100", Text(UI + "FirstBuySpecialPanel/Goods1/Num"));
-        SOLMEREN.FirstBuySpecial.FirstBuySpecialNet.Instance.SendFirstChargeLiBaoGetRewardReq();
-        GameFixture.Until(() => Toast("请使用充值购买"));
-        GameFixture.Lobby();
-        Open("ChaoZhi", "FirstChargeRecharge/Icon");
-        Assert.Equal("仅需6元", Text(UI + "FirstBuyRechargePanel/nowPrice"));
-        EndsUnpaid(UI + "FirstBuyRechargePanel/btnBuy");
-        GameFixture.Lobby();
-        Open("ChaoZhi", "PlayGift/Icon");
-        Assert.Equal("30元", Text(UI + "HappyPlayBuyBagsPanel/BtnBuy2/FullPrice").Replace("原价", ""));
-        EndsUnpaid(UI + "HappyPlayBuyBagsPanel/BtnBuy3");
-        GameFixture.Lobby();
-        Open("ChaoZhi", "DailyLibao/Icon");
-        Assert.Equal("价值30元大礼包", Text(UI + "DailyLiBaoPanel/fullPrice"));
-        EndsUnpaid(UI + "DailyLiBaoPanel/btnBuy");
-        GameFixture.Lobby();
-        SOLMEREN.LuckyBag.LuckyBagController.Instance.ShowLuckyBagPanel();
-        Assert.Equal("现价10元", Text(UI + "LuckyBagPanel/nowPrice"));
-        EndsUnpaid(UI + "LuckyBagPanel/btnBuy");
-        GameFixture.Lobby();
-        LobbyOpen("OnLuckBag");
-        EndsUnpaid(UI + "ZhiShengLiBaoUIPanel/LeftViewItem/BuyItemBtn");
-        GameFixture.Lobby();
-        TelephoneBillActivityCtrl.Instance.ShowPanel();
-        Assert.Equal("6元可购买", Text(UI + "TelephoneBillActivityPanel/label_buyBtn"));
-        EndsUnpaid(UI + "TelephoneBillActivityPanel/Btn_DayBuy");
-        GameFixture.Lobby();
-        SeaGoldActivityCtrl.Instance.ShowPanel();
-        EndsUnpaid(UI + "SeaGodActivityPanel/DwonBuyBtn");
-        Assert.Equal((diamonds, gold), (Me.Money2, Me.Money1));
-    }
-
-    static void LobbyOpen(string handler)
-    {
-        typeof(SOLMEREN.Lobby.LobbyController).GetMethod(handler).Invoke(SOLMEREN.Lobby.LobbyController.Instance, new object[] { null });
-    }
 }

@@ -104,7 +104,7 @@ public sealed class GameFixture : IDisposable
 
     public void Dispose()
     {
-        server.Kill();
+        server.Kill(true);
     }
 
     static string FindRoot()
