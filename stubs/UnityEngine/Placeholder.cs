@@ -100,16 +100,16 @@ namespace UnityEngine
                 else if (ft == typeof(GameObject) || (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !ft.IsGenericTypeDefinition))
                 {
                     Component o = IsGameType(ft) ? Owner(c, ft) : null;
-                    if (o == null && g.depth < MaxDepth)
+                    if (o != null)
+                    {
+                        f.SetValue(c, o);
+                    }
+                    else if (g.depth < MaxDepth)
                     {
                         // Each field object sits in its own holder, as prefab objects sit in their containers.
                         Transform child = g.transform.Visible().FirstOrDefault(x => x.name == f.Name);
                         GameObject cg = child != null ? child.gameObject : MakeChild(MakeHolder(g, "(" + f.Name + ")"), f.Name);
                         f.SetValue(c, ft == typeof(GameObject) ? cg : (object)cg.GetComponent(ft, true));
-                    }
-                    else if (o != null)
-                    {
-                        f.SetValue(c, o);
                     }
                 }
             }

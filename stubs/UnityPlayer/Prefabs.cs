@@ -29,6 +29,50 @@ public static class Prefabs
         MiniGames();
         Daily();
         Fishing();
+        Social();
+    }
+
+    /// <summary>The activity centre's wheels and the YY panel: counted parts their code indexes.</summary>
+    static void Social()
+    {
+        // The lucky wheel has ten slots of 36 degrees, each with its prize's name, icon and count.
+        Engine.RegisterPrefab("LotteryPanel", g =>
+        {
+            var p = g.GetComponent<SOLMEREN.Activity.LotteryPanel>();
+            foreach (GameObject slot in Parts(new List<GameObject>(), p.zhuanPan.transform, "Slot", 10))
+            {
+                p.jiangpinLableList.Add(slot.transform.Find("Name").gameObject);
+                p.jiangpinSpriteList.Add(slot.transform.Find("Icon").gameObject);
+                p.jiangpinNumList.Add(slot.transform.Find("Num").gameObject);
+            }
+        });
+        // The character wheel has ten prize cells (each with a "Guang" light) and one button per exchange item of the data.
+        Engine.RegisterPrefab("JiZiPanel", g =>
+        {
+            var p = g.GetComponent<SOLMEREN.Activity.JiZiPanel>();
+            p.bonusItems = Slots<SOLMEREN.Activity.BonusItem>(g.transform, "Bonus", 10);
+            Array.ForEach(p.bonusItems, b => b.transform.Find("Guang").GetComponent<TweenAlpha>());
+            p.btnsDanTou = Parts(new List<GameObject>(), p.btnsParent.transform, "DanTou", 1).ToArray();
+        });
+        // The grand draw's wheel has a cell for each of the data's eight prizes.
+        Engine.RegisterPrefab("ChouDaJiangPanel", g =>
+        {
+            var p = g.GetComponent<SOLMEREN.Activity.ChouDaJiangPanel>();
+            p.bonusItems = Slots<SOLMEREN.Activity.DaJiangItem>(g.transform, "Bonus", 8);
+            Array.ForEach(p.bonusItems, b => b.transform.Find("Guang").GetComponent<TweenAlpha>());
+        });
+        // YY: four tabs, the newbie gift's claim and claimed buttons and its three items; each reward row shows three items.
+        Engine.RegisterPrefab("YYPanel", g =>
+        {
+            var p = g.GetComponent<SOLMEREN.YY.YYPanel>();
+            p.leftBtns = Parts(new List<GameObject>(), p.LeftScroll.transform, "LeftBtn", 4).ToArray();
+            p.newBtn = Parts(new List<GameObject>(), p.contentType1.transform, "NewBtn", 2).ToArray();
+            p.newIcons = Parts(new List<GameObject>(), p.contentType1.transform, "NewIcon", 3).ToArray();
+            p.newIconNames = Array.ConvertAll(p.newIcons, i => i.transform.Find("Name").gameObject);
+            var item = p.rewardItem.GetComponent<SOLMEREN.YY.YYItem>();
+            item.rewardIcons = Parts(new List<GameObject>(), item.transform, "Reward", 3).ToArray();
+            item.rewardNames = Array.ConvertAll(item.rewardIcons, r => r.transform.Find("Num").gameObject);
+        });
     }
 
     /// <summary>The fishing rooms' panels: counted parts their code indexes.</summary>
@@ -38,6 +82,13 @@ public static class Prefabs
         Engine.RegisterPrefab("RoomChatPanel", g => Parts(g.GetComponent<SOLMEREN.Friend.ChatRoomPanel>().mRoomChatBg, g.transform, "RoomChatBg", 4));
         // The leave box shows the icon of the draw tier in reach (tiers 1 to 6).
         Engine.RegisterPrefab("LeaveBuyuScenePanel", g => g.GetComponent<SOLMEREN.GameBuyu.LeaveBuyuScenePanel>().ChouJiangTypeList = Parts(new List<GameObject>(), g.transform, "ChouJiangType", 6).ToArray());
+        // The draw lays out five face-down cards; the shipwreck has twelve boxes and two hearts.
+        Engine.RegisterPrefab("ChouJiangAnimPanel", g => Parts(new List<GameObject>(), g.GetComponent<ChouJiangAnimPanel>().transPai, "pai", 5));
+        Engine.RegisterPrefab("ChenChuanPanel", g =>
+        {
+            ChenChuanPanel p = g.GetComponent<ChenChuanPanel>();
+            Parts(Parts(new List<GameObject>(), p.boxParent, "box", 12), p.heartParent, "heart", 2);
+        });
     }
 
     /// <summary>The hall's mini games: counted parts their code indexes, and the sound lists it finds by component.</summary>

@@ -15,15 +15,24 @@ public static class Scenes
             UIRoot();
             new GameObject("HallController").AddComponent<SOLMEREN.HallController>();
         });
-        foreach (string room in new[] { "Buyu", "BuyuDaJiang", "BuyuPet", "BuyuFriendlyMatch", "BuyuDaoDanDuoBao", "BuyuBaiGui" })
+        foreach (string room in new[] { "Buyu", "BuyuDaJiang", "BuyuPet", "BuyuFriendlyMatch", "BuyuBaiGui" })
         {
             Engine.RegisterScene(room, Room);
         }
-        // The mini games' scene: a room whose "UI Root" carries SmallGameController, and the "SoundList" they take clips from.
+        // Missile treasure: a room with the score-target bar (DuoBaoProgressPanel, its give-up button).
+        Engine.RegisterScene("BuyuDaoDanDuoBao", () =>
+        {
+            Room();
+            Part<SOLMEREN.DaoDanDuoBao.DuoBaoProgressPanel>(Engine.Find("UI Root/Resolution/2DUI/MainUI").transform, "DuoBaoProgressPanel");
+        });
+        // The mini games' scene: a room whose "UI Root" carries SmallGameController, the boss trial's gold and diamond
+        // labels (Cannon.Start takes them from above the seats), and the "SoundList" they take clips from.
         Engine.RegisterScene("SmallGame", () =>
         {
             Room();
             Engine.Find("UI Root").AddComponent<SOLMEREN.SmallGameController>();
+            Engine.Blank("BossModel_GoldLabel", Engine.Find("UI Root/Resolution/2DUI/MainUI").transform);
+            Engine.Blank("BossModel_DiamondLabel", Engine.Find("UI Root/Resolution/2DUI/MainUI").transform);
             Engine.Blank("SoundList", null);
         });
     }

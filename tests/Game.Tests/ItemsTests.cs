@@ -10,6 +10,7 @@ using SOLMEREN;
 using SOLMEREN.ExchangeGift;
 using SOLMEREN.Forge;
 using SOLMEREN.GameBuyu;
+using SOLMEREN.GameBuyu.Model;
 using SOLMEREN.JiuJiJin;
 using SOLMEREN.Login;
 using SOLMEREN.Lib;
@@ -168,12 +169,20 @@ public class ItemsTests
     [Fact]
     public void ShopSellsGoldForDiamonds()
     {
-        OpenMall("glod/AddGlod");
-        long gold = Me.Money1, diamonds = Me.Money2;
-        Buy(1001);
-        Confirm("确定购买10万金币吗?");
-        GameFixture.Until(() => Me.Money1 == gold + 100000 && Me.Money2 == diamonds - 10);
-        Toasted("购买成功");
+        NewPlayer("items-shop");
+        try
+        {
+            OpenMall("glod/AddGlod");
+            Assert.Equal(20, Me.Money2);
+            Buy(1001);
+            Confirm("确定购买10万金币吗?");
+            GameFixture.Until(() => Me.Money1 == 150000 && Me.Money2 == 10);
+            Toasted("购买成功");
+        }
+        finally
+        {
+            OwnPlayer();
+        }
     }
 
     [Fact]
@@ -378,6 +387,7 @@ public class ItemsTests
     {
         GameFixture.Click(Ui + "LobbyPanel/StartGame");
         GameFixture.Shown(Ui + Unlock + "/Info");
+        GameFixture.Until(() => Cannon.GetRolePao() != null);
     }
 
     [Fact]
@@ -400,4 +410,82 @@ public class ItemsTests
         }
     }
 
+    [Fact]
+    public void UnlockShortOfDiamondsLeadsToTheDiamondShop()
+    {
+        NewPlayer("items-unlock-2");
+        try
+        {
+            EnterRoom();
+            Assert.Equal(20, Me.Money2);
+            GameFixture.Click(Ui + Unlock + "/Info");
+            GameFixture.Until(() => Multiple == 2 && Me.Money2 == 16);
+            GameFixture.Click(Ui + Unlock + "/Info");
+            GameFixture.Until(() => Multiple == 5 && Me.Money2 == 6);
+            long diamonds = Me.Money2;
+            GameFixture.Click(Ui + Unlock + "/Info");
+            CannonItem next = Shown<CannonItem>("UnlockPanel", c => c.Choose.activeSelf);
+            Assert.Equal("10", next.Normal.text);
+            Commands.Click(next.gameObject);
+            Confirm("钻石不足,是否前往商城购买?");
+            Shown<MallGoodsItemPanel>("ShoppingMallPanel", m => m.itemData.GoodsId == 2001);
+            GameFixture.Until(() => Engine.Find(Ui + "UnlockPanel") == null);
+            Assert.Equal(5, Multiple);
+            Assert.Equal(diamonds, Me.Money2);
+        }
+        finally
+        {
+            OwnPlayer();
+        }
+    }
+
+    /// <summary>The gift screen's bag (Window_BagPanel), which the activity panels open through BagController.ShowBag.</summary>
+    [Fact]
+    public void GiftScreenBagBuysCardsInSteps()
+    {
+        GameFixture.Lobby();
+        BagController.Instance.ShowBag();
+        GameObject panel = GameFixture.Shown(Ui + "BagPanel");
+        GameObject icon = null;
+        GameFixture.Until(() => (icon = panel.GetComponentsInChildren<Transform>().Select(t => t.gameObject)
+            .FirstOrDefault(g => g.name == "ItemIcon" && GameObjectData.Get(g).GetValue() is Cfg_Item c && c.ID == 301)) != null);
+        Commands.Click(icon);
+        long gold = Me.Money1;
+        int cards = Count(301);
+        GameFixture.Click(Ui + "BagPanel/ButtonBuy");
+        GameFixture.Click(Ui + "BagPanel/BuyConformBtn2");
+        GameFixture.Click(Ui + "BagPanel/BuyConformBtn2");
+        Assert.Equal("3 个", GameFixture.Shown(Ui + "BagPanel/BuyConformNum").GetComponent<UnityEngine.UI.Text>().text);
+        GameFixture.Click(Ui + "BagPanel/BuyConformBtn1");
+        Assert.Equal("2 个", GameFixture.Shown(Ui + "BagPanel/BuyConformNum").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("2000 金币", GameFixture.Shown(Ui + "BagPanel/BuyConformPrice").GetComponent<UnityEngine.UI.Text>().text);
+        GameFixture.Click(Ui + "BagPanel/BuyConformButtonBuy");
+        Confirm("确定购买2*");
+        GameFixture.Until(() => Me.Money1 == gold - 2000 && Count(301) == cards + 2);
+    }
+
+    /// <summary>The row of the skin or wing panel that names item.</summary>
+    static Transform Row(string item)
+    {
+        return Shown<UILabel>("ChangeCannonPanel", l => l.name == "Name" && l.text == item && l.gameObject.activeInHierarchy).transform.parent;
+    }
+
+    [Fact]
+    public void ChangeCannonSkinAndWingInARoom()
+    {
+        GameFixture.Lobby();
+        EnterRoom();
+        GameFixture.Click(Ui + "2DUI/MainUI/Pao0/panelPaoMenu/changePao");
+        int skin = UserInfoMoreModel.Instance.UserMoreInfo.CurCannon == 201 ? 202 : 201;
+        Assert.False(Row("玲珑炮台").Find("BtnUse").gameObject.activeSelf);
+        Commands.Click(Row(skin == 201 ? "黄金炮台" : "冰霜炮台").Find("BtnUse").gameObject);
+        GameFixture.Until(() => UserInfoMoreModel.Instance.UserMoreInfo.CurCannon == skin && User.Role.CannonSkin == skin);
+
+        GameFixture.Click(Ui + "ChangeCannonPanel/BtnWing");
+        int wing = SOLMEREN.ChangeCannon.ChangeCannonModel.Instance.CurWing == 502 ? 501 : 502;
+        Commands.Click(Row(wing == 502 ? "恶魔之翼" : "天使之翼").Find("BtnUse").gameObject);
+        GameFixture.Until(() => SOLMEREN.ChangeCannon.ChangeCannonModel.Instance.CurWing == wing && User.Role.wingId == wing);
+        GameFixture.Click(Ui + "ChangeCannonPanel/BtnCannon");
+        Assert.True(Row(skin == 201 ? "黄金炮台" : "冰霜炮台").Find("Used").gameObject.activeSelf);
+    }
 }

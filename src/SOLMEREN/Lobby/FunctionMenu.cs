@@ -280,7 +280,7 @@ namespace SOLMEREN.Lobby
             // equals YYModel.YYCpsId.
             if(YYLobby != null)
             {
-                if(ProductSetting.cpsId == YY.YYModel.YYCpsId)
+                if(SdkConnect.UNITY2SDK.instance.GetCpsID() == YY.YYModel.YYCpsId)
                 {
                     YYLobby.SetActive(true);
                     YYWeChat.SetActive(true);

@@ -92,7 +92,7 @@ partial class Session
                 s.LogIn(a);
                 rep.Nick = a.Nick;
                 rep.UserId = a.Id;
-                rep.IsNew = isNew ? 1 : 0;
+                rep.IsNew = rep.IsNeedGuide = isNew ? 1 : 0;
                 rep.MsgId = q.Type == 0 && a.ShiMingRenZheng != 2 ? RealName : 0;
             }
             s.Send(PCK.LoginRepId, rep);
@@ -111,7 +111,7 @@ partial class Session
                 a.ShiMingRenZheng = q.IdCard != "" ? 2 : 0;
                 a.Minor = q.IdCard != "" && Minor(q.IdCard);
                 s.LogIn(a);
-                rep.IsNew = 1;
+                rep.IsNew = rep.IsNeedGuide = 1;
                 rep.MsgId = q.IdCard == "" ? RealName : 0;
                 rep.Nick = a.Nick;
                 rep.UserId = a.Id;

@@ -74,6 +74,19 @@ partial class Session
         }
     }
 
+    /// <summary>
+    /// The fish swimming in the room, each where it is on its path.
+    /// </summary>
+    static ReportSendFish Swimming(Room r)
+    {
+        ReportSendFish fish = new ReportSendFish();
+        fish.Fishs.AddRange(r.Fish.Where(f => r.Swim.ContainsKey(f.Key)).Select(f => new NewFishInfo
+        {
+            FishId = f.Key, FishType = f.Value, PathId = r.Swim[f.Key].path, RunTime = (int)(clock.ElapsedMilliseconds - r.Swim[f.Key].at)
+        }));
+        return fish;
+    }
+
     static Room NewRoom(int scene, int tableId = 0)
     {
         int count = Cfg.Row("Cfg_Scene", "SceneId", scene).Value.Int("TableCount");
@@ -189,12 +202,7 @@ partial class Session
             list.Tablelist.AddRange(r.Seats.Where(x => x != null).Select(x => x.TableUser()));
             s.Send(PCK.ReportTableUserListId, list);
             Broadcast(r, PCK.ReportTableNewUserId, new ReportTableUser { User = s.TableUser() }, s);
-            ReportSendFish fish = new ReportSendFish();
-            fish.Fishs.AddRange(r.Fish.Where(f => r.Swim.ContainsKey(f.Key)).Select(f => new NewFishInfo
-            {
-                FishId = f.Key, FishType = f.Value, PathId = r.Swim[f.Key].path, RunTime = (int)(clock.ElapsedMilliseconds - r.Swim[f.Key].at)
-            }));
-            s.Send(PCK.ReportSendFishId, fish);
+            s.Send(PCK.ReportSendFishId, Swimming(r));
             Spawn(r, FishMax - r.Fish.Count);
         });
         On(PCK.FireReqId, (s, b) =>
@@ -343,23 +351,30 @@ partial class Session
         });
         On(PCK.ChangeTableReqId, (s, b) =>
         {
+            // The player keeps its seat number at the new table (the client keeps its own seat); the old table's
+            // players leave its screen, the new table's players and fish come onto it.
             Room old = s.Acc.Room;
-            Room r = rooms.FirstOrDefault(x => x != old && x.SceneId == s.sceneId && x.Pwd == "" && x.Seats.Contains(null));
-            if (r == null && old != null)
+            int seat = old == null ? -1 : Array.IndexOf(old.Seats, s);
+            Room r = old == null ? null : rooms.FirstOrDefault(x => x != old && x.SceneId == s.sceneId && x.Pwd == "" && x.Seats[seat] == null) ?? NewRoom(s.sceneId);
+            s.Send(PCK.ChangeTableRepId, Res<ChangeTableRep>(r == null ? E.NoRoom : 0));
+            if (r == null)
             {
-                r = NewRoom(s.sceneId);
+                return;
             }
-            foreach (Session o in old?.Seats.Where(x => x != null && x != s) ?? new Session[0])
+            foreach (Session o in old.Seats.Where(x => x != null && x != s))
             {
                 s.Send(PCK.ReportUserLeaveTableId, new ReportUserLeaveTable { UserId = o.Acc.Id });
             }
             s.Leave();
-            int err = r == null ? E.NoRoom : s.Enter(r.TableId, "");
-            s.Send(PCK.ChangeTableRepId, Res<ChangeTableRep>(err));
-            if (err == 0)
+            r.Seats[seat] = s;
+            s.Acc.Room = r;
+            foreach (Session o in r.Seats.Where(x => x != null && x != s))
             {
-                s.Send(PCK.EnterTableRepId, new EnterTableRep { Tag = 1, Pos = Array.IndexOf(s.Acc.Room.Seats, s) });
+                s.Send(PCK.ReportTableNewUserId, new ReportTableUser { User = o.TableUser() });
+                o.Send(PCK.ReportTableNewUserId, new ReportTableUser { User = s.TableUser() });
             }
+            s.Send(PCK.ReportSendFishId, Swimming(r));
+            Spawn(r, FishMax - r.Fish.Count);
         });
     }
 }

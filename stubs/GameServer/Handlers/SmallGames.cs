@@ -13,7 +13,8 @@ class Play
     public static readonly Dictionary<int, Play> Of = new Dictionary<int, Play>();
     public int GemMission = 1, GemBricks = 15, GemRound, DnRound, DnHp = -1, DnRoundId, MsEggs, MsBullets, MsType;
     public long DnBet, MsScore;
-    public bool MsOn;
+    public bool MsOn, MsFired;
+    public readonly List<int> MsPicks = new List<int>();
     public int[] DnShow;
     public readonly List<BaoShiMiChengRemoveLogInfo> GemLog = new List<BaoShiMiChengRemoveLogInfo>();
     public readonly List<DaNaoLongGongRemoveLogInfo> DnLog = new List<DaNaoLongGongRemoveLogInfo>();
@@ -357,8 +358,10 @@ partial class Session
     }
 
     /// <summary>
-    /// Missile treasure (scene 26): a missile item buys a table with eggs to smash (extra bullets) and a bullet
-    /// budget; its shots cost no gold and its catches score; the score's tier pays missiles when the bullets are spent.
+    /// Missile treasure (scene 26): a missile item buys a table with a bullet budget; before the first shot up to 5 of
+    /// its eggs may be smashed (three of one kind raise the start bullets and score by the kind's ExtraRate / 10000),
+    /// ZaDanTimes paid replays start the eggs over; shots cost no gold and catches score; the score's tier pays
+    /// missiles when the bullets are spent.
     /// </summary>
     static void Missiles()
     {
@@ -387,27 +390,31 @@ partial class Session
                 p.MsOn = true;
                 p.MsType = q.CostDaoDanID;
                 p.MsEggs = Ms().Int("ZaDanTimes");
-                p.MsBullets = Ms().Int("StartBullet");
-                p.MsScore = Ms().Int("StartScore");
+                (p.MsBullets, p.MsScore, p.MsFired) = (Ms().Int("StartBullet"), Ms().Int("StartScore"), false);
+                p.MsPicks.Clear();
                 s.Leave();
                 int enter = s.Enter(0, "");
                 s.Send(PCK.EnterTableRepId, new EnterTableRep { Tag = enter == 0 ? 1 : 0, MsgId = enter, Pos = s.Acc.Room == null ? -1 : Array.IndexOf(s.Acc.Room.Seats, s) });
             }
             s.Send(PCK.DaoDanDuoBaoStartRepId, rep);
         });
-        On(PCK.DaoDanDuoBaoZaDanInfoReqId, (s, b) => s.Send(PCK.DaoDanDuoBaoZaDanInfoRepId, new DaoDanDuoBaoZaDanInfoRep { RemainTimes = s.P.MsEggs, Score = s.P.MsScore, Bullet = s.P.MsBullets }));
+        On(PCK.DaoDanDuoBaoZaDanInfoReqId, (s, b) => s.Send(PCK.DaoDanDuoBaoZaDanInfoRepId, new DaoDanDuoBaoZaDanInfoRep { RemainTimes = s.P.MsOn && !s.P.MsFired ? s.P.MsEggs : 0, Score = s.P.MsScore, Bullet = s.P.MsBullets }));
         On(PCK.DaoDanDuoBaoZaDanReqId, (s, b) =>
         {
             Play p = s.P;
-            DaoDanDuoBaoZaDanRep rep = Res<DaoDanDuoBaoZaDanRep>(p.MsOn && p.MsEggs > 0 ? 0 : E.NotYet);
+            bool triple = p.MsPicks.GroupBy(x => x).Any(g => g.Count() >= 3);
+            DaoDanDuoBaoZaDanRep rep = Res<DaoDanDuoBaoZaDanRep>(p.MsOn && !p.MsFired && p.MsPicks.Count < 5 && !triple ? 0 : E.NotYet);
             rep.Position = DaoDanDuoBaoZaDanReq.Parser.ParseFrom(b).Position;
             if (rep.Tag == 1)
             {
                 JsonElement[] eggs = Cfg.Rows("Cfg_DaoDanDuoBao_ZaDan").ToArray();
                 JsonElement egg = eggs[s.Acc.Rng.Next(eggs.Length)];
-                p.MsEggs--;
-                p.MsBullets += egg.Int("ExtraRate");
-                rep.ID = egg.Int("ID");
+                p.MsPicks.Add(rep.ID = egg.Int("ID"));
+                if (p.MsPicks.Count(x => x == rep.ID) == 3)
+                {
+                    p.MsBullets += Ms().Int("StartBullet") * egg.Int("ExtraRate") / 10000;
+                    p.MsScore += Ms().Long("StartScore") * egg.Int("ExtraRate") / 10000;
+                }
             }
             rep.NewScore = p.MsScore;
             rep.NewBullet = p.MsBullets;
@@ -416,11 +423,12 @@ partial class Session
         On(PCK.DaoDanDuoBaoZaDanResetReqId, (s, b) =>
         {
             Play p = s.P;
-            int err = !p.MsOn || p.MsEggs == Ms().Int("ZaDanTimes") ? E.NotYet : !s.Pay(Ms().Str("ResetZaDanCost")) ? E.Lack : 0;
+            int err = !p.MsOn || p.MsFired || p.MsEggs <= 0 || p.MsPicks.Count == 0 ? E.NotYet : !s.Pay(Ms().Str("ResetZaDanCost")) ? E.Lack : 0;
             if (err == 0)
             {
-                p.MsEggs = Ms().Int("ZaDanTimes");
-                p.MsBullets = Ms().Int("StartBullet");
+                p.MsEggs--;
+                p.MsPicks.Clear();
+                (p.MsBullets, p.MsScore) = (Ms().Int("StartBullet"), Ms().Int("StartScore"));
             }
             DaoDanDuoBaoZaDanResetRep rep = Res<DaoDanDuoBaoZaDanResetRep>(err, Lacks(err, Cfg.Pairs(Ms().Str("ResetZaDanCost"))[0].id));
             rep.RemainTimes = p.MsEggs;
@@ -443,10 +451,11 @@ partial class Session
                 return;
             }
             FireReq q = FireReq.Parser.ParseFrom(b);
-            if (p.MsEggs > 0 || p.MsBullets <= 0)
+            if (p.MsBullets <= 0)
             {
                 return;
             }
+            p.MsFired = true;
             p.MsBullets--;
             r.Bullets[(s.Acc.Id, q.Id)] = q.Mul;
             Broadcast(r, PCK.ReportFireId, new ReportFire { UserId = s.Acc.Id, Money = s.Acc[1], Mul = q.Mul, Angle = q.Angle, LockFishId = q.LockFishId, RemainBullet = p.MsBullets, Score = p.MsScore });
