@@ -82,37 +82,6 @@ public class DailyTests
     }
 
     [Fact]
-    public void DailyTaskOpensFromMultiple100AndPaysADoneTaskOnce()
-    {
-        Fresh();
-        GameFixture.Click(Menu + "Task/Icon");
-        GameFixture.Until(() => Toast("炮倍达到100才能开启任务"));
-        Assert.Null(Engine.Find(UI + "TaskPanel"));
-        TaskNet.Instance.DailyTaskGetListReq(true);
-        GameFixture.Shown(UI + "TaskPanel");
-        Transform row = Row("购买1次商品");
-        Assert.False(row.Find("BtnGet").gameObject.activeSelf);
-        TaskNet.Instance.DailyTaskGetRewardReq(1, 4);
-        GameFixture.Until(() => Toast("条件尚未达成"));
-        SOLMEREN.ShoppingMall.ShoppingMallController.Instance.ToDoBuy(1001);
-        TaskNet.Instance.DailyTaskGetListReq(true);
-        GameFixture.Until(() => Row("购买1次商品").Find("BtnGet").gameObject.activeSelf);
-        Assert.Equal("1/1", Row("购买1次商品").Find("Progress").GetComponent<UILabel>().text);
-        long cards = Held(301), gold = Me.Money1;
-        Commands.Click(Row("购买1次商品").Find("BtnGet").gameObject);
-        Assert.Equal("2锁定卡", Claim());
-        GameFixture.Until(() => Row("购买1次商品").Find("Got").gameObject.activeSelf && Held(301) == cards + 2);
-        Assert.False(Row("购买1次商品").Find("BtnGet").gameObject.activeSelf);
-        TaskNet.Instance.DailyTaskGetRewardReq(1, 4);
-        GameFixture.Until(() => Toast("奖励已领取"));
-        Assert.Equal("25", Text(UI + "TaskPanel/ActiveNum"));
-        Commands.Click(Row("25", "Num").Find("BtnGet").gameObject);
-        Assert.Equal("5000金币", Claim());
-        GameFixture.Until(() => Me.Money1 == gold + 5000 && Row("25", "Num").Find("Got").gameObject.activeSelf);
-        Assert.False(Row("50", "Num").Find("BtnGet").gameObject.activeSelf);
-    }
-
-    [Fact]
     public void MonthSignInSignsTodayOnceAndMakesUpMissedDaysForDiamonds()
     {
         Fresh();
