@@ -35,6 +35,10 @@ public static class Prefabs
     /// <summary>The activity centre's wheels and the YY panel: counted parts their code indexes.</summary>
     static void Social()
     {
+        // The lobby's DouEBa icon is one of its activity icons: shown while the DouEBa activity is open (FunctionMenu.ProcessACTIconsShow).
+        SOLMEREN.Lobby.FunctionMenu menu = Resources.Load<SOLMEREN.Lobby.LobbyPanel>(UIManager.GetInstance.GetPanelPath(UIPanelTypeEnum.LobbyPanel)).functionMenu;
+        menu.DouEBa.transform.SetParent(menu.ACTIconsBtnGrid.transform);
+        menu.DouEBa.AddComponent<SOLMEREN.Lobby.ACTIconData>().ActType = SOLMEREN.Activity.ActivitiesType.DouEBa;
         // The lucky wheel has ten slots of 36 degrees, each with its prize's name, icon and count.
         Engine.RegisterPrefab("LotteryPanel", g =>
         {
@@ -54,12 +58,22 @@ public static class Prefabs
             Array.ForEach(p.bonusItems, b => b.transform.Find("Guang").GetComponent<TweenAlpha>());
             p.btnsDanTou = Parts(new List<GameObject>(), p.btnsParent.transform, "DanTou", 1).ToArray();
         });
-        // The grand draw's wheel has a cell for each of the data's eight prizes.
+        // The grand draw's wheel has a cell for each of the data's eight prizes, ranked 1 to 8 round the wheel.
         Engine.RegisterPrefab("ChouDaJiangPanel", g =>
         {
             var p = g.GetComponent<SOLMEREN.Activity.ChouDaJiangPanel>();
             p.bonusItems = Slots<SOLMEREN.Activity.DaJiangItem>(g.transform, "Bonus", 8);
-            Array.ForEach(p.bonusItems, b => b.transform.Find("Guang").GetComponent<TweenAlpha>());
+            for (int i = 0; i < 8; i++)
+            {
+                p.bonusItems[i].rankId = i + 1;
+                p.bonusItems[i].transform.Find("Guang").GetComponent<TweenAlpha>();
+            }
+        });
+        // The guild's task page marks the data's weekly contribution rewards on its progress bar (three tiers, each with its tip).
+        Engine.RegisterPrefab("GuildPanel", g =>
+        {
+            var t = g.GetComponent<SOLMEREN.Guild.GuildPanel>().ContentTask.GetComponent<SOLMEREN.Guild.GuildTask>();
+            Parts(t.weekListReward, t.transform, "WeekReward", 3).ForEach(r => r.AddComponent<SOLMEREN.Guild.GuildTips>());
         });
         // YY: four tabs, the newbie gift's claim and claimed buttons and its three items; each reward row shows three items.
         Engine.RegisterPrefab("YYPanel", g =>
@@ -236,6 +250,21 @@ public static class Prefabs
             p.TopActivityItems = Slots<SeaGoldActivityItem>(g.transform, "TopItem", 2);
             p.CenterActivityItems = Slots<SeaGoldActivityItem>(g.transform, "CenterItem", 2);
             p.DownActivityItems = Slots<SeaGoldActivityItem>(g.transform, "DownItem", 2);
+        });
+        // Friendly match: the hall's room config, room search and team panels are hidden templates carrying their scripts (clones show).
+        Engine.RegisterPrefab("FriendlyMatchPanel", g =>
+        {
+            var p = g.GetComponent<SOLMEREN.FriendlyMatch.FriendlyMatchPanel>();
+            foreach (GameObject template in new[] { p.RoomConfigPanel, p.RoomSearchInfoPanel, p.TeamInfoPanel })
+            {
+                template.SetActive(false);
+            }
+            p.RoomConfigPanel.AddComponent<SOLMEREN.FriendlyMatch.RoomConfigPanel>();
+            p.RoomSearchInfoPanel.AddComponent<SOLMEREN.FriendlyMatch.RoomSearchInfoPanel>();
+            var team = p.TeamInfoPanel.AddComponent<SOLMEREN.FriendlyMatch.TeamInfoPanel>();
+            // Up to 4 players: a member slot and a prize slot each.
+            Parts(new List<GameObject>(), team.TeamInfo, "Member", 4);
+            Parts(new List<GameObject>(), team.GridRewardList.transform, "Reward", 4);
         });
         // The welcome gift shows the new-player reward's five items.
         Engine.RegisterPrefab("QiHangPanel", g => g.GetComponent<SOLMEREN.Newbie.QiHangPanel>().ItemGOList = Parts(new List<GameObject>(), g.transform, "Item", 5).ToArray());

@@ -15,10 +15,16 @@ public static class Scenes
             UIRoot();
             new GameObject("HallController").AddComponent<SOLMEREN.HallController>();
         });
-        foreach (string room in new[] { "Buyu", "BuyuDaJiang", "BuyuPet", "BuyuFriendlyMatch", "BuyuBaiGui" })
+        foreach (string room in new[] { "Buyu", "BuyuPet", "BuyuFriendlyMatch", "BuyuBaiGui" })
         {
             Engine.RegisterScene(room, Room);
         }
+        // The prize race: a room with the race's score, bullets and bounty panel (BuyuDaJiangSaiScene).
+        Engine.RegisterScene("BuyuDaJiang", () =>
+        {
+            Room();
+            Part<SOLMEREN.BuyuDaJiangSaiScene>(Engine.Find("UI Root/Resolution/2DUI/MainUI").transform, "BuyuDaJiangSaiScene");
+        });
         // Missile treasure: a room with the score-target bar (DuoBaoProgressPanel, its give-up button).
         Engine.RegisterScene("BuyuDaoDanDuoBao", () =>
         {

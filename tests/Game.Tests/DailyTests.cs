@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 [Collection("game")]
-public class DailyTests
+public class DailyTests : IDisposable
 {
     const string UI = "UI Root/Resolution/", Menu = UI + "LobbyPanel/functionMenu/";
 
@@ -43,18 +43,43 @@ public class DailyTests
     }
 
     static int accounts;
+    bool registered;
+
+    /// <summary>A test that played as a new player hands the session back to the stored guest.</summary>
+    public void Dispose()
+    {
+        if (registered)
+        {
+            GameFixture.Lobby();
+            LogOut();
+            GameFixture.Lobby();
+        }
+    }
+
+    static void LogOut()
+    {
+        ManagerRoot.Instance.DoLogout(null);
+        GameFixture.Until(() => Engine.Find(UI + "LobbyPanel") == null && Engine.Find(UI + "FastLoginPanel") != null);
+    }
+
+    /// <summary>Registers a new player by nick; the lobby and its welcome panels open.</summary>
+    string Register(string prefix)
+    {
+        GameFixture.Lobby();
+        LogOut();
+        registered = true;
+        string nick = prefix + Environment.ProcessId % 1000 + "x" + ++accounts;
+        SOLMEREN.Register.RegisterController.Instance.DoFastModelNickRegister(nick, "pw1234", "pw1234");
+        return nick;
+    }
 
     /// <summary>
     /// The lobby as a new player (registered by nick, its welcome panels closed): today's daily rewards and
     /// balances start from the config's new-player values whatever ran before.
     /// </summary>
-    static void Fresh()
+    void Fresh()
     {
-        GameFixture.Lobby();
-        ManagerRoot.Instance.DoLogout(null);
-        GameFixture.Until(() => Engine.Find(UI + "LobbyPanel") == null && Engine.Find(UI + "FastLoginPanel") != null);
-        string nick = "daily" + Environment.ProcessId % 1000 + "x" + ++accounts;
-        SOLMEREN.Register.RegisterController.Instance.DoFastModelNickRegister(nick, "pw1234", "pw1234");
+        string nick = Register("daily");
         GameFixture.Shown(UI + "LobbyPanel");
         GameFixture.Until(() => Me.Nick == nick);
         GameFixture.Lobby();
@@ -79,6 +104,37 @@ public class DailyTests
     {
         GameFixture.Until(() => UnityEngine.Object.FindObjectsOfType<UILabel>().Any(l => l.name == label && l.text == text && l.gameObject.activeInHierarchy));
         return UnityEngine.Object.FindObjectsOfType<UILabel>().First(l => l.name == label && l.text == text && l.gameObject.activeInHierarchy).transform.parent;
+    }
+
+    [Fact]
+    public void DailyTaskOpensFromMultiple100AndPaysADoneTaskOnce()
+    {
+        Fresh();
+        GameFixture.Click(Menu + "Task/Icon");
+        GameFixture.Until(() => Toast("炮倍达到100才能开启任务"));
+        Assert.Null(Engine.Find(UI + "TaskPanel"));
+        TaskNet.Instance.DailyTaskGetListReq(true);
+        GameFixture.Shown(UI + "TaskPanel");
+        Transform row = Row("购买1次商品");
+        Assert.False(row.Find("BtnGet").gameObject.activeSelf);
+        TaskNet.Instance.DailyTaskGetRewardReq(1, 4);
+        GameFixture.Until(() => Toast("条件尚未达成"));
+        SOLMEREN.ShoppingMall.ShoppingMallController.Instance.ToDoBuy(1001);
+        TaskNet.Instance.DailyTaskGetListReq(true);
+        GameFixture.Until(() => Row("购买1次商品").Find("BtnGet").gameObject.activeSelf);
+        Assert.Equal("1/1", Row("购买1次商品").Find("Progress").GetComponent<UILabel>().text);
+        long cards = Held(301), gold = Me.Money1;
+        Commands.Click(Row("购买1次商品").Find("BtnGet").gameObject);
+        Assert.Equal("2锁定卡", Claim());
+        GameFixture.Until(() => Row("购买1次商品").Find("Got").gameObject.activeSelf && Held(301) == cards + 2);
+        Assert.False(Row("购买1次商品").Find("BtnGet").gameObject.activeSelf);
+        TaskNet.Instance.DailyTaskGetRewardReq(1, 4);
+        GameFixture.Until(() => Toast("奖励已领取"));
+        Assert.Equal("25", Text(UI + "TaskPanel/ActiveNum"));
+        Commands.Click(Row("25", "Num").Find("BtnGet").gameObject);
+        Assert.Equal("5000金币", Claim());
+        GameFixture.Until(() => Me.Money1 == gold + 5000 && Row("25", "Num").Find("Got").gameObject.activeSelf);
+        Assert.False(Row("50", "Num").Find("BtnGet").gameObject.activeSelf);
     }
 
     [Fact]
@@ -251,4 +307,71 @@ public class DailyTests
         Assert.Equal(diamonds, Me.Money2);
     }
 
+    [Fact]
+    public void GiftPacksShowTheirGoodsAndEveryPurchaseEndsUnpaid()
+    {
+        GameFixture.Lobby();
+        long diamonds = Me.Money2, gold = Me.Money1;
+        Open("ChaoZhi", "FirstChargeGift/Icon");
+        Assert.Equal("钻石100", Text(UI + "FirstBuySpecialPanel/Goods1/Num"));
+        SOLMEREN.FirstBuySpecial.FirstBuySpecialNet.Instance.SendFirstChargeLiBaoGetRewardReq();
+        GameFixture.Until(() => Toast("请使用充值购买"));
+        GameFixture.Lobby();
+        Open("ChaoZhi", "FirstChargeRecharge/Icon");
+        Assert.Equal("仅需6元", Text(UI + "FirstBuyRechargePanel/nowPrice"));
+        EndsUnpaid(UI + "FirstBuyRechargePanel/btnBuy");
+        GameFixture.Lobby();
+        Open("ChaoZhi", "PlayGift/Icon");
+        Assert.Equal("30元", Text(UI + "HappyPlayBuyBagsPanel/BtnBuy1/FullPrice").Replace("原价", ""));
+        EndsUnpaid(UI + "HappyPlayBuyBagsPanel/BtnBuy3");
+        GameFixture.Lobby();
+        Open("ChaoZhi", "DailyLibao/Icon");
+        Assert.Equal("价值30元大礼包", Text(UI + "DailyLiBaoPanel/fullPrice"));
+        EndsUnpaid(UI + "DailyLiBaoPanel/btnBuy");
+        GameFixture.Lobby();
+        SOLMEREN.LuckyBag.LuckyBagController.Instance.ShowLuckyBagPanel();
+        Assert.Equal("现价10元", Text(UI + "LuckyBagPanel/nowPrice"));
+        EndsUnpaid(UI + "LuckyBagPanel/btnBuy");
+        GameFixture.Lobby();
+        LobbyOpen("OnLuckBag");
+        EndsUnpaid(UI + "ZhiShengLiBaoUIPanel/LeftViewItem/BuyItemBtn");
+        GameFixture.Lobby();
+        TelephoneBillActivityCtrl.Instance.ShowPanel();
+        Assert.Equal("6元可购买", Text(UI + "TelephoneBillActivityPanel/label_buyBtn"));
+        EndsUnpaid(UI + "TelephoneBillActivityPanel/Btn_DayBuy");
+        GameFixture.Lobby();
+        SeaGoldActivityCtrl.Instance.ShowPanel();
+        EndsUnpaid(UI + "SeaGodActivityPanel/DwonBuyBtn");
+        Assert.Equal((diamonds, gold), (Me.Money2, Me.Money1));
+    }
+
+    static void LobbyOpen(string handler)
+    {
+        typeof(SOLMEREN.Lobby.LobbyController).GetMethod(handler).Invoke(SOLMEREN.Lobby.LobbyController.Instance, new object[] { null });
+    }
+
+    [Fact]
+    public void NewPlayerGetsTheWelcomeGiftIntoTheGuidedRoomAndTheGuideGoldOnce()
+    {
+        Register("newbie");
+        GameFixture.Click(UI + "FirstLoginRewardPanel/zhezhao");
+        var rewards = SOLMEREN.Common.CfgData.Instance.Cfg_NewPlayerRewards[0].ClientShowRewards.Split('|').Select(r => r.Split(':')).ToArray();
+        int slots = GameFixture.Shown(UI + "QiHangPanel").GetComponent<SOLMEREN.Newbie.QiHangPanel>().ItemGOList.Length;
+        Assert.True(slots > 0 && slots <= rewards.Length);
+        for (int i = 0; i < slots; i++)
+        {
+            Assert.Equal(SOLMEREN.Common.CfgModel.Instance.GetCfgItem(int.Parse(rewards[i][0])).ItemName + "x" + rewards[i][1], Text(UI + "QiHangPanel/Item" + (i + 1) + "/Label"));
+        }
+        Assert.Null(Engine.Find(UI + "FirstLoginRewardPanel"));
+        GameFixture.Click(UI + "QiHangPanel/button");
+        GameFixture.Until(() => Engine.Find(UI + "2DUI/NewbieGuide(Clone)/tipsLabel") != null && Text(UI + "2DUI/NewbieGuide(Clone)/tipsLabel").Contains("开炮"));
+        long start = Me.Money1, role = SOLMEREN.GameBuyu.Model.User.Role.Money1;
+        SOLMEREN.Newbie.NewbieNet.Instance.SendGetGoldFishReq();
+        GameFixture.Until(() => SOLMEREN.GameBuyu.Model.User.Role.Money1 == role + 5000);
+        SOLMEREN.Newbie.NewbieNet.Instance.SendGetGoldFishReq();
+        UserInfoNet.Instance.Send();
+        GameFixture.Until(() => Me.Money1 == start + 5000);
+        UserInfoNet.Instance.Send();
+        GameFixture.Until(() => Me.Money1 == start + 5000 && SOLMEREN.GameBuyu.Model.User.Role.Money1 == role + 5000);
+    }
 }

@@ -22,22 +22,27 @@ public sealed class GameFixture : IDisposable
 
     public GameFixture()
     {
-        int http = FreePort(), tcp = FreePort();
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
         Environment.SetEnvironmentVariable("GAME_RESOURCES_DIR", Path.Combine(Root, "data", "Resources"));
-        Environment.SetEnvironmentVariable("GAME_HOST_MAP", $"gate-a.example=127.0.0.1:{http};gate-b.example=127.0.0.1:{http};gate-c.example=127.0.0.1:{http}");
         Environment.SetEnvironmentVariable("GAME_LOG", "quiet");
-        var start = new ProcessStartInfo("dotnet", "run --no-build --project " + Path.Combine(Root, "stubs", "GameServer"))
+        int http, tcp;
+        do
         {
-            RedirectStandardOutput = true,
-            UseShellExecute = false,
-        };
-        start.Environment["GAME_SERVER_HTTP_PORT"] = http.ToString();
-        start.Environment["GAME_SERVER_TCP_PORT"] = tcp.ToString();
-        server = Process.Start(start);
-        server.OutputDataReceived += (s, e) => { };
-        server.BeginOutputReadLine();
-        WaitForPort(tcp);
+            http = FreePort();
+            tcp = FreePort();
+            var start = new ProcessStartInfo("dotnet", "run --no-build --project " + Path.Combine(Root, "stubs", "GameServer"))
+            {
+                RedirectStandardOutput = true,
+                UseShellExecute = false,
+            };
+            start.Environment["GAME_SERVER_HTTP_PORT"] = http.ToString();
+            start.Environment["GAME_SERVER_TCP_PORT"] = tcp.ToString();
+            server = Process.Start(start);
+            server.OutputDataReceived += (s, e) => { };
+            server.BeginOutputReadLine();
+        }
+        while (!Started(tcp) || !Started(http));
+        Environment.SetEnvironmentVariable("GAME_HOST_MAP", $"gate-a.example=127.0.0.1:{http};gate-b.example=127.0.0.1:{http};gate-c.example=127.0.0.1:{http}");
         Scenes.Register();
         UnityEngine.SceneManagement.SceneManager.LoadScene("main");
     }
@@ -121,20 +126,22 @@ public sealed class GameFixture : IDisposable
         return port;
     }
 
-    static void WaitForPort(int port)
+    /// <summary>False when the server ended (another run took a port meanwhile).</summary>
+    bool Started(int port)
     {
         var clock = Stopwatch.StartNew();
-        while (true)
+        while (!server.HasExited)
         {
             try
             {
-                using (new TcpClient("127.0.0.1", port)) return;
+                using (new TcpClient("127.0.0.1", port)) return true;
             }
             catch (SocketException) when (clock.Elapsed.TotalSeconds < 20)
             {
                 Thread.Sleep(50);
             }
         }
+        return false;
     }
 }
 

@@ -57,14 +57,18 @@ namespace SOLMEREN.Guild
             return instance;
         }
 
+        /// <summary>Opens on the info tab (or goes to it when asked, needShowGuild); a later info refresh keeps the open tab.</summary>
         public static void Show()
         {
-            if (instance == null)
+            if (instance == null || GuildModel.Instance.needShowGuild)
             {
-                instance = (GuildPanel)UIManager.GetInstance.PushPanel(UIPanelTypeEnum.GuildPanel, true, false);
+                if (instance == null)
+                {
+                    instance = (GuildPanel)UIManager.GetInstance.PushPanel(UIPanelTypeEnum.GuildPanel, true, false);
+                }
+                instance.ShowContent(instance.ContentInfo);
             }
             GuildModel.Instance.needShowGuild = false;
-            instance.ShowContent(instance.ContentInfo);
             instance.ContentInfo.GetComponent<GuildInfo>().SetInfoContent();
         }
 

@@ -92,7 +92,7 @@ partial class Session
                 s.LogIn(a);
                 rep.Nick = a.Nick;
                 rep.UserId = a.Id;
-                rep.IsNew = rep.IsNeedGuide = isNew ? 1 : 0;
+                rep.IsNew = isNew ? 1 : 0;
                 rep.MsgId = q.Type == 0 && a.ShiMingRenZheng != 2 ? RealName : 0;
             }
             s.Send(PCK.LoginRepId, rep);

@@ -216,6 +216,7 @@ partial class Session
                         {
                             AvatarId = Acc.AvatarId, Nick = Acc.Nick, Exp = Acc.Exp, Vip = Acc.Vip, CreateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm"), FinalItemID = p.Int("itemId"), FinalItemNum = p.Int("itemNum")
                         }));
+                        Notice(act, p.Int("itemId"), p.Int("itemNum"));
                     }
                 }
                 break;
@@ -252,6 +253,10 @@ partial class Session
                     reward += "|" + Gain(p.Int("itemID"), p.Int("itemNum"));
                     Acc.Claimed.Add(key + p.Int("id"));
                     Acc.Count(key + "big", p.Str("tag") == c.Str("bigTag") ? 1 : 0);
+                    if (p.Str("tag") == c.Str("bigTag"))
+                    {
+                        Notice(act, p.Int("itemID"), p.Int("itemNum"));
+                    }
                 }
                 Acc.Count(key + "draws", ids.Count);
                 d["PrizeIDs"] = ids.Count == 0 ? "0" : string.Join("|", ids);
@@ -358,6 +363,18 @@ partial class Session
             }
         }
         return err;
+    }
+
+    /// <summary>
+    /// Tells every player online (game notice 20024, all scenes) that this player won an activity's grand prize.
+    /// </summary>
+    void Notice(JsonElement act, int item, int num)
+    {
+        string text = "恭喜" + Acc.Nick + "在" + act.Str("Title") + "中获得" + (Cfg.Row("Cfg_Item", "ID", item)?.Str("ItemName") ?? "") + "x" + num;
+        foreach (Session t in all.Where(x => x.Acc != null))
+        {
+            t.Send(PCK.ReportGameNoticeId, new ReportGameNotice { NoticeMsg = text, Type = 1, Level = 1 });
+        }
     }
 
     /// <summary>

@@ -35,7 +35,7 @@ partial class Session
     /// <summary>
     /// New fish from the scene's refresh lists; past FishMax the oldest fish is taken to have left.
     /// </summary>
-    static void Spawn(Room r, int n)
+    static void Spawn(Room r, int n, int type = 0)
     {
         int[] types = Cfg.Rows("Cfg_FishRefresh").Where(x => x.Int("SceneId") == r.SceneId)
             .SelectMany(x => x.Str("FishIds").Split(',').Select(int.Parse)).ToArray();
@@ -46,7 +46,7 @@ partial class Session
             {
                 r.Fish.Remove(r.Fish.Keys.Min());
             }
-            NewFishInfo f = new NewFishInfo { FishId = Room.NextFishId++, FishType = types[r.Rng.Next(types.Length)], PathId = r.Rng.Next(10) };
+            NewFishInfo f = new NewFishInfo { FishId = Room.NextFishId++, FishType = type != 0 ? type : types[r.Rng.Next(types.Length)], PathId = r.Rng.Next(10) };
             r.Fish[f.FishId] = f.FishType;
             r.Swim[f.FishId] = (f.PathId, clock.ElapsedMilliseconds);
             rep.Fishs.Add(f);
@@ -156,6 +156,7 @@ partial class Session
             Acc.Count("caijin", gold);
             Acc.Count("wreck");
             Send(PCK.ShipwreckTreasureId, new ShipwreckTreasure { Num = WreckPlays() });
+            Send(PCK.GetTicketInfoRepId, Ticket());
         }
         r.Fish.Remove(fishId);
         if (report)
@@ -219,11 +220,8 @@ partial class Session
             s.lastMul = q.Mul;
             s.Acc.Count("fire");
             r.Bullets[(s.Acc.Id, q.Id)] = q.Mul;
+            r.Shots++;
             Broadcast(r, PCK.ReportFireId, new ReportFire { UserId = s.Acc.Id, Money = s.Acc[1], Mul = q.Mul, Angle = q.Angle, LockFishId = q.LockFishId });
-            if (++r.Shots % 5 == 0)
-            {
-                Spawn(r, 1);
-            }
         });
         On(PCK.CollisionFishReqId, (s, b) =>
         {
@@ -253,6 +251,7 @@ partial class Session
                 return;
             }
             s.Acc[q.ItemId]--;
+            s.Acc.Count("skill");
             ReportUseSkill report = new ReportUseSkill { ItemId = q.ItemId, UserId = s.Acc.Id };
             if (q.ItemId == 300)
             {

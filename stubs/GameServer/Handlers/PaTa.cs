@@ -344,8 +344,8 @@ partial class Session
     }
 
     /// <summary>
-    /// Story stages (scene 50, Cfg_NPLevelConfig), boss trial (60, Cfg_NPBossConfig) and the multiplayer dungeon (65, Cfg_NPDRConfig):
-    /// a run is won when its FishTask ("fishType:num", -1 any fish) is caught at the table.
+    /// Story stages (scene 50, Cfg_NPLevelConfig), boss trial (60, Cfg_NPBossConfig, whose start brings its boss) and the
+    /// multiplayer dungeon (65, Cfg_NPDRConfig): a run is won when its FishTask ("fishType:num", -1 any fish) is caught at the table.
     /// </summary>
     static void Stages()
     {
@@ -405,6 +405,10 @@ partial class Session
                     Tower t = s.T;
                     (t.Mode, t.Stage, t.Progress, t.From) = (scene, s.stageAsked, 0, s.Acc.Counted("fire"));
                     rep.Descriptor.FindFieldByName("LeftSec").Accessor.SetValue(rep, TowerCfg.Long("StageSeconds"));
+                    if (scene == 60)
+                    {
+                        Spawn(s.Acc.Room, 1, Cfg.Pairs(c.Value.Str("FishTask"))[0].id);
+                    }
                 }
                 s.Send(repId, rep);
             });

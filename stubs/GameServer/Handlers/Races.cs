@@ -433,6 +433,12 @@ partial class Session
         Wrap(PCK.SelectGameSvrReqId, (s, b, next) =>
         {
             int scene = SelectGameSvrReq.Parser.ParseFrom(b).GameServerType;
+            if (scene == FmScene && MatchOf(s.Acc)?.Room == null)
+            {
+                // The friendly match hall: the server is chosen now, the room is entered when the owner starts the match.
+                s.sceneId = FmScene;
+                return;
+            }
             var cost = IsRace(scene) && !s.MyRace(scene).Playing ? s.RaceCost(scene) : (0, 0);
             if (cost.Item2 > 0 && s.Acc[cost.Item1] < cost.Item2)
             {

@@ -133,6 +133,15 @@ partial class Session
         return Claim("newbie" + key, "1:" + gold) == 0 ? gold : 0;
     }
 
+    /// <summary>
+    /// A newbie bounty's progress as the client counts it (TaskType 1 fish caught, 2 golden sharks caught, 3 cannon
+    /// multiple, 4 skills used, 5 prize draws).
+    /// </summary>
+    long BountyDone(int type)
+    {
+        return type == 3 ? Acc.CurMultiple : Acc.Counted(new[] { "", "catch", "fish302", "", "skill", "draw" }[type]);
+    }
+
     int WreckPlays()
     {
         return (int)(Acc.Counted("wreck") - Acc.Counted("wreckdone"));
@@ -211,6 +220,7 @@ partial class Session
                 rep.PrizeId = p.Int("PrizeId");
                 rep.RewardList = p.Int("ItemId") + ":" + p.Int("ItemNum");
                 s.Acc.Add(rep.RewardList);
+                s.Acc.Count("draw");
                 s.Acc.Count("goldfish", -t.NeedGoldFish);
                 s.Acc.Count("caijin", -t.CaiJin);
             }
@@ -221,7 +231,7 @@ partial class Session
         {
             int id = NewPlayerXuanShangGetRewardReq.Parser.ParseFrom(b).RequirId;
             JsonElement? t = Cfg.Row("Cfg_NewPlayerXuanShang", "TaskID", id);
-            int err = t == null || id != s.Bounty() ? E.NotYet : s.Acc.Counted(metric[t.Value.Int("TaskType")]) < t.Value.Int("RequirNum") ? E.NotYet
+            int err = t == null || id != s.Bounty() ? E.NotYet : s.BountyDone(t.Value.Int("TaskType")) < t.Value.Int("RequirNum") ? E.NotYet
                 : s.Claim("bounty" + id, t.Value.Str("Reward"));
             s.Send(PCK.NewPlayerXuanShangGetRewardRepId, new NewPlayerXuanShangGetRewardRep { Tag = err == 0 ? 1 : 0, NextId = s.Bounty() });
         });

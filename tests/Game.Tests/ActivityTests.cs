@@ -1,0 +1,315 @@
+using System;
+using System.Linq;
+using SOLMEREN.Activity;
+using SOLMEREN.Bag;
+using SOLMEREN.Common;
+using SOLMEREN.Common.View;
+using SOLMEREN.DouEBa;
+using SOLMEREN.UserInfo;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 39-42: the activity centre, its draws and stores, redeem codes and DouEBa.</summary>
+[Collection("game")]
+public class ActivityTests
+{
+    const string Panels = "UI Root/Resolution/", Right = Panels + "ActivitiesPanel/RightContentBg/";
+
+    static long Gold
+    {
+        get { return UserInfoModel.Instance.UserInfo.Money1; }
+    }
+
+    static long Count(int item)
+    {
+        return UserItemsModel.Instance.GetCountById(item);
+    }
+
+    /// <summary>Removes the toasts on screen, so that a later check sees only new ones.</summary>
+    static void NoToasts()
+    {
+        foreach (MessageToast t in UnityEngine.Object.FindObjectsOfType<MessageToast>())
+        {
+            UnityEngine.Object.Destroy(t.gameObject);
+        }
+        Engine.Step();
+    }
+
+    static string Text(string path)
+    {
+        return GameFixture.Shown(path).GetComponent<UILabel>().text;
+    }
+
+    static bool Toast(string text)
+    {
+        return UnityEngine.Object.FindObjectsOfType<MessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains(text));
+    }
+
+    static void Confirm(string text)
+    {
+        MessageBox box = null;
+        GameFixture.Until(() => (box = UnityEngine.Object.FindObjectsOfType<MessageBox>().FirstOrDefault(b => b.labelContent.GetComponent<UILabel>().text.Contains(text))) != null);
+        Engine.Step();
+        Commands.Click(box.BtnConfirm);
+    }
+
+    /// <summary>Opens the activity centre from the lobby and picks the activity by its button's title.</summary>
+    static void Open(string title)
+    {
+        Close();
+        GameFixture.Lobby();
+        ActivityBaseModel m = ActivityBaseModel.Instance;
+        GameFixture.Until(() => m.CfgListMap.Count > 0 && m.configMap.Count == m.CfgListMap.Count && m.currentCollectionNum >= m.needWaitNum);
+        GameFixture.Click(Panels + "LobbyPanel/functionMenu/Acticity/Icon");
+        UILabel label = null;
+        GameFixture.Until(() => (label = GameObject.Find(Panels + "ActivitiesPanel")?.GetComponentsInChildren<UILabel>().FirstOrDefault(l => l.name == "Label" && l.text == title)) != null);
+        Commands.Click(label.transform.parent.gameObject);
+        Engine.Step();
+    }
+
+    /// <summary>Closes the activity centre with its close button (which also forgets its pages).</summary>
+    static void Close()
+    {
+        if (GameObject.Find(Panels + "ActivitiesPanel") != null)
+        {
+            GameFixture.Click(Panels + "ActivitiesPanel/BtnClose");
+        }
+    }
+
+    [Fact]
+    public void LoginRewardIsClaimedOnce()
+    {
+        SocialTests.NewPlayer();
+        Open("连续登录");
+        long gold = Gold;
+        GameFixture.Click(Right + "LoginRewardPanel(Clone)/0a11/TaskSubmit");
+        GameFixture.Until(() => Gold == gold + 2000 && GameObject.Find(Panels + "OpenGift") != null);
+        GameFixture.Shown(Right + "LoginRewardPanel(Clone)/0c11/Geted");
+        GameObject.Find(Right + "LoginRewardPanel(Clone)/0c11").GetComponent<LoginRewardItem>().UserOperation(null);
+        GameFixture.Until(() => Toast("奖励已领取"));
+        GameObject.Find(Right + "LoginRewardPanel(Clone)/0b12").GetComponent<LoginRewardItem>().UserOperation(null);
+        GameFixture.Until(() => Toast("条件尚未达成"));
+        Assert.Equal(gold + 2000, Gold);
+        Close();
+    }
+
+    [Fact]
+    public void MagicStoreSellsEachGoodsOncePerDay()
+    {
+        SocialTests.NewPlayer();
+        Open("超值礼包");
+        GameObject goods = null;
+        GameFixture.Until(() => (goods = GameObject.Find(Right + "MagicStorePanel(Clone)").GetComponentsInChildren<UILabel>().FirstOrDefault(l => l.text == "锁定卡x5")?.transform.parent.parent.gameObject) != null);
+        long gold = Gold, cards = Count(301);
+        Engine.Step();
+        Commands.Click(goods.transform.Find("Pay").gameObject);
+        Confirm("确定花费5000金币购买锁定卡x5吗?");
+        GameFixture.Until(() => Gold == gold - 5000 && Count(301) == cards + 5);
+        GameFixture.Until(() => GameObject.Find(Right + "MagicStorePanel(Clone)").GetComponentsInChildren<UILabel>().First(l => l.text == "锁定卡x5").transform.parent.parent.Find("AlreadyBuy") != null);
+        GameObject.Find(Right + "MagicStorePanel(Clone)").GetComponent<MagicStorePanel>().UserOperation(null);
+        Confirm("锁定卡x5");
+        GameFixture.Until(() => UnityEngine.Object.FindObjectsOfType<MessageBox>().Any(b => b.labelContent.GetComponent<UILabel>().text.Contains("金币不足, 是否前往商城购买?")));
+        Assert.Equal(cards + 5, Count(301));
+        Assert.Equal(gold - 5000, Gold);
+        Close();
+    }
+
+    [Fact]
+    public void ZaJinDanFreeHammerSmashesTheSilverEgg()
+    {
+        SocialTests.NewPlayer();
+        Open("砸金蛋");
+        GameFixture.Click(Right + "ZaJinDanPanel(Clone)/FreeGetXiaoYinChuiBtn");
+        string free = Panels + "ZaJinDan_GetChuiZiPanel/";
+        long hammers = Count(602);
+        Assert.Equal("1", GameFixture.Shown(free + "userCanGetItem2").GetComponent<UILabel>().text);
+        GameFixture.Click(free + "silverBtnGet");
+        GameFixture.Until(() => Count(602) == hammers + 1 && GameObject.Find(free + "silverBtnGray") != null);
+        GameObject.Find(Panels + "ZaJinDan_GetChuiZiPanel").GetComponent<ZaJinDanGetXiaoYinChuiPanel>().UserOperation_GetSilver(null);
+        GameFixture.Until(() => Toast("奖励已领取"));
+        GameFixture.Click(free + "CloseBtn");
+        GameFixture.Click(Right + "ZaJinDanPanel(Clone)/BtnZaYinDan");
+        GameFixture.Until(() => Count(602) == hammers);
+        Close();
+    }
+
+    [Fact]
+    public void LotteryTenDrawsCountTowardsTheDailyLimit()
+    {
+        SocialTests.NewPlayer();
+        Open("幸运转盘");
+        string lottery = Right + "LotteryPanel(Clone)/";
+        Assert.Equal("今日已使用次数: 0/20", GameFixture.Shown(lottery + "UILabelLimitTime").GetComponent<UILabel>().text);
+        Assert.Equal("金币", Text(lottery + "zhuanPan/Slot1/Name"));
+        GameFixture.Click(lottery + "CJBtn10Times");
+        GameFixture.Until(() => Text(lottery + "UILabelLimitTime") == "今日已使用次数: 10/20");
+        GameFixture.Shown(lottery + "RewardPrefab(Clone)");
+        Close();
+    }
+
+    [Fact]
+    public void JiZiDrawsOnceAllCharactersAreBought()
+    {
+        SocialTests.NewPlayer();
+        Open("集字有礼");
+        string jizi = Right + "JiZiPanel(Clone)/";
+        NoToasts();
+        GameFixture.Click(jizi + "btnChouJiang");
+        GameFixture.Until(() => Toast("条件尚未达成"));
+        GameObject[] zi = null;
+        GameFixture.Until(() => (zi = GameObject.Find(Right + "JiZiPanel(Clone)").GetComponentsInChildren<Transform>().Where(t => t.name == "ziItem(Clone)").Select(t => t.gameObject).ToArray()).Length == 3);
+        foreach (GameObject one in zi)
+        {
+            int id = ((CommonItemNum)SOLMEREN.Lib.GameObjectData.Get(one).GetValue()).itemId;
+            long gold = Gold;
+            NoToasts();
+            Engine.Step();
+            Commands.Click(one);
+            GameFixture.Click(jizi + "btnDuiHuan");
+            GameFixture.Until(() => Gold == gold - 5000 && Count(id) == 1 && Toast("兑换成功") && one.transform.Find("Num").GetComponent<UILabel>().text == "1");
+        }
+        GameFixture.Click(jizi + "btnChouJiang");
+        GameFixture.Until(() => zi.All(one => Count(((CommonItemNum)SOLMEREN.Lib.GameObjectData.Get(one).GetValue()).itemId) == 0));
+        GameFixture.Shown(Panels + "OpenGift");
+        Close();
+    }
+
+    [Fact]
+    public void BaiJinXunBaoShowsItsPictureAndOpensTheMall()
+    {
+        Open("百金寻宝");
+        GameFixture.Until(() => GameObject.Find(Right + "BaiJinXunBaoPanel(Clone)/WaitingText") == null);
+        GameFixture.Click(Right + "BaiJinXunBaoPanel(Clone)/BaiJinXunBaoTexture");
+        GameFixture.Shown(Panels + "ShoppingMallPanel");
+        Close();
+    }
+
+    /// <summary>Runs frames at the player's pace (30 a second of real time): in a room the game's own timing reads the wall clock.</summary>
+    static void Play(Func<bool> condition, float seconds = 30f)
+    {
+        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        for (long frames = 0; !condition(); )
+        {
+            Assert.True(clock.Elapsed.TotalSeconds < seconds, "condition not met in " + seconds + " s");
+            if (frames < clock.Elapsed.TotalSeconds / Engine.FrameTime)
+            {
+                Engine.Step();
+                frames++;
+            }
+            else
+            {
+                System.Threading.Thread.Sleep(2);
+            }
+        }
+    }
+
+    [Fact]
+    public void FishCaughtInARoomEarnTheGrandDrawPoints()
+    {
+        SocialTests.NewPlayer();
+        ChouDaJiangModel draw = ChouDaJiangModel.GetOne(109);
+        Assert.Equal(0, draw.CurrentJifen);
+        GameFixture.Click(Panels + "LobbyPanel/StartGame");
+        Play(() => SOLMEREN.GameBuyu.Cannon.GetRolePao() != null && SOLMEREN.GameBuyu.FishManager.Instance.fishMap.Count > 0);
+        Play(() =>
+        {
+            GameObject guide = Engine.Find(Panels + "2DUI/NewbieGuide(Clone)/step1Button");
+            SOLMEREN.GameBuyu.FishBase fish = SOLMEREN.GameBuyu.FishManager.Instance.fishMap.Values.Where(f => f.Data.DeadInfo == null && f.GetFishPos().x > 50 && f.GetFishPos().y > 50)
+                .OrderBy(f => f.Data.fishMultiple).FirstOrDefault();
+            if (guide != null)
+            {
+                Commands.Click(guide);
+            }
+            else if (fish != null && SOLMEREN.GameBuyu.Bullet.bulletMap.Count < 4)
+            {
+                SOLMEREN.GameBuyu.Cannon.GetRolePao().SendFireCMD(fish.GetFishPos());
+            }
+            return draw.CurrentJifen >= 5;
+        });
+        Open("抽大奖");
+        Assert.Equal(draw.CurrentJifen.ToString(), Text(Right + "ChouDaJiangPanel(Clone)/Label_Score"));
+        int points = draw.CurrentJifen;
+        GameFixture.Click(Right + "ChouDaJiangPanel(Clone)/Btn_ChouJiang");
+        GameFixture.Until(() => draw.alreadyGetPrizeID.Length == 1 && draw.CurrentJifen == points - 5);
+        Play(() => GameObject.Find(Panels + "OpenGift") != null, 15);
+        Close();
+    }
+
+    [Fact]
+    public void PrizesOutOfReachAreRefused()
+    {
+        SocialTests.NewPlayer();
+        Open("开心赢大奖");
+        KaiXinYingDaJiangItem prize = null;
+        GameFixture.Until(() => (prize = GameObject.Find(Right + "KaiXinYingDaJiangPanel(Clone)").GetComponentsInChildren<KaiXinYingDaJiangItem>().FirstOrDefault()) != null);
+        Assert.NotNull(GameObject.Find(Right + "KaiXinYingDaJiangPanel(Clone)/0b550000/UngetedLable"));
+        long gold = Gold;
+        prize.UserOperation(null);
+        GameFixture.Until(() => Toast("条件尚未达成"));
+        Close();
+        NoToasts();
+        Open("抽大奖");
+        Assert.Equal("0", GameFixture.Shown(Right + "ChouDaJiangPanel(Clone)/Label_Score").GetComponent<UILabel>().text);
+        GameFixture.Click(Right + "ChouDaJiangPanel(Clone)/Btn_ChouJiang");
+        GameFixture.Until(() => Toast("条件尚未达成") && GameObject.Find(Right + "ChouDaJiangPanel(Clone)/Btn_ChouJiang").GetComponent<BoxCollider>().enabled);
+        Assert.Equal(gold, Gold);
+        Close();
+    }
+
+    [Fact]
+    public void RedeemCodeGivesItsGiftOnce()
+    {
+        SocialTests.NewPlayer();
+        Open("兑换码");
+        string panel = Right + "DuiHuanMaPanel(Clone)/";
+        GameFixture.Shown(panel + "inputExchangeKey").GetComponent<UIInput>().value = "NOSUCHCODE";
+        GameFixture.Click(panel + "sendKeyBtn");
+        GameFixture.Until(() => Toast("兑换码无效"));
+        long gold = Gold;
+        GameFixture.Shown(panel + "inputExchangeKey").GetComponent<UIInput>().value = "WELCOME2024";
+        GameFixture.Click(panel + "sendKeyBtn");
+        GameFixture.Until(() => Gold == gold + 20000 && GameObject.Find(Panels + "OpenGift") != null);
+        GameFixture.Click(panel + "sendKeyBtn");
+        GameFixture.Until(() => Toast("奖励已领取"));
+        Assert.Equal(gold + 20000, Gold);
+        Close();
+    }
+
+    [Fact]
+    public void DouEBaHitsAndExchangesPoints()
+    {
+        SocialTests.NewPlayer();
+        GameFixture.Click(Panels + "LobbyPanel/functionMenu/ACTIconsBtnGrid/DouEBa/Icon");
+        string p = Panels + "DouEBaPanel/";
+        try
+        {
+            GameFixture.Shown(p + "BtnExchange");
+            Assert.Null(GameObject.Find(Panels + "LobbyPanel"));
+            long fists = Count(621), points = UserInfoModel.Instance.Money12;
+            ActivityNet.Instance.Send_Activity_Report_CDKey(0, "DOUEBA");
+            GameFixture.Until(() => Count(621) == fists + 2);
+            UserInfoNet.Instance.GetUserMoneyReq(12);
+            GameFixture.Until(() => UserInfoModel.Instance.Money12 == points + 100);
+            points = UserInfoModel.Instance.Money12;
+            GameFixture.Click(p + "BtnRedQuanTao");
+            GameFixture.Until(() => Count(621) == fists + 1 && UserInfoModel.Instance.Money12 > points);
+            Assert.Contains(UserInfoModel.Instance.Money12 - points, new long[] { 5, 10, 20 });
+
+            points = UserInfoModel.Instance.Money12;
+            GameFixture.Click(p + "BtnExchange");
+            AwardItemPanel award = null;
+            GameFixture.Until(() => (award = GameObject.Find(p + "jifenPanel")?.GetComponentsInChildren<AwardItemPanel>().FirstOrDefault(a => a.labName.text == "5万金币")) != null);
+            Assert.Equal("库存：20", award.labKuCunNum.text);
+            Engine.Step();
+            Commands.Click(award.BtnGetClick);
+            GameFixture.Until(() => UserInfoModel.Instance.Money12 == points - 100 && Toast("兑换成功"));
+            GameFixture.Click(p + "jifenPanel/BtnGetRecord");
+            GameFixture.Until(() => GameObject.Find(p + "getRecordPanel")?.GetComponentsInChildren<UILabel>().Any(l => l.text.Contains("5万金币")) == true);
+        }
+        finally
+        {
+            GameFixture.Click(p + "BtnClose");
+            GameFixture.Shown(Panels + "LobbyPanel");
+        }
+    }
+}

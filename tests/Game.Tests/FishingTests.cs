@@ -1,0 +1,393 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Msg;
+using SOLMEREN;
+using SOLMEREN.Common;
+using SOLMEREN.Lib;
+using SOLMEREN.Common.View;
+using SOLMEREN.GameBuyu;
+using SOLMEREN.GameBuyu.Model;
+using SOLMEREN.UserInfo;
+using UnityEngine;
+using Xunit;
+
+[Collection("game")]
+public class FishingTests
+{
+    const string Guide = "UI Root/Resolution/2DUI/NewbieGuide(Clone)/step1Button";
+    const string Menu = "UI Root/Resolution/2DUI/MainUI/MenuPanel/";
+    static ReportCatchFish lastCatch;
+    static ChangeTableRep lastChange;
+    static GetTicketRep lastTicket;
+    static ReceiveShipwreckTreasureRep lastBox;
+    static NewPlayerXuanShangGetRewardRep lastBounty;
+
+    static FishingTests()
+    {
+        MessageCenter.Instance.addObsever(PCK.ReportCatchFishId, d => lastCatch = ReportCatchFish.Parser.ParseFrom(d));
+        MessageCenter.Instance.addObsever(PCK.ChangeTableRepId, d => lastChange = ChangeTableRep.Parser.ParseFrom(d));
+        MessageCenter.Instance.addObsever(PCK.GetTicketRepId, d => lastTicket = GetTicketRep.Parser.ParseFrom(d));
+        MessageCenter.Instance.addObsever(PCK.ReceiveShipwreckTreasureRepId, d => lastBox = ReceiveShipwreckTreasureRep.Parser.ParseFrom(d));
+        MessageCenter.Instance.addObsever(PCK.NewPlayerXuanShangGetRewardRepId, d => lastBounty = NewPlayerXuanShangGetRewardRep.Parser.ParseFrom(d));
+    }
+
+    /// <summary>Lobby → quick start → the room's table with fish; a new player's first shot is the beginner guide's.</summary>
+    static void EnterRoom()
+    {
+        GameFixture.Lobby();
+        GameFixture.Click("UI Root/Resolution/LobbyPanel/StartGame");
+        Play(() => Cannon.GetRolePao() != null && Singleton<FishManager>.Instance.fishMap.Count > 0);
+        float t = Time.time;
+        Play(() => Engine.Find(Guide) != null || Time.time > t + 1.5f);
+        if (Engine.Find(Guide) != null)
+        {
+            GameFixture.Click(Guide);
+        }
+    }
+
+    /// <summary>
+    /// Runs frames at the player's pace (30 a second of real time) until the condition holds: in a room the fish swim
+    /// on the frame clock while the game's own timing (shots, bullets, server) reads the wall clock.
+    /// </summary>
+    static void Play(Func<bool> condition, float seconds = 20f)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        long frames = 0;
+        while (!condition())
+        {
+            Assert.True(clock.Elapsed.TotalSeconds < seconds, "condition not met in " + seconds + " s");
+            if (frames < clock.Elapsed.TotalSeconds / Engine.FrameTime)
+            {
+                Engine.Step();
+                frames++;
+            }
+            else
+            {
+                System.Threading.Thread.Sleep(2);
+            }
+        }
+    }
+
+    static void Wait(float seconds)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        Play(() => clock.Elapsed.TotalSeconds > seconds, seconds + 5);
+    }
+
+    /// <summary>
+    /// Shoots (as the held mouse does: Cannon.SendFireCMD at the fish's place) at the fish that match, a few bullets
+    /// in flight at a time, until done.
+    /// </summary>
+    static void Shoot(Func<FishBase, bool> target, Func<bool> done, float seconds = 20f)
+    {
+        Play(() =>
+        {
+            FishBase fish = Singleton<FishManager>.Instance.fishMap.Values.Where(f => target(f) && f.Data.DeadInfo == null && f.GetFishPos().x > 50 && f.GetFishPos().y > 50)
+                .OrderBy(f => f.Data.fishMultiple).FirstOrDefault();
+            if (fish != null && Bullet.bulletMap.Count < 4)
+            {
+                Cannon.GetRolePao().SendFireCMD(fish.GetFishPos());
+            }
+            return done();
+        }, seconds);
+    }
+
+    /// <summary>
+    /// Catches a bonus fish (彩金鱼): it counts for the draw and gives a shipwreck play. When the last bullets have
+    /// landed, the seat's gold is the server's.
+    /// </summary>
+    static void CatchBonusFish()
+    {
+        int plays = Singleton<ChenChuanModel>.Instance.playCount;
+        Shoot(f => f.Data.config.IsCaiJinYu == 1, () => Singleton<ChenChuanModel>.Instance.playCount > plays);
+        Play(() => Bullet.bulletMap.Count == 0);
+        Wait(0.3f);
+    }
+
+    /// <summary>The jackpot's info slides out: its draw, confirmed when a higher tier is still to come.</summary>
+    static void Draw()
+    {
+        GameFixture.Click("UI Root/Resolution/2DUI/MainUI/ChouJiangButton/info");
+        GameFixture.Click("UI Root/Resolution/ChouJiangPanel/btnChouJiang");
+        if (ChouJiangModel.Instance.caiJinType < ChouJiangModel.Instance.caiJinTypeMax)
+        {
+            Confirm("奖金，确定现在抽奖吗？");
+        }
+    }
+
+    /// <summary>What the player holds of an item: the currencies from the user info, the rest from the bag.</summary>
+    static long Owned(int item)
+    {
+        UserInfoRep u = UserInfoModel.Instance.UserInfo;
+        return item == 1 ? u.Money1 : item == 2 ? u.Money2 : item == 3 ? u.Money3 : item == 4 ? u.Money4 : SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(item);
+    }
+
+    static void Confirm(string text)
+    {
+        GameFixture.Until(() => Box(text));
+        Engine.Step();
+        Commands.Click(UnityEngine.Object.FindObjectsOfType<MessageBox>().First(b => b.labelContent.GetComponent<UILabel>().text.Contains(text)).BtnConfirm);
+    }
+
+    static bool Box(string text)
+    {
+        return UnityEngine.Object.FindObjectsOfType<MessageBox>().Any(b => b.labelContent.GetComponent<UILabel>().text.Contains(text));
+    }
+
+    static bool Toast(string text)
+    {
+        return UnityEngine.Object.FindObjectsOfType<MessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains(text));
+    }
+
+    static void Log(string s) { File.AppendAllText("/tmp/w-fish/state.txt", s + "\n"); }
+
+    static void Dump(string file, string path = "UI Root/Resolution")
+    {
+        TextWriter old = Console.Out;
+        using (StreamWriter w = new StreamWriter("/tmp/w-fish/" + file))
+        {
+            Console.SetOut(w);
+            float wait = 0;
+            Commands.Run("tree " + path, ref wait);
+        }
+        Console.SetOut(old);
+    }
+
+    [Fact]
+    public void TheRoomListSeatsThePlayerAtThePickedTable()
+    {
+        const string rooms = "UI Root/Resolution/RoomPanel/";
+        GameFixture.Lobby();
+        // What the hall's 聚龙 button does once its content is downloaded: 神秘海域 (scene 7) has tables to pick.
+        GamePuTongController.Instance.SendSelectGameSvr(7, false);
+        GameFixture.Shown(rooms + "contentTable/table2_0003");
+        Assert.Equal(Singleton<SOLMEREN.Common.CfgModel>.Instance.GetCfgScene(7).TableCount, RoomCreateModel.Instance.tableData.Count);
+        GameFixture.Click(rooms + "btnCreate");
+        GameFixture.Until(() => Toast("VIP6才能创建房间"));
+        GameFixture.Click(rooms + "contentTable/table2_0003");
+        Play(() => Cannon.GetRolePao() != null && Singleton<FishManager>.Instance.fishMap.Count > 0);
+        Assert.Equal("BuyuPet", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+        Assert.Equal(GameType.ShenMi, Game.GetOne().GetGameType());
+        GameFixture.Click(Menu + "Btn_Leave");
+        Confirm("是否退出游戏？");
+        GameFixture.Shown("UI Root/Resolution/LobbyPanel");
+        Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+    }
+
+    [Fact]
+    public void QuickStartSeatsThePlayerAtATableWithFish()
+    {
+        EnterRoom();
+        Assert.Equal("Buyu", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+        Assert.Equal(WhereAmI.Gaming, ManagerRoot.Instance.whereAmI);
+        Cannon seat = Cannon.GetRolePao();
+        Assert.Equal(0, User.Role.Pit);
+        Play(() => seat.labelNick.text == UserInfoModel.Instance.UserInfo.Nick);
+        Assert.Equal(User.Role.GetShowGold().ToString(), seat.labelCurrGold.text);
+    }
+
+    [Fact]
+    public void RoomEntryRulesRefuseWithTheConfigText()
+    {
+        GameFixture.Lobby();
+        // 狩猎场 (scene 5) needs cannon multiple 50: the client refuses before asking the server.
+        GamePuTongController.Instance.SendSelectGameSvr(5, false);
+        GameFixture.Until(() => Box("炮倍达到50才能进入"));
+        // The hall's 聚龙 and 首领 buttons need cannon multiple 300.
+        GameFixture.Click("UI Root/Resolution/LobbyPanel/Julong");
+        GameFixture.Until(() => Box("炮倍达到300才能进入"));
+        Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+    }
+
+    [Fact]
+    public void ShootingPaysTheFireAndACatchPaysGold()
+    {
+        EnterRoom();
+        Cannon seat = Cannon.GetRolePao();
+        int mul = User.Role.CurrCannonMul;
+        long before = User.Role.Money1;
+        lastCatch = null;
+        Assert.True(seat.SendFireCMD(Singleton<FishManager>.Instance.fishMap.Values.First().GetFishPos()));
+        Assert.Equal(before - mul, User.Role.Money1);
+        Shoot(f => true, () => lastCatch != null && lastCatch.UserId == User.Role.Id);
+        ReportCatchFish c = lastCatch;
+        Assert.True(c.AddGold > 0);
+        Assert.True(Singleton<FishManager>.Instance.GetFish(c.FishId) == null || Singleton<FishManager>.Instance.GetFish(c.FishId).Data.DeadInfo != null);
+        GameFixture.Until(() => User.Role.OutsideGold == 0 && seat.labelCurrGold.text == User.Role.Money1.ToString());
+    }
+
+    [Fact]
+    public void TheFishGuideListsTheRoomsFishFromTheConfig()
+    {
+        EnterRoom();
+        GameFixture.Click(Menu + "Btn_Chongzhi");
+        SOLMEREN.FishKind.FishKindPanel panel = GameFixture.Shown("UI Root/Resolution/FishKindPanel").GetComponent<SOLMEREN.FishKind.FishKindPanel>();
+        var kinds = Singleton<SOLMEREN.Common.CfgData>.Instance.Cfg_FishKinds.Where(k => k.SceneId == (int)Game.GetOne().GetGameType()).ToList();
+        Assert.NotEmpty(kinds);
+        foreach (var (item, group) in new[] { (panel.BossItem, kinds.Where(k => k.IsBoss == 1)), (panel.GoldFishItem, kinds.Where(k => k.IsBoss == 0 && k.IsCaiJinYu == 1)), (panel.NormalFishItem, kinds.Where(k => k.IsBoss == 0 && k.IsCaiJinYu == 0)) })
+        {
+            var shown = item.transform.parent.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.Find("TexMultiple").GetComponent<UILabel>().text);
+            Assert.Equal(group.Select(k => k.FishMultiple.Replace('|', '~')), shown);
+        }
+    }
+
+    [Fact]
+    public void FreezeCardFreezesTheFishAndCostsOneCard()
+    {
+        EnterRoom();
+        int cards = SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(302);
+        Assert.True(cards > 0);
+        string skill = "UI Root/Resolution/2DUI/MainUI/SkillPanel/SkillFreeze";
+        GameFixture.Click(skill);
+        Play(() => Singleton<SkillModel>.Instance.isBingDong && SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(302) == cards - 1);
+        Play(() => Engine.Find(skill + "/txtNum").GetComponent<UILabel>().text == (cards - 1).ToString());
+        Assert.Contains(Singleton<FishManager>.Instance.fishMap.Values, f => f.Data.freezeState);
+    }
+
+    [Fact]
+    public void SkillsWithoutCardsAreRefused()
+    {
+        EnterRoom();
+        Assert.Equal(0, SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(303));
+        GameFixture.Click("UI Root/Resolution/2DUI/MainUI/SkillPanel/SkillZhaoHuan");
+        Play(() => Toast("你还没有这个道具哦~"));
+        Assert.False(Singleton<SkillModel>.Instance.isZhaoHuan);
+    }
+
+    [Fact]
+    public void RoomChatReachesTheTable()
+    {
+        EnterRoom();
+        string chat = "UI Root/Resolution/2DUI/MainUI/Pao0/panelPaoMenu/Chat";
+        if (Engine.Find(chat) == null)
+        {
+            GameFixture.Click("UI Root/Resolution/2DUI/MainUI/Pao0/FunctionButton");
+        }
+        GameFixture.Click(chat);
+        string text = "hello " + Environment.TickCount;
+        GameFixture.Shown("UI Root/Resolution/ChatPanel/inputMsg").GetComponent<UIInput>().value = text;
+        GameFixture.Click("UI Root/Resolution/ChatPanel/btnSubmit");
+        Play(() => SOLMEREN.Friend.FriendAndChatModel.Instance.lstRoomChat.Any(m => m.ChatMsg == text && m.StartUserID == User.Role.Id));
+        Play(() => Engine.Find("UI Root/Resolution/RoomChatPanel(Clone)/RoomChatBg1/Text")?.GetComponent<UILabel>().text == text);
+    }
+
+    [Fact]
+    public void ABonusFishOpensThePrizeDrawThatPaysThePickedCard()
+    {
+        const string button = "UI Root/Resolution/2DUI/MainUI/ChouJiangButton/", anim = "UI Root/Resolution/ChouJiangAnim/";
+        EnterRoom();
+        CatchBonusFish();
+        Play(() => ChouJiangModel.Instance.caiJinType > 0 && Engine.Find(button + "info") != null);
+        Assert.Equal(ChouJiangModel.Instance.caiJin.ToString(), Engine.Find(button + "info/needHide/LabelJiangChi").GetComponent<UILabel>().text);
+        Draw();
+        GameFixture.Until(() => Engine.Find(anim + "lingQuDesc") != null);
+        lastTicket = null;
+        long gold = User.Role.Money1, bag = 0;
+        GameFixture.Click(anim + "transPai/pai2");
+        GameFixture.Until(() => lastTicket != null);
+        Assert.Equal(1, lastTicket.Tag);
+        Cfg_Ticket prize = ChouJiangModel.Instance.getCfgByType(ChouJiangModel.Instance.caiJinType).Single(t => t.PrizeId == lastTicket.PrizeId);
+        bag = Owned(prize.ItemId);
+        Assert.Equal(prize.ItemId + ":" + prize.ItemNum, lastTicket.RewardList);
+        long had = prize.ItemId == 1 ? gold : bag;
+        GameFixture.Until(() => Engine.Find(anim + "btnLingQu") != null);
+        Assert.Equal(prize.ItemId == 1 || prize.ItemId == 2 ? NumberUtil.ToWan(prize.ItemNum, 1) : prize.ItemNum.ToString(), UnityEngine.Object.FindObjectsOfType<ChouJiangAnimPanel>()[0].selectBg.Find("txtNum").GetComponent<UILabel>().text);
+        // (a beginner bounty finished meanwhile may pay on top)
+        GameFixture.Until(() => Owned(prize.ItemId) >= had + prize.ItemNum);
+    }
+
+    [Fact]
+    public void ABonusFishGivesAShipwreckPlayWhoseBoxesPay()
+    {
+        const string panel = "UI Root/Resolution/ChenChuanPanel/";
+        EnterRoom();
+        CatchBonusFish();
+        int plays = ChenChuanModel.Instance.playCount;
+        GameFixture.Click("UI Root/Resolution/2DUI/MainUI/ChenChuanButton");
+        GameFixture.Shown(panel + "BtnClose");
+        Assert.Equal(ChenChuanModel.MAX_HEART, ChenChuanModel.Instance.heart);
+        long gold = User.Role.Money1;
+        lastBox = null;
+        GameFixture.Click(panel + "boxParent/box1");
+        GameFixture.Until(() => lastBox != null && ChenChuanModel.Instance.dicChenChuan[1].type != ChenChuanBoxType.NULL);
+        Assert.Equal(1, lastBox.Tag);
+        ChenChuanBox box = ChenChuanModel.Instance.dicChenChuan[1];
+        Assert.Equal(lastBox.GoldNum, box.gold);
+        Assert.Equal(box.gold.ToString(), Engine.Find(panel + "txtGold").GetComponent<UILabel>().text);
+        if (box.type == ChenChuanBoxType.ZHA_DAN)
+        {
+            Assert.Equal(ChenChuanModel.MAX_HEART - 1, ChenChuanModel.Instance.heart);
+        }
+        else
+        {
+            Assert.Equal(box.gold.ToString(), Engine.Find(panel + "boxParent/box1/gift/gold").GetComponent<UILabel>().text);
+        }
+        GameFixture.Until(() => UserInfoModel.Instance.UserInfo.Money1 >= gold + box.gold);
+    }
+
+    [Fact]
+    public void TheWorldBossIconShowsTheBossTimesAndReward()
+    {
+        EnterRoom();
+        GameFixture.Click("UI Root/Resolution/2DUI/MainUI/WorldBossTitle/WorldBossIcon");
+        SOLMEREN.WorldBoss.WorldBossPanel panel = GameFixture.Shown("UI Root/Resolution/WorldBossPanel").GetComponent<SOLMEREN.WorldBoss.WorldBossPanel>();
+        WorldBossInfoRep info = SOLMEREN.WorldBoss.WorldBossModel.Instance.WorldBossInfo;
+        Assert.True(info.RewardRate > 0);
+        Assert.Equal(info.RewardRate.ToString(), panel.MultipleNum.GetComponent<UILabel>().text);
+        Assert.Equal(info.RefreshTime.Split('|'), panel.TimeItem.transform.parent.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.GetComponent<UILabel>().text));
+        Assert.Matches("^[0-2][0-9]:[0-5][0-9]$", info.RefreshTime.Split('|')[0]);
+    }
+
+    [Fact]
+    public void TheBeginnerBountyCountsItsTaskAndPays()
+    {
+        const string anim = "UI Root/Resolution/ChouJiangAnim/";
+        EnterRoom();
+        // The first shots in a classic room bring up the next beginner bounty the server hands out.
+        Shoot(f => true, () => SOLMEREN.Wanted.WantedController.Instance.XSBTasking || SOLMEREN.Wanted.WantedModel.Instance.XSBData.TaskID == 0);
+        Cfg_NewPlayerXuanShang task = SOLMEREN.Wanted.WantedModel.Instance.GetXSBData();
+        lastBounty = null;
+        if (task.TaskType == 1)
+        {
+            Shoot(f => true, () => lastBounty != null);
+        }
+        else if (task.TaskType == 5)
+        {
+            CatchBonusFish();
+            Play(() => ChouJiangModel.Instance.caiJinType > 0 && Engine.Find("UI Root/Resolution/2DUI/MainUI/ChouJiangButton/info") != null);
+            Draw();
+            GameFixture.Until(() => Engine.Find(anim + "lingQuDesc") != null);
+            GameFixture.Click(anim + "transPai/pai1");
+            GameFixture.Click(anim + "btnLingQu");
+            GameFixture.Until(() => lastBounty != null);
+        }
+        else
+        {
+            Assert.Equal(3, task.TaskType);
+            return;
+        }
+        Assert.Equal(1, lastBounty.Tag);
+        Assert.Equal(task.Next, lastBounty.NextId);
+        Assert.Equal(task.RequirNum + "/" + task.RequirNum, Engine.Find("UI Root/Resolution/2DUI/Scene").GetComponentInChildren<SOLMEREN.Wanted.Wanted_BeginnerPanel>().progress.text);
+    }
+
+    [Fact]
+    public void TheMenuChangesTableAndLeavesToTheLobby()
+    {
+        EnterRoom();
+        lastChange = null;
+        GameFixture.Click(Menu + "Btn_HuanFang");
+        GameFixture.Until(() => lastChange != null);
+        Assert.Equal(1, lastChange.Tag);
+        GameFixture.Until(() => Cannon.GetRolePao() != null && Singleton<FishManager>.Instance.fishMap.Count > 0);
+        long gold = User.Role.Money1;
+        GameFixture.Click(Menu + "Btn_Leave");
+        GameFixture.Click("UI Root/Resolution/LeaveBuyuScenePanel/Btn_Leave");
+        GameFixture.Shown("UI Root/Resolution/LobbyPanel");
+        Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+        Assert.Equal(GameType.NULL, Game.GetOne().GetGameType());
+        GameFixture.Until(() => UserInfoModel.Instance.UserInfo.Money1 == gold);
+    }
+}

@@ -1,0 +1,176 @@
+using System;
+using System.Linq;
+using System.IO;
+using System.Net.Sockets;
+using Google.Protobuf;
+using Msg;
+using SOLMEREN;
+using SOLMEREN.GameBuyu;
+using SOLMEREN.UserInfo;
+using UnityEngine;
+using Xunit;
+
+[Collection("game")]
+public class RaceTests
+{
+    const string UI = "UI Root/Resolution/";
+
+    static string Text(string path)
+    {
+        return GameFixture.Shown(path).GetComponent<UILabel>().text;
+    }
+
+    /// <summary>Shoots at the screen's middle (what a click on the water does) until the race has left bullets.</summary>
+    static void ShootDownTo(int left)
+    {
+        GameFixture.Until(() =>
+        {
+            if (DaJiangSaiUserModel.Instance.DaJiaSaiUserInfo.RemainBullet > left)
+            {
+                Cannon.GetRolePao().SendFireCMD(new Vector3(900, 500));
+            }
+            return Text(UI + "2DUI/MainUI/BuyuDaJiangSaiScene/CurrentBulletNum") == left.ToString();
+        }, 30);
+    }
+
+    static int infos;
+
+    static RaceTests()
+    {
+        MessageCenter.Instance.addObsever(PCK.GetUserInfoRepId, d => infos++);
+    }
+
+    /// <summary>The player's gold as the server tells it now (the user info request that panels send after a change).</summary>
+    static long Gold()
+    {
+        int before = infos;
+        UserInfoNet.Instance.Send();
+        GameFixture.Until(() => infos > before);
+        return UserInfoModel.Instance.UserInfo.Money1;
+    }
+
+    [Fact]
+    public void PrizeRaceIsFreeOnceADayResetsForGoldAndRanksTheFinalScore()
+    {
+        GameFixture.Lobby();
+        Singleton<SOLMEREN.Lobby.LobbyController>.Instance.OnJingJiChang(null);
+        Assert.NotNull(GameFixture.Shown(UI + "DaJiangSaiPanel/Btn_Start/Label1"));
+        GameFixture.Click(UI + "DaJiangSaiPanel/Btn_Start");
+        const string Hud = UI + "2DUI/MainUI/BuyuDaJiangSaiScene/";
+        GameFixture.Until(() => Cannon.GetRolePao() != null && Engine.Find(Hud + "CurrentBulletNum") != null && Text(Hud + "CurrentBulletNum") == "100");
+        Assert.Equal("300", Text(Hud + "TargetScore"));
+        ShootDownTo(60);
+        long gold = UserInfoModel.Instance.UserInfo.Money1;
+        GameFixture.Click(Hud + "ChongZhi");
+        GameFixture.Until(() => Text(UI + "ResetDaJiangSaiPanel/mNeedGold") == "10000");
+        GameFixture.Click(UI + "ResetDaJiangSaiPanel/mChongZhiBtu");
+        GameFixture.Click(UI + "ResetDaJiangSaiPanel/mQueDing");
+        GameFixture.Until(() => Text(Hud + "CurrentBulletNum") == "100" && Text(Hud + "CurrentScore") == "0");
+        GameFixture.Until(() => UserInfoModel.Instance.UserInfo.Money1 == gold - 10000);
+        ShootDownTo(0);
+        const string End = UI + "DaJiangSaiRewardPanel/";
+        GameFixture.Shown(End + "FinalScore");
+        int score = int.Parse(Text(Hud + "CurrentScore"));
+        Assert.Equal(score.ToString(), Text(End + "BaseScore"));
+        Assert.Equal("1%", Text(End + "ResetBuff"));
+        Assert.Equal((score + score / 100).ToString(), Text(End + "FinalScore"));
+        Assert.Equal("1", Text(End + "Rank"));
+        Assert.Equal("+100", Text(End + "RewardItemNum"));
+        gold = UserInfoModel.Instance.UserInfo.Money1;
+        GameFixture.Click(End + "Btn_Match");
+        GameFixture.Until(() => Engine.Find(End + "FinalScore") == null && Cannon.GetRolePao() != null && Engine.Find(Hud + "CurrentBulletNum") != null && Text(Hud + "CurrentBulletNum") == "100");
+        Assert.Equal(gold - 20000, Gold());
+    }
+
+    /// <summary>
+    /// A second player on its own connection to the server stand-in, speaking the frames SocketManager writes
+    /// (32-byte head: body length, user id, session id, request id, reply id, tag, command; then the protobuf body).
+    /// </summary>
+    sealed class OtherPlayer : IDisposable
+    {
+        readonly TcpClient client = new TcpClient(SOLMEREN.Lib.Define.IP, SOLMEREN.Lib.Define.Port);
+
+        public OtherPlayer(string name)
+        {
+            Send(PCK.LoginReqId, new LoginReq { UserName = name, Password = name, Type = 1 });
+            Nick = LoginRep.Parser.ParseFrom(Await(PCK.LoginRepId)).Nick;
+        }
+
+        public string Nick { get; }
+
+        public void Send(PCK cmd, IMessage msg)
+        {
+            byte[] body = msg.ToByteArray();
+            BinaryWriter w = new BinaryWriter(client.GetStream());
+            w.Write(body.Length);
+            w.Write(0);
+            w.Write(0UL);
+            w.Write(0u);
+            w.Write(0u);
+            w.Write(0u);
+            w.Write((int)cmd);
+            w.Write(body);
+        }
+
+        /// <summary>The body of the next frame of that command (frames of others pass by).</summary>
+        public byte[] Await(PCK cmd)
+        {
+            BinaryReader r = new BinaryReader(client.GetStream());
+            while (true)
+            {
+                int length = r.ReadInt32();
+                r.ReadBytes(24);
+                PCK got = (PCK)r.ReadInt32();
+                byte[] body = r.ReadBytes(length);
+                if (got == cmd)
+                {
+                    return body;
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            client.Close();
+        }
+    }
+
+    [Fact]
+    public void FriendlyMatchTakesTheOwnersPrizesAndPaysThemByScoreToTheJoinedPlayers()
+    {
+        GameFixture.Lobby();
+        const string Team = UI + "FriendlyMatchPanel/TeamInfoPanel(Clone)/";
+        long gold = Gold();
+        GameFixture.Click(UI + "LobbyPanel/functionMenu/FriendlyMatch/Icon");
+        GameFixture.Shown(UI + "FriendlyMatchPanel");
+        var model = SOLMEREN.FriendlyMatch.FriendlyMatchModel.Instance;
+        SOLMEREN.FriendlyMatch.FriendlyMatchController.Instance.Send_RoomCreateReq(new YouYiSaiCreateRoomReq { RewardItemID = 1, PlayMinute = 3, TargetScore = 500, PlayerNum = 2, RewardNum = "3000|1000" });
+        GameFixture.Shown(Team + "BtnStartGame");
+        int room = model.YouYiSaiEnterRoomRep.RoomID;
+        Assert.Equal(gold - 4000, Gold());
+        GameFixture.Click(Team + "BtnStartGame");
+        GameFixture.Until(() => Toast("条件尚未达成"));
+        using (OtherPlayer other = new OtherPlayer("fm" + Environment.ProcessId % 1000 + "x" + room))
+        {
+            other.Send(PCK.YouYiSaiEnterRoomReqId, new YouYiSaiEnterRoomReq { RoomID = room });
+            Assert.Equal(1, YouYiSaiEnterRoomRep.Parser.ParseFrom(other.Await(PCK.YouYiSaiEnterRoomRepId)).Tag);
+            GameFixture.Until(() => Text(Team + "TeamInfo/Member2/Nick/NickSprite/Name") == other.Nick);
+            GameFixture.Click(Team + "BtnStartGame");
+            GameFixture.Until(() => SOLMEREN.Lib.SceneManager.GetCurrentScene() == "BuyuFriendlyMatch" && Cannon.GetRolePao() != null);
+            GameFixture.Until(() =>
+            {
+                Cannon.GetRolePao().SendFireCMD(new Vector3(900, 500));
+                return Engine.Find(UI + "FMClearingPanel") != null;
+            }, 60);
+            YouYiSaiEndReport end = YouYiSaiEndReport.Parser.ParseFrom(other.Await(PCK.YouYiSaiEndReportId));
+            Assert.Equal(new[] { 3000, 1000 }, new[] { end.Info[0].RewardItemNum, end.Info[1].RewardItemNum });
+            Assert.Equal(UserInfoModel.Instance.UserInfo.Nick, end.Info[0].Nick);
+        }
+        Assert.Equal(gold - 4000 + 3000, Gold());
+    }
+
+    static bool Toast(string text)
+    {
+        return UnityEngine.Object.FindObjectsOfType<SOLMEREN.Common.View.MessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains(text));
+    }
+}
