@@ -266,6 +266,15 @@ public static class Prefabs
             Parts(new List<GameObject>(), team.TeamInfo, "Member", 4);
             Parts(new List<GameObject>(), team.GridRewardList.transform, "Reward", 4);
         });
+        // Deep-sea treasure race: the race's room (its own prefab replaces the scene's room) and its HUD in the bundle, shown by
+        // the code.
+        Engine.RegisterPrefab("LocalSHXBScenePrefab", g => Scenes.RoomParts(g.transform));
+        Engine.RegisterPrefab("shenhaixunbao", g =>
+        {
+            GameObject hud = g.transform.Find("SHXBScenePanel").gameObject;
+            hud.SetActive(false);
+            hud.AddComponent<SOLMEREN.ShenHaiXunBao.ShenHaiXunBaoSaiScene>();
+        });
         // The welcome gift shows the new-player reward's five items.
         Engine.RegisterPrefab("QiHangPanel", g => g.GetComponent<SOLMEREN.Newbie.QiHangPanel>().ItemGOList = Parts(new List<GameObject>(), g.transform, "Item", 5).ToArray());
     }

@@ -49,7 +49,13 @@ public static class Scenes
     /// </summary>
     static void Room()
     {
-        Transform res = UIRoot();
+        RoomParts(UIRoot());
+        Part<SOLMEREN.HotKeyController>(null, "HotKeyController");
+    }
+
+    /// <summary>The room's "2DUI" and "3DGameObject" under res (a scene's Resolution, or a prefab that carries a room).</summary>
+    internal static void RoomParts(Transform res)
+    {
         Transform ui = Node(res, "2DUI");
         foreach (string n in new[] { "Camera", "backgroundParent/Background", "JinbiPanel", "CoinPanel", "DropThingPanel" })
         {
@@ -89,8 +95,9 @@ public static class Scenes
         Part<GameTipsPanel>(main, "GameTipsPanel");
         Part<GameSenceUnlock>(main, "GameSenceUnlock");
         Part<MallButton>(main, "MallButton");
+        Part<ChangePaoButton>(main, "ChangePaoButton");
+        Part<SOLMEREN.JiuJiJin.JiuJiJinPanel>(main, "JiuJiJinPanel");
         Part<SOLMEREN.WorldBoss.WorldBossTitle>(main, "WorldBossTitle");
-        Part<SOLMEREN.HotKeyController>(null, "HotKeyController");
     }
 
     /// <summary>A plain object at a path under parent (made where missing).</summary>

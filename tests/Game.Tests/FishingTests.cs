@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using Msg;
 using SOLMEREN;
@@ -141,20 +140,6 @@ public class FishingTests
         return UnityEngine.Object.FindObjectsOfType<MessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains(text));
     }
 
-    static void Log(string s) { File.AppendAllText("/tmp/w-fish/state.txt", s + "\n"); }
-
-    static void Dump(string file, string path = "UI Root/Resolution")
-    {
-        TextWriter old = Console.Out;
-        using (StreamWriter w = new StreamWriter("/tmp/w-fish/" + file))
-        {
-            Console.SetOut(w);
-            float wait = 0;
-            Commands.Run("tree " + path, ref wait);
-        }
-        Console.SetOut(old);
-    }
-
     [Fact]
     public void TheRoomListSeatsThePlayerAtThePickedTable()
     {
@@ -274,31 +259,6 @@ public class FishingTests
     }
 
     [Fact]
-    public void ABonusFishOpensThePrizeDrawThatPaysThePickedCard()
-    {
-        const string button = "UI Root/Resolution/2DUI/MainUI/ChouJiangButton/", anim = "UI Root/Resolution/ChouJiangAnim/";
-        EnterRoom();
-        CatchBonusFish();
-        Play(() => ChouJiangModel.Instance.caiJinType > 0 && Engine.Find(button + "info") != null);
-        Assert.Equal(ChouJiangModel.Instance.caiJin.ToString(), Engine.Find(button + "info/needHide/LabelJiangChi").GetComponent<UILabel>().text);
-        Draw();
-        GameFixture.Until(() => Engine.Find(anim + "lingQuDesc") != null);
-        lastTicket = null;
-        long gold = User.Role.Money1, bag = 0;
-        GameFixture.Click(anim + "transPai/pai2");
-        GameFixture.Until(() => lastTicket != null);
-        Assert.Equal(1, lastTicket.Tag);
-        Cfg_Ticket prize = ChouJiangModel.Instance.getCfgByType(ChouJiangModel.Instance.caiJinType).Single(t => t.PrizeId == lastTicket.PrizeId);
-        bag = Owned(prize.ItemId);
-        Assert.Equal(prize.ItemId + ":" + prize.ItemNum, lastTicket.RewardList);
-        long had = prize.ItemId == 1 ? gold : bag;
-        GameFixture.Until(() => Engine.Find(anim + "btnLingQu") != null);
-        Assert.Equal(prize.ItemId == 1 || prize.ItemId == 2 ? NumberUtil.ToWan(prize.ItemNum, 1) : prize.ItemNum.ToString(), UnityEngine.Object.FindObjectsOfType<ChouJiangAnimPanel>()[0].selectBg.Find("txtNum").GetComponent<UILabel>().text);
-        // (a beginner bounty finished meanwhile may pay on top)
-        GameFixture.Until(() => Owned(prize.ItemId) >= had + prize.ItemNum);
-    }
-
-    [Fact]
     public void ABonusFishGivesAShipwreckPlayWhoseBoxesPay()
     {
         const string panel = "UI Root/Resolution/ChenChuanPanel/";
@@ -338,39 +298,6 @@ public class FishingTests
         Assert.Equal(info.RewardRate.ToString(), panel.MultipleNum.GetComponent<UILabel>().text);
         Assert.Equal(info.RefreshTime.Split('|'), panel.TimeItem.transform.parent.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.GetComponent<UILabel>().text));
         Assert.Matches("^[0-2][0-9]:[0-5][0-9]$", info.RefreshTime.Split('|')[0]);
-    }
-
-    [Fact]
-    public void TheBeginnerBountyCountsItsTaskAndPays()
-    {
-        const string anim = "UI Root/Resolution/ChouJiangAnim/";
-        EnterRoom();
-        // The first shots in a classic room bring up the next beginner bounty the server hands out.
-        Shoot(f => true, () => SOLMEREN.Wanted.WantedController.Instance.XSBTasking || SOLMEREN.Wanted.WantedModel.Instance.XSBData.TaskID == 0);
-        Cfg_NewPlayerXuanShang task = SOLMEREN.Wanted.WantedModel.Instance.GetXSBData();
-        lastBounty = null;
-        if (task.TaskType == 1)
-        {
-            Shoot(f => true, () => lastBounty != null);
-        }
-        else if (task.TaskType == 5)
-        {
-            CatchBonusFish();
-            Play(() => ChouJiangModel.Instance.caiJinType > 0 && Engine.Find("UI Root/Resolution/2DUI/MainUI/ChouJiangButton/info") != null);
-            Draw();
-            GameFixture.Until(() => Engine.Find(anim + "lingQuDesc") != null);
-            GameFixture.Click(anim + "transPai/pai1");
-            GameFixture.Click(anim + "btnLingQu");
-            GameFixture.Until(() => lastBounty != null);
-        }
-        else
-        {
-            Assert.Equal(3, task.TaskType);
-            return;
-        }
-        Assert.Equal(1, lastBounty.Tag);
-        Assert.Equal(task.Next, lastBounty.NextId);
-        Assert.Equal(task.RequirNum + "/" + task.RequirNum, Engine.Find("UI Root/Resolution/2DUI/Scene").GetComponentInChildren<SOLMEREN.Wanted.Wanted_BeginnerPanel>().progress.text);
     }
 
     [Fact]

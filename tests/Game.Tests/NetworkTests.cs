@@ -54,10 +54,11 @@ public class NetworkTests
         }
         finally
         {
-            SocketManager.Instance.Close();
             Define.IP = ip;
             Define.Port = port;
             listener.Stop();
+            // The game's session went with the closed connection: log out as the game does.
+            ManagerRoot.Instance.DoLogout(null);
         }
     }
 }

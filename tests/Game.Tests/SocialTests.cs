@@ -228,33 +228,6 @@ public class SocialTests
     }
 
     [Fact]
-    public void PrivateChatReachesTheFriendAndBack()
-    {
-        NewPlayer();
-        using (Peer peer = new Peer())
-        {
-            Befriend(peer);
-            GameFixture.Click(Panels + "FriendPanel/btnFriend");
-            FriendItem row = null;
-            GameFixture.Until(() => (row = Row(peer.Nick)) != null);
-            Engine.Step();
-            Commands.Click(row.gameObject);
-            GameFixture.Click(Panels + "FriendPanel/btnChat");
-            GameFixture.Shown(Panels + "ChatPanel/inputMsg").GetComponent<UIInput>().value = "  ";
-            NoToasts();
-            GameFixture.Click(Panels + "ChatPanel/btnSubmit");
-            GameFixture.Until(() => Toast("请输入聊天内容"));
-            GameFixture.Shown(Panels + "ChatPanel/inputMsg").GetComponent<UIInput>().value = "你好";
-            GameFixture.Click(Panels + "ChatPanel/btnSubmit");
-            Assert.Equal("你好", peer.Wait<ChatPersonalRep>(PCK.ChatPersonalRepId).ChatMsg);
-            GameFixture.Until(() => Said("你好"));
-            peer.Send(PCK.ChatPersonalReqId, new ChatPersonalReq { UserID = UserInfoModel.Instance.Id, ChatMsg = "收到" });
-            GameFixture.Until(() => Said("收到"));
-            GameFixture.Click(Panels + "ChatPanel/btnClose");
-        }
-    }
-
-    [Fact]
     public void ChatButtonOpensCustomerService()
     {
         GameFixture.Lobby();

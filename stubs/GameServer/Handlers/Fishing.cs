@@ -33,9 +33,10 @@ partial class Session
     }
 
     /// <summary>
-    /// New fish from the scene's refresh lists; past FishMax the oldest fish is taken to have left.
+    /// New fish from the scene's refresh lists; past FishMax the oldest fish is taken to have left. Unless announce is
+    /// false, the room is told.
     /// </summary>
-    static void Spawn(Room r, int n, int type = 0)
+    static ReportSendFish Spawn(Room r, int n, int type = 0, bool announce = true)
     {
         int[] types = Cfg.Rows("Cfg_FishRefresh").Where(x => x.Int("SceneId") == r.SceneId)
             .SelectMany(x => x.Str("FishIds").Split(',').Select(int.Parse)).ToArray();
@@ -51,7 +52,11 @@ partial class Session
             r.Swim[f.FishId] = (f.PathId, clock.ElapsedMilliseconds);
             rep.Fishs.Add(f);
         }
-        Broadcast(r, PCK.ReportSendFishId, rep);
+        if (announce)
+        {
+            Broadcast(r, PCK.ReportSendFishId, rep);
+        }
+        return rep;
     }
 
     /// <summary>
@@ -258,13 +263,15 @@ partial class Session
                 foreach (int id in q.FishId.Where(r.Fish.ContainsKey).ToArray())
                 {
                     report.FishIds.Add(id);
-                    report.GetGold += s.Catch(r, id, FishMul(r, r.Fish[id]), s.Acc.CurMultiple, false);
+                    report.GetGold += s.Catch(r, id, FishMul(r, r.Fish[id]), s.lastMul, false);
                 }
             }
-            if (q.ItemId == 303)
+            // The summoned fish: the client makes it where the summon lands (ZhaoHuan), so it is not announced.
+            foreach (NewFishInfo f in q.ItemId == 303 ? Spawn(r, 1, 0, false).Fishs : new Google.Protobuf.Collections.RepeatedField<NewFishInfo>())
             {
-                Spawn(r, 1);
-                report.FishType = r.Fish[Room.NextFishId - 1];
+                report.FishIds.Add(f.FishId);
+                report.FishType = f.FishType;
+                report.PathId = f.PathId;
             }
             Broadcast(r, PCK.ReportUseSkillItemId, report);
         });

@@ -1,0 +1,278 @@
+using System;
+using System.Linq;
+using SOLMEREN;
+using SOLMEREN.BaoShiMiCheng;
+using SOLMEREN.Common.View;
+using SOLMEREN.Lobby;
+using SOLMEREN.UserInfo;
+using UnityEngine;
+using Xunit;
+
+[Collection("game")]
+public class MiniGameTests
+{
+    const string Hall = "UI Root/Resolution/SeletSmallGamePanel", Hub = "UI Root/Resolution/NewPaTaPanel/";
+    static int userInfos, bags, configs, fires;
+    static Msg.ReportJuQingEnd lastEnd;
+    static Msg.ReportCatchFish lastCatch;
+    static Msg.UseSkillRep lastSkill;
+
+    static MiniGameTests()
+    {
+        Msg.MessageCenter c = Msg.MessageCenter.Instance;
+        c.addObsever(Msg.PCK.GetUserInfoRepId, d => userInfos++);
+        c.addObsever(Msg.PCK.GetUserBagRepId, d => bags++);
+        c.addObsever(Msg.PCK.GetJuQingConfigRepId, d => configs++);
+        c.addObsever(Msg.PCK.ReportFireId, d => fires += Msg.ReportFire.Parser.ParseFrom(d).UserId == UserInfoModel.Instance.Id ? 1 : 0);
+        c.addObsever(Msg.PCK.ReportJuQingEndId, d => lastEnd = Msg.ReportJuQingEnd.Parser.ParseFrom(d));
+        c.addObsever(Msg.PCK.ReportCatchFishId, d => lastCatch = Msg.ReportCatchFish.Parser.ParseFrom(d));
+        c.addObsever(Msg.PCK.UseSkillRepId, d => lastSkill = Msg.UseSkillRep.Parser.ParseFrom(d));
+    }
+
+    /// <summary>The server's gold for the account (a fresh user-info reply).</summary>
+    static long Gold()
+    {
+        int n = userInfos;
+        UserInfoNet.Instance.Send();
+        GameFixture.Until(() => userInfos > n);
+        GameFixture.Until(() => true);
+        return UserInfoModel.Instance.UserInfo.Money1;
+    }
+
+    /// <summary>The server's count of an item (a fresh bag).</summary>
+    static int Held(int item)
+    {
+        int n = bags;
+        SOLMEREN.Bag.BagNet.Instance.Send_GetUserBagReq();
+        GameFixture.Until(() => bags > n);
+        GameFixture.Until(() => true);
+        return Count(item);
+    }
+
+    static int Count(int item)
+    {
+        return SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(item);
+    }
+
+    static bool Toast(string text)
+    {
+        return UnityEngine.Object.FindObjectsOfType<MessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains(text));
+    }
+
+    static void Confirm(string text)
+    {
+        MessageBox box = null;
+        GameFixture.Until(() => (box = UnityEngine.Object.FindObjectsOfType<MessageBox>().FirstOrDefault(b => b.labelContent.GetComponent<UILabel>().text.Contains(text))) != null);
+        GameFixture.Until(() => UIEventListener.Get(box.BtnConfirm).onClick != null);
+        Commands.Click(box.BtnConfirm);
+    }
+
+    static void Frames(int n)
+    {
+        int i = 0;
+        GameFixture.Until(() => ++i > n);
+    }
+
+    /// <summary>Shoots at the fish (as a press on the sea does; fish of the type first) until the condition holds.</summary>
+    static void ShootUntil(Func<bool> done, int type = 0)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        while (!done())
+        {
+            Assert.True(clock.Elapsed.TotalSeconds < 60, "shooting took too long");
+            SOLMEREN.GameBuyu.Cannon seat = SOLMEREN.GameBuyu.Cannon.GetRolePao();
+            SOLMEREN.GameBuyu.FishBase fish = Singleton<SOLMEREN.GameBuyu.FishManager>.Instance.fishMap.Values.Where(f => f.GetFishPos().x > 0 && f.GetFishPos().y > 0)
+                .OrderBy(f => f.Data.type == type ? 0 : 1).FirstOrDefault();
+            if (seat != null && fish != null)
+            {
+                seat.SendFireCMD(fish.GetFishPos());
+            }
+            Frames(6);
+        }
+    }
+
+    static GameObject Enter(string button, string panel)
+    {
+        GameFixture.Lobby();
+        Singleton<LobbyController>.Instance.OnSmallGame(null);
+        GameFixture.Click(Hall + "/" + button);
+        return GameFixture.Shown(panel);
+    }
+
+    [Fact]
+    public void GemCityRoundPaysWhatTheServerPlayed()
+    {
+        GameFixture.Lobby();
+        long gold = Gold();
+        GameObject panel = Enter("mBaoShiMiCheng", "UI Root/Resolution/GemCityMainPanel");
+        Assert.Equal("SmallGame", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+        BaoShiMiChengModel gem = BaoShiMiChengModel.Instance;
+        Assert.Equal(new long[] { 100, 1000, 10000 }, gem.ButNums);
+        int round = gem.RoundID, bricks = gem.RemainBrickNum;
+        GameFixture.Click("UI Root/Resolution/GemCityMainPanel/BtnStart");
+        GameFixture.Until(() => gem.RoundID == round + 1);
+        GameFixture.Until(() => !gem.isPlay && gem.flag, 60);
+        long shown = long.Parse(panel.GetComponent<GemCityMainPanel>().GlodNum.GetComponent<UILabel>().text);
+        Assert.Equal(gold - gem.userButNum + gem.userAwardGold, shown);
+        Assert.Equal(shown, Gold());
+        Assert.Equal(bricks - gem.GewList.Take(16).Count(x => x == 9), gem.RemainBrickNum);
+    }
+
+    [Fact]
+    public void DaNaoLongGongRoundHurtsTheBossAsTheServerPlayed()
+    {
+        GameFixture.Lobby();
+        long gold = Gold();
+        var panel = Enter("mDaNaoLongGong", "UI Root/Resolution/LongGongMainPanel").GetComponent<SOLMEREN.DaNaoLongGong.DaNaoLongGongMainPanel>();
+        var dn = SOLMEREN.DaNaoLongGong.DaNaoLongGongModel.Instance;
+        int round = dn.RoundID;
+        GameFixture.Until(() => panel.BtnStartGame.GetComponent<BoxCollider>().enabled);
+        GameFixture.Click("UI Root/Resolution/LongGongMainPanel/BtnStartGame");
+        GameFixture.Until(() => dn.RoundID == round + 1);
+        GameFixture.Until(() => !dn.IsRounding, 60);
+        Assert.Equal(dn.GameRoundEndBossRemainHP, dn.BossRemainHP);
+        Assert.Equal(dn.BossRemainHP + "/1000", panel.BossHPUILabel.text);
+        Assert.Equal(gold - dn.UserBetNum + dn.CurrentRoundEarnMoney, panel.CurUserGold);
+        Assert.Equal(panel.CurUserGold, Gold());
+    }
+
+    [Fact]
+    public void TowerHubShowsTheServersTowerAndRefusesAnUpgradeWithoutStones()
+    {
+        Enter("mPaTa", Hub + "MainMenu");
+        SOLMEREN.NewPaTa.PaTaMainPanel main = SOLMEREN.NewPaTa.NewPaTaController.Instance.paTaMainPanel;
+        Assert.Equal(UserInfoModel.Instance.UserInfo.Nick, main.nick.GetComponent<UILabel>().text);
+        Assert.Equal("1", main.HJLevel.GetComponent<UILabel>().text);
+        Assert.Equal("150", main.HP.GetComponent<UILabel>().text);
+        GameFixture.Click(Hub + "MainMenu/btnRank");
+        GameFixture.Until(() => SOLMEREN.NewPaTa.NewPaTaModel.Instance.PataItemRankInfo.Any(r => r.Nick == UserInfoModel.Instance.UserInfo.Nick));
+        GameFixture.Shown(Hub + "RankingListPanel");
+        GameFixture.Click(Hub + "MainMenu/btnUpUser1");
+        GameFixture.Click(Hub + "UserAttributePanel/upHJBtn");
+        GameFixture.Until(() => Toast("幻金石不足"));
+        Assert.Equal("0", Engine.Find(Hub + "UserAttributePanel/diamond1").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void StoryStageOpensFromTheHubAndItsWinRaisesTheTopFloor()
+    {
+        Enter("mPaTa", Hub + "MainMenu");
+        GameFixture.Click(Hub + "MainMenu/sence1");
+        GameFixture.Shown(Hub + "StoryModePanel");
+        int top = StoryModeModel.Instance.HitTopStageID;
+        GameFixture.Click(Hub + "StoryModePanel/Grid/FloorGameObject(Clone)");
+        const string begin = "UI Root/Resolution/2DUI/StoryModeInGame/ChallengeMission/BeginBtu";
+        GameFixture.Shown(begin);
+        Assert.Equal(GameType.NewPaTa_JuQing, Game.GetOne().GetGameType());
+        long gold = Gold();
+        GameFixture.Click(begin);
+        GameFixture.Until(() => StoryModeController.Instance.IsFire);
+        Assert.Equal(gold - 500, Gold());
+        lastEnd = null;
+        ShootUntil(() => lastEnd != null && lastEnd.Tag != 0);
+        Assert.Equal(1, lastEnd.Tag);
+        Assert.Equal("1:3000", lastEnd.RewardList);
+        const string win = "UI Root/Resolution/2DUI/StoryModeInGame/SettleAccountsPanel/ChallengeWin";
+        ChallengeWin panel = GameFixture.Shown(win).GetComponent<ChallengeWin>();
+        GameFixture.Until(() => panel.itemNum.text == "X 3000");
+        Assert.Equal(lastEnd.StarNum, panel.stars.Count(x => x.activeSelf));
+        Assert.Equal("3/3", Engine.Find("UI Root/Resolution/2DUI/StoryModeInGame/Mission").GetComponent<MissionPanel>().JinDuNum.text);
+        int n = configs;
+        GameFixture.Click(win + "/confirmBtu");
+        GameFixture.Until(() => configs > n && SOLMEREN.Lib.SceneManager.GetCurrentScene() == "main");
+        GameFixture.Shown(Hub + "StoryModePanel");
+        Assert.Equal(Math.Max(top, 1), StoryModeModel.Instance.HitTopStageID);
+        Assert.Equal(lastEnd.StarNum, StoryModeModel.Instance.EverStageStar[0]);
+    }
+
+    [Fact]
+    public void MissileTreasureSpendsAMissileOnEggsBulletsAndAGiveUp()
+    {
+        const string hall = "UI Root/Resolution/DaoDanDuoBaoPanel/", eggs = "UI Root/Resolution/DuoBaoZaDanPanel/";
+        GameFixture.Lobby();
+        int missiles = Held(304);
+        // The lobby keeps the missile button hidden (FunctionMenu.Start), so its click handler is called.
+        Singleton<LobbyController>.Instance.OnDaoDanDuoBao(null);
+        if (missiles == 0)
+        {
+            GameFixture.Click(hall + "btnSubmit");
+            Confirm("是否消耗1个青铜导弹开始夺宝?");
+            GameFixture.Until(() => Toast("青铜导弹不足"));
+            Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+            GameFixture.Lobby();
+            SOLMEREN.ShoppingMall.ShoppingMallController.Instance.ShowNormalMallPanel(SOLMEREN.ShoppingMall.MallType.SkillCard);
+            SOLMEREN.ShoppingMall.MallGoodsItemPanel goods = null;
+            GameFixture.Until(() => (goods = UnityEngine.Object.FindObjectsOfType<SOLMEREN.ShoppingMall.MallGoodsItemPanel>().FirstOrDefault(m => m.itemData.GoodsId == 1008)) != null);
+            GameFixture.Until(() => UIEventListener.Get(goods.gameObject).onClick != null);
+            Commands.Click(goods.gameObject);
+            Confirm("青铜导弹");
+            GameFixture.Until(() => Count(304) == 1);
+            missiles = 1;
+            GameFixture.Lobby();
+            Singleton<LobbyController>.Instance.OnDaoDanDuoBao(null);
+        }
+        UILabel held = GameFixture.Shown(hall + "DuoBaoBtn1/Num").GetComponent<UILabel>();
+        GameFixture.Until(() => held.text == "x" + missiles);
+        GameFixture.Click(hall + "btnSubmit");
+        Confirm("是否消耗1个青铜导弹开始夺宝?");
+        var ms = SOLMEREN.DaoDanDuoBao.DaoDanDuoBaoModel.Instance;
+        GameFixture.Shown(eggs + "btnSubmit");
+        Assert.Equal("BuyuDaoDanDuoBao", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+        Assert.Equal("剩余重玩次数:3", Engine.Find(eggs + "remainTimes").GetComponent<UILabel>().text);
+        Transform board = Engine.Find(eggs.TrimEnd('/')).GetComponent<SOLMEREN.DaoDanDuoBao.DuoBaoZaDanPanel>().jinDanItem.transform.parent;
+        foreach (Transform egg in board.Cast<Transform>().Where(t => t.name == "jinDanItem(Clone)").ToList())
+        {
+            int picks = ms.GetNumByIdInDic(1) + ms.GetNumByIdInDic(2) + ms.GetNumByIdInDic(3) + ms.GetNumByIdInDic(4);
+            if (ms.IsStopZaDan())
+            {
+                break;
+            }
+            GameFixture.Until(() => egg.GetComponent<BoxCollider>().enabled);
+            Commands.Click(egg.gameObject);
+            GameFixture.Until(() => ms.GetNumByIdInDic(1) + ms.GetNumByIdInDic(2) + ms.GetNumByIdInDic(3) + ms.GetNumByIdInDic(4) == picks + 1);
+        }
+        int bonus = ms.GetIsBuffId();
+        Assert.Equal(100 + (bonus == 0 ? 0 : 100 * SOLMEREN.Common.CfgData.Instance.Cfg_DaoDanDuoBao_ZaDans.First(z => z.ID == bonus).ExtraRate / 10000), ms.curBulletNum);
+        int bullets = ms.curBulletNum, fired = fires;
+        var role = SOLMEREN.GameBuyu.Model.User.Role;
+        Engine.PressKey(KeyCode.Space);
+        Frames(10);
+        Assert.Equal(fired, fires);
+        GameFixture.Click(eggs + "btnSubmit");
+        int mul = role.CurrCannonMul;
+        Engine.PressKey(KeyCode.UpArrow);
+        Frames(3);
+        Assert.Equal(mul, role.CurrCannonMul);
+        ShootUntil(() => SOLMEREN.GameBuyu.Model.User.Role.BulletCounts < bullets);
+        GameFixture.Click("UI Root/Resolution/2DUI/MainUI/DuoBaoProgressPanel/btnEnd");
+        Confirm("是否放弃本次夺宝?");
+        GameFixture.Click("UI Root/Resolution/DuoBaoFailPanel/btnEnd");
+        GameFixture.Shown("UI Root/Resolution/LobbyPanel");
+        Assert.Equal(missiles - 1, Held(304));
+    }
+
+    [Fact]
+    public void BossTrialRefusesALockedStageAndStartsTheFirstWithItsBoss()
+    {
+        Enter("mPaTa", Hub + "MainMenu");
+        GameFixture.Click(Hub + "MainMenu/sence3");
+        BossModelPanel trial = GameFixture.Shown(Hub + "BossModelPanel").GetComponent<BossModelPanel>();
+        BossModelItem[] stages = null;
+        GameFixture.Until(() => (stages = trial.Grid.GetComponentsInChildren<BossModelItem>()).Length == 3);
+        Assert.Equal(GameType.NewPaTa_BossModel, Game.GetOne().GetGameType());
+        Commands.Click(stages[2].beganGameBtu);
+        GameFixture.Until(() => Toast("条件尚未达成"));
+        Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+        long gold = Gold();
+        Commands.Click(stages[0].beganGameBtu);
+        const string begin = "UI Root/Resolution/2DUI/StoryModeInGame/StoryBosss/BeginBtu";
+        GameFixture.Shown(begin);
+        Assert.Equal("SmallGame", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+        GameFixture.Click(begin);
+        GameFixture.Until(() => StoryModeController.Instance.IsFire);
+        Assert.Equal(gold - 1000, Gold());
+        Assert.Equal("击败赤炎龙", Engine.Find("UI Root/Resolution/2DUI/StoryModeInGame/Mission/MissionTypeB").GetComponent<UILabel>().text);
+        GameFixture.Until(() => Singleton<SOLMEREN.GameBuyu.FishManager>.Instance.fishMap.Values.Any(f => f.Data.type == 401));
+    }
+
+}
