@@ -10,7 +10,7 @@ namespace UnityEngine
 
         internal void Activate()
         {
-            if (destroyed || go == null || go.isAsset || !go.activeInHierarchy)
+            if (destroyed || go == null || go.transform.root.go.isAsset || !go.activeInHierarchy)
             {
                 return;
             }

@@ -273,7 +273,12 @@ public static class Prefabs
         {
             GameObject hud = g.transform.Find("SHXBScenePanel").gameObject;
             hud.SetActive(false);
-            hud.AddComponent<SOLMEREN.ShenHaiXunBao.ShenHaiXunBaoSaiScene>();
+            Transform wheel = hud.AddComponent<SOLMEREN.ShenHaiXunBao.ShenHaiXunBaoSaiScene>().JiFenGrid.transform;
+            // The score wheel's eight slots (45 degrees each), named by index as SetEndScore finds them.
+            for (int i = 0; i < 8; i++)
+            {
+                wheel.Find("LalItem" + i).GetComponent<UILabel>();
+            }
         });
         // The welcome gift shows the new-player reward's five items.
         Engine.RegisterPrefab("QiHangPanel", g => g.GetComponent<SOLMEREN.Newbie.QiHangPanel>().ItemGOList = Parts(new List<GameObject>(), g.transform, "Item", 5).ToArray());

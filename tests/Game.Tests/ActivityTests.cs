@@ -85,8 +85,10 @@ public class ActivityTests
         GameFixture.Click(Right + "LoginRewardPanel(Clone)/0a11/TaskSubmit");
         GameFixture.Until(() => Gold == gold + 2000 && GameObject.Find(Panels + "OpenGift") != null);
         GameFixture.Shown(Right + "LoginRewardPanel(Clone)/0c11/Geted");
+        NoToasts();
         GameObject.Find(Right + "LoginRewardPanel(Clone)/0c11").GetComponent<LoginRewardItem>().UserOperation(null);
         GameFixture.Until(() => Toast("奖励已领取"));
+        NoToasts();
         GameObject.Find(Right + "LoginRewardPanel(Clone)/0b12").GetComponent<LoginRewardItem>().UserOperation(null);
         GameFixture.Until(() => Toast("条件尚未达成"));
         Assert.Equal(gold + 2000, Gold);
@@ -125,6 +127,7 @@ public class ActivityTests
         Assert.Equal("1", GameFixture.Shown(free + "userCanGetItem2").GetComponent<UILabel>().text);
         GameFixture.Click(free + "silverBtnGet");
         GameFixture.Until(() => Count(602) == hammers + 1 && GameObject.Find(free + "silverBtnGray") != null);
+        NoToasts();
         GameObject.Find(Panels + "ZaJinDan_GetChuiZiPanel").GetComponent<ZaJinDanGetXiaoYinChuiPanel>().UserOperation_GetSilver(null);
         GameFixture.Until(() => Toast("奖励已领取"));
         GameFixture.Click(free + "CloseBtn");
@@ -244,6 +247,7 @@ public class ActivityTests
         GameFixture.Until(() => (prize = GameObject.Find(Right + "KaiXinYingDaJiangPanel(Clone)").GetComponentsInChildren<KaiXinYingDaJiangItem>().FirstOrDefault()) != null);
         Assert.NotNull(GameObject.Find(Right + "KaiXinYingDaJiangPanel(Clone)/0b550000/UngetedLable"));
         long gold = Gold;
+        NoToasts();
         prize.UserOperation(null);
         GameFixture.Until(() => Toast("条件尚未达成"));
         Close();
@@ -263,12 +267,14 @@ public class ActivityTests
         Open("兑换码");
         string panel = Right + "DuiHuanMaPanel(Clone)/";
         GameFixture.Shown(panel + "inputExchangeKey").GetComponent<UIInput>().value = "NOSUCHCODE";
+        NoToasts();
         GameFixture.Click(panel + "sendKeyBtn");
         GameFixture.Until(() => Toast("兑换码无效"));
         long gold = Gold;
         GameFixture.Shown(panel + "inputExchangeKey").GetComponent<UIInput>().value = "WELCOME2024";
         GameFixture.Click(panel + "sendKeyBtn");
         GameFixture.Until(() => Gold == gold + 20000 && GameObject.Find(Panels + "OpenGift") != null);
+        NoToasts();
         GameFixture.Click(panel + "sendKeyBtn");
         GameFixture.Until(() => Toast("奖励已领取"));
         Assert.Equal(gold + 20000, Gold);
@@ -300,7 +306,7 @@ public class ActivityTests
             AwardItemPanel award = null;
             GameFixture.Until(() => (award = GameObject.Find(p + "jifenPanel")?.GetComponentsInChildren<AwardItemPanel>().FirstOrDefault(a => a.labName.text == "5万金币")) != null);
             Assert.Equal("库存：20", award.labKuCunNum.text);
-            Engine.Step();
+            NoToasts();
             Commands.Click(award.BtnGetClick);
             GameFixture.Until(() => UserInfoModel.Instance.Money12 == points - 100 && Toast("兑换成功"));
             GameFixture.Click(p + "jifenPanel/BtnGetRecord");

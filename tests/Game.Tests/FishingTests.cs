@@ -36,7 +36,7 @@ public class FishingTests
     static void EnterRoom()
     {
         GameFixture.Lobby();
-        GameFixture.Click("UI Root/Resolution/LobbyPanel/StartGame");
+        QuickStart();
         Play(() => Cannon.GetRolePao() != null && Singleton<FishManager>.Instance.fishMap.Count > 0);
         float t = Time.time;
         Play(() => Engine.Find(Guide) != null || Time.time > t + 1.5f);
@@ -44,6 +44,19 @@ public class FishingTests
         {
             GameFixture.Click(Guide);
         }
+    }
+
+    /// <summary>
+    /// The lobby's quick start, once what a player's room load outlasts is over (both on the wall clock): the last room's
+    /// catch gold leaves OutsideGold 3 s after the catch (GlobalTaskQueue, on whichever seat is the player's then), and
+    /// FastStart ignores a start within 0.5 s of the last one.
+    /// </summary>
+    internal static void QuickStart()
+    {
+        long[] due = GlobalTaskQueue.TaskIdList.Where(t => t <= DateTime.Now.AddSeconds(3.1).Ticks).ToArray();
+        DateTime next = (DateTime)typeof(FastStart).GetField("nextClikTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+        GameFixture.Until(() => DateTime.Now > next && !due.Any(GlobalTaskQueue.TaskIdList.Contains));
+        GameFixture.Click("UI Root/Resolution/LobbyPanel/StartGame");
     }
 
     /// <summary>
@@ -105,6 +118,21 @@ public class FishingTests
         Wait(0.3f);
     }
 
+    /// <summary>
+    /// The jackpot's info, once a tier is reached: it slid out with the bonus fish's ticket info and slides back after 5 s
+    /// (the last bullets may take longer), when the button brings it out again.
+    /// </summary>
+    static void Jackpot()
+    {
+        const string button = "UI Root/Resolution/2DUI/MainUI/ChouJiangButton/";
+        Play(() => ChouJiangModel.Instance.caiJinType > 0);
+        if (Engine.Find(button + "info") == null)
+        {
+            GameFixture.Click(button + "btnChouJiang");
+        }
+        Play(() => Engine.Find(button + "info") != null);
+    }
+
     /// <summary>The jackpot's info slides out: its draw, confirmed when a higher tier is still to come.</summary>
     static void Draw()
     {
@@ -159,6 +187,26 @@ public class FishingTests
         Confirm("是否退出游戏？");
         GameFixture.Shown("UI Root/Resolution/LobbyPanel");
         Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+    }
+
+    [Fact]
+    public void APasswordRoomIsRefusedBelowVip6ByTheServerToo()
+    {
+        const string rooms = "UI Root/Resolution/RoomPanel/", pwd = "UI Root/Resolution/RoomCreatePwdPanel/";
+        GameFixture.Lobby();
+        GamePuTongController.Instance.SendSelectGameSvr(7, false);
+        GameFixture.Shown(rooms + "contentTable/table2_0003");
+        // VIP levels come from top-ups (unpaid here): the create button refuses (TheRoomListSeats...); the dialog that it
+        // opens past its check asks for a password, then meets the server's own check.
+        RoomCreateController.Instance.ShowPwd(0);
+        GameFixture.Shown(pwd + "InputName").GetComponent<UIInput>().value = "vip room";
+        GameFixture.Click(pwd + "BtnConfirm");
+        GameFixture.Until(() => Toast("请输入密码"));
+        GameFixture.Shown(pwd + "InputPwd").GetComponent<UIInput>().value = "1234";
+        GameFixture.Click(pwd + "BtnConfirm");
+        GameFixture.Until(() => Toast("VIP等级不足"));
+        Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+        GameFixture.Click(rooms + "BtnClose");
     }
 
     [Fact]
@@ -259,6 +307,31 @@ public class FishingTests
     }
 
     [Fact]
+    public void ABonusFishOpensThePrizeDrawThatPaysThePickedCard()
+    {
+        const string button = "UI Root/Resolution/2DUI/MainUI/ChouJiangButton/", anim = "UI Root/Resolution/ChouJiangAnim/";
+        EnterRoom();
+        CatchBonusFish();
+        Jackpot();
+        Assert.Equal(ChouJiangModel.Instance.caiJin.ToString(), Engine.Find(button + "info/needHide/LabelJiangChi").GetComponent<UILabel>().text);
+        Draw();
+        GameFixture.Until(() => Engine.Find(anim + "lingQuDesc") != null);
+        lastTicket = null;
+        long gold = User.Role.Money1, bag = 0;
+        GameFixture.Click(anim + "transPai/pai2");
+        GameFixture.Until(() => lastTicket != null);
+        Assert.Equal(1, lastTicket.Tag);
+        Cfg_Ticket prize = ChouJiangModel.Instance.getCfgByType(ChouJiangModel.Instance.caiJinType).Single(t => t.PrizeId == lastTicket.PrizeId);
+        bag = Owned(prize.ItemId);
+        Assert.Equal(prize.ItemId + ":" + prize.ItemNum, lastTicket.RewardList);
+        long had = prize.ItemId == 1 ? gold : bag;
+        GameFixture.Until(() => Engine.Find(anim + "btnLingQu") != null);
+        Assert.Equal(prize.ItemId == 1 || prize.ItemId == 2 ? NumberUtil.ToWan(prize.ItemNum, 1) : prize.ItemNum.ToString(), UnityEngine.Object.FindObjectsOfType<ChouJiangAnimPanel>()[0].selectBg.Find("txtNum").GetComponent<UILabel>().text);
+        // (a beginner bounty finished meanwhile may pay on top)
+        GameFixture.Until(() => Owned(prize.ItemId) >= had + prize.ItemNum);
+    }
+
+    [Fact]
     public void ABonusFishGivesAShipwreckPlayWhoseBoxesPay()
     {
         const string panel = "UI Root/Resolution/ChenChuanPanel/";
@@ -298,6 +371,42 @@ public class FishingTests
         Assert.Equal(info.RewardRate.ToString(), panel.MultipleNum.GetComponent<UILabel>().text);
         Assert.Equal(info.RefreshTime.Split('|'), panel.TimeItem.transform.parent.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.GetComponent<UILabel>().text));
         Assert.Matches("^[0-2][0-9]:[0-5][0-9]$", info.RefreshTime.Split('|')[0]);
+    }
+
+    [Fact]
+    public void TheBeginnerBountyCountsItsTaskAndPays()
+    {
+        const string anim = "UI Root/Resolution/ChouJiangAnim/";
+        // A fresh player's welcome panel (another test's new guest) posts the guide's start, which holds the bounty back
+        // until a guide's end; the stored guest has no guide to end, so its end is posted here.
+        MessageCenter.Instance.PostEvent(eGameLogicEventType.NewbieGuideFinish);
+        EnterRoom();
+        // The first shots in a classic room bring up the next beginner bounty the server hands out.
+        Shoot(f => true, () => SOLMEREN.Wanted.WantedController.Instance.XSBTasking || SOLMEREN.Wanted.WantedModel.Instance.XSBData.TaskID == 0);
+        Cfg_NewPlayerXuanShang task = SOLMEREN.Wanted.WantedModel.Instance.GetXSBData();
+        lastBounty = null;
+        if (task.TaskType == 1)
+        {
+            Shoot(f => true, () => lastBounty != null);
+        }
+        else if (task.TaskType == 5)
+        {
+            CatchBonusFish();
+            Jackpot();
+            Draw();
+            GameFixture.Until(() => Engine.Find(anim + "lingQuDesc") != null);
+            GameFixture.Click(anim + "transPai/pai1");
+            GameFixture.Click(anim + "btnLingQu");
+            GameFixture.Until(() => lastBounty != null);
+        }
+        else
+        {
+            Assert.Equal(3, task.TaskType);
+            return;
+        }
+        Assert.Equal(1, lastBounty.Tag);
+        Assert.Equal(task.Next, lastBounty.NextId);
+        Assert.Equal(task.RequirNum + "/" + task.RequirNum, Engine.Find("UI Root/Resolution/2DUI/Scene").GetComponentInChildren<SOLMEREN.Wanted.Wanted_BeginnerPanel>().progress.text);
     }
 
     [Fact]

@@ -385,9 +385,29 @@ public class ItemsTests
 
     static void EnterRoom()
     {
-        GameFixture.Click(Ui + "LobbyPanel/StartGame");
+        FishingTests.QuickStart();
         GameFixture.Shown(Ui + Unlock + "/Info");
         GameFixture.Until(() => Cannon.GetRolePao() != null);
+    }
+
+    [Fact]
+    public void UnlockingTheNextCannonMultipleInARoom()
+    {
+        NewPlayer("items-unlock-1");
+        try
+        {
+            EnterRoom();
+            long gold = Me.Money1, diamonds = Me.Money2;
+            GameFixture.Click(Ui + Unlock + "/Info");
+            GameFixture.Until(() => Multiple == 2 && Me.Money2 == diamonds - 4 && Me.Money1 == gold + 1000);
+            Assert.Equal("1000金币", Object.FindObjectsOfType<UnlockPaoRewardPanel>().Single().labelRewardNum.text);
+            GameFixture.Until(() => Cannon.GetRolePao().labelCurrZuan.text == (diamonds - 4).ToString());
+            GameFixture.Until(() => GameFixture.Shown(Ui + Unlock + "/Info/NeedHide/LabelNextBeishu").GetComponent<UILabel>().text == "5");
+        }
+        finally
+        {
+            OwnPlayer();
+        }
     }
 
     [Fact]

@@ -13,6 +13,7 @@ public class MiniGameTests
 {
     const string Hall = "UI Root/Resolution/SeletSmallGamePanel", Hub = "UI Root/Resolution/NewPaTaPanel/";
     static int userInfos, bags, configs, fires;
+    static long money, moneyBeforeCatch;
     static Msg.ReportJuQingEnd lastEnd;
     static Msg.ReportCatchFish lastCatch;
     static Msg.UseSkillRep lastSkill;
@@ -23,9 +24,25 @@ public class MiniGameTests
         c.addObsever(Msg.PCK.GetUserInfoRepId, d => userInfos++);
         c.addObsever(Msg.PCK.GetUserBagRepId, d => bags++);
         c.addObsever(Msg.PCK.GetJuQingConfigRepId, d => configs++);
-        c.addObsever(Msg.PCK.ReportFireId, d => fires += Msg.ReportFire.Parser.ParseFrom(d).UserId == UserInfoModel.Instance.Id ? 1 : 0);
+        c.addObsever(Msg.PCK.ReportFireId, d =>
+        {
+            Msg.ReportFire f = Msg.ReportFire.Parser.ParseFrom(d);
+            if (f.UserId == UserInfoModel.Instance.Id)
+            {
+                fires++;
+                money = f.Money;
+            }
+        });
         c.addObsever(Msg.PCK.ReportJuQingEndId, d => lastEnd = Msg.ReportJuQingEnd.Parser.ParseFrom(d));
-        c.addObsever(Msg.PCK.ReportCatchFishId, d => lastCatch = Msg.ReportCatchFish.Parser.ParseFrom(d));
+        c.addObsever(Msg.PCK.ReportCatchFishId, d =>
+        {
+            lastCatch = Msg.ReportCatchFish.Parser.ParseFrom(d);
+            if (lastCatch.UserId == UserInfoModel.Instance.Id)
+            {
+                moneyBeforeCatch = money;
+                money = lastCatch.Gold;
+            }
+        });
         c.addObsever(Msg.PCK.UseSkillRepId, d => lastSkill = Msg.UseSkillRep.Parser.ParseFrom(d));
     }
 
@@ -93,6 +110,10 @@ public class MiniGameTests
 
     static GameObject Enter(string button, string panel)
     {
+        // ABManager frees the current bundle 1 s (wall clock) after a load: let the last test's release pass first.
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        var loader = typeof(SOLMEREN.Lib.Define).Assembly.GetType("SOLMEREN.Lib.ABManager").GetField("ResLoader");
+        GameFixture.Until(() => loader.GetValue(null) == null || clock.Elapsed.TotalSeconds > 1.5);
         GameFixture.Lobby();
         Singleton<LobbyController>.Instance.OnSmallGame(null);
         GameFixture.Click(Hall + "/" + button);
@@ -186,6 +207,20 @@ public class MiniGameTests
     }
 
     [Fact]
+    public void BaiGuiYeXingOpensItsRoomWhereCatchesPay()
+    {
+        Enter("mBaiGuiYeXing", "UI Root/Resolution/BaiGuiYeXingPanel");
+        Assert.Equal("BuyuBaiGui", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+        Assert.Equal(GameType.BaiGuiYeXing, Game.GetOne().GetGameType());
+        GameFixture.Until(() => SOLMEREN.GameBuyu.Cannon.GetRolePao() != null);
+        lastCatch = null;
+        ShootUntil(() => lastCatch != null && lastCatch.UserId == UserInfoModel.Instance.Id);
+        Assert.Equal(moneyBeforeCatch + lastCatch.AddGold, lastCatch.Gold);
+        // Shots still on their way are reported after the catch: the room shows the server's last gold.
+        GameFixture.Until(() => SOLMEREN.GameBuyu.Model.User.Role.Money1 == money);
+    }
+
+    [Fact]
     public void MissileTreasureSpendsAMissileOnEggsBulletsAndAGiveUp()
     {
         const string hall = "UI Root/Resolution/DaoDanDuoBaoPanel/", eggs = "UI Root/Resolution/DuoBaoZaDanPanel/";
@@ -275,4 +310,52 @@ public class MiniGameTests
         GameFixture.Until(() => Singleton<SOLMEREN.GameBuyu.FishManager>.Instance.fishMap.Values.Any(f => f.Data.type == 401));
     }
 
+    [Fact]
+    public void HotKeysWorkInARoomOnly()
+    {
+        int ups = 0;
+        Callback_GameLogic_Handle up = o => ups++;
+        Msg.MessageCenter.Instance.AddEventListener(eGameLogicEventType.HotKeyDownUp, up);
+        try
+        {
+            GameFixture.Lobby();
+            Engine.PressKey(KeyCode.UpArrow);
+            Frames(3);
+            Assert.Equal(0, ups);
+            GameFixture.Click("UI Root/Resolution/LobbyPanel/StartGame");
+            GameFixture.Until(() => SOLMEREN.GameBuyu.Cannon.GetRolePao() != null && Singleton<SOLMEREN.GameBuyu.FishManager>.Instance.fishMap.Count > 0);
+            const string guide = "UI Root/Resolution/2DUI/NewbieGuide(Clone)/step1Button";
+            float t = Time.time;
+            GameFixture.Until(() => Engine.Find(guide) != null || Time.time > t + 2);
+            if (Engine.Find(guide) != null)
+            {
+                GameFixture.Click(guide);
+            }
+            var role = SOLMEREN.GameBuyu.Model.User.Role;
+            int mul = role.CurrCannonMul;
+            Engine.PressKey(KeyCode.UpArrow);
+            GameFixture.Until(() => role.CurrCannonMul == SOLMEREN.GameBuyu.Model.CannonModel.Instance.GetNextMul(mul));
+            Engine.PressKey(KeyCode.DownArrow);
+            GameFixture.Until(() => role.CurrCannonMul == mul);
+            Assert.Equal(1, ups);
+            int fired = fires;
+            // MousePos fires at most 5 shots a second by the wall clock (ServerTime), counted from the room's start.
+            System.Threading.Thread.Sleep(250);
+            Engine.PressKey(KeyCode.Space);
+            GameFixture.Until(() => fires > fired);
+            const string menu = "UI Root/Resolution/2DUI/MainUI/MenuPanel/Btn_Toggle";
+            Engine.PressKey(KeyCode.Escape);
+            GameFixture.Until(() => Engine.Find(menu).GetComponent<UISprite>().spriteName == "anxiaanniu-dizuoyoula");
+            int cards = Held(302);
+            lastSkill = null;
+            Engine.PressKey(KeyCode.E);
+            GameFixture.Until(() => lastSkill != null);
+            Assert.Equal((1, 302), (lastSkill.Tag, lastSkill.ItemId));
+            Assert.Equal(cards - 1, Held(302));
+        }
+        finally
+        {
+            Msg.MessageCenter.Instance.RemoveEventListener(eGameLogicEventType.HotKeyDownUp, up);
+        }
+    }
 }

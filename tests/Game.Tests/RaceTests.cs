@@ -82,6 +82,63 @@ public class RaceTests
         Assert.Equal(gold - 20000, Gold());
     }
 
+    /// <summary>Shoots at the screen's middle until the deep-sea race has left bullets (none: until it ends).</summary>
+    static void ShootDeepSeaTo(int left)
+    {
+        var race = SOLMEREN.ShenHaiXunBao.ShenHaiXunBaoModel.Instance;
+        GameFixture.Until(() =>
+        {
+            if (race.GameStartInfoData.RemainBullet > left)
+            {
+                Cannon.GetRolePao()?.SendFireCMD(new Vector3(900, 500));
+            }
+            return left > 0 ? Text(UI + "2DUI/SHXBScenePanel/UILabelCurrentBulletNum") == left.ToString() : race.GameEndInfoData != null;
+        }, 30);
+    }
+
+    [Fact]
+    public void DeepSeaRaceResetsForGoldEndsWithItsBulletsAndItsWheelAddsToTheFinalScore()
+    {
+        GameFixture.Lobby();
+        var race = SOLMEREN.ShenHaiXunBao.ShenHaiXunBaoModel.Instance;
+        race.GameEndInfoData = null;
+        race.ZhuanPanRepData = null;
+        long gold = Gold();
+        Singleton<SOLMEREN.Lobby.LobbyController>.Instance.OnSmallGame(null);
+        GameFixture.Click(UI + "SeletSmallGamePanel/mShenHaiXunBaoSai");
+        const string Room = UI + "SHXBChooseRoomPanel/", Hud = UI + "2DUI/SHXBScenePanel/";
+        GameFixture.Shown(Room + "UILabelScore");
+        long cost = Engine.Find(Room + "UILabelChallengeAgain") != null ? long.Parse(Text(Room + "UILabelChallengeAgain/num")) : 0;
+        GameFixture.Click(Room + "BtnStart");
+        GameFixture.Until(() => Engine.Find(Hud + "UILabelCurrentBulletNum") != null && Text(Hud + "UILabelCurrentBulletNum") == "100");
+        ShootDeepSeaTo(70);
+        GameFixture.Click(UI + "2DUI/MainUI/ActivePanel/ButtonChongZhi");
+        GameFixture.Until(() => Text(Hud + "costItemNum") == "10000");
+        GameFixture.Click(Hud + "BtnChongZhiOperation");
+        GameFixture.Click(Hud + "BtnMessageConfirm");
+        GameFixture.Until(() => Text(Hud + "UILabelCurrentBulletNum") == "100" && Text(Hud + "UILabelCurrentScore") == "0");
+        Assert.Equal(gold - cost - 10000, Gold());
+        long diamonds = UserInfoModel.Instance.UserInfo.Money2;
+        ShootDeepSeaTo(0);
+        int score = int.Parse(Text(Hud + "UILabelCurrentScore")), final = race.GameEndInfoData.FinalScore;
+        GameFixture.Until(() => Text(Hud + "UILabelEndScore") == final.ToString());
+        Assert.Equal(score.ToString(), Text(Hud + "UILabelEndChallengeScore"));
+        Assert.Equal("1%", Text(Hud + "UILabelResetAdd"));
+        Assert.Equal(score + score / 100 + score * race.GameEndInfoData.VipRate / 100, final);
+        Assert.Equal("第 1 名", Text(Hud + "UILabelRank"));
+        Assert.Equal("20000", Text(Hud + "BtnReChallenge/LabPrice"));
+        GameFixture.Until(() => GameFixture.Shown(Hud + "BtnChouJiang").GetComponent<BoxCollider>().enabled);
+        GameFixture.Click(Hud + "BtnChouJiang");
+        GameFixture.Until(() => race.ZhuanPanRepData != null && Text(Hud + "UILabelEndScore") == race.ZhuanPanRepData.NewScore.ToString(), 10);
+        int slot = Enumerable.Range(0, 8).Single(i => Engine.Find(Hud + "JiFenGrid/LalItem" + i + "/glow") != null);
+        Assert.Equal(race.ZhuanPanRepData.NewScore - final + "积分", Text(Hud + "JiFenGrid/LalItem" + slot));
+        GameFixture.Until(() => UserInfoModel.Instance.UserInfo.Money2 == diamonds - 10);
+        GameFixture.Click(Hud + "BtnLeaveGame");
+        GameFixture.Until(() => SOLMEREN.Lib.SceneManager.GetCurrentScene() == "main" && Engine.Find(Room + "UILabelScore") != null && Text(Room + "UILabelScore") == race.ZhuanPanRepData.NewScore.ToString());
+        Assert.Equal("20000", Text(Room + "UILabelChallengeAgain/num"));
+        GameFixture.Click(Room + "BtnClose");
+    }
+
     /// <summary>
     /// A second player on its own connection to the server stand-in, speaking the frames SocketManager writes
     /// (32-byte head: body length, user id, session id, request id, reply id, tag, command; then the protobuf body).

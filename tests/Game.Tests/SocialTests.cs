@@ -185,7 +185,10 @@ public class SocialTests
         peer.Wait<FriendsActionRep>(PCK.FriendsActionRepId);
         GameFixture.Lobby();
         GameFixture.Click(Panels + "LobbyPanel/functionMenu/Friend/Icon");
-        GameFixture.Until(() => FriendPanel.curType == FriendType.friend);
+        // The panel picks its friend tab 0.1 s after it opens (its Show lays out the tabs); the static FriendPanel.curType
+        // may still name the tab of a panel closed without its close button (a re-login clears all panels).
+        FriendPanel panel = GameFixture.Shown(Panels + "FriendPanel").GetComponent<FriendPanel>();
+        GameFixture.Until(() => panel.arrMenuPos?.Count > 0 && FriendPanel.curType == FriendType.friend);
         GameFixture.Click(Panels + "FriendPanel/btnRequest");
         FriendItem row = null;
         GameFixture.Until(() => (row = Row(peer.Nick)) != null && row.btnAgree.activeInHierarchy);
@@ -225,6 +228,33 @@ public class SocialTests
     static bool Said(string text)
     {
         return GameObject.Find(Panels + "ChatPanel")?.GetComponentsInChildren<ChatItem>().Any(c => c.mySelfMsgLabel.text == text || c.friendMsgLabel.text == text) == true;
+    }
+
+    [Fact]
+    public void PrivateChatReachesTheFriendAndBack()
+    {
+        NewPlayer();
+        using (Peer peer = new Peer())
+        {
+            Befriend(peer);
+            GameFixture.Click(Panels + "FriendPanel/btnFriend");
+            FriendItem row = null;
+            GameFixture.Until(() => (row = Row(peer.Nick)) != null);
+            Engine.Step();
+            Commands.Click(row.gameObject);
+            GameFixture.Click(Panels + "FriendPanel/btnChat");
+            GameFixture.Shown(Panels + "ChatPanel/inputMsg").GetComponent<UIInput>().value = "  ";
+            NoToasts();
+            GameFixture.Click(Panels + "ChatPanel/btnSubmit");
+            GameFixture.Until(() => Toast("请输入聊天内容"));
+            GameFixture.Shown(Panels + "ChatPanel/inputMsg").GetComponent<UIInput>().value = "你好";
+            GameFixture.Click(Panels + "ChatPanel/btnSubmit");
+            Assert.Equal("你好", peer.Wait<ChatPersonalRep>(PCK.ChatPersonalRepId).ChatMsg);
+            GameFixture.Until(() => Said("你好"));
+            peer.Send(PCK.ChatPersonalReqId, new ChatPersonalReq { UserID = UserInfoModel.Instance.Id, ChatMsg = "收到" });
+            GameFixture.Until(() => Said("收到"));
+            GameFixture.Click(Panels + "ChatPanel/btnClose");
+        }
     }
 
     [Fact]
@@ -336,6 +366,8 @@ public class SocialTests
             NewPlayer();
             GameFixture.Click(Panels + "LobbyPanel/functionMenu/YYLobby/Icon");
             string yy = Panels + "YYLobbyPanel/";
+            // The panel opens on the tab shown last (static YYPanel.lastType): pick the newbie tab.
+            GameFixture.Click(yy + "LeftScroll/LeftBtn1");
             GameFixture.Shown(yy + "contentType1/NewBtn1");
             Assert.Contains("金币", Text(yy + "contentType1/NewIcon1/Name"));
             long gold = Gold;
