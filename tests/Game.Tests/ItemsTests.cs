@@ -1,7 +1,4 @@
-using System.IO;
 using System.Linq;
-using System.Net.Sockets;
-using Google.Protobuf;
 using Msg;
 using SOLMEREN.Bag;
 using SOLMEREN.Common;
@@ -86,35 +83,6 @@ public class ItemsTests
         GameFixture.Click(Ui + "ItemConform/SongConform/BtnSong");
     }
 
-    /// <summary>A second player, logged in as a guest by a bare client of the game protocol: its nick.</summary>
-    static string OtherPlayer(string name)
-    {
-        using (TcpClient c = new TcpClient(Define.IP, Define.Port))
-        {
-            byte[] body = new LoginReq { Type = 1, UserName = name, Password = name }.ToByteArray();
-            BinaryWriter w = new BinaryWriter(c.GetStream());
-            w.Write(body.Length);
-            w.Write(0);
-            w.Write(0UL);
-            w.Write(0L);
-            w.Write(0);
-            w.Write((int)PCK.LoginReqId);
-            w.Write(body);
-            BinaryReader r = new BinaryReader(c.GetStream());
-            while (true)
-            {
-                int length = r.ReadInt32();
-                r.ReadBytes(24);
-                PCK cmd = (PCK)r.ReadInt32();
-                byte[] reply = r.ReadBytes(length);
-                if (cmd == PCK.LoginRepId)
-                {
-                    return LoginRep.Parser.ParseFrom(reply).Nick;
-                }
-            }
-        }
-    }
-
     static void OpenMall(string add)
     {
         OpenBag();
@@ -130,7 +98,11 @@ public class ItemsTests
     public void BagUsesAGiftBoxAndGivesACard()
     {
         OpenBag();
-        string friend = OtherPlayer("items-friend");
+        string friend;
+        using (Peer peer = new Peer())
+        {
+            friend = peer.Nick;
+        }
         long gold = Me.Money1;
         int boxes = Count(501), cards = Count(301);
         Commands.Click(Cell(501));

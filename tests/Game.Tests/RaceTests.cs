@@ -1,8 +1,5 @@
 using System;
 using System.Linq;
-using System.IO;
-using System.Net.Sockets;
-using Google.Protobuf;
 using Msg;
 using SOLMEREN;
 using SOLMEREN.GameBuyu;
@@ -139,59 +136,6 @@ public class RaceTests
         GameFixture.Click(Room + "BtnClose");
     }
 
-    /// <summary>
-    /// A second player on its own connection to the server stand-in, speaking the frames SocketManager writes
-    /// (32-byte head: body length, user id, session id, request id, reply id, tag, command; then the protobuf body).
-    /// </summary>
-    sealed class OtherPlayer : IDisposable
-    {
-        readonly TcpClient client = new TcpClient(SOLMEREN.Lib.Define.IP, SOLMEREN.Lib.Define.Port);
-
-        public OtherPlayer(string name)
-        {
-            Send(PCK.LoginReqId, new LoginReq { UserName = name, Password = name, Type = 1 });
-            Nick = LoginRep.Parser.ParseFrom(Await(PCK.LoginRepId)).Nick;
-        }
-
-        public string Nick { get; }
-
-        public void Send(PCK cmd, IMessage msg)
-        {
-            byte[] body = msg.ToByteArray();
-            BinaryWriter w = new BinaryWriter(client.GetStream());
-            w.Write(body.Length);
-            w.Write(0);
-            w.Write(0UL);
-            w.Write(0u);
-            w.Write(0u);
-            w.Write(0u);
-            w.Write((int)cmd);
-            w.Write(body);
-        }
-
-        /// <summary>The body of the next frame of that command (frames of others pass by).</summary>
-        public byte[] Await(PCK cmd)
-        {
-            BinaryReader r = new BinaryReader(client.GetStream());
-            while (true)
-            {
-                int length = r.ReadInt32();
-                r.ReadBytes(24);
-                PCK got = (PCK)r.ReadInt32();
-                byte[] body = r.ReadBytes(length);
-                if (got == cmd)
-                {
-                    return body;
-                }
-            }
-        }
-
-        public void Dispose()
-        {
-            client.Close();
-        }
-    }
-
     [Fact]
     public void FriendlyMatchTakesTheOwnersPrizesAndPaysThemByScoreToTheJoinedPlayers()
     {
@@ -207,10 +151,10 @@ public class RaceTests
         Assert.Equal(gold - 4000, Gold());
         GameFixture.Click(Team + "BtnStartGame");
         GameFixture.Until(() => Toast("条件尚未达成"));
-        using (OtherPlayer other = new OtherPlayer("fm" + Environment.ProcessId % 1000 + "x" + room))
+        using (Peer other = new Peer())
         {
             other.Send(PCK.YouYiSaiEnterRoomReqId, new YouYiSaiEnterRoomReq { RoomID = room });
-            Assert.Equal(1, YouYiSaiEnterRoomRep.Parser.ParseFrom(other.Await(PCK.YouYiSaiEnterRoomRepId)).Tag);
+            Assert.Equal(1, other.Wait<YouYiSaiEnterRoomRep>(PCK.YouYiSaiEnterRoomRepId).Tag);
             GameFixture.Until(() => Text(Team + "TeamInfo/Member2/Nick/NickSprite/Name") == other.Nick);
             GameFixture.Click(Team + "BtnStartGame");
             GameFixture.Until(() => SOLMEREN.Lib.SceneManager.GetCurrentScene() == "BuyuFriendlyMatch" && Cannon.GetRolePao() != null);
@@ -219,7 +163,7 @@ public class RaceTests
                 Cannon.GetRolePao().SendFireCMD(new Vector3(900, 500));
                 return Engine.Find(UI + "FMClearingPanel") != null;
             }, 60);
-            YouYiSaiEndReport end = YouYiSaiEndReport.Parser.ParseFrom(other.Await(PCK.YouYiSaiEndReportId));
+            YouYiSaiEndReport end = other.Wait<YouYiSaiEndReport>(PCK.YouYiSaiEndReportId);
             Assert.Equal(new[] { 3000, 1000 }, new[] { end.Info[0].RewardItemNum, end.Info[1].RewardItemNum });
             Assert.Equal(UserInfoModel.Instance.UserInfo.Nick, end.Info[0].Nick);
         }
