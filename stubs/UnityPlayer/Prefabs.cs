@@ -148,6 +148,11 @@ public static class Prefabs
             {
                 Engine.RegisterPrefab(path.Substring(path.LastIndexOf('/') + 1), g =>
                 {
+                    // The world boss carries its own fish class.
+                    if (path.EndsWith("/Fish_RenYuWangHou"))
+                    {
+                        g.AddComponent<SOLMEREN.WorldBoss.RenYuHuangHou>();
+                    }
                     var fish = g.GetComponent<SOLMEREN.GameBuyu.FishBase>();
                     fish.needChangeRenderer = new Renderer[] { fish.rendererObj.GetComponent<SkinnedMeshRenderer>() };
                 });

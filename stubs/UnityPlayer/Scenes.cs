@@ -61,6 +61,7 @@ public static class Scenes
         {
             Node(ui, n);
         }
+        ui.Find("backgroundParent/Background").gameObject.AddComponent<UITexture>();
         Engine.Blank("WordBossbackground", ui.Find("backgroundParent")).SetActive(false);
         Transform water = Node(res, "3DGameObject/Water");
         Node(water, "UnderWater");
