@@ -288,12 +288,12 @@ namespace SOLMEREN.WorldBoss
         }
 
         /// <summary>
-        /// No damage is taken while WordBossMessage reports IsHunDun. The explosion position is not
+        /// No damage is taken while WorldBossController reports IsHunDun. The explosion position is not
         /// passed on.
         /// </summary>
         public override void OnAttacked(Vector3 baozhaPos)
         {
-            if (WordBossMessage.Instance.IsHunDun)
+            if (WorldBossController.Instance.IsHunDun)
             {
                 return;
             }
