@@ -35,16 +35,6 @@ public class ActivityTests
         Engine.Step();
     }
 
-    static string Text(string path)
-    {
-        return GameFixture.Shown(path).GetComponent<UILabel>().text;
-    }
-
-    static bool Toast(string text)
-    {
-        return UnityEngine.Object.FindObjectsOfType<MessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains(text));
-    }
-
     static void Confirm(string text)
     {
         MessageBox box = null;
@@ -87,10 +77,10 @@ public class ActivityTests
         GameFixture.Shown(Right + "LoginRewardPanel(Clone)/0c11/Geted");
         NoToasts();
         GameObject.Find(Right + "LoginRewardPanel(Clone)/0c11").GetComponent<LoginRewardItem>().UserOperation(null);
-        GameFixture.Until(() => Toast("奖励已领取"));
+        GameFixture.Until(() => GameFixture.Toast("奖励已领取"));
         NoToasts();
         GameObject.Find(Right + "LoginRewardPanel(Clone)/0b12").GetComponent<LoginRewardItem>().UserOperation(null);
-        GameFixture.Until(() => Toast("条件尚未达成"));
+        GameFixture.Until(() => GameFixture.Toast("条件尚未达成"));
         Assert.Equal(gold + 2000, Gold);
         Close();
     }
@@ -129,7 +119,7 @@ public class ActivityTests
         GameFixture.Until(() => Count(602) == hammers + 1 && GameObject.Find(free + "silverBtnGray") != null);
         NoToasts();
         GameObject.Find(Panels + "ZaJinDan_GetChuiZiPanel").GetComponent<ZaJinDanGetXiaoYinChuiPanel>().UserOperation_GetSilver(null);
-        GameFixture.Until(() => Toast("奖励已领取"));
+        GameFixture.Until(() => GameFixture.Toast("奖励已领取"));
         GameFixture.Click(free + "CloseBtn");
         GameFixture.Click(Right + "ZaJinDanPanel(Clone)/BtnZaYinDan");
         GameFixture.Until(() => Count(602) == hammers);
@@ -143,9 +133,9 @@ public class ActivityTests
         Open("幸运转盘");
         string lottery = Right + "LotteryPanel(Clone)/";
         Assert.Equal("今日已使用次数: 0/20", GameFixture.Shown(lottery + "UILabelLimitTime").GetComponent<UILabel>().text);
-        Assert.Equal("金币", Text(lottery + "zhuanPan/Slot1/Name"));
+        Assert.Equal("金币", GameFixture.Text(lottery + "zhuanPan/Slot1/Name"));
         GameFixture.Click(lottery + "CJBtn10Times");
-        GameFixture.Until(() => Text(lottery + "UILabelLimitTime") == "今日已使用次数: 10/20");
+        GameFixture.Until(() => GameFixture.Text(lottery + "UILabelLimitTime") == "今日已使用次数: 10/20");
         GameFixture.Shown(lottery + "RewardPrefab(Clone)");
         Close();
     }
@@ -158,7 +148,7 @@ public class ActivityTests
         string jizi = Right + "JiZiPanel(Clone)/";
         NoToasts();
         GameFixture.Click(jizi + "btnChouJiang");
-        GameFixture.Until(() => Toast("条件尚未达成"));
+        GameFixture.Until(() => GameFixture.Toast("条件尚未达成"));
         GameObject[] zi = null;
         GameFixture.Until(() => (zi = GameObject.Find(Right + "JiZiPanel(Clone)").GetComponentsInChildren<Transform>().Where(t => t.name == "ziItem(Clone)").Select(t => t.gameObject).ToArray()).Length == 3);
         foreach (GameObject one in zi)
@@ -169,7 +159,7 @@ public class ActivityTests
             Engine.Step();
             Commands.Click(one);
             GameFixture.Click(jizi + "btnDuiHuan");
-            GameFixture.Until(() => Gold == gold - 5000 && Count(id) == 1 && Toast("兑换成功") && one.transform.Find("Num").GetComponent<UILabel>().text == "1");
+            GameFixture.Until(() => Gold == gold - 5000 && Count(id) == 1 && GameFixture.Toast("兑换成功") && one.transform.Find("Num").GetComponent<UILabel>().text == "1");
         }
         GameFixture.Click(jizi + "btnChouJiang");
         GameFixture.Until(() => zi.All(one => Count(((CommonItemNum)SOLMEREN.Lib.GameObjectData.Get(one).GetValue()).itemId) == 0));
@@ -187,25 +177,6 @@ public class ActivityTests
         Close();
     }
 
-    /// <summary>Runs frames at the player's pace (30 a second of real time): in a room the game's own timing reads the wall clock.</summary>
-    static void Play(Func<bool> condition, float seconds = 30f)
-    {
-        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
-        for (long frames = 0; !condition(); )
-        {
-            Assert.True(clock.Elapsed.TotalSeconds < seconds, "condition not met in " + seconds + " s");
-            if (frames < clock.Elapsed.TotalSeconds / Engine.FrameTime)
-            {
-                Engine.Step();
-                frames++;
-            }
-            else
-            {
-                System.Threading.Thread.Sleep(2);
-            }
-        }
-    }
-
     [Fact]
     public void FishCaughtInARoomEarnTheGrandDrawPoints()
     {
@@ -213,8 +184,8 @@ public class ActivityTests
         ChouDaJiangModel draw = ChouDaJiangModel.GetOne(109);
         Assert.Equal(0, draw.CurrentJifen);
         GameFixture.Click(Panels + "LobbyPanel/StartGame");
-        Play(() => SOLMEREN.GameBuyu.Cannon.GetRolePao() != null && SOLMEREN.GameBuyu.FishManager.Instance.fishMap.Count > 0);
-        Play(() =>
+        GameFixture.Play(() => SOLMEREN.GameBuyu.Cannon.GetRolePao() != null && SOLMEREN.GameBuyu.FishManager.Instance.fishMap.Count > 0, 30);
+        GameFixture.Play(() =>
         {
             GameObject guide = Engine.Find(Panels + "2DUI/NewbieGuide(Clone)/step1Button");
             SOLMEREN.GameBuyu.FishBase fish = SOLMEREN.GameBuyu.FishManager.Instance.fishMap.Values.Where(f => f.Data.DeadInfo == null && f.GetFishPos().x > 50 && f.GetFishPos().y > 50)
@@ -228,13 +199,13 @@ public class ActivityTests
                 SOLMEREN.GameBuyu.Cannon.GetRolePao().SendFireCMD(fish.GetFishPos());
             }
             return draw.CurrentJifen >= 5;
-        });
+        }, 30);
         Open("抽大奖");
-        Assert.Equal(draw.CurrentJifen.ToString(), Text(Right + "ChouDaJiangPanel(Clone)/Label_Score"));
+        Assert.Equal(draw.CurrentJifen.ToString(), GameFixture.Text(Right + "ChouDaJiangPanel(Clone)/Label_Score"));
         int points = draw.CurrentJifen;
         GameFixture.Click(Right + "ChouDaJiangPanel(Clone)/Btn_ChouJiang");
         GameFixture.Until(() => draw.alreadyGetPrizeID.Length == 1 && draw.CurrentJifen == points - 5);
-        Play(() => GameObject.Find(Panels + "OpenGift") != null, 15);
+        GameFixture.Play(() => GameObject.Find(Panels + "OpenGift") != null, 15);
         Close();
     }
 
@@ -249,13 +220,13 @@ public class ActivityTests
         long gold = Gold;
         NoToasts();
         prize.UserOperation(null);
-        GameFixture.Until(() => Toast("条件尚未达成"));
+        GameFixture.Until(() => GameFixture.Toast("条件尚未达成"));
         Close();
         NoToasts();
         Open("抽大奖");
         Assert.Equal("0", GameFixture.Shown(Right + "ChouDaJiangPanel(Clone)/Label_Score").GetComponent<UILabel>().text);
         GameFixture.Click(Right + "ChouDaJiangPanel(Clone)/Btn_ChouJiang");
-        GameFixture.Until(() => Toast("条件尚未达成") && GameObject.Find(Right + "ChouDaJiangPanel(Clone)/Btn_ChouJiang").GetComponent<BoxCollider>().enabled);
+        GameFixture.Until(() => GameFixture.Toast("条件尚未达成") && GameObject.Find(Right + "ChouDaJiangPanel(Clone)/Btn_ChouJiang").GetComponent<BoxCollider>().enabled);
         Assert.Equal(gold, Gold);
         Close();
     }
@@ -269,14 +240,14 @@ public class ActivityTests
         GameFixture.Shown(panel + "inputExchangeKey").GetComponent<UIInput>().value = "NOSUCHCODE";
         NoToasts();
         GameFixture.Click(panel + "sendKeyBtn");
-        GameFixture.Until(() => Toast("兑换码无效"));
+        GameFixture.Until(() => GameFixture.Toast("兑换码无效"));
         long gold = Gold;
         GameFixture.Shown(panel + "inputExchangeKey").GetComponent<UIInput>().value = "WELCOME2024";
         GameFixture.Click(panel + "sendKeyBtn");
         GameFixture.Until(() => Gold == gold + 20000 && GameObject.Find(Panels + "OpenGift") != null);
         NoToasts();
         GameFixture.Click(panel + "sendKeyBtn");
-        GameFixture.Until(() => Toast("奖励已领取"));
+        GameFixture.Until(() => GameFixture.Toast("奖励已领取"));
         Assert.Equal(gold + 20000, Gold);
         Close();
     }
@@ -308,7 +279,7 @@ public class ActivityTests
             Assert.Equal("库存：20", award.labKuCunNum.text);
             NoToasts();
             Commands.Click(award.BtnGetClick);
-            GameFixture.Until(() => UserInfoModel.Instance.Money12 == points - 100 && Toast("兑换成功"));
+            GameFixture.Until(() => UserInfoModel.Instance.Money12 == points - 100 && GameFixture.Toast("兑换成功"));
             GameFixture.Click(p + "jifenPanel/BtnGetRecord");
             GameFixture.Until(() => GameObject.Find(p + "getRecordPanel")?.GetComponentsInChildren<UILabel>().Any(l => l.text.Contains("5万金币")) == true);
         }

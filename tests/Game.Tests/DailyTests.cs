@@ -16,16 +16,6 @@ public class DailyTests : IDisposable
         get { return UserInfoModel.Instance.UserInfo; }
     }
 
-    static string Text(string path)
-    {
-        return GameFixture.Shown(path).GetComponent<UILabel>().text;
-    }
-
-    static bool Toast(string text)
-    {
-        return UnityEngine.Object.FindObjectsOfType<MessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains(text));
-    }
-
     /// <summary>Opens a lobby button of the free-gift (FreeGift) or offer (ChaoZhi) bar.</summary>
     static void Open(string bar, string button)
     {
@@ -36,7 +26,7 @@ public class DailyTests : IDisposable
     /// <summary>Confirms the reward dialog and waits until it is gone.</summary>
     static string Claim()
     {
-        string got = Text(UI + "OpenGift/thingsPrefab(Clone)/name");
+        string got = GameFixture.Text(UI + "OpenGift/thingsPrefab(Clone)/name");
         GameFixture.Click(UI + "OpenGift/ButtonSubmit");
         GameFixture.Until(() => Engine.Find(UI + "OpenGift") == null);
         return got;
@@ -88,9 +78,9 @@ public class DailyTests : IDisposable
     /// <summary>Clicks a real-money buy button: the pay stand-in answers unpaid.</summary>
     static void EndsUnpaid(string button)
     {
-        GameFixture.Until(() => !Toast("支付未完成"));
+        GameFixture.Until(() => !GameFixture.Toast("支付未完成"));
         GameFixture.Click(button);
-        GameFixture.Until(() => Toast("支付未完成"));
+        GameFixture.Until(() => GameFixture.Toast("支付未完成"));
     }
 
     /// <summary>What the player holds of an item: gold and diamonds from the user info, others from the bag.</summary>
@@ -111,14 +101,14 @@ public class DailyTests : IDisposable
     {
         Fresh();
         GameFixture.Click(Menu + "Task/Icon");
-        GameFixture.Until(() => Toast("炮倍达到100才能开启任务"));
+        GameFixture.Until(() => GameFixture.Toast("炮倍达到100才能开启任务"));
         Assert.Null(Engine.Find(UI + "TaskPanel"));
         TaskNet.Instance.DailyTaskGetListReq(true);
         GameFixture.Shown(UI + "TaskPanel");
         Transform row = Row("购买1次商品");
         Assert.False(row.Find("BtnGet").gameObject.activeSelf);
         TaskNet.Instance.DailyTaskGetRewardReq(1, 4);
-        GameFixture.Until(() => Toast("条件尚未达成"));
+        GameFixture.Until(() => GameFixture.Toast("条件尚未达成"));
         SOLMEREN.ShoppingMall.ShoppingMallController.Instance.ToDoBuy(1001);
         TaskNet.Instance.DailyTaskGetListReq(true);
         GameFixture.Until(() => Row("购买1次商品").Find("BtnGet").gameObject.activeSelf);
@@ -129,8 +119,8 @@ public class DailyTests : IDisposable
         GameFixture.Until(() => Row("购买1次商品").Find("Got").gameObject.activeSelf && Held(301) == cards + 2);
         Assert.False(Row("购买1次商品").Find("BtnGet").gameObject.activeSelf);
         TaskNet.Instance.DailyTaskGetRewardReq(1, 4);
-        GameFixture.Until(() => Toast("奖励已领取"));
-        Assert.Equal("25", Text(UI + "TaskPanel/ActiveNum"));
+        GameFixture.Until(() => GameFixture.Toast("奖励已领取"));
+        Assert.Equal("25", GameFixture.Text(UI + "TaskPanel/ActiveNum"));
         Commands.Click(Row("25", "Num").Find("BtnGet").gameObject);
         Assert.Equal("5000金币", Claim());
         GameFixture.Until(() => Me.Money1 == gold + 5000 && Row("25", "Num").Find("Got").gameObject.activeSelf);
@@ -143,26 +133,26 @@ public class DailyTests : IDisposable
         Fresh();
         const string Panel = UI + "MonthSignInPanel/";
         Open("FreeGift", "MonthSignIn/Icon");
-        Assert.Equal("[CCFAFFFF]本月累计签到次数：[FFD200FF]0/" + DateTime.DaysInMonth(DateTime.Today.Year, DateTime.Today.Month), Text(Panel + "LeiJiTimes"));
+        Assert.Equal("[CCFAFFFF]本月累计签到次数：[FFD200FF]0/" + DateTime.DaysInMonth(DateTime.Today.Year, DateTime.Today.Month), GameFixture.Text(Panel + "LeiJiTimes"));
         long gold = Me.Money1, diamonds = Me.Money2;
         GameFixture.Click(Panel + "BtnSignIn");
         Assert.Equal("1000金币", Claim());
-        GameFixture.Until(() => Text(Panel + "LeiJiTimes").Contains("1/") && Me.Money1 == gold + 1000);
+        GameFixture.Until(() => GameFixture.Text(Panel + "LeiJiTimes").Contains("1/") && Me.Money1 == gold + 1000);
         Assert.NotNull(Engine.Find(Panel + "BtnSignIn/Label2"));
         GameFixture.Click(Panel + "BtnSignIn");
-        GameFixture.Until(() => Toast("奖励已领取"));
+        GameFixture.Until(() => GameFixture.Toast("奖励已领取"));
         GameFixture.Click(Panel + "BtnCheckIn");
         if (DateTime.Today.Day == 1)
         {
-            GameFixture.Until(() => Toast("条件尚未达成"));
+            GameFixture.Until(() => GameFixture.Toast("条件尚未达成"));
             return;
         }
         Assert.Equal("2000金币", Claim());
-        GameFixture.Until(() => Text(Panel + "LeiJiTimes").Contains("2/") && Me.Money2 == diamonds - 10);
-        Assert.Contains("补签次数：[FFD200FF]2", Text(Panel + "RestTimes"));
+        GameFixture.Until(() => GameFixture.Text(Panel + "LeiJiTimes").Contains("2/") && Me.Money2 == diamonds - 10);
+        Assert.Contains("补签次数：[FFD200FF]2", GameFixture.Text(Panel + "RestTimes"));
         GameFixture.Click(Panel + "BtnCheckIn");
-        GameFixture.Until(() => Toast(DateTime.Today.Day == 2 ? "条件尚未达成" : "钻石不足"));
-        Assert.Contains("2/", Text(Panel + "LeiJiTimes"));
+        GameFixture.Until(() => GameFixture.Toast(DateTime.Today.Day == 2 ? "条件尚未达成" : "钻石不足"));
+        Assert.Contains("2/", GameFixture.Text(Panel + "LeiJiTimes"));
     }
 
     [Fact]
@@ -182,7 +172,7 @@ public class DailyTests : IDisposable
         ZhuanPanController.Instance.Show();
         GameFixture.Until(() => model.isFree == 0);
         ZhuanPanNet.Instance.GetTurntableReq();
-        GameFixture.Until(() => Toast("条件尚未达成"));
+        GameFixture.Until(() => GameFixture.Toast("条件尚未达成"));
         Assert.Null(Engine.Find(UI + "ZhuanPanPanel"));
     }
 
@@ -195,13 +185,13 @@ public class DailyTests : IDisposable
         GameFixture.Shown(Panel + "myInfo");
         var gold = SOLMEREN.Main.RankModel.Instance.GetLevelRankList();
         Msg.RankingModel mine = gold.First(r => r.UserId == UserInfoModel.Instance.Id);
-        Assert.Equal(mine.Rank.ToString(), Text(Panel + "myInfo/Rank"));
-        Assert.Equal(mine.Gold.ToString(), Text(Panel + "myInfo/Score"));
+        Assert.Equal(mine.Rank.ToString(), GameFixture.Text(Panel + "myInfo/Rank"));
+        Assert.Equal(mine.Gold.ToString(), GameFixture.Text(Panel + "myInfo/Score"));
         Assert.Equal(gold.Select(r => r.Nick).OrderBy(n => n), RankRows().OrderBy(n => n));
         GameFixture.Click(Panel + "Btn_BuyuRank");
         var fish = SOLMEREN.Main.RankModel.Instance.GetBuyuRankList();
         GameFixture.Until(() => RankRows().Length == fish.Count);
-        Assert.Equal(fish.First(r => r.UserId == UserInfoModel.Instance.Id).Rank.ToString(), Text(Panel + "myInfo/Rank"));
+        Assert.Equal(fish.First(r => r.UserId == UserInfoModel.Instance.Id).Rank.ToString(), GameFixture.Text(Panel + "myInfo/Rank"));
     }
 
     static string[] RankRows()
@@ -215,7 +205,7 @@ public class DailyTests : IDisposable
         Fresh();
         const string Panel = UI + "ShakePanel/";
         Open("ChaoZhi", "YaoYiYao/yaoyi/Icon");
-        int left = int.Parse(Text(Panel + "UILabelPlayerShakeTimes"));
+        int left = int.Parse(GameFixture.Text(Panel + "UILabelPlayerShakeTimes"));
         Assert.Equal(3, left);
         for (int shake = 1; shake <= left; shake++)
         {
@@ -223,23 +213,23 @@ public class DailyTests : IDisposable
             GameFixture.Shown(Panel + "RechargeGiftPanel");
             Msg.NewShakeRep won = SOLMEREN.ShakeYourPhone.ShakeYourPhoneModel.Instance.UserDoShakeRep;
             var goods = SOLMEREN.Common.CfgModel.Instance.GetCfgMall(SOLMEREN.Common.CfgModel.Instance.GetCfgNewShake(won.BoxID).GoodsId);
-            Assert.Equal(goods.GiveItemNum.ToString(), Text(Panel + "UILabelRewardNum"));
-            Assert.Equal("现价：" + goods.CostItemNum / 100 + "元", Text(Panel + "UILabelNowPrice"));
+            Assert.Equal(goods.GiveItemNum.ToString(), GameFixture.Text(Panel + "UILabelRewardNum"));
+            Assert.Equal("现价：" + goods.CostItemNum / 100 + "元", GameFixture.Text(Panel + "UILabelNowPrice"));
             long before = Held(goods.GiveItemId);
             GameFixture.Click(Panel + "BtnBuy");
-            GameFixture.Until(() => Toast("支付未完成"));
+            GameFixture.Until(() => GameFixture.Toast("支付未完成"));
             Assert.Equal(before, Held(goods.GiveItemId));
             GameFixture.Click(Panel + "GiveUpBtn");
             if (shake < left)
             {
-                GameFixture.Until(() => Engine.Find(Panel + "RechargeGiftPanel") == null && Text(Panel + "UILabelPlayerShakeTimes") == (left - shake).ToString());
+                GameFixture.Until(() => Engine.Find(Panel + "RechargeGiftPanel") == null && GameFixture.Text(Panel + "UILabelPlayerShakeTimes") == (left - shake).ToString());
             }
         }
         GameFixture.Until(() => Engine.Find(UI + "ShakePanel") == null);
         Open("ChaoZhi", "YaoYiYao/yaoyi/Icon");
-        GameFixture.Until(() => Toast("今日摇一摇次数已用完"));
+        GameFixture.Until(() => GameFixture.Toast("今日摇一摇次数已用完"));
         SOLMEREN.ShakeYourPhone.ShakeYourPhoneNet.Instance.Send_UserDoShake();
-        GameFixture.Until(() => Toast("条件尚未达成"));
+        GameFixture.Until(() => GameFixture.Toast("条件尚未达成"));
         Assert.Null(Engine.Find(UI + "ShakePanel"));
     }
 
@@ -249,12 +239,12 @@ public class DailyTests : IDisposable
         Fresh();
         Open("FreeGift", "Tomorrow/Icon");
         const string Gift = UI + "TomorrowGiftPanel/";
-        Assert.Equal("10000金币", Text(Gift + "ContentGoods/Goods1/Num"));
-        Assert.Equal("2冰冻卡", Text(Gift + "ContentGoods/Goods2/Num"));
-        Assert.Equal("明日登录即可领取以下奖励哦！", Text(Gift + "Tips/Tips1"));
+        Assert.Equal("10000金币", GameFixture.Text(Gift + "ContentGoods/Goods1/Num"));
+        Assert.Equal("2冰冻卡", GameFixture.Text(Gift + "ContentGoods/Goods2/Num"));
+        Assert.Equal("明日登录即可领取以下奖励哦！", GameFixture.Text(Gift + "Tips/Tips1"));
         long gold = Me.Money1;
         SOLMEREN.TomorrowGift.TomorrowGiftNet.Instance.SendReceive();
-        GameFixture.Until(() => Toast("条件尚未达成") && Engine.Find(UI + "TomorrowGiftPanel") == null);
+        GameFixture.Until(() => GameFixture.Toast("条件尚未达成") && Engine.Find(UI + "TomorrowGiftPanel") == null);
         GameFixture.Lobby();
         Open("FreeGift", "Happy7/Icon");
         Transform today = Row("开炮50次", "Desc").GetComponentInParent<SOLMEREN.SevenDays.TaskItem>().transform;
@@ -263,7 +253,7 @@ public class DailyTests : IDisposable
         Assert.True(today.Find("Status/Todo").gameObject.activeSelf);
         Assert.True(Row("开炮100次", "Desc").GetComponentInParent<SOLMEREN.SevenDays.TaskItem>().transform.Find("Status/NotDo").gameObject.activeSelf);
         SOLMEREN.SevenDays.SevenDaysNet.Instance.SendReceive(1);
-        GameFixture.Until(() => Toast("条件尚未达成"));
+        GameFixture.Until(() => GameFixture.Toast("条件尚未达成"));
         Assert.Equal(gold, Me.Money1);
     }
 
@@ -273,12 +263,12 @@ public class DailyTests : IDisposable
         Fresh();
         Open("FreeGift", "GoldPig/Icon");
         const string Bank = UI + "GoldPigPanel/pigBank/";
-        Assert.Equal("0", Text(Bank + "txtGoldBg/txtGold"));
-        Assert.Equal("1/1", Text(Bank + "txtCount"));
+        Assert.Equal("0", GameFixture.Text(Bank + "txtGoldBg/txtGold"));
+        Assert.Equal("1/1", GameFixture.Text(Bank + "txtCount"));
         GameFixture.Click(Bank + "btnHitStart");
-        GameFixture.Until(() => Toast("金猪里还没有金币"));
+        GameFixture.Until(() => GameFixture.Toast("金猪里还没有金币"));
         GoldPigNet.Instance.ZaJinZhuOperationReq();
-        GameFixture.Until(() => Toast("条件尚未达成"));
+        GameFixture.Until(() => GameFixture.Toast("条件尚未达成"));
         Assert.Equal(1, Held(64));
     }
 
@@ -288,22 +278,22 @@ public class DailyTests : IDisposable
         GameFixture.Lobby();
         long diamonds = Me.Money2;
         Open("ChaoZhi", "Weekcard/Icon");
-        Assert.Equal("购买周卡", Text(UI + "WeekCardPanel/btnBuy/Label"));
-        Assert.Equal("12", Text(UI + "WeekCardPanel/TitleUseRmbNum"));
+        Assert.Equal("购买周卡", GameFixture.Text(UI + "WeekCardPanel/btnBuy/Label"));
+        Assert.Equal("12", GameFixture.Text(UI + "WeekCardPanel/TitleUseRmbNum"));
         EndsUnpaid(UI + "WeekCardPanel/btnBuy");
         GameFixture.Lobby();
         SOLMEREN.MonthCard.MonthCardController.Instance.ShowMonthCard();
-        Assert.Equal("购买月卡", Text(UI + "MonthCardPanel/btnBuy/Label"));
+        Assert.Equal("购买月卡", GameFixture.Text(UI + "MonthCardPanel/btnBuy/Label"));
         Assert.True(SOLMEREN.MonthCard.MonthCardModel.Instance.IsOverDue());
         EndsUnpaid(UI + "MonthCardPanel/btnBuy");
         GameFixture.Lobby();
         SOLMEREN.TouZiPlan.TouZiPlanController.Instance.Show();
-        GameFixture.Until(() => Text(UI + "TouZiPlanPanel/btnLabelBuyGold") == "马上投资");
-        Assert.Equal("10炮倍", Text(UI + "TouZiPlanPanel/cannonMultBtnPrefab(Clone)/GoodsName"));
+        GameFixture.Until(() => GameFixture.Text(UI + "TouZiPlanPanel/btnLabelBuyGold") == "马上投资");
+        Assert.Equal("10炮倍", GameFixture.Text(UI + "TouZiPlanPanel/cannonMultBtnPrefab(Clone)/GoodsName"));
         EndsUnpaid(UI + "TouZiPlanPanel/btnBuyGold");
         SOLMEREN.MonthCard.MonthCardNet.Instance.SendMonthCardReceiveReq();
         SOLMEREN.TouZiPlan.TouZiPlanNet.Instance.Send_ReceiveInvestmentReq(SOLMEREN.TouZiPlan.TouZiType.GoldTouZi, 1);
-        GameFixture.Until(() => Toast("请使用充值购买"));
+        GameFixture.Until(() => GameFixture.Toast("请使用充值购买"));
         Assert.Equal(diamonds, Me.Money2);
     }
 
@@ -313,31 +303,31 @@ public class DailyTests : IDisposable
         GameFixture.Lobby();
         long diamonds = Me.Money2, gold = Me.Money1;
         Open("ChaoZhi", "FirstChargeGift/Icon");
-        Assert.Equal("钻石100", Text(UI + "FirstBuySpecialPanel/Goods1/Num"));
+        Assert.Equal("钻石100", GameFixture.Text(UI + "FirstBuySpecialPanel/Goods1/Num"));
         SOLMEREN.FirstBuySpecial.FirstBuySpecialNet.Instance.SendFirstChargeLiBaoGetRewardReq();
-        GameFixture.Until(() => Toast("请使用充值购买"));
+        GameFixture.Until(() => GameFixture.Toast("请使用充值购买"));
         GameFixture.Lobby();
         Open("ChaoZhi", "FirstChargeRecharge/Icon");
-        Assert.Equal("仅需6元", Text(UI + "FirstBuyRechargePanel/nowPrice"));
+        Assert.Equal("仅需6元", GameFixture.Text(UI + "FirstBuyRechargePanel/nowPrice"));
         EndsUnpaid(UI + "FirstBuyRechargePanel/btnBuy");
         GameFixture.Lobby();
         Open("ChaoZhi", "PlayGift/Icon");
-        Assert.Equal("30元", Text(UI + "HappyPlayBuyBagsPanel/BtnBuy1/FullPrice").Replace("原价", ""));
+        Assert.Equal("30元", GameFixture.Text(UI + "HappyPlayBuyBagsPanel/BtnBuy1/FullPrice").Replace("原价", ""));
         EndsUnpaid(UI + "HappyPlayBuyBagsPanel/BtnBuy3");
         GameFixture.Lobby();
         Open("ChaoZhi", "DailyLibao/Icon");
-        Assert.Equal("价值30元大礼包", Text(UI + "DailyLiBaoPanel/fullPrice"));
+        Assert.Equal("价值30元大礼包", GameFixture.Text(UI + "DailyLiBaoPanel/fullPrice"));
         EndsUnpaid(UI + "DailyLiBaoPanel/btnBuy");
         GameFixture.Lobby();
         SOLMEREN.LuckyBag.LuckyBagController.Instance.ShowLuckyBagPanel();
-        Assert.Equal("现价10元", Text(UI + "LuckyBagPanel/nowPrice"));
+        Assert.Equal("现价10元", GameFixture.Text(UI + "LuckyBagPanel/nowPrice"));
         EndsUnpaid(UI + "LuckyBagPanel/btnBuy");
         GameFixture.Lobby();
         LobbyOpen("OnLuckBag");
         EndsUnpaid(UI + "ZhiShengLiBaoUIPanel/LeftViewItem/BuyItemBtn");
         GameFixture.Lobby();
         TelephoneBillActivityCtrl.Instance.ShowPanel();
-        Assert.Equal("6元可购买", Text(UI + "TelephoneBillActivityPanel/label_buyBtn"));
+        Assert.Equal("6元可购买", GameFixture.Text(UI + "TelephoneBillActivityPanel/label_buyBtn"));
         EndsUnpaid(UI + "TelephoneBillActivityPanel/Btn_DayBuy");
         GameFixture.Lobby();
         SeaGoldActivityCtrl.Instance.ShowPanel();
@@ -360,11 +350,11 @@ public class DailyTests : IDisposable
         Assert.True(slots > 0 && slots <= rewards.Length);
         for (int i = 0; i < slots; i++)
         {
-            Assert.Equal(SOLMEREN.Common.CfgModel.Instance.GetCfgItem(int.Parse(rewards[i][0])).ItemName + "x" + rewards[i][1], Text(UI + "QiHangPanel/Item" + (i + 1) + "/Label"));
+            Assert.Equal(SOLMEREN.Common.CfgModel.Instance.GetCfgItem(int.Parse(rewards[i][0])).ItemName + "x" + rewards[i][1], GameFixture.Text(UI + "QiHangPanel/Item" + (i + 1) + "/Label"));
         }
         Assert.Null(Engine.Find(UI + "FirstLoginRewardPanel"));
         GameFixture.Click(UI + "QiHangPanel/button");
-        GameFixture.Until(() => Engine.Find(UI + "2DUI/NewbieGuide(Clone)/tipsLabel") != null && Text(UI + "2DUI/NewbieGuide(Clone)/tipsLabel").Contains("开炮"));
+        GameFixture.Until(() => Engine.Find(UI + "2DUI/NewbieGuide(Clone)/tipsLabel") != null && GameFixture.Text(UI + "2DUI/NewbieGuide(Clone)/tipsLabel").Contains("开炮"));
         long start = Me.Money1, role = SOLMEREN.GameBuyu.Model.User.Role.Money1;
         SOLMEREN.Newbie.NewbieNet.Instance.SendGetGoldFishReq();
         GameFixture.Until(() => SOLMEREN.GameBuyu.Model.User.Role.Money1 == role + 5000);

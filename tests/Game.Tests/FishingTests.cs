@@ -37,9 +37,9 @@ public class FishingTests
     {
         GameFixture.Lobby();
         QuickStart();
-        Play(() => Cannon.GetRolePao() != null && Singleton<FishManager>.Instance.fishMap.Count > 0);
+        GameFixture.Play(() => Cannon.GetRolePao() != null && Singleton<FishManager>.Instance.fishMap.Count > 0);
         float t = Time.time;
-        Play(() => Engine.Find(Guide) != null || Time.time > t + 1.5f);
+        GameFixture.Play(() => Engine.Find(Guide) != null || Time.time > t + 1.5f);
         if (Engine.Find(Guide) != null)
         {
             GameFixture.Click(Guide);
@@ -59,33 +59,10 @@ public class FishingTests
         GameFixture.Click("UI Root/Resolution/LobbyPanel/StartGame");
     }
 
-    /// <summary>
-    /// Runs frames at the player's pace (30 a second of real time) until the condition holds: in a room the fish swim
-    /// on the frame clock while the game's own timing (shots, bullets, server) reads the wall clock.
-    /// </summary>
-    static void Play(Func<bool> condition, float seconds = 20f)
-    {
-        Stopwatch clock = Stopwatch.StartNew();
-        long frames = 0;
-        while (!condition())
-        {
-            Assert.True(clock.Elapsed.TotalSeconds < seconds, "condition not met in " + seconds + " s");
-            if (frames < clock.Elapsed.TotalSeconds / Engine.FrameTime)
-            {
-                Engine.Step();
-                frames++;
-            }
-            else
-            {
-                System.Threading.Thread.Sleep(2);
-            }
-        }
-    }
-
     static void Wait(float seconds)
     {
         Stopwatch clock = Stopwatch.StartNew();
-        Play(() => clock.Elapsed.TotalSeconds > seconds, seconds + 5);
+        GameFixture.Play(() => clock.Elapsed.TotalSeconds > seconds, seconds + 5);
     }
 
     /// <summary>
@@ -94,7 +71,7 @@ public class FishingTests
     /// </summary>
     static void Shoot(Func<FishBase, bool> target, Func<bool> done, float seconds = 20f)
     {
-        Play(() =>
+        GameFixture.Play(() =>
         {
             FishBase fish = Singleton<FishManager>.Instance.fishMap.Values.Where(f => target(f) && f.Data.DeadInfo == null && f.GetFishPos().x > 50 && f.GetFishPos().y > 50)
                 .OrderBy(f => f.Data.fishMultiple).FirstOrDefault();
@@ -114,7 +91,7 @@ public class FishingTests
     {
         int plays = Singleton<ChenChuanModel>.Instance.playCount;
         Shoot(f => f.Data.config.IsCaiJinYu == 1, () => Singleton<ChenChuanModel>.Instance.playCount > plays);
-        Play(() => Bullet.bulletMap.Count == 0);
+        GameFixture.Play(() => Bullet.bulletMap.Count == 0);
         Wait(0.3f);
     }
 
@@ -125,12 +102,12 @@ public class FishingTests
     static void Jackpot()
     {
         const string button = "UI Root/Resolution/2DUI/MainUI/ChouJiangButton/";
-        Play(() => ChouJiangModel.Instance.caiJinType > 0);
+        GameFixture.Play(() => ChouJiangModel.Instance.caiJinType > 0);
         if (Engine.Find(button + "info") == null)
         {
             GameFixture.Click(button + "btnChouJiang");
         }
-        Play(() => Engine.Find(button + "info") != null);
+        GameFixture.Play(() => Engine.Find(button + "info") != null);
     }
 
     /// <summary>The jackpot's info slides out: its draw, confirmed when a higher tier is still to come.</summary>
@@ -163,11 +140,6 @@ public class FishingTests
         return UnityEngine.Object.FindObjectsOfType<MessageBox>().Any(b => b.labelContent.GetComponent<UILabel>().text.Contains(text));
     }
 
-    static bool Toast(string text)
-    {
-        return UnityEngine.Object.FindObjectsOfType<MessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains(text));
-    }
-
     [Fact]
     public void TheRoomListSeatsThePlayerAtThePickedTable()
     {
@@ -178,9 +150,9 @@ public class FishingTests
         GameFixture.Shown(rooms + "contentTable/table2_0003");
         Assert.Equal(Singleton<SOLMEREN.Common.CfgModel>.Instance.GetCfgScene(7).TableCount, RoomCreateModel.Instance.tableData.Count);
         GameFixture.Click(rooms + "btnCreate");
-        GameFixture.Until(() => Toast("VIP6才能创建房间"));
+        GameFixture.Until(() => GameFixture.Toast("VIP6才能创建房间"));
         GameFixture.Click(rooms + "contentTable/table2_0003");
-        Play(() => Cannon.GetRolePao() != null && Singleton<FishManager>.Instance.fishMap.Count > 0);
+        GameFixture.Play(() => Cannon.GetRolePao() != null && Singleton<FishManager>.Instance.fishMap.Count > 0);
         Assert.Equal("BuyuPet", SOLMEREN.Lib.SceneManager.GetCurrentScene());
         Assert.Equal(GameType.ShenMi, Game.GetOne().GetGameType());
         GameFixture.Click(Menu + "Btn_Leave");
@@ -201,10 +173,10 @@ public class FishingTests
         RoomCreateController.Instance.ShowPwd(0);
         GameFixture.Shown(pwd + "InputName").GetComponent<UIInput>().value = "vip room";
         GameFixture.Click(pwd + "BtnConfirm");
-        GameFixture.Until(() => Toast("请输入密码"));
+        GameFixture.Until(() => GameFixture.Toast("请输入密码"));
         GameFixture.Shown(pwd + "InputPwd").GetComponent<UIInput>().value = "1234";
         GameFixture.Click(pwd + "BtnConfirm");
-        GameFixture.Until(() => Toast("VIP等级不足"));
+        GameFixture.Until(() => GameFixture.Toast("VIP等级不足"));
         Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
         GameFixture.Click(rooms + "BtnClose");
     }
@@ -217,7 +189,7 @@ public class FishingTests
         Assert.Equal(WhereAmI.Gaming, ManagerRoot.Instance.whereAmI);
         Cannon seat = Cannon.GetRolePao();
         Assert.Equal(0, User.Role.Pit);
-        Play(() => seat.labelNick.text == UserInfoModel.Instance.UserInfo.Nick);
+        GameFixture.Play(() => seat.labelNick.text == UserInfoModel.Instance.UserInfo.Nick);
         Assert.Equal(User.Role.GetShowGold().ToString(), seat.labelCurrGold.text);
     }
 
@@ -274,8 +246,8 @@ public class FishingTests
         Assert.True(cards > 0);
         string skill = "UI Root/Resolution/2DUI/MainUI/SkillPanel/SkillFreeze";
         GameFixture.Click(skill);
-        Play(() => Singleton<SkillModel>.Instance.isBingDong && SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(302) == cards - 1);
-        Play(() => Engine.Find(skill + "/txtNum").GetComponent<UILabel>().text == (cards - 1).ToString());
+        GameFixture.Play(() => Singleton<SkillModel>.Instance.isBingDong && SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(302) == cards - 1);
+        GameFixture.Play(() => Engine.Find(skill + "/txtNum").GetComponent<UILabel>().text == (cards - 1).ToString());
         Assert.Contains(Singleton<FishManager>.Instance.fishMap.Values, f => f.Data.freezeState);
     }
 
@@ -285,7 +257,7 @@ public class FishingTests
         EnterRoom();
         Assert.Equal(0, SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(303));
         GameFixture.Click("UI Root/Resolution/2DUI/MainUI/SkillPanel/SkillZhaoHuan");
-        Play(() => Toast("你还没有这个道具哦~"));
+        GameFixture.Play(() => GameFixture.Toast("你还没有这个道具哦~"));
         Assert.False(Singleton<SkillModel>.Instance.isZhaoHuan);
     }
 
@@ -302,8 +274,8 @@ public class FishingTests
         string text = "hello " + Environment.TickCount;
         GameFixture.Shown("UI Root/Resolution/ChatPanel/inputMsg").GetComponent<UIInput>().value = text;
         GameFixture.Click("UI Root/Resolution/ChatPanel/btnSubmit");
-        Play(() => SOLMEREN.Friend.FriendAndChatModel.Instance.lstRoomChat.Any(m => m.ChatMsg == text && m.StartUserID == User.Role.Id));
-        Play(() => Engine.Find("UI Root/Resolution/RoomChatPanel(Clone)/RoomChatBg1/Text")?.GetComponent<UILabel>().text == text);
+        GameFixture.Play(() => SOLMEREN.Friend.FriendAndChatModel.Instance.lstRoomChat.Any(m => m.ChatMsg == text && m.StartUserID == User.Role.Id));
+        GameFixture.Play(() => Engine.Find("UI Root/Resolution/RoomChatPanel(Clone)/RoomChatBg1/Text")?.GetComponent<UILabel>().text == text);
     }
 
     [Fact]

@@ -59,11 +59,46 @@ public sealed class GameFixture : IDisposable
         }
     }
 
+    /// <summary>
+    /// Runs frames at the player's pace (30 a second of real time) until the condition holds: in a room the fish swim
+    /// on the frame clock while the game's own timing (shots, bullets, server) reads the wall clock.
+    /// </summary>
+    public static void Play(Func<bool> condition, float seconds = 20f)
+    {
+        var clock = Stopwatch.StartNew();
+        long frames = 0;
+        while (!condition())
+        {
+            Assert.True(clock.Elapsed.TotalSeconds < seconds, "condition not met in " + seconds + " s");
+            if (frames < clock.Elapsed.TotalSeconds / Engine.FrameTime)
+            {
+                Engine.Step();
+                frames++;
+            }
+            else
+            {
+                Thread.Sleep(2);
+            }
+        }
+    }
+
     /// <summary>The active object at a path, after frames run until it shows.</summary>
     public static GameObject Shown(string path)
     {
         Until(() => Engine.Find(path) != null);
         return Engine.Find(path);
+    }
+
+    /// <summary>The text of the label at a path, once it shows.</summary>
+    public static string Text(string path)
+    {
+        return Shown(path).GetComponent<UILabel>().text;
+    }
+
+    /// <summary>Whether a message toast with that text shows.</summary>
+    public static bool Toast(string text)
+    {
+        return UnityEngine.Object.FindObjectsOfType<SOLMEREN.Common.View.MessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains(text));
     }
 
     /// <summary>Clicks the object once it shows and a frame has drawn it (its Start has run).</summary>

@@ -31,11 +31,6 @@ public class LoginTests
         return UserInfoModel.Instance.Id;
     }
 
-    static bool Toast(string text)
-    {
-        return Object.FindObjectsOfType<MessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains(text));
-    }
-
     [Fact]
     public void GuestLoginOpensTheLobbyAsTheSameStoredGuest()
     {
@@ -62,7 +57,7 @@ public class LoginTests
         Type(Login + "/InputName", name);
         Type(Login + "/InputPwd", "wrong");
         GameFixture.Click(Login + "/BtnLogin");
-        GameFixture.Until(() => Toast("账号或密码错误"));
+        GameFixture.Until(() => GameFixture.Toast("账号或密码错误"));
         Assert.Null(Engine.Find(Lobby));
         Type(Login + "/InputPwd", "pw1234");
         GameFixture.Click(Login + "/BtnLogin");

@@ -71,11 +71,6 @@ public class MiniGameTests
         return SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(item);
     }
 
-    static bool Toast(string text)
-    {
-        return UnityEngine.Object.FindObjectsOfType<MessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains(text));
-    }
-
     static void Confirm(string text)
     {
         MessageBox box = null;
@@ -170,7 +165,7 @@ public class MiniGameTests
         GameFixture.Shown(Hub + "RankingListPanel");
         GameFixture.Click(Hub + "MainMenu/btnUpUser1");
         GameFixture.Click(Hub + "UserAttributePanel/upHJBtn");
-        GameFixture.Until(() => Toast("幻金石不足"));
+        GameFixture.Until(() => GameFixture.Toast("幻金石不足"));
         Assert.Equal("0", Engine.Find(Hub + "UserAttributePanel/diamond1").GetComponent<UILabel>().text);
     }
 
@@ -232,7 +227,7 @@ public class MiniGameTests
         {
             GameFixture.Click(hall + "btnSubmit");
             Confirm("是否消耗1个青铜导弹开始夺宝?");
-            GameFixture.Until(() => Toast("青铜导弹不足"));
+            GameFixture.Until(() => GameFixture.Toast("青铜导弹不足"));
             Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
             GameFixture.Lobby();
             SOLMEREN.ShoppingMall.ShoppingMallController.Instance.ShowNormalMallPanel(SOLMEREN.ShoppingMall.MallType.SkillCard);
@@ -296,7 +291,7 @@ public class MiniGameTests
         GameFixture.Until(() => (stages = trial.Grid.GetComponentsInChildren<BossModelItem>()).Length == 3);
         Assert.Equal(GameType.NewPaTa_BossModel, Game.GetOne().GetGameType());
         Commands.Click(stages[2].beganGameBtu);
-        GameFixture.Until(() => Toast("条件尚未达成"));
+        GameFixture.Until(() => GameFixture.Toast("条件尚未达成"));
         Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
         long gold = Gold();
         Commands.Click(stages[0].beganGameBtu);

@@ -12,11 +12,6 @@ public class RaceTests
 {
     const string UI = "UI Root/Resolution/";
 
-    static string Text(string path)
-    {
-        return GameFixture.Shown(path).GetComponent<UILabel>().text;
-    }
-
     /// <summary>Shoots at the screen's middle (what a click on the water does) until the race has left bullets.</summary>
     static void ShootDownTo(int left)
     {
@@ -26,7 +21,7 @@ public class RaceTests
             {
                 Cannon.GetRolePao().SendFireCMD(new Vector3(900, 500));
             }
-            return Text(UI + "2DUI/MainUI/BuyuDaJiangSaiScene/CurrentBulletNum") == left.ToString();
+            return GameFixture.Text(UI + "2DUI/MainUI/BuyuDaJiangSaiScene/CurrentBulletNum") == left.ToString();
         }, 30);
     }
 
@@ -54,28 +49,28 @@ public class RaceTests
         Assert.NotNull(GameFixture.Shown(UI + "DaJiangSaiPanel/Btn_Start/Label1"));
         GameFixture.Click(UI + "DaJiangSaiPanel/Btn_Start");
         const string Hud = UI + "2DUI/MainUI/BuyuDaJiangSaiScene/";
-        GameFixture.Until(() => Cannon.GetRolePao() != null && Engine.Find(Hud + "CurrentBulletNum") != null && Text(Hud + "CurrentBulletNum") == "100");
-        Assert.Equal("300", Text(Hud + "TargetScore"));
+        GameFixture.Until(() => Cannon.GetRolePao() != null && Engine.Find(Hud + "CurrentBulletNum") != null && GameFixture.Text(Hud + "CurrentBulletNum") == "100");
+        Assert.Equal("300", GameFixture.Text(Hud + "TargetScore"));
         ShootDownTo(60);
         long gold = UserInfoModel.Instance.UserInfo.Money1;
         GameFixture.Click(Hud + "ChongZhi");
-        GameFixture.Until(() => Text(UI + "ResetDaJiangSaiPanel/mNeedGold") == "10000");
+        GameFixture.Until(() => GameFixture.Text(UI + "ResetDaJiangSaiPanel/mNeedGold") == "10000");
         GameFixture.Click(UI + "ResetDaJiangSaiPanel/mChongZhiBtu");
         GameFixture.Click(UI + "ResetDaJiangSaiPanel/mQueDing");
-        GameFixture.Until(() => Text(Hud + "CurrentBulletNum") == "100" && Text(Hud + "CurrentScore") == "0");
+        GameFixture.Until(() => GameFixture.Text(Hud + "CurrentBulletNum") == "100" && GameFixture.Text(Hud + "CurrentScore") == "0");
         GameFixture.Until(() => UserInfoModel.Instance.UserInfo.Money1 == gold - 10000);
         ShootDownTo(0);
         const string End = UI + "DaJiangSaiRewardPanel/";
         GameFixture.Shown(End + "FinalScore");
-        int score = int.Parse(Text(Hud + "CurrentScore"));
-        Assert.Equal(score.ToString(), Text(End + "BaseScore"));
-        Assert.Equal("1%", Text(End + "ResetBuff"));
-        Assert.Equal((score + score / 100).ToString(), Text(End + "FinalScore"));
-        Assert.Equal("1", Text(End + "Rank"));
-        Assert.Equal("+100", Text(End + "RewardItemNum"));
+        int score = int.Parse(GameFixture.Text(Hud + "CurrentScore"));
+        Assert.Equal(score.ToString(), GameFixture.Text(End + "BaseScore"));
+        Assert.Equal("1%", GameFixture.Text(End + "ResetBuff"));
+        Assert.Equal((score + score / 100).ToString(), GameFixture.Text(End + "FinalScore"));
+        Assert.Equal("1", GameFixture.Text(End + "Rank"));
+        Assert.Equal("+100", GameFixture.Text(End + "RewardItemNum"));
         gold = UserInfoModel.Instance.UserInfo.Money1;
         GameFixture.Click(End + "Btn_Match");
-        GameFixture.Until(() => Engine.Find(End + "FinalScore") == null && Cannon.GetRolePao() != null && Engine.Find(Hud + "CurrentBulletNum") != null && Text(Hud + "CurrentBulletNum") == "100");
+        GameFixture.Until(() => Engine.Find(End + "FinalScore") == null && Cannon.GetRolePao() != null && Engine.Find(Hud + "CurrentBulletNum") != null && GameFixture.Text(Hud + "CurrentBulletNum") == "100");
         Assert.Equal(gold - 20000, Gold());
     }
 
@@ -89,7 +84,7 @@ public class RaceTests
             {
                 Cannon.GetRolePao()?.SendFireCMD(new Vector3(900, 500));
             }
-            return left > 0 ? Text(UI + "2DUI/SHXBScenePanel/UILabelCurrentBulletNum") == left.ToString() : race.GameEndInfoData != null;
+            return left > 0 ? GameFixture.Text(UI + "2DUI/SHXBScenePanel/UILabelCurrentBulletNum") == left.ToString() : race.GameEndInfoData != null;
         }, 30);
     }
 
@@ -105,34 +100,34 @@ public class RaceTests
         GameFixture.Click(UI + "SeletSmallGamePanel/mShenHaiXunBaoSai");
         const string Room = UI + "SHXBChooseRoomPanel/", Hud = UI + "2DUI/SHXBScenePanel/";
         GameFixture.Shown(Room + "UILabelScore");
-        long cost = Engine.Find(Room + "UILabelChallengeAgain") != null ? long.Parse(Text(Room + "UILabelChallengeAgain/num")) : 0;
+        long cost = Engine.Find(Room + "UILabelChallengeAgain") != null ? long.Parse(GameFixture.Text(Room + "UILabelChallengeAgain/num")) : 0;
         GameFixture.Click(Room + "BtnStart");
-        GameFixture.Until(() => Engine.Find(Hud + "UILabelCurrentBulletNum") != null && Text(Hud + "UILabelCurrentBulletNum") == "100");
+        GameFixture.Until(() => Engine.Find(Hud + "UILabelCurrentBulletNum") != null && GameFixture.Text(Hud + "UILabelCurrentBulletNum") == "100");
         ShootDeepSeaTo(70);
         GameFixture.Click(UI + "2DUI/MainUI/ActivePanel/ButtonChongZhi");
-        GameFixture.Until(() => Text(Hud + "costItemNum") == "10000");
+        GameFixture.Until(() => GameFixture.Text(Hud + "costItemNum") == "10000");
         GameFixture.Click(Hud + "BtnChongZhiOperation");
         GameFixture.Click(Hud + "BtnMessageConfirm");
-        GameFixture.Until(() => Text(Hud + "UILabelCurrentBulletNum") == "100" && Text(Hud + "UILabelCurrentScore") == "0");
+        GameFixture.Until(() => GameFixture.Text(Hud + "UILabelCurrentBulletNum") == "100" && GameFixture.Text(Hud + "UILabelCurrentScore") == "0");
         Assert.Equal(gold - cost - 10000, Gold());
         long diamonds = UserInfoModel.Instance.UserInfo.Money2;
         ShootDeepSeaTo(0);
-        int score = int.Parse(Text(Hud + "UILabelCurrentScore")), final = race.GameEndInfoData.FinalScore;
-        GameFixture.Until(() => Text(Hud + "UILabelEndScore") == final.ToString());
-        Assert.Equal(score.ToString(), Text(Hud + "UILabelEndChallengeScore"));
-        Assert.Equal("1%", Text(Hud + "UILabelResetAdd"));
+        int score = int.Parse(GameFixture.Text(Hud + "UILabelCurrentScore")), final = race.GameEndInfoData.FinalScore;
+        GameFixture.Until(() => GameFixture.Text(Hud + "UILabelEndScore") == final.ToString());
+        Assert.Equal(score.ToString(), GameFixture.Text(Hud + "UILabelEndChallengeScore"));
+        Assert.Equal("1%", GameFixture.Text(Hud + "UILabelResetAdd"));
         Assert.Equal(score + score / 100 + score * race.GameEndInfoData.VipRate / 100, final);
-        Assert.Equal("第 1 名", Text(Hud + "UILabelRank"));
-        Assert.Equal("20000", Text(Hud + "BtnReChallenge/LabPrice"));
+        Assert.Equal("第 1 名", GameFixture.Text(Hud + "UILabelRank"));
+        Assert.Equal("20000", GameFixture.Text(Hud + "BtnReChallenge/LabPrice"));
         GameFixture.Until(() => GameFixture.Shown(Hud + "BtnChouJiang").GetComponent<BoxCollider>().enabled);
         GameFixture.Click(Hud + "BtnChouJiang");
-        GameFixture.Until(() => race.ZhuanPanRepData != null && Text(Hud + "UILabelEndScore") == race.ZhuanPanRepData.NewScore.ToString(), 10);
+        GameFixture.Until(() => race.ZhuanPanRepData != null && GameFixture.Text(Hud + "UILabelEndScore") == race.ZhuanPanRepData.NewScore.ToString(), 10);
         int slot = Enumerable.Range(0, 8).Single(i => Engine.Find(Hud + "JiFenGrid/LalItem" + i + "/glow") != null);
-        Assert.Equal(race.ZhuanPanRepData.NewScore - final + "积分", Text(Hud + "JiFenGrid/LalItem" + slot));
+        Assert.Equal(race.ZhuanPanRepData.NewScore - final + "积分", GameFixture.Text(Hud + "JiFenGrid/LalItem" + slot));
         GameFixture.Until(() => UserInfoModel.Instance.UserInfo.Money2 == diamonds - 10);
         GameFixture.Click(Hud + "BtnLeaveGame");
-        GameFixture.Until(() => SOLMEREN.Lib.SceneManager.GetCurrentScene() == "main" && Engine.Find(Room + "UILabelScore") != null && Text(Room + "UILabelScore") == race.ZhuanPanRepData.NewScore.ToString());
-        Assert.Equal("20000", Text(Room + "UILabelChallengeAgain/num"));
+        GameFixture.Until(() => SOLMEREN.Lib.SceneManager.GetCurrentScene() == "main" && Engine.Find(Room + "UILabelScore") != null && GameFixture.Text(Room + "UILabelScore") == race.ZhuanPanRepData.NewScore.ToString());
+        Assert.Equal("20000", GameFixture.Text(Room + "UILabelChallengeAgain/num"));
         GameFixture.Click(Room + "BtnClose");
     }
 
@@ -150,12 +145,12 @@ public class RaceTests
         int room = model.YouYiSaiEnterRoomRep.RoomID;
         Assert.Equal(gold - 4000, Gold());
         GameFixture.Click(Team + "BtnStartGame");
-        GameFixture.Until(() => Toast("条件尚未达成"));
+        GameFixture.Until(() => GameFixture.Toast("条件尚未达成"));
         using (Peer other = new Peer())
         {
             other.Send(PCK.YouYiSaiEnterRoomReqId, new YouYiSaiEnterRoomReq { RoomID = room });
             Assert.Equal(1, other.Wait<YouYiSaiEnterRoomRep>(PCK.YouYiSaiEnterRoomRepId).Tag);
-            GameFixture.Until(() => Text(Team + "TeamInfo/Member2/Nick/NickSprite/Name") == other.Nick);
+            GameFixture.Until(() => GameFixture.Text(Team + "TeamInfo/Member2/Nick/NickSprite/Name") == other.Nick);
             GameFixture.Click(Team + "BtnStartGame");
             GameFixture.Until(() => SOLMEREN.Lib.SceneManager.GetCurrentScene() == "BuyuFriendlyMatch" && Cannon.GetRolePao() != null);
             GameFixture.Until(() =>
@@ -170,8 +165,4 @@ public class RaceTests
         Assert.Equal(gold - 4000 + 3000, Gold());
     }
 
-    static bool Toast(string text)
-    {
-        return UnityEngine.Object.FindObjectsOfType<SOLMEREN.Common.View.MessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains(text));
-    }
 }

@@ -51,24 +51,14 @@ public class SocialTests
         Engine.Step();
     }
 
-    static bool Toast(string text)
-    {
-        return UnityEngine.Object.FindObjectsOfType<MessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains(text));
-    }
-
-    static string Text(string path)
-    {
-        return GameFixture.Shown(path).GetComponent<UILabel>().text;
-    }
-
     [Fact]
     public void MailAttachmentIsClaimedOnceThenTheMailIsDeleted()
     {
         NewPlayer();
         GameFixture.Click(Panels + "LobbyPanel/functionMenu/Mail/Icon");
         string m = Panels + "MailPanel/";
-        GameFixture.Until(() => Text(m + "contentMailTitle") == "欢迎");
-        Assert.Equal(DateTime.Today.ToString("yyyy-M-d"), Text(m + "mTime"));
+        GameFixture.Until(() => GameFixture.Text(m + "contentMailTitle") == "欢迎");
+        Assert.Equal(DateTime.Today.ToString("yyyy-M-d"), GameFixture.Text(m + "mTime"));
         int id = MailModel.Instance.mailListDic.Values.First(x => x.Title == "欢迎").MailId;
         long gold = Gold;
         GameFixture.Click(m + "singleBtnSp/BtnGetOne-1");
@@ -76,7 +66,7 @@ public class SocialTests
         GameFixture.Shown(m + "singleBtnSp/BtnGetOne-2");
         NoToasts();
         MailNet.Instance.Send_GetMailAttachmentReq(new GetMailAttachmentReq { MailId = id });
-        GameFixture.Until(() => Toast("没有可领取的邮件"));
+        GameFixture.Until(() => GameFixture.Toast("没有可领取的邮件"));
         GameFixture.Click(m + "singleBtnSp/BtnGetOne-2");
         MailInfo notice = MailModel.Instance.mailListDic.Values.First(x => x.Title == "公告");
         GameFixture.Click(m + "closeBtn");
@@ -121,10 +111,10 @@ public class SocialTests
             FriendItem row = null;
             GameFixture.Until(() => (row = Row(peer.Nick)) != null && row.txtOnLine.gameObject.activeInHierarchy);
             Assert.Equal(FriendType.friend, FriendPanel.curType);
-            Assert.Contains("(1/", Text(Panels + "FriendPanel/friendNum"));
+            Assert.Contains("(1/", GameFixture.Text(Panels + "FriendPanel/friendNum"));
             NoToasts();
             FriendAndChatNet.Instance.Send_FriendsActionReq(new FriendsActionReq { Type = (int)FriendActionType.passFriends, TargetUserID = peer.Id });
-            GameFixture.Until(() => Toast("条件尚未达成"));
+            GameFixture.Until(() => GameFixture.Toast("条件尚未达成"));
             Engine.Step();
             Commands.Click(row.gameObject);
             GameFixture.Click(Panels + "FriendPanel/btnDel");
@@ -158,7 +148,7 @@ public class SocialTests
             GameFixture.Shown(Panels + "ChatPanel/inputMsg").GetComponent<UIInput>().value = "  ";
             NoToasts();
             GameFixture.Click(Panels + "ChatPanel/btnSubmit");
-            GameFixture.Until(() => Toast("请输入聊天内容"));
+            GameFixture.Until(() => GameFixture.Toast("请输入聊天内容"));
             GameFixture.Shown(Panels + "ChatPanel/inputMsg").GetComponent<UIInput>().value = "你好";
             GameFixture.Click(Panels + "ChatPanel/btnSubmit");
             Assert.Equal("你好", peer.Wait<ChatPersonalRep>(PCK.ChatPersonalRepId).ChatMsg);
@@ -179,7 +169,7 @@ public class SocialTests
         Assert.Null(GameObject.Find(Panels + "ChatPanel/ChatInputObj"));
         NoToasts();
         GameFixture.Click(Panels + "ChatPanel/PhoneKeFuObj");
-        GameFixture.Until(() => Toast("已复制客服电话到粘贴板"));
+        GameFixture.Until(() => GameFixture.Toast("已复制客服电话到粘贴板"));
         GameFixture.Click(Panels + "ChatPanel/btnClose");
         GameFixture.Until(() => GameObject.Find(Panels + "ChatPanel") == null);
     }
@@ -205,18 +195,18 @@ public class SocialTests
             GameFixture.Click(Panels + "LobbyPanel/functionMenu/BtnGuild");
             GameFixture.Click(Panels + "GuildSelecter/BtnCreate");
             string create = Panels + "GuildCreatePanel/";
-            Assert.Equal("10", Text(create + "CostNum"));
+            Assert.Equal("10", GameFixture.Text(create + "CostNum"));
             GameFixture.Shown(create + "InputGuildName").GetComponent<UIInput>().value = taken;
             NoToasts();
             GameFixture.Click(create + "BtnCreate");
-            GameFixture.Until(() => Toast("该名称已被使用"));
+            GameFixture.Until(() => GameFixture.Toast("该名称已被使用"));
             long diamonds = UserInfoModel.Instance.UserInfo.Money2;
             GameFixture.Shown(create + "InputGuildName").GetComponent<UIInput>().value = mine;
             GameFixture.Click(create + "BtnCreate");
             string info = Panels + "GuildPanel/ContentInfo/";
             GameFixture.Until(() => GameObject.Find(info + "ContentInfoGuildName")?.GetComponent<UILabel>().text == mine);
             GameFixture.Until(() => UserInfoModel.Instance.UserInfo.Money2 == diamonds - 10);
-            Assert.Equal("1/15", Text(info + "ContentInfoMemberCount"));
+            Assert.Equal("1/15", GameFixture.Text(info + "ContentInfoMemberCount"));
             Assert.Null(GameObject.Find(Panels + "GuildSelecter"));
 
             member.Send(PCK.GuildApplyReqId, new GuildApplyReq { GuildId = SOLMEREN.Guild.GuildModel.Instance.guildInfoRep.GuildId });
@@ -242,7 +232,7 @@ public class SocialTests
         {
             GameFixture.Click(Panels + "LobbyPanel/functionMenu/HongBaoShare");
             string h = Panels + "HongBaoShare/";
-            Assert.Equal(UserInfoModel.Instance.Id.ToString(), Text(h + "Lbl_Myhonbaoworld"));
+            Assert.Equal(UserInfoModel.Instance.Id.ToString(), GameFixture.Text(h + "Lbl_Myhonbaoworld"));
             GameFixture.Click(h + "Btn_InputHongBaoWord");
             UIInput input = GameFixture.Shown(h + "Input_InputHongbaoWord").GetComponent<UIInput>();
             foreach (var (code, error) in new[] { ("红包", "请输入正确的红包口令"), (UserInfoModel.Instance.Id.ToString(), "兑换码无效") })
@@ -250,7 +240,7 @@ public class SocialTests
                 NoToasts();
                 input.value = code;
                 GameFixture.Click(h + "Btn_GetReward");
-                GameFixture.Until(() => Toast(error));
+                GameFixture.Until(() => GameFixture.Toast(error));
             }
             long gold = Gold, tickets = UserInfoModel.Instance.UserInfo.Money4;
             input.value = inviter.Id.ToString();
@@ -261,7 +251,7 @@ public class SocialTests
             Assert.Equal(UserInfoModel.Instance.UserInfo.Nick, inviter.Wait<ShareStatusRep>(PCK.ShareStatusRepId).UserInfo.Single().NickName);
             NoToasts();
             GameFixture.Click(h + "Btn_GetReward");
-            GameFixture.Until(() => Toast("奖励已领取"));
+            GameFixture.Until(() => GameFixture.Toast("奖励已领取"));
             Assert.Equal(gold + 5000, Gold);
             GameFixture.Click(h + "Btn_Close");
         }
@@ -281,14 +271,14 @@ public class SocialTests
             // The panel opens on the tab shown last (static YYPanel.lastType): pick the newbie tab.
             GameFixture.Click(yy + "LeftScroll/LeftBtn1");
             GameFixture.Shown(yy + "contentType1/NewBtn1");
-            Assert.Contains("金币", Text(yy + "contentType1/NewIcon1/Name"));
+            Assert.Contains("金币", GameFixture.Text(yy + "contentType1/NewIcon1/Name"));
             long gold = Gold;
             GameFixture.Click(yy + "contentType1/NewBtn1");
             GameFixture.Until(() => Gold == gold + 10000 && GameObject.Find(Panels + "OpenGift") != null);
             GameFixture.Shown(yy + "contentType1/NewBtn2");
             NoToasts();
             SOLMEREN.YY.YYNet.Instance.GetYYNewPlayerRewardReq();
-            GameFixture.Until(() => Toast("奖励已领取"));
+            GameFixture.Until(() => GameFixture.Toast("奖励已领取"));
             GameFixture.Click(yy + "LeftScroll/LeftBtn2");
             SOLMEREN.YY.YYItem[] days = null;
             Func<bool> listed = () => (days = GameObject.Find(Panels + "YYLobbyPanel").GetComponentsInChildren<SOLMEREN.YY.YYItem>().Where(i => i.gameObject.activeInHierarchy).ToArray()).Length == 3;
@@ -302,7 +292,7 @@ public class SocialTests
             NoToasts();
             Engine.Step();
             Commands.Click(days[1].grayBtn);
-            GameFixture.Until(() => Toast("条件尚未达成"));
+            GameFixture.Until(() => GameFixture.Toast("条件尚未达成"));
         }
         finally
         {
@@ -330,7 +320,7 @@ public class SocialTests
         GameFixture.Until(() => Gold == gold - price && GameObject.Find(Panels + "GuildPanel/ContentMall") != null && cells().Length == 3);
         GameFixture.Click(Panels + "GuildPanel/BtnChooseTask");
         GameFixture.Until(() => GameObject.Find(Panels + "GuildPanel/ContentTask/WeekReward3/txtCount")?.GetComponent<UILabel>().text == "600");
-        Assert.Equal("0", Text(Panels + "GuildPanel/ContentTask/GongXian"));
+        Assert.Equal("0", GameFixture.Text(Panels + "GuildPanel/ContentTask/GongXian"));
         GameFixture.Click(Panels + "GuildPanel/BtnChooseInfo");
         GameFixture.Click(Panels + "GuildPanel/ContentInfo/ContentInfoBtnAllEnd");
         ConfirmBox();
