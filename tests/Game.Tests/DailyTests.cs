@@ -109,7 +109,9 @@ public class DailyTests : IDisposable
         Assert.False(row.Find("BtnGet").gameObject.activeSelf);
         TaskNet.Instance.DailyTaskGetRewardReq(1, 4);
         GameFixture.Until(() => GameFixture.Toast("条件尚未达成"));
+        long before = Me.Money1;
         SOLMEREN.ShoppingMall.ShoppingMallController.Instance.ToDoBuy(1001);
+        GameFixture.Until(() => Me.Money1 != before);
         TaskNet.Instance.DailyTaskGetListReq(true);
         GameFixture.Until(() => Row("购买1次商品").Find("BtnGet").gameObject.activeSelf);
         Assert.Equal("1/1", Row("购买1次商品").Find("Progress").GetComponent<UILabel>().text);
