@@ -47,7 +47,9 @@ namespace UnityEngine
         public static void PressKey(KeyCode key) { Input.Press(key); }
         public static IEnumerable<GameObject> Roots() { return roots.Where(g => !g.destroyed).ToArray(); }
         public static IEnumerable<Transform> Children(Transform t) { return t.Visible(); }
-        public static GameObject Find(string path) { return GameObject.Find(path, false); }
+        public static GameObject Find(string path) { return GameObject.Find(path, false, true); }
+        public static int Number(Transform t) { return t.Number(); }
+        public static void PressPointer(Vector3 at) { Input.PressPointer(at); }
 
         // An object that the host builds as blank art: children, components and serialized fields are made on demand.
         public static GameObject Blank(string name, Transform parent)

@@ -240,14 +240,24 @@ namespace UnityEngine
         public static GameObject Find(string name) { return Find(name, false) ?? Find(name, true); }
 
         // With make, a missing part of the path below a placeholder is made, as transform.Find does (the host looks without).
-        internal static GameObject Find(string name, bool make)
+        // With numbered (the host's paths), a segment "name#n" is the n-th active one of same-named siblings, counted from 1.
+        internal static GameObject Find(string name, bool make, bool numbered = false)
         {
             string[] path = name.TrimStart('/').Split('/');
+            int[] number = new int[path.Length];
+            for (int i = 0; numbered && i < path.Length; i++)
+            {
+                int hash = path[i].LastIndexOf('#');
+                if (hash > 0 && int.TryParse(path[i].Substring(hash + 1), out number[i]) && number[i] > 0)
+                {
+                    path[i] = path[i].Substring(0, hash);
+                }
+            }
             foreach (GameObject root in Engine.roots.ToArray())
             {
                 foreach (GameObject g in root.Tree(false))
                 {
-                    if (g.holder || g.name != path[0] || (name.StartsWith("/") && g != root))
+                    if (g.holder || g.name != path[0] || (name.StartsWith("/") && g != root) || (number[0] > 0 && g.tf.Number() != number[0]))
                     {
                         continue;
                     }
@@ -255,7 +265,7 @@ namespace UnityEngine
                     for (int i = 1; i < path.Length && t != null; i++)
                     {
                         Transform[] named = t.Visible().Where(c => c.go.name == path[i]).ToArray();
-                        t = named.FirstOrDefault(c => c.go.activeInHierarchy)
+                        t = named.Where(c => c.go.activeInHierarchy).ElementAtOrDefault(Math.Max(number[i], 1) - 1)
                             ?? (make && named.Length == 0 && t.go.placeholder ? Placeholder.MakeChild(t.go, path[i]).transform : null);
                     }
                     if (t != null)

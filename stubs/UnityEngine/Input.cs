@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: UnityEngine.Input and KeyCode, fed by Engine.PressKey.
+// Stands in for the Unity engine: UnityEngine.Input and KeyCode, fed by Engine.PressKey and Engine.PressPointer.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -16,8 +16,16 @@ namespace UnityEngine
     {
         static readonly List<KeyCode> queued = new List<KeyCode>();
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static Vector3 pointer;
 
         internal static void Press(KeyCode key) { lock (queued) queued.Add(key); }
+
+        // The pointer goes down at the screen point in this frame and up in the next.
+        internal static void PressPointer(Vector3 at)
+        {
+            pointer = at;
+            down.Add(KeyCode.Mouse0);
+        }
 
         internal static void BeginFrame()
         {
@@ -36,7 +44,7 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        public static Vector3 mousePosition { get { return pointer; } }
         public static int touchCount { get { return 0; } }
     }
 }

@@ -148,6 +148,18 @@ namespace UnityEngine
         // The children that paths see: a placeholder's field holders are looked through.
         internal IEnumerable<Transform> Visible() { return children.ToArray().SelectMany(c => c.go.holder ? c.Visible() : new[] { c }); }
 
+        // Which one of the active same-named siblings that paths see this is, counted from 1 (the host's "name#n").
+        internal int Number()
+        {
+            Transform p = parentT;
+            while (p != null && p.go.holder)
+            {
+                p = p.parentT;
+            }
+            IEnumerable<Transform> siblings = p == null ? Engine.Roots().Select(g => g.transform) : p.Visible();
+            return siblings.Where(s => s.go.name == go.name && s.go.activeInHierarchy).TakeWhile(s => s != this).Count() + 1;
+        }
+
         static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
         static Vector3 Mul(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
         static Quaternion Inv(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }

@@ -1,4 +1,4 @@
-// Stands in for the Unity player: the typed commands (tree, click, type, key, wait, quit).
+// Stands in for the Unity player: the typed commands (tree, click, type, press, key, wait, quit).
 using System;
 using System.Globalization;
 using System.Linq;
@@ -35,6 +35,10 @@ public static class Commands
                 if (input == null) throw new InvalidOperationException(path + " has no UIInput");
                 input.value = text;
                 break;
+            case "press":
+                int y = rest.LastIndexOf(' '), x = rest.LastIndexOf(' ', y - 1);
+                Press(Find(rest.Substring(0, x).Trim('"')), float.Parse(rest.Substring(x + 1, y - x - 1), CultureInfo.InvariantCulture), float.Parse(rest.Substring(y + 1), CultureInfo.InvariantCulture));
+                break;
             case "key":
                 Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
                 break;
@@ -44,7 +48,7 @@ public static class Commands
             case "quit":
                 return false;
             default:
-                Console.WriteLine("commands: tree [path] | click path | type path text | key KeyCode | wait seconds | quit");
+                Console.WriteLine("commands: tree [path] | click path | type path text | press path x y | key KeyCode | wait seconds | quit");
                 break;
         }
         return true;
@@ -54,6 +58,17 @@ public static class Commands
     public static void Click(GameObject go)
     {
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+    }
+
+    /// <summary>
+    /// Presses the pointer on the object at the screen point (x, y): Input.mousePosition, mouse button 0 and NGUI's
+    /// OnPress(true) in this frame, OnPress(false) and the button's release in the next.
+    /// </summary>
+    public static void Press(GameObject go, float x, float y)
+    {
+        Engine.PressPointer(new Vector3(x, y, 0f));
+        go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        Engine.Post(() => go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver));
     }
 
     public static GameObject Find(string path)
@@ -84,9 +99,11 @@ public static class Commands
         return space < 0 ? rest : rest.Substring(0, space);
     }
 
+    /// <summary>An object's line, its name numbered from the second of same-named siblings on ("name#2").</summary>
     static void Print(Transform t, int depth)
     {
-        string line = new string(' ', depth * 2) + t.name;
+        int number = Engine.Number(t);
+        string line = new string(' ', depth * 2) + t.name + (number > 1 ? "#" + number : "");
         foreach (UILabel label in t.gameObject.GetComponents<UILabel>()) line += " \"" + label.text + "\"";
         Console.WriteLine(line);
         foreach (Transform child in Engine.Children(t))

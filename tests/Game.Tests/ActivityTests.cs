@@ -51,9 +51,11 @@ public class ActivityTests
         ActivityBaseModel m = ActivityBaseModel.Instance;
         GameFixture.Until(() => m.CfgListMap.Count > 0 && m.configMap.Count == m.CfgListMap.Count && m.currentCollectionNum >= m.needWaitNum);
         GameFixture.Click(Panels + "LobbyPanel/functionMenu/Acticity/Icon");
-        UILabel label = null;
-        GameFixture.Until(() => (label = GameObject.Find(Panels + "ActivitiesPanel")?.GetComponentsInChildren<UILabel>().FirstOrDefault(l => l.name == "Label" && l.text == title)) != null);
-        Commands.Click(label.transform.parent.gameObject);
+        // The activities' buttons share one name: the n-th of the list is "activityItemPrefab(Clone)#n".
+        string button = null;
+        GameFixture.Until(() => (button = Enumerable.Range(1, 40).Select(n => Panels + "ActivitiesPanel/activityItemPrefab(Clone)#" + n)
+            .FirstOrDefault(p => Engine.Find(p + "/Label")?.GetComponent<UILabel>().text == title)) != null);
+        GameFixture.Click(button);
         Engine.Step();
     }
 

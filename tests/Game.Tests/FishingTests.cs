@@ -239,9 +239,28 @@ public class FishingTests
     }
 
     [Fact]
-    public void FreezeCardFreezesTheFishAndCostsOneCard()
+    public void LockAndFreezeCardsActOnTheFishAndCostOneCardEach()
     {
         EnterRoom();
+        // The lock card waits for a fish: a press on a swimming one (no other fish near) sends the lock for it (request
+        // 50026 with its id), and the next shot flies at it.
+        int locks = SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(301);
+        Assert.True(locks > 0);
+        GameFixture.Click("UI Root/Resolution/2DUI/MainUI/SkillPanel/SkillSuoDing");
+        GameFixture.Play(() => Singleton<SkillModel>.Instance.isSuoDingReady && Bullet.bulletMap.Count == 0);
+        var fishes = Singleton<FishManager>.Instance.fishMap.Values;
+        FishBase fish = null;
+        GameFixture.Play(() => (fish = fishes.FirstOrDefault(f => f.Data.DeadInfo == null && PositionUtil.InRange(f.GetFishPos(), new Rect(100, 300, 1720, 680))
+            && fishes.All(o => o == f || Vector3.Distance(o.GetFishPos(), f.GetFishPos()) > 80))) != null);
+        Vector3 at = PositionUtil.Default2RealPos(fish.GetFishPos());
+        GameFixture.Press("UI Root/Resolution/2DUI/MainUI/MousePos", at.x, at.y);
+        GameFixture.Play(() => User.Role.lockFishId == fish.Data.id);
+        Bullet shot = null;
+        GameFixture.Play(() => (shot = Bullet.bulletMap.Values.Select(b => b.GetComponent<Bullet>()).FirstOrDefault(b => b.ownerId == User.Role.Id)) != null);
+        Vector3 to = fish.GetFishPos() - shot.startPos;
+        Assert.InRange(shot.rotationHudu - Math.Atan2(to.y, to.x), -0.05, 0.05);
+        GameFixture.Play(() => SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(301) == locks - 1);
+
         int cards = SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(302);
         Assert.True(cards > 0);
         string skill = "UI Root/Resolution/2DUI/MainUI/SkillPanel/SkillFreeze";

@@ -109,6 +109,14 @@ public sealed class GameFixture : IDisposable
         Commands.Click(go);
     }
 
+    /// <summary>Presses the pointer on the object at the screen point, once it shows and a frame has drawn it.</summary>
+    public static void Press(string path, float x, float y)
+    {
+        GameObject go = Shown(path);
+        Engine.Step();
+        Commands.Press(go, x, y);
+    }
+
     /// <summary>
     /// Back to the lobby with no other panel open: leaves a room (the leave request that the room
     /// menu's confirm sends), logs in as a guest when the login screen shows (the guest button's

@@ -38,13 +38,15 @@ public class ItemsTests
         GameFixture.Click(Ui + "LobbyPanel/functionMenu/Bag/Icon");
     }
 
-    /// <summary>The icon of the bag cell that UserInfoPanel.ShowBag filled with the item.</summary>
-    static GameObject Cell(int item)
+    /// <summary>
+    /// The path of the bag cell's icon that UserInfoPanel.ShowBag filled with the item: the cells share one name, the
+    /// n-th is "BagItem(Clone)#n".
+    /// </summary>
+    static string Cell(int item)
     {
-        GameObject panel = GameFixture.Shown(Ui + "UserInfoPanel");
-        GameObject icon = null;
-        GameFixture.Until(() => (icon = panel.GetComponentsInChildren<Transform>().Select(t => t.gameObject)
-            .FirstOrDefault(g => g.name == "Icon" && g.activeInHierarchy && GameObjectData.Get(g).GetValue() is Cfg_Item c && c.ID == item)) != null);
+        string icon = null;
+        GameFixture.Until(() => (icon = Enumerable.Range(1, 50).Select(n => Ui + "UserInfoPanel/BagItem(Clone)#" + n + "/Icon")
+            .FirstOrDefault(p => Engine.Find(p) is GameObject g && GameObjectData.Get(g).GetValue() is Cfg_Item c && c.ID == item)) != null);
         return icon;
     }
 
@@ -77,7 +79,7 @@ public class ItemsTests
 
     static void Give(int item, string nick)
     {
-        Commands.Click(Cell(item));
+        GameFixture.Click(Cell(item));
         GameFixture.Click(Ui + "ItemInfo/BtnSong");
         GameFixture.Shown(Ui + "ItemConform/SongConform").transform.Find("InputId").GetComponent<UIInput>().value = nick;
         GameFixture.Click(Ui + "ItemConform/SongConform/BtnSong");
@@ -105,7 +107,7 @@ public class ItemsTests
         }
         long gold = Me.Money1;
         int boxes = Count(501), cards = Count(301);
-        Commands.Click(Cell(501));
+        GameFixture.Click(Cell(501));
         GameFixture.Click(Ui + "ItemInfo/BtnUse");
         GameFixture.Click(Ui + "ItemConform/UseConform/BtnUse");
         GameFixture.Until(() => Engine.Find(Ui + "ItemConform") == null && Me.Money1 == gold + 20000);
@@ -280,7 +282,7 @@ public class ItemsTests
     {
         OpenBag();
         long gold = Me.Money1;
-        Commands.Click(Cell(301));
+        GameFixture.Click(Cell(301));
         GameFixture.Click(Ui + "ItemInfo/BtnBuy");
         for (long n = 1; n < gold / 1000; n++)
         {
