@@ -224,11 +224,13 @@ public class ItemsTests
         GameFixture.Click(Ui + "ExchangeInfoPanel/BtnConfirm");
         Confirm("确定花费90购买兑换实物: 钥匙扣吗?");
         GameFixture.Until(() => Me.Money4 == points - 90);
+        UILabel shown = GameFixture.Shown(Ui + "ExchangeGiftPanel/LabelJiFen").GetComponent<UILabel>();
+        GameFixture.Until(() => shown.text == (points - 90).ToString());
         GameFixture.Click(Ui + "ExchangeGiftPanel/BtnRecord");
         RecordItemPanel order = Shown<RecordItemPanel>("ExchangeRecordPanel", r => r.itemData.GoodsTitle == "兑换实物: 钥匙扣" && r.underReview.activeSelf);
         Assert.Equal("待发货", order.underReview.GetComponent<UILabel>().text);
         Commands.Click(order.btnOrderOperation);
-        GameFixture.Until(() => order.cancleOrder.activeSelf && Me.Money4 == points);
+        GameFixture.Until(() => order.cancleOrder.activeSelf && Me.Money4 == points && shown.text == points.ToString());
         Assert.Equal("已取消", order.cancleOrder.GetComponent<UILabel>().text);
         Assert.False(order.btnOrderOperation.activeSelf);
     }
@@ -445,19 +447,38 @@ public class ItemsTests
     [Fact]
     public void ChangeCannonSkinAndWingInARoom()
     {
-        GameFixture.Lobby();
-        EnterRoom();
-        GameFixture.Click(Ui + "2DUI/MainUI/Pao0/panelPaoMenu/changePao");
-        int skin = UserInfoMoreModel.Instance.UserMoreInfo.CurCannon == 201 ? 202 : 201;
-        Assert.False(Row("玲珑炮台").Find("BtnUse").gameObject.activeSelf);
-        Commands.Click(Row(skin == 201 ? "黄金炮台" : "冰霜炮台").Find("BtnUse").gameObject);
-        GameFixture.Until(() => UserInfoMoreModel.Instance.UserMoreInfo.CurCannon == skin && User.Role.CannonSkin == skin);
+        NewPlayer("items-cannon");
+        try
+        {
+            EnterRoom();
+            GameFixture.Click(Ui + "2DUI/MainUI/Pao0/panelPaoMenu/changePao");
+            int skin = UserInfoMoreModel.Instance.UserMoreInfo.CurCannon == 201 ? 202 : 201;
+            Assert.False(Row("玲珑炮台").Find("BtnUse").gameObject.activeSelf);
+            Commands.Click(Row(skin == 201 ? "黄金炮台" : "冰霜炮台").Find("BtnUse").gameObject);
+            GameFixture.Until(() => UserInfoMoreModel.Instance.UserMoreInfo.CurCannon == skin && User.Role.CannonSkin == skin);
+            GameFixture.Until(() => Row(skin == 201 ? "黄金炮台" : "冰霜炮台").Find("Used").gameObject.activeSelf && !Row("初始炮台").Find("Used").gameObject.activeSelf);
 
-        GameFixture.Click(Ui + "ChangeCannonPanel/BtnWing");
-        int wing = SOLMEREN.ChangeCannon.ChangeCannonModel.Instance.CurWing == 502 ? 501 : 502;
-        Commands.Click(Row(wing == 502 ? "恶魔之翼" : "天使之翼").Find("BtnUse").gameObject);
-        GameFixture.Until(() => SOLMEREN.ChangeCannon.ChangeCannonModel.Instance.CurWing == wing && User.Role.wingId == wing);
-        GameFixture.Click(Ui + "ChangeCannonPanel/BtnCannon");
-        Assert.True(Row(skin == 201 ? "黄金炮台" : "冰霜炮台").Find("Used").gameObject.activeSelf);
+            GameFixture.Click(Ui + "ChangeCannonPanel/BtnWing");
+            int wing = SOLMEREN.ChangeCannon.ChangeCannonModel.Instance.CurWing == 502 ? 501 : 502;
+            Commands.Click(Row(wing == 502 ? "恶魔之翼" : "天使之翼").Find("BtnUse").gameObject);
+            GameFixture.Until(() => SOLMEREN.ChangeCannon.ChangeCannonModel.Instance.CurWing == wing && User.Role.wingId == wing);
+            GameFixture.Until(() => Row(wing == 502 ? "恶魔之翼" : "天使之翼").Find("Used").gameObject.activeSelf);
+            GameFixture.Click(Ui + "ChangeCannonPanel/BtnCannon");
+            Assert.True(Row(skin == 201 ? "黄金炮台" : "冰霜炮台").Find("Used").gameObject.activeSelf);
+
+            // The unowned skin is sold by its item's goods (20000 gold); once bought it can be used.
+            Commands.Click(Row("玲珑炮台").Find("BtnBuy").gameObject);
+            Assert.Equal("玲珑炮台", GameFixture.Text(Ui + "FastBuyPanel/name"));
+            long gold = Me.Money1;
+            GameFixture.Click(Ui + "FastBuyPanel/btnBuy");
+            Confirm("确定购买玲珑炮台吗?");
+            GameFixture.Until(() => Me.Money1 == gold - 20000);
+            GameFixture.Click(Ui + "FastBuyPanel/btnClose");
+            GameFixture.Until(() => Row("玲珑炮台").Find("BtnUse").gameObject.activeSelf && !Row("玲珑炮台").Find("BtnBuy").gameObject.activeSelf);
+        }
+        finally
+        {
+            OwnPlayer();
+        }
     }
 }

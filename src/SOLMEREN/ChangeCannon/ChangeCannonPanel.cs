@@ -84,10 +84,12 @@ namespace SOLMEREN.ChangeCannon
             btnBuy.SetActive((status == (int)OPERATE_STATE.NotOwn || status == (int)OPERATE_STATE.OuttTime) && goodsId > 0);
             UIEventListener.Get(btnUse).onClick = b =>
             {
+                // The reply calls this before it stores the new cannon or wing, so the list is redrawn a frame later.
+                ChangeCannonController.Instance.RegisterOperationCannon(id, c => Lib.DelayedTask.Instance.AddDelayedTask(ChangeCannonController.Instance.RefreshShowChangeCannonPanel, 0f));
                 if (wing) ChangeCannonNet.Instance.SendModifyUserWingSkinOperationReq(id);
                 else ChangeCannonNet.Instance.SendModifyUserCannonSkinOperationReq(id);
             };
-            UIEventListener.Get(btnBuy).onClick = b => ShoppingMallController.Instance.ShowFastBuyPanel(goodsId);
+            UIEventListener.Get(btnBuy).onClick = b => ShoppingMallController.Instance.ShowFastBuyPanel(CfgModel.Instance.GetCfgItem(goodsId).GoodsId);
         }
 
         public override void OnExit()

@@ -26,12 +26,23 @@ namespace SOLMEREN.ExchangeGift
         {
             UIEventListener.Get(BtnClose).onClick = go => UIManager.GetInstance.CloseWin(this);
             UIEventListener.Get(BtnRecord).onClick = go => ExchangeGiftNet.Instance.SendDuiHuanLogReq();
+            MessageCenter.Instance.AddEventListener(eGameLogicEventType.UserInfoChange, ShowJiFen);
+        }
+
+        void ShowJiFen(object o = null)
+        {
+            LabelJiFen.SetText(UserInfoModel.Instance.UserInfo.Money4.ToString());
+        }
+
+        private void OnDestroy()
+        {
+            MessageCenter.Instance.RemoveEventListener(eGameLogicEventType.UserInfoChange, ShowJiFen);
         }
 
         public void Show()
         {
             jiFenLackingPanel.gameObject.SetActive(false);
-            LabelJiFen.SetText(UserInfoModel.Instance.UserInfo.Money4.ToString());
+            ShowJiFen();
             foreach (GameObject go in items)
             {
                 Destroy(go);

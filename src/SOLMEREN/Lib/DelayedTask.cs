@@ -32,13 +32,13 @@ namespace SOLMEREN.Lib
         private IEnumerator RunWhen(DelayedTaskDelegate task, Func<bool> condition)
         {
             yield return new WaitUntil(() => condition());
-            task();
+            task?.Invoke();
         }
 
         private IEnumerator Run(DelayedTaskDelegate task, float delaySeconds)
         {
             yield return new WaitForSeconds(delaySeconds);
-            task();
+            task?.Invoke();
         }
     }
 }
