@@ -26,10 +26,19 @@ public static class Prefabs
         Resources.Load<SOLMEREN.Lobby.LobbyPanel>(UIManager.GetInstance.GetPanelPath(UIPanelTypeEnum.LobbyPanel)).transform.Find("JiuJiJinPanel").gameObject.AddComponent<SOLMEREN.JiuJiJin.JiuJiJinPanel>();
         // The shop lays its goods out three a row (ShoppingMallPanel.ItemAnim places each tile by that count).
         Resources.Load<SOLMEREN.ShoppingMall.ShoppingMallPanel>(UIManager.GetInstance.GetPanelPath(UIPanelTypeEnum.ShoppingMallPanel)).scrollViewContent.GetComponent<UIGrid>().maxPerLine = 3;
+        Lobby();
         MiniGames();
         Daily();
         Fishing();
         Social();
+    }
+
+    /// <summary>The lobby's and the shop's parts that their code reads.</summary>
+    static void Lobby()
+    {
+        // The lobby carries the mode list, whose buttons are its own SmallGame and Mall and its Jingdian and JingJiChang
+        // (a serialized field finds the lobby's child of its name).
+        Resources.Load<SOLMEREN.Lobby.LobbyPanel>(UIManager.GetInstance.GetPanelPath(UIPanelTypeEnum.LobbyPanel)).gameObject.AddComponent<SOLMEREN.Lobby.ModeList>();
     }
 
     /// <summary>The activity centre's wheels and the YY panel: counted parts their code indexes.</summary>

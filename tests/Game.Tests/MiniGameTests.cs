@@ -110,7 +110,7 @@ public class MiniGameTests
         var loader = typeof(SOLMEREN.Lib.Define).Assembly.GetType("SOLMEREN.Lib.ABManager").GetField("ResLoader");
         GameFixture.Until(() => loader.GetValue(null) == null || clock.Elapsed.TotalSeconds > 1.5);
         GameFixture.Lobby();
-        Singleton<LobbyController>.Instance.OnSmallGame(null);
+        GameFixture.Click("UI Root/Resolution/LobbyPanel/SmallGame");
         GameFixture.Click(Hall + "/" + button);
         return GameFixture.Shown(panel);
     }

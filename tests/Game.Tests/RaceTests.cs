@@ -45,7 +45,7 @@ public class RaceTests
     public void PrizeRaceIsFreeOnceADayResetsForGoldAndRanksTheFinalScore()
     {
         GameFixture.Lobby();
-        Singleton<SOLMEREN.Lobby.LobbyController>.Instance.OnJingJiChang(null);
+        GameFixture.Click(UI + "LobbyPanel/JingJiChang");
         Assert.NotNull(GameFixture.Shown(UI + "DaJiangSaiPanel/Btn_Start/Label1"));
         GameFixture.Click(UI + "DaJiangSaiPanel/Btn_Start");
         const string Hud = UI + "2DUI/MainUI/BuyuDaJiangSaiScene/";
@@ -96,7 +96,7 @@ public class RaceTests
         race.GameEndInfoData = null;
         race.ZhuanPanRepData = null;
         long gold = Gold();
-        Singleton<SOLMEREN.Lobby.LobbyController>.Instance.OnSmallGame(null);
+        GameFixture.Click(UI + "LobbyPanel/SmallGame");
         GameFixture.Click(UI + "SeletSmallGamePanel/mShenHaiXunBaoSai");
         const string Room = UI + "SHXBChooseRoomPanel/", Hud = UI + "2DUI/SHXBScenePanel/";
         GameFixture.Shown(Room + "UILabelScore");
