@@ -57,6 +57,22 @@ namespace UnityEngine
             return g;
         }
 
+        // Art that holds these children of a placeholder and no other: a Find of another child there gives null.
+        public static void Hold(Transform parent, params string[] children)
+        {
+            foreach (string name in children)
+            {
+                parent.Find(name);
+            }
+            parent.go.held = true;
+        }
+
+        // A sound list's art: each of its children is a sound object carrying an AudioSource (a lookup elsewhere adds none).
+        public static void SoundList(GameObject list)
+        {
+            list.soundList = true;
+        }
+
         public static void Run(float seconds)
         {
             int frames = (int)Math.Ceiling(seconds / FrameTime - 0.001);

@@ -9,7 +9,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool isAsset, placeholder, holder, dontDestroy;
+        internal bool isAsset, placeholder, holder, dontDestroy, held, soundList;
         internal int depth;
         Transform tf;
         bool selfActive = true;
@@ -163,14 +163,21 @@ namespace UnityEngine
             return c;
         }
 
-        public T GetComponent<T>() { return GetComponent(typeof(T), placeholder) is T t ? t : default(T); }
+        public T GetComponent<T>() { return GetComponent(typeof(T), Adds(typeof(T))) is T t ? t : default(T); }
+
+        // A lookup on a placeholder adds a missing component, but no AudioSource: art holds one only on a sound list's children.
+        bool Adds(Type type)
+        {
+            return placeholder && (type != typeof(AudioSource) || (tf.parentT != null && tf.parentT.go.soundList));
+        }
+
         internal Component GetComponent(string type)
         {
             Component c = components.FirstOrDefault(x => !x.destroyed && x.GetType().Name == type);
             Type t;
             if (c == null && placeholder && (t = Engine.FindType(type, typeof(Component))) != null)
             {
-                c = GetComponent(t, true);
+                c = GetComponent(t, Adds(t));
             }
             return c;
         }
@@ -256,7 +263,7 @@ namespace UnityEngine
                     {
                         Transform[] named = t.Visible().Where(c => c.go.name == path[i]).ToArray();
                         t = named.FirstOrDefault(c => c.go.activeInHierarchy)
-                            ?? (make && named.Length == 0 && t.go.placeholder ? Placeholder.MakeChild(t.go, path[i]).transform : null);
+                            ?? (make && named.Length == 0 && t.go.placeholder && !t.go.held ? Placeholder.MakeChild(t.go, path[i]).transform : null);
                     }
                     if (t != null)
                     {

@@ -85,6 +85,8 @@ namespace UnityEngine
             g.layer = src.layer;
             g.placeholder = src.placeholder;
             g.holder = src.holder;
+            g.held = src.held;
+            g.soundList = src.soundList;
             g.depth = src.depth;
             if (!src.activeSelf)
             {

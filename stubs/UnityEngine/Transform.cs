@@ -134,7 +134,7 @@ namespace UnityEngine
                 Transform next = cur.Visible().FirstOrDefault(c => c.go.name == seg);
                 if (next == null)
                 {
-                    if (!cur.go.placeholder)
+                    if (!cur.go.placeholder || cur.go.held)
                     {
                         return null;
                     }

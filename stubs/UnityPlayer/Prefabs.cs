@@ -27,6 +27,7 @@ public static class Prefabs
         // The shop lays its goods out three a row (ShoppingMallPanel.ItemAnim places each tile by that count).
         Resources.Load<SOLMEREN.ShoppingMall.ShoppingMallPanel>(UIManager.GetInstance.GetPanelPath(UIPanelTypeEnum.ShoppingMallPanel)).scrollViewContent.GetComponent<UIGrid>().maxPerLine = 3;
         Lobby();
+        Room();
         MiniGames();
         Daily();
         Fishing();
@@ -39,6 +40,44 @@ public static class Prefabs
         // The lobby carries the mode list, whose buttons are its own SmallGame and Mall and its Jingdian and JingJiChang
         // (a serialized field finds the lobby's child of its name).
         Resources.Load<SOLMEREN.Lobby.LobbyPanel>(UIManager.GetInstance.GetPanelPath(UIPanelTypeEnum.LobbyPanel)).gameObject.AddComponent<SOLMEREN.Lobby.ModeList>();
+        // The mode list's icons enter scenes 1, 2 and 3; the panel's carousel turns between them.
+        Engine.RegisterPrefab("JingDianPanel", g =>
+        {
+            var p = g.GetComponent<SOLMEREN.Lobby.JingDianPanel>();
+            var carousel = g.AddComponent<SOLMEREN.Lobby.GameIconAnimCtrl>();
+            carousel.gameList.AddRange(new[] { p.Btn_XinShou, p.Btn_30, p.Btn_300 });
+            for (int i = 0; i < carousel.gameList.Count; i++)
+            {
+                carousel.gameList[i].AddComponent<SOLMEREN.Lobby.GameIconAnim>().SceneId = i + 1;
+            }
+        });
+        // The shop's tabs, each marked with its page (the gift packs' last, as IsShowLiBaoBtn reads them).
+        var shop = Resources.Load<SOLMEREN.ShoppingMall.ShoppingMallPanel>(UIManager.GetInstance.GetPanelPath(UIPanelTypeEnum.ShoppingMallPanel));
+        var pages = new[] { SOLMEREN.ShoppingMall.MallType.Gold, SOLMEREN.ShoppingMall.MallType.ZuanShi, SOLMEREN.ShoppingMall.MallType.SkillCard, SOLMEREN.ShoppingMall.MallType.LiBao };
+        shop.lstLeftBtns = Array.ConvertAll(pages, page =>
+        {
+            GameObject tab = shop.transform.Find("LeftBtns/" + page).gameObject;
+            tab.AddComponent<SOLMEREN.ShoppingMall.MallTypeTag>().mallType = page;
+            return tab;
+        });
+    }
+
+    /// <summary>The fishing room's panels that their code reads by name or index.</summary>
+    static void Room()
+    {
+        // The prize draw has a menu for each of the six tiers and no other.
+        Engine.RegisterPrefab("ChouJiangPanel", g => Engine.Hold(g.GetComponent<ChouJiangPanel>().transMenu, "menu1", "menu2", "menu3", "menu4", "menu5", "menu6"));
+        // The public bounty: a rank mark (with its "Label") and a winner mark over each of the four seats, and a slot for each
+        // fish it asks for (sprite and count).
+        Engine.RegisterPrefab("Wanted_TaskPanel", g =>
+        {
+            var p = g.GetComponent<SOLMEREN.Wanted.Wanted_TaskPanel>();
+            p.catchingSite = Parts(new List<GameObject>(), p.catching.transform, "Site", 4).ToArray();
+            Labels(p.catchingSite, "Label");
+            p.tipsSuccessSite = Parts(new List<GameObject>(), p.TipsSuccess.transform, "Site", 4).ToArray();
+            p.catchingFishImg = Slots<UISprite>(p.catching.transform, "Fish", 3);
+            p.catchingFishNum = Labels(p.catchingFishImg, "Num");
+        });
     }
 
     /// <summary>The activity centre's wheels and the YY panel: counted parts their code indexes.</summary>
@@ -130,6 +169,7 @@ public static class Prefabs
         Engine.RegisterPrefab("LongGongMainPanel", g =>
         {
             g.transform.Find("Body/SoundList").gameObject.AddComponent<SOLMEREN.DaNaoLongGong.DaNaoLongGong_SoundList>();
+            Engine.SoundList(g.transform.Find("Body/SoundList").gameObject);
             var dn = g.GetComponent<SOLMEREN.DaNaoLongGong.DaNaoLongGongMainPanel>();
             foreach (Animation a in new[] { dn.NeZhaAnimation, dn.DaShengAnimation, dn.LiJingAnimation, dn.BossAnimation })
             {
@@ -144,6 +184,7 @@ public static class Prefabs
         Engine.RegisterPrefab("NewPaTaPanel", g =>
         {
             g.transform.Find("NewPaTa_SoundList").gameObject.AddComponent<SOLMEREN.NewPaTa.NewPaTa_SoundList>();
+            Engine.SoundList(g.transform.Find("NewPaTa_SoundList").gameObject);
             StoryModePanel story = g.transform.Find("StoryModePanel").GetComponent<StoryModePanel>();
             Parts(story.AwardList, story.transform, "Award", 3);
             SettleAccountsPanel settle = g.transform.Find("StoryModeInGame").GetComponent<StoryModeInGame>().SettleAccountsPanel.GetComponent<SettleAccountsPanel>();

@@ -39,7 +39,7 @@ public static class Scenes
             Engine.Find("UI Root").AddComponent<SOLMEREN.SmallGameController>();
             Engine.Blank("BossModel_GoldLabel", Engine.Find("UI Root/Resolution/2DUI/MainUI").transform);
             Engine.Blank("BossModel_DiamondLabel", Engine.Find("UI Root/Resolution/2DUI/MainUI").transform);
-            Engine.Blank("SoundList", null);
+            Engine.SoundList(Engine.Blank("SoundList", null));
         });
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using SOLMEREN;
 using SOLMEREN.Common.View;
@@ -165,8 +166,21 @@ public class DailyTests : IDisposable
         GameFixture.Shown(UI + "ZhuanPanPanel/content/free");
         ZhuanPanModel model = ZhuanPanModel.Instance;
         var held = new[] { 1, 2, 301, 302 }.ToDictionary(i => i, Held);
-        GameFixture.Click(UI + "ZhuanPanPanel/btnZhuanFree");
-        GameFixture.Until(() => model.prizeRewardList != null);
+        // The spin makes the wheel's sound sources (the panel's art has none) and plays them with no exception.
+        TextWriter errors = Console.Error;
+        var spin = new StringWriter();
+        Console.SetError(spin);
+        try
+        {
+            GameFixture.Click(UI + "ZhuanPanPanel/btnZhuanFree");
+            GameFixture.Until(() => model.prizeRewardList != null);
+            GameFixture.Play(() => Engine.Find(UI + "ZhuanPanPanel").GetComponents<AudioSource>().Length == 3, 2);
+        }
+        finally
+        {
+            Console.SetError(errors);
+        }
+        Assert.DoesNotContain("ZhuanPanPanel", spin.ToString());
         int item = int.Parse(model.prizeRewardList.Split(':')[0]), num = int.Parse(model.prizeRewardList.Split(':')[1]);
         Assert.Equal(num + SOLMEREN.Common.CfgModel.Instance.GetCfgItem(item).ItemName, Claim());
         GameFixture.Until(() => Held(item) == held[item] + num);

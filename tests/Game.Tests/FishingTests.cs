@@ -193,17 +193,37 @@ public class FishingTests
         Assert.Equal(User.Role.GetShowGold().ToString(), seat.labelCurrGold.text);
     }
 
+    /// <summary>
+    /// Clicks an icon of the mode list: a side icon turns to the middle (the carousel takes 0.3 s a turn), where a click
+    /// enters its scene.
+    /// </summary>
+    static void ModeIcon(string name)
+    {
+        const string modes = "UI Root/Resolution/JingDianPanel/";
+        GameFixture.Shown(modes + name);
+        Wait(0.4f);
+        if (Engine.Find(modes + name).GetComponent<SOLMEREN.Lobby.GameIconAnim>().CurrentPlace != SOLMEREN.Lobby.GameIconAnim.Place.Center)
+        {
+            GameFixture.Click(modes + name);
+        }
+        GameFixture.Click(modes + name);
+    }
+
     [Fact]
     public void RoomEntryRulesRefuseWithTheConfigText()
     {
         GameFixture.Lobby();
-        // 狩猎场 (scene 5) needs cannon multiple 50: the client refuses before asking the server.
-        GamePuTongController.Instance.SendSelectGameSvr(5, false);
-        GameFixture.Until(() => Box("炮倍达到50才能进入"));
         // The hall's 聚龙 and 首领 buttons need cannon multiple 300.
         GameFixture.Click("UI Root/Resolution/LobbyPanel/Julong");
         GameFixture.Until(() => Box("炮倍达到300才能进入"));
+        // The mode list's 富饶场 (scene 3) needs cannon multiple 10: the client refuses before asking the server.
+        GameFixture.Click("UI Root/Resolution/LobbyPanel/Jingdian");
+        ModeIcon("Btn_300");
+        GameFixture.Until(() => Box("炮倍达到10才能进入"));
         Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+        ModeIcon("Btn_30");
+        GameFixture.Play(() => Cannon.GetRolePao() != null);
+        Assert.Equal(GameType.JingDian_30, Game.GetOne().GetGameType());
     }
 
     [Fact]
@@ -301,6 +321,33 @@ public class FishingTests
         Assert.Equal(prize.ItemId == 1 || prize.ItemId == 2 ? NumberUtil.ToWan(prize.ItemNum, 1) : prize.ItemNum.ToString(), UnityEngine.Object.FindObjectsOfType<ChouJiangAnimPanel>()[0].selectBg.Find("txtNum").GetComponent<UILabel>().text);
         // (a beginner bounty finished meanwhile may pay on top)
         GameFixture.Until(() => Owned(prize.ItemId) >= had + prize.ItemNum);
+    }
+
+    [Fact]
+    public void ThePrizeDrawBeforeABonusFishShowsItsTiersAndWhatUnlocksThem()
+    {
+        const string button = "UI Root/Resolution/2DUI/MainUI/ChouJiangButton/", panel = "UI Root/Resolution/ChouJiangPanel/";
+        EnterRoom();
+        GameFixture.Play(() => ChouJiangModel.Instance.fishNeed > 0);
+        // The bonus fish that earlier tests caught are drawn first (the request that a draw's card sends), then the tier asked again.
+        while (ChouJiangModel.Instance.caiJinType > 0)
+        {
+            int fish = ChouJiangModel.Instance.fish;
+            ChouJiangNet.Instance.GetTicketReq();
+            ChouJiangNet.Instance.GetTicketInfoReq();
+            GameFixture.Play(() => ChouJiangModel.Instance.fish < fish);
+        }
+        if (Engine.Find(button + "info") == null)
+        {
+            GameFixture.Click(button + "btnChouJiang");
+        }
+        GameFixture.Click(button + "info");
+        // The first tier's menu opens, and the six tiers show their names.
+        Assert.True(GameFixture.Shown(panel + "transMenu/menu1/select").activeSelf);
+        Assert.Equal("捕获彩金鱼即可抽奖", GameFixture.Text(panel + "transDesc/txtDesc"));
+        GameFixture.Play(() => GameFixture.Text(panel + "transMenu/menu6/txtName") != "");
+        Assert.Equal(Enumerable.Range(1, 6).Select(i => ChouJiangModel.Instance.getCfgTypeName(i)), Enumerable.Range(1, 6).Select(i => GameFixture.Text(panel + "transMenu/menu" + i + "/txtName")));
+        Assert.Null(Engine.Find(panel + "btnChouJiang"));
     }
 
     [Fact]

@@ -230,7 +230,10 @@ public class MiniGameTests
             GameFixture.Until(() => GameFixture.Toast("青铜导弹不足"));
             Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
             GameFixture.Lobby();
-            SOLMEREN.ShoppingMall.ShoppingMallController.Instance.ShowNormalMallPanel(SOLMEREN.ShoppingMall.MallType.SkillCard);
+            // The shop (from the bag's gold) sells missiles on its skill-card tab.
+            GameFixture.Click("UI Root/Resolution/LobbyPanel/functionMenu/Bag/Icon");
+            GameFixture.Click("UI Root/Resolution/UserInfoPanel/glod/AddGlod");
+            GameFixture.Click("UI Root/Resolution/ShoppingMallPanel/LeftBtns/SkillCard");
             SOLMEREN.ShoppingMall.MallGoodsItemPanel goods = null;
             GameFixture.Until(() => (goods = UnityEngine.Object.FindObjectsOfType<SOLMEREN.ShoppingMall.MallGoodsItemPanel>().FirstOrDefault(m => m.itemData.GoodsId == 1008)) != null);
             GameFixture.Until(() => UIEventListener.Get(goods.gameObject).onClick != null);
