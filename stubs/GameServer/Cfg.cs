@@ -78,5 +78,5 @@ static class E
     public const int Fcm = 20401;
     public const int Login = 20001, Taken = 20002, NoSdk = 20003, Lack = 20004, NoGoods = 20005, Claimed = 20006, NotYet = 20007,
         NoRoom = 20008, Cannon = 20009, Vip = 20010, Gold = 20011, NoUser = 20012, Code = 20013, NoMail = 20014, CantUse = 20015,
-        CantGive = 20016, Pwd = 20017, Full = 20018, NeedPay = 20019, CodeSent = 20020, Given = 20021, Done = 20022, Bound = 20023, IdCard = 20024, NoCode = 20025, Got = 20026, Elsewhere = 20027, Sent = 20028, Waiting = 20029, Cancelled = 20030, Diamond = 20031, Bought = 20032;
+        CantGive = 20016, Pwd = 20017, Full = 20018, NeedPay = 20019, CodeSent = 20020, Given = 20021, Done = 20022, Bound = 20023, IdCard = 20024, NoCode = 20025, Got = 20026, Elsewhere = 20027, Sent = 20028, Waiting = 20029, Cancelled = 20030, Diamond = 20031, Bought = 20032, NoItem = 20040;
 }

@@ -17,6 +17,8 @@ public class AccountTests
 {
     const string Root = "UI Root/Resolution/", Lobby = Root + "LobbyPanel", Menu = Lobby + "/functionMenu/", Info = Root + "UserInfoPanel/";
     const string Adult = "110105199003071239", Minor = "110105201503071235", Pwd = "pw1234";
+    /// <summary>An id number with a right check digit and no such birth date (1990-13-45).</summary>
+    const string NoDate = "320102199013450013";
     static int seq;
 
     static string Unique(string head)
@@ -303,10 +305,12 @@ public class AccountTests
     }
 
     [Fact]
-    public void ForcedRealNameCheckVerifiesTheAccount()
+    public void ForcedRealNameCheckRefusesNoSuchBirthDateAndVerifiesTheAccount()
     {
         GameFixture.Lobby();
         LogOut();
+        Toast("身份信息有误", () => RegisterController.Instance.DoComplexModelNickRegister(Unique("玩家"), Pwd, Pwd, "张三", NoDate));
+        Assert.Null(GameObject.Find(Lobby));
         string nick = Unique("新人");
         RegisterController.Instance.DoFastModelNickRegister(nick, Pwd, Pwd);
         Entered(nick);
@@ -314,6 +318,15 @@ public class AccountTests
         Type(R + "InputRealName", "张三");
         Type(R + "InputIdCardNum", Adult.Substring(0, 17) + "0");
         Toast("请输入正确的身份证号", () => GameFixture.Click(R + "BtnOk"));
+        Type(R + "InputIdCardNum", NoDate);
+        Toast("身份信息有误", () => GameFixture.Click(R + "BtnOk"));
+        Assert.NotNull(GameObject.Find(R + "BtnOk"));
+        GameFixture.Lobby();
+        Assert.Null(GameObject.Find(Root + "RealName"));
+        LogOut();
+        Singleton<LoginController>.Instance.DoNickLogin(nick, Pwd);
+        Entered(nick);
+        Type(R + "InputRealName", "张三");
         Type(R + "InputIdCardNum", Adult);
         GameFixture.Click(R + "BtnOk");
         GameFixture.Until(() => GameObject.Find(Root + "RealName") == null && GameObject.Find(Root + "FangChenMi") == null);

@@ -141,6 +141,31 @@ public class ActivityTests
     }
 
     [Fact]
+    public void LotteryDrawShortOfDiamondsSaysSo()
+    {
+        SocialTests.NewPlayer();
+        // The new player's 20 diamonds go on two purchases of 10万金币 (10 diamonds each) in the shop that the bag opens.
+        GameFixture.Click(Panels + "LobbyPanel/functionMenu/Bag/Icon");
+        GameFixture.Click(Panels + "UserInfoPanel/glod/AddGlod");
+        for (int diamonds = 10; diamonds >= 0; diamonds -= 10)
+        {
+            SOLMEREN.ShoppingMall.MallGoodsItemPanel goods = null;
+            GameFixture.Until(() => (goods = GameFixture.Shown(Panels + "ShoppingMallPanel").GetComponentsInChildren<SOLMEREN.ShoppingMall.MallGoodsItemPanel>().FirstOrDefault(m => m.itemData.GoodsId == 1001)) != null);
+            Engine.Step();
+            Commands.Click(goods.gameObject);
+            Confirm("确定购买10万金币吗?");
+            GameFixture.Until(() => UserInfoModel.Instance.UserInfo.Money2 == diamonds);
+        }
+        Open("幸运转盘");
+        string lottery = Right + "LotteryPanel(Clone)/";
+        NoToasts();
+        GameFixture.Click(lottery + "CJBtn1Time");
+        GameFixture.Until(() => GameFixture.Toast("钻石不足"));
+        Assert.Equal("今日已使用次数: 0/20", GameFixture.Text(lottery + "UILabelLimitTime"));
+        Close();
+    }
+
+    [Fact]
     public void JiZiDrawsOnceAllCharactersAreBought()
     {
         SocialTests.NewPlayer();
@@ -162,7 +187,7 @@ public class ActivityTests
             GameFixture.Until(() => Gold == gold - 5000 && Count(id) == 1 && GameFixture.Toast("兑换成功") && one.transform.Find("Num").GetComponent<UILabel>().text == "1");
         }
         GameFixture.Click(jizi + "btnChouJiang");
-        GameFixture.Until(() => zi.All(one => Count(((CommonItemNum)SOLMEREN.Lib.GameObjectData.Get(one).GetValue()).itemId) == 0));
+        GameFixture.Until(() => zi.All(one => Count(((CommonItemNum)SOLMEREN.Lib.GameObjectData.Get(one).GetValue()).itemId) == 0 && one.transform.Find("Num").GetComponent<UILabel>().text == "0"));
         GameFixture.Shown(Panels + "OpenGift");
         Close();
     }

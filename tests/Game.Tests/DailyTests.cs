@@ -288,8 +288,12 @@ public class DailyTests : IDisposable
         Assert.Equal("购买月卡", GameFixture.Text(UI + "MonthCardPanel/btnBuy/Label"));
         Assert.True(SOLMEREN.MonthCard.MonthCardModel.Instance.IsOverDue());
         EndsUnpaid(UI + "MonthCardPanel/btnBuy");
+        // The plan icon reads the plan switches, which a run's first login gets after the plan states (the icon then waits for
+        // the next states): a second login has both.
         GameFixture.Lobby();
-        SOLMEREN.TouZiPlan.TouZiPlanController.Instance.Show();
+        LogOut();
+        GameFixture.Lobby();
+        Open("ChaoZhi", "TouZiPlan/Icon");
         GameFixture.Until(() => GameFixture.Text(UI + "TouZiPlanPanel/btnLabelBuyGold") == "马上投资");
         Assert.Equal("10炮倍", GameFixture.Text(UI + "TouZiPlanPanel/cannonMultBtnPrefab(Clone)/GoodsName"));
         EndsUnpaid(UI + "TouZiPlanPanel/btnBuyGold");
@@ -334,6 +338,24 @@ public class DailyTests : IDisposable
         GameFixture.Lobby();
         SeaGoldActivityCtrl.Instance.ShowPanel();
         EndsUnpaid(UI + "SeaGodActivityPanel/DwonBuyBtn");
+        // The shop's gift-pack page (opened as its tab does) lists the data's packs: a link to the investment plan and the lucky
+        // bag on offer until midnight.
+        GameFixture.Lobby();
+        GameFixture.Click(Menu + "Bag/Icon");
+        GameFixture.Click(UI + "UserInfoPanel/glod/AddGlod");
+        GameFixture.Shown(UI + "ShoppingMallPanel");
+        SOLMEREN.ShoppingMall.ShoppingMallController.Instance.ShowNormalMallPanel(SOLMEREN.ShoppingMall.MallType.LiBao);
+        SOLMEREN.ShoppingMall.MallGoodsItemPanel[] packs = null;
+        GameFixture.Until(() => (packs = GameFixture.Shown(UI + "ShoppingMallPanel").GetComponentsInChildren<SOLMEREN.ShoppingMall.MallGoodsItemPanel>().Where(m => m.isLiBao).ToArray()).Length == 2);
+        Assert.Equal(new[] { "金币投资计划", "幸运福袋" }, packs.Select(p => p.liBaoName.text));
+        Assert.Equal(new[] { false, true }, packs.Select(p => p.remainSec.gameObject.activeSelf));
+        Assert.Equal("10", packs[1].price_LB.text);
+        GameFixture.Until(() => !GameFixture.Toast("支付未完成"));
+        Engine.Step();
+        Commands.Click(packs[1].liBaoItem);
+        GameFixture.Until(() => GameFixture.Toast("支付未完成"));
+        Commands.Click(packs[0].liBaoItem);
+        GameFixture.Until(() => Engine.Find(UI + "TouZiPlanPanel") != null && GameFixture.Text(UI + "TouZiPlanPanel/btnLabelBuyGold") == "马上投资");
         Assert.Equal((diamonds, gold), (Me.Money2, Me.Money1));
     }
 

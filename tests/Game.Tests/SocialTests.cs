@@ -167,9 +167,11 @@ public class SocialTests
         GameFixture.Shown(Panels + "ChatPanel/KeFuObj");
         Assert.Equal(ChatType.service, ChatPanel.curType);
         Assert.Null(GameObject.Find(Panels + "ChatPanel/ChatInputObj"));
+        Assert.Equal("400-800-6688", GameFixture.Text(Panels + "ChatPanel/PhoneNumLabel"));
         NoToasts();
         GameFixture.Click(Panels + "ChatPanel/PhoneKeFuObj");
         GameFixture.Until(() => GameFixture.Toast("已复制客服电话到粘贴板"));
+        Assert.Equal("400-800-6688", GUIUtility.systemCopyBuffer);
         GameFixture.Click(Panels + "ChatPanel/btnClose");
         GameFixture.Until(() => GameObject.Find(Panels + "ChatPanel") == null);
     }

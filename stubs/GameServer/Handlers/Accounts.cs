@@ -45,6 +45,14 @@ partial class Session
     /// </summary>
     const int RealName = 410;
 
+    /// <summary>
+    /// Whether an id card's digits 7-14 are a birth date (yyyyMMdd): a right check digit can still carry a month 13.
+    /// </summary>
+    static bool Born(string idCard)
+    {
+        return idCard.Length == 18 && DateTime.TryParseExact(idCard.Substring(6, 8), "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out _);
+    }
+
     static bool Minor(string idCard)
     {
         return DateTime.ParseExact(idCard.Substring(6, 8), "yyyyMMdd", null).AddYears(18) > DateTime.Today;
@@ -102,7 +110,7 @@ partial class Session
         {
             RegReq q = RegReq.Parser.ParseFrom(b);
             int err = q.UserName == "" || q.Password == "" ? E.Login : Account.Find(q.UserName) != null || (q.Phone != "" && Account.Find(q.Phone) != null) ? E.Taken
-                : q.Phone != "" && q.PhoneCode != Code(q.Phone) ? E.Code : 0;
+                : q.Phone != "" && q.PhoneCode != Code(q.Phone) ? E.Code : q.IdCard != "" && !Born(q.IdCard) ? E.IdCard : 0;
             RegRep rep = Res<RegRep>(err);
             if (err == 0)
             {
@@ -129,7 +137,7 @@ partial class Session
         On(PCK.LobbyHeartReqId, (s, b) => s.Send(PCK.LobbyHeartRepId));
         On(PCK.GetUserInfoReqId, (s, b) => s.Send(PCK.GetUserInfoRepId, s.UserInfo()));
         On(PCK.GetUserMoreInfoReqId, (s, b) => s.Send(PCK.GetUserMoreInfoRepId, new UserMoreInfoRep { CurMultiple = s.Acc.CurMultiple, CurCannon = s.Acc.CurCannon, MallDoubleGold = "" }));
-        On(PCK.GetSystemConfigReqId, (s, b) => s.Send(PCK.GetSystemConfigRepId, new GetSystemConfigRep { CustomerUrl = "", CustomerPhoneNum = "" }));
+        On(PCK.GetSystemConfigReqId, (s, b) => s.Send(PCK.GetSystemConfigRepId, new GetSystemConfigRep { CustomerUrl = Cfg.Root.GetProperty("Customer").Str("Url"), CustomerPhoneNum = Cfg.Root.GetProperty("Customer").Str("Phone") }));
         On(PCK.CpsSendItemReqId, (s, b) => s.Send(PCK.CpsSendItemRepId, new CpsSendItemRep { CanSendItem = 1, SendItemVipLimit = 0 }));
         On(PCK.ButtonIdstatusNewReqId, (s, b) => s.Send(PCK.ButtonIdstatusNewRepId, Buttons("Buttons")));
         On(PCK.GetSmallGameDetailStatusReqId, (s, b) => s.Send(PCK.GetSmallGameDetailStatusRepId, new GetSmallGameDetailStatusRep { ButtonIDs = { Buttons("SmallGames").ButtonIDs } }));
@@ -182,7 +190,7 @@ partial class Session
         On(PCK.IdCardVerifyReqId, (s, b) =>
         {
             IdCardVerifyReq q = IdCardVerifyReq.Parser.ParseFrom(b);
-            bool ok = q.Name != "" && q.IdCard.Length == 18 && int.TryParse(q.IdCard.Substring(6, 4), out int year);
+            bool ok = q.Name != "" && Born(q.IdCard);
             s.Acc.ShiMingRenZheng = ok ? 2 : s.Acc.ShiMingRenZheng;
             s.Acc.Minor = ok ? Minor(q.IdCard) : s.Acc.Minor;
             s.Send(PCK.IdCardVerifyRepId, new IdCardVerifyRep { Tag = ok ? 1 : 0, IsAdult = ok && !s.Acc.Minor ? 1 : 0, MsgID = ok ? E.Done : E.IdCard });

@@ -122,14 +122,14 @@ partial class Session
     }
 
     /// <summary>
-    /// Pays the price if the account holds it; err E.Lack (with the item's name in param) if not.
+    /// Pays the price if the account holds it; if not, the shortage of gold, diamonds or an item as an error whose text stands
+    /// whole (the draw screens show the text alone).
     /// </summary>
-    int Pay(int item, long num, ref string param)
+    int Pay(int item, long num)
     {
         if (Acc[item] < num)
         {
-            param = Cfg.Row("Cfg_Item", "ID", item)?.Str("ItemName") ?? "";
-            return E.Lack;
+            return item == 1 ? E.Gold : item == 2 ? E.Diamond : E.NoItem;
         }
         Acc[item] -= num;
         return 0;
@@ -147,7 +147,7 @@ partial class Session
     Dictionary<string, object> ActOp(JsonElement act, ActivityUserOperationReq q)
     {
         JsonElement c = act.GetProperty("Config");
-        string key = ActKey(act), param = "", reward = "";
+        string key = ActKey(act), reward = "";
         int type = act.Int("ActivityType"), op = q.OperationType, err = 0;
         int.TryParse(q.OtherReqiur, out int n);
         long target = targets.TryGetValue(type, out var t) ? t(Acc, c) : 0;
@@ -180,7 +180,7 @@ partial class Session
             case 11:
             {
                 int times = op == 2 ? 10 : 1;
-                err = c.Int("Islimit") == 1 && Acc.Counted(key + "draws") + times > c.Int("LimitNum") ? E.NotYet : Pay(c.Int("costItemId"), c.Long("costItemNum") * times, ref param);
+                err = c.Int("Islimit") == 1 && Acc.Counted(key + "draws") + times > c.Int("LimitNum") ? E.NotYet : Pay(c.Int("costItemId"), c.Long("costItemNum") * times);
                 for (int i = 0; i < (err == 0 ? times : 0); i++)
                 {
                     JsonElement p = Pick(Acc.Rng, c.GetProperty("zhuanpan"));
@@ -205,7 +205,7 @@ partial class Session
                 }
                 int times = op == 5 ? 10 : 1;
                 bool gold = op != 2;
-                err = Pay(c.Int(gold ? "cost1ItemId" : "cost2ItemId"), c.Long(gold ? "cost1ItemNum" : "cost2ItemNum") * times, ref param);
+                err = Pay(c.Int(gold ? "cost1ItemId" : "cost2ItemId"), c.Long(gold ? "cost1ItemNum" : "cost2ItemNum") * times);
                 for (int i = 0; i < (err == 0 ? times : 0); i++)
                 {
                     JsonElement p = Pick(Acc.Rng, c.GetProperty(gold ? "GoldList" : "SilverList"));
@@ -237,13 +237,13 @@ partial class Session
                 else if (op == 2)
                 {
                     JsonElement? e = c.GetProperty("itemExchangeTimes").EnumerateArray().Cast<JsonElement?>().FirstOrDefault(x => x.Value.Int("itemID") == n);
-                    err = e == null ? E.NotYet : Pay(n, 1, ref param);
+                    err = e == null ? E.NotYet : Pay(n, 1);
                     times = e?.Int("times") ?? 0;
                 }
                 else
                 {
                     var cost = Cfg.Pairs(c.Str("ziCost"))[0];
-                    err = !zi.Contains(n) ? E.NotYet : Pay(cost.id, cost.num, ref param);
+                    err = !zi.Contains(n) ? E.NotYet : Pay(cost.id, cost.num);
                     reward = err == 0 ? Gain(n, 1) : "";
                 }
                 for (int i = 0; i < (err == 0 ? times : 0); i++)
@@ -264,7 +264,7 @@ partial class Session
                 break;
             }
             case 27:
-                err = DouEBa(act, q, d, ref reward, ref param);
+                err = DouEBa(act, q, d, ref reward);
                 break;
             case 30:
             {
@@ -297,7 +297,7 @@ partial class Session
         }
         d["Tag"] = err == 0 ? 1 : 0;
         d["MsgID"] = err == 0 && d.ContainsKey("MsgID") ? d["MsgID"] : err;
-        d["MsgParam"] = param;
+        d["MsgParam"] = "";
         d["OperationType"] = op;
         d["RewardList"] = err == 0 ? string.Join("|", reward.Split('|', StringSplitOptions.RemoveEmptyEntries)) : "";
         return d;
@@ -307,7 +307,7 @@ partial class Session
     /// DouEBa: 1 hit with a fist, 2 with a bomb (points, item 12), 3 the free task (fists for gold won today), 4 the top-up task,
     /// 5 the exchange list, 6 the exchange records, 7 the saved address, 8 save the address, 9 and 10 exchange points for goods.
     /// </summary>
-    int DouEBa(JsonElement act, ActivityUserOperationReq q, Dictionary<string, object> d, ref string reward, ref string param)
+    int DouEBa(JsonElement act, ActivityUserOperationReq q, Dictionary<string, object> d, ref string reward)
     {
         JsonElement c = act.GetProperty("Config");
         string key = ActKey(act);
@@ -318,7 +318,7 @@ partial class Session
         {
             case 1:
             case 2:
-                err = Pay(op == 1 ? fist : c.Int("DaoDanItemID"), 1, ref param);
+                err = Pay(op == 1 ? fist : c.Int("DaoDanItemID"), 1);
                 reward = err == 0 ? "12:" + points[Acc.Rng.Next(points.Length)] * (op == 2 ? c.Int("BombTimes") : 1) : "";
                 Acc.Add(reward);
                 break;
@@ -347,7 +347,7 @@ partial class Session
                 int.TryParse(q.OtherReqiur, out int id);
                 JsonElement? g = c.GetProperty("DuiHuanConfig").EnumerateArray().Cast<JsonElement?>().FirstOrDefault(x => x.Value.Int("GoodsID") == id);
                 JsonElement? mall = Cfg.Row("Cfg_Mall", "GoodsId", id);
-                err = g == null || mall == null ? E.NoGoods : left(g.Value) <= 0 ? E.NotYet : Pay(mall.Value.Int("CostItemId"), mall.Value.Long("CostItemNum"), ref param);
+                err = g == null || mall == null ? E.NoGoods : left(g.Value) <= 0 ? E.NotYet : Pay(mall.Value.Int("CostItemId"), mall.Value.Long("CostItemNum"));
                 if (err == 0)
                 {
                     stock[(act.Int("ID"), id)] = stock.GetValueOrDefault((act.Int("ID"), id)) + 1;

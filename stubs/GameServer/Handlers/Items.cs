@@ -111,8 +111,9 @@ partial class Session
         });
         On(PCK.GetUserBagReqId, (s, b) =>
         {
+            // Items spent to 0 are listed with count 0: screens update only the items listed. Id 0 is the "no item" of goods that give none.
             GetUserBagRep rep = new GetUserBagRep();
-            rep.BagList.AddRange(s.Acc.Items.Where(i => i.Value > 0).Select(i => new BagInfo { ItemId = i.Key, ItemNum = (int)i.Value }));
+            rep.BagList.AddRange(s.Acc.Items.Where(i => i.Key > 0).Select(i => new BagInfo { ItemId = i.Key, ItemNum = (int)i.Value }));
             s.Send(PCK.GetUserBagRepId, rep);
         });
         On(PCK.GetUserBagSingleReqId, (s, b) =>

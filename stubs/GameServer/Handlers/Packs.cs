@@ -1,4 +1,5 @@
-// Stands in for the game server: the gift packs' states (first top-up, happy-play, daily, lucky bag, level-up, seven-day top-up, sea gold).
+// Stands in for the game server: the gift packs' states (first top-up, happy-play, daily, lucky bag, level-up, seven-day top-up, sea gold)
+// and the shop's gift-pack list.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,6 +38,15 @@ partial class Session
         {
             RemainSecond = s.Acc.DepRmb > 0 ? 0 : Math.Max(0, (long)(s.Acc.RegDay.AddDays(c.Int("FirstRechargeDays")) - DateTime.Now).TotalSeconds)
         }));
+        // The shop's gift packs are the goods that the data marks with MallLiBaoType (1 a pack, 2 a pack on offer until midnight,
+        // 3 a link to the pack's own panel); RemainSec -1 is no countdown.
+        On(PCK.LimitMallListReqId, (s, b) =>
+        {
+            LimitMallListRep rep = new LimitMallListRep();
+            rep.Lst.AddRange(Cfg.Rows("Cfg_Mall").Where(g => g.Int("MallLiBaoType") > 0)
+                .Select(g => new LimitMallInfo { GoodsID = g.Int("GoodsId"), RemainSec = g.Int("MallLiBaoType") == 2 ? TodayLeft() : -1 }));
+            s.Send(PCK.LimitMallListRepId, rep);
+        });
         On(PCK.GetChangWanAlreadyBuyReqId, (s, b) => s.Send(PCK.GetChangWanAlreadyBuyRepId, new GetChangWanAlreadyBuyRep()));
         On(PCK.DailyLibaoStatusReqId, (s, b) => s.Send(PCK.DailyLibaoStatusRepId, new DailyLibaoStatusRep()));
         On(PCK.XingYunFuDaiRemainTimeReqId, (s, b) => s.Send(PCK.XingYunFuDaiRemainTimeRepId, new XingYunFuDaiRemainTimeRep { RemainTime = TodayLeft() }));
