@@ -297,8 +297,7 @@ public class DailyTests : IDisposable
         Assert.Equal("购买周卡", GameFixture.Text(UI + "WeekCardPanel/btnBuy/Label"));
         Assert.Equal("12", GameFixture.Text(UI + "WeekCardPanel/TitleUseRmbNum"));
         EndsUnpaid(UI + "WeekCardPanel/btnBuy");
-        GameFixture.Lobby();
-        SOLMEREN.MonthCard.MonthCardController.Instance.ShowMonthCard();
+        Commands.Click(ShopPacks().Single(p => p.liBaoName.text == "月卡").liBaoIcon.gameObject);
         Assert.Equal("购买月卡", GameFixture.Text(UI + "MonthCardPanel/btnBuy/Label"));
         Assert.True(SOLMEREN.MonthCard.MonthCardModel.Instance.IsOverDue());
         EndsUnpaid(UI + "MonthCardPanel/btnBuy");
@@ -339,10 +338,6 @@ public class DailyTests : IDisposable
         Assert.Equal("价值30元大礼包", GameFixture.Text(UI + "DailyLiBaoPanel/fullPrice"));
         EndsUnpaid(UI + "DailyLiBaoPanel/btnBuy");
         GameFixture.Lobby();
-        SOLMEREN.LuckyBag.LuckyBagController.Instance.ShowLuckyBagPanel();
-        Assert.Equal("现价10元", GameFixture.Text(UI + "LuckyBagPanel/nowPrice"));
-        EndsUnpaid(UI + "LuckyBagPanel/btnBuy");
-        GameFixture.Lobby();
         LobbyOpen("OnLuckBag");
         EndsUnpaid(UI + "ZhiShengLiBaoUIPanel/LeftViewItem/BuyItemBtn");
         GameFixture.Lobby();
@@ -352,25 +347,37 @@ public class DailyTests : IDisposable
         GameFixture.Lobby();
         SeaGoldActivityCtrl.Instance.ShowPanel();
         EndsUnpaid(UI + "SeaGodActivityPanel/DwonBuyBtn");
-        // The shop's gift-pack page (opened as its tab does) lists the data's packs: a link to the investment plan and the lucky
-        // bag on offer until midnight.
-        GameFixture.Lobby();
-        GameFixture.Click(Menu + "Bag/Icon");
-        GameFixture.Click(UI + "UserInfoPanel/glod/AddGlod");
-        GameFixture.Shown(UI + "ShoppingMallPanel");
-        SOLMEREN.ShoppingMall.ShoppingMallController.Instance.ShowNormalMallPanel(SOLMEREN.ShoppingMall.MallType.LiBao);
-        SOLMEREN.ShoppingMall.MallGoodsItemPanel[] packs = null;
-        GameFixture.Until(() => (packs = GameFixture.Shown(UI + "ShoppingMallPanel").GetComponentsInChildren<SOLMEREN.ShoppingMall.MallGoodsItemPanel>().Where(m => m.isLiBao).ToArray()).Length == 2);
-        Assert.Equal(new[] { "金币投资计划", "幸运福袋" }, packs.Select(p => p.liBaoName.text));
-        Assert.Equal(new[] { false, true }, packs.Select(p => p.remainSec.gameObject.activeSelf));
+        // The shop's gift-pack tab lists the data's packs: links to the investment plan and the month card, and the lucky bag on
+        // offer until midnight, bought from its tile or from its own panel that its icon opens.
+        SOLMEREN.ShoppingMall.MallGoodsItemPanel[] packs = ShopPacks();
+        Assert.Equal(new[] { "金币投资计划", "幸运福袋", "月卡" }, packs.Select(p => p.liBaoName.text));
+        Assert.Equal(new[] { false, true, false }, packs.Select(p => p.remainSec.gameObject.activeSelf));
         Assert.Equal("10", packs[1].price_LB.text);
         GameFixture.Until(() => !GameFixture.Toast("支付未完成"));
         Engine.Step();
         Commands.Click(packs[1].liBaoItem);
         GameFixture.Until(() => GameFixture.Toast("支付未完成"));
+        Commands.Click(packs[1].liBaoIcon.gameObject);
+        Assert.Equal("现价10元", GameFixture.Text(UI + "LuckyBagPanel/nowPrice"));
+        EndsUnpaid(UI + "LuckyBagPanel/btnBuy");
+        GameFixture.Click(UI + "LuckyBagPanel/btnClose");
         Commands.Click(packs[0].liBaoItem);
         GameFixture.Until(() => Engine.Find(UI + "TouZiPlanPanel") != null && GameFixture.Text(UI + "TouZiPlanPanel/btnLabelBuyGold") == "马上投资");
         Assert.Equal((diamonds, gold), (Me.Money2, Me.Money1));
+    }
+
+    /// <summary>The shop's gift-pack tiles: the bag's add-gold button opens the shop, then its gift-pack tab.</summary>
+    static SOLMEREN.ShoppingMall.MallGoodsItemPanel[] ShopPacks()
+    {
+        GameFixture.Lobby();
+        GameFixture.Click(Menu + "Bag/Icon");
+        GameFixture.Click(UI + "UserInfoPanel/glod/AddGlod");
+        // The shop opens on its gold page; once that shows, the tab switches the page.
+        GameFixture.Shown(UI + "ShoppingMallPanel/scrollViewContent/mallItemPrefab(Clone)");
+        GameFixture.Click(UI + "ShoppingMallPanel/LeftBtns/LiBao");
+        SOLMEREN.ShoppingMall.MallGoodsItemPanel[] packs = null;
+        GameFixture.Until(() => (packs = GameFixture.Shown(UI + "ShoppingMallPanel").GetComponentsInChildren<SOLMEREN.ShoppingMall.MallGoodsItemPanel>().Where(m => m.isLiBao).ToArray()).Length > 0);
+        return packs;
     }
 
     static void LobbyOpen(string handler)
