@@ -131,6 +131,9 @@ public static class Prefabs
         {
             g.transform.Find("Body/SoundList").gameObject.AddComponent<SOLMEREN.DaNaoLongGong.DaNaoLongGong_SoundList>();
             var dn = g.GetComponent<SOLMEREN.DaNaoLongGong.DaNaoLongGongMainPanel>();
+            // The exit box (hidden until the exit button or Esc shows it) carries its submit and cancel buttons' script.
+            dn.mExitTipPanel.SetActive(false);
+            dn.mExitTipPanel.AddComponent<SOLMEREN.DaNaoLongGong.ExitTipPanel>();
             foreach (Animation a in new[] { dn.NeZhaAnimation, dn.DaShengAnimation, dn.LiJingAnimation, dn.BossAnimation })
             {
                 foreach (string clip in new[] { "normal", "attacked1", "attacked2", "suffer", "dying" })
@@ -140,7 +143,8 @@ public static class Prefabs
             }
         });
         // The tower hub: its sound list (NewPaTa_SoundList), the story panel's star-reward boxes (Cfg_PataJuQing's three
-        // tiers) and a won stage's three stars.
+        // tiers), a won stage's three stars, the chest panel's four slots (Cfg_TreasurePos) and its stock of chests
+        // (item 58), and the dungeon's four players' status bars (each named as GetPlayerStatus finds it under a seat).
         Engine.RegisterPrefab("NewPaTaPanel", g =>
         {
             g.transform.Find("NewPaTa_SoundList").gameObject.AddComponent<SOLMEREN.NewPaTa.NewPaTa_SoundList>();
@@ -149,7 +153,18 @@ public static class Prefabs
             SettleAccountsPanel settle = g.transform.Find("StoryModeInGame").GetComponent<StoryModeInGame>().SettleAccountsPanel.GetComponent<SettleAccountsPanel>();
             ChallengeWin win = settle.ChallengeWin.GetComponent<ChallengeWin>();
             win.stars = Parts(new List<GameObject>(), win.transform, "Star", 3);
+            SOLMEREN.NewPaTa.TreasurePanel chests = g.transform.Find("DreamlandCase").GetComponent<SOLMEREN.NewPaTa.TreasurePanel>();
+            Parts(chests.siteList, chests.transform, "Site", 4);
+            Parts(chests.treasureList, chests.transform, "Chest", 1);
+            SOLMEREN.NewPaTa.DuoRenPanel dungeon = g.transform.Find("DuoRenPanel").GetComponent<SOLMEREN.NewPaTa.DuoRenPanel>();
+            foreach (GameObject status in Parts(dungeon.User_PaTaPrefabList, dungeon.transform, "User_PaTaPrefab", 4))
+            {
+                status.name = "User_PaTaPrefab";
+                status.AddComponent<SOLMEREN.NewPaTa.PlayerStatus>();
+            }
         });
+        // The dungeon's shared panel: the four seats' cannons under "PaoPanel".
+        Engine.RegisterPrefab("TongYongPanel", g => Parts(new List<GameObject>(), g.transform.Find("PaoPanel"), "Pao", 4).ForEach(p => p.AddComponent<SOLMEREN.GameBuyu.Cannon>()));
         // Fish: each shows through the renderer of its "rendererObj" (BaiGuiYeXing aims at that renderer, FishBase.GetFishPos).
         foreach (string path in ResPrefabData.DicPrefabPath.Values)
         {
@@ -279,6 +294,7 @@ public static class Prefabs
             // Up to 4 players: a member slot and a prize slot each.
             Parts(new List<GameObject>(), team.TeamInfo, "Member", 4);
             Parts(new List<GameObject>(), team.GridRewardList.transform, "Reward", 4);
+            FriendlyMatchForms(p);
         });
         // Deep-sea treasure race: the race's room (its own prefab replaces the scene's room) and its HUD in the bundle, shown by
         // the code.
@@ -296,6 +312,33 @@ public static class Prefabs
         });
         // The welcome gift shows the new-player reward's five items.
         Engine.RegisterPrefab("QiHangPanel", g => g.GetComponent<SOLMEREN.Newbie.QiHangPanel>().ItemGOList = Parts(new List<GameObject>(), g.transform, "Item", 5).ToArray());
+    }
+
+    /// <summary>The friendly match's create form and its join keypad: the buttons and slots their code walks.</summary>
+    static void FriendlyMatchForms(SOLMEREN.FriendlyMatch.FriendlyMatchPanel p)
+    {
+        var form = p.RoomConfigPanel.GetComponent<SOLMEREN.FriendlyMatch.RoomConfigPanel>();
+        // A button for each value of Cfg_YouYiSai's lists (three each), showing it in its "Num" and its "Selected" mark's.
+        foreach (Transform group in new[] { form.PlayMinute, form.TargetScore, form.PlayerNum })
+        {
+            foreach (GameObject option in Parts(new List<GameObject>(), group, "Option", 3))
+            {
+                option.transform.Find("Num").GetComponent<UILabel>();
+                option.transform.Find("Selected/Num").GetComponent<UILabel>();
+            }
+        }
+        // A prize slot for each of up to four players: the typed number shows in the input's label, beside the prize's icon.
+        foreach (GameObject slot in Parts(new List<GameObject>(), form.RewardList, "Reward", 4))
+        {
+            slot.transform.Find("Input").GetComponent<UIInput>().label = slot.transform.Find("Input/Label").GetComponent<UILabel>();
+            slot.transform.Find("Sprite").GetComponent<UISprite>();
+        }
+        // The keypad's keys 0-9, each showing its digit, and the six digits of the room number typed.
+        for (int i = 0; i <= 9; i++)
+        {
+            p.InputNums.Find("Key" + i + "/label").GetComponent<UILabel>().text = i.ToString();
+        }
+        Labels(Parts(new List<GameObject>(), p.ShowNums, "Num", 6).ToArray(), "label");
     }
 
     static T[] Slots<T>(Transform parent, string name, int count) where T : Component

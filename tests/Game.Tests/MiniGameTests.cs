@@ -103,6 +103,23 @@ public class MiniGameTests
         }
     }
 
+    /// <summary>What the program printed on its error output while the steps ran.</summary>
+    static string ErrorsOf(Action steps)
+    {
+        System.IO.TextWriter output = Console.Error;
+        System.IO.StringWriter errors = new System.IO.StringWriter();
+        Console.SetError(errors);
+        try
+        {
+            steps();
+        }
+        finally
+        {
+            Console.SetError(output);
+        }
+        return errors.ToString();
+    }
+
     static GameObject Enter(string button, string panel)
     {
         // ABManager frees the current bundle 1 s (wall clock) after a load: let the last test's release pass first.
@@ -135,21 +152,50 @@ public class MiniGameTests
     }
 
     [Fact]
-    public void DaNaoLongGongRoundHurtsTheBossAsTheServerPlayed()
+    public void DaNaoLongGongPlaysTwoRoundsBesideAnotherPlayerAndLeavesByItsExitBox()
     {
-        GameFixture.Lobby();
-        long gold = Gold();
-        var panel = Enter("mDaNaoLongGong", "UI Root/Resolution/LongGongMainPanel").GetComponent<SOLMEREN.DaNaoLongGong.DaNaoLongGongMainPanel>();
+        const string Game = "UI Root/Resolution/LongGongMainPanel/";
+        var panel = Enter("mDaNaoLongGong", Game.TrimEnd('/')).GetComponent<SOLMEREN.DaNaoLongGong.DaNaoLongGongMainPanel>();
         var dn = SOLMEREN.DaNaoLongGong.DaNaoLongGongModel.Instance;
-        int round = dn.RoundID;
-        GameFixture.Until(() => panel.BtnStartGame.GetComponent<BoxCollider>().enabled);
-        GameFixture.Click("UI Root/Resolution/LongGongMainPanel/BtnStartGame");
-        GameFixture.Until(() => dn.RoundID == round + 1);
-        GameFixture.Until(() => !dn.IsRounding, 60);
-        Assert.Equal(dn.GameRoundEndBossRemainHP, dn.BossRemainHP);
-        Assert.Equal(dn.BossRemainHP + "/1000", panel.BossHPUILabel.text);
-        Assert.Equal(gold - dn.UserBetNum + dn.CurrentRoundEarnMoney, panel.CurUserGold);
-        Assert.Equal(panel.CurUserGold, Gold());
+        string errors = ErrorsOf(() =>
+        {
+            using (Peer other = new Peer())
+            {
+                // A second player in the game meanwhile plays at a table of its own.
+                other.Send(Msg.PCK.SelectGameSvrReqId, new Msg.SelectGameSvrReq { GameServerType = 12 });
+                other.Wait<Msg.SelectGameSvrRep>(Msg.PCK.SelectGameSvrRepId);
+                other.Send(Msg.PCK.EnterTableReqId, new Msg.EnterTableReq());
+                Assert.Equal(1, other.Wait<Msg.EnterTableRep>(Msg.PCK.EnterTableRepId).Tag);
+                other.Send(Msg.PCK.SceneReadyReqId, new Msg.SceneReadyReq());
+                other.Wait<Msg.ReportTableUserList>(Msg.PCK.ReportTableUserListId);
+                for (int played = 0; played < 2; played++)
+                {
+                    int round = dn.RoundID;
+                    long before = panel.CurUserGold;
+                    GameFixture.Until(() => panel.BtnStartGame.GetComponent<BoxCollider>().enabled);
+                    GameFixture.Click(Game + "BtnStartGame");
+                    GameFixture.Until(() => dn.RoundID == round + 1);
+                    if (played == 0)
+                    {
+                        // Leaving before the round is settled is refused.
+                        GameFixture.Click(Game + "BtnExit");
+                        GameFixture.Until(() => GameFixture.Toast("未结算不能退出游戏"));
+                    }
+                    GameFixture.Until(() => !dn.IsRounding, 60);
+                    Assert.Equal(dn.GameRoundEndBossRemainHP, dn.BossRemainHP);
+                    Assert.Equal(dn.BossRemainHP + "/1000", panel.BossHPUILabel.text);
+                    Assert.Equal(before - dn.UserBetNum + dn.CurrentRoundEarnMoney, panel.CurUserGold);
+                }
+                Assert.Equal(panel.CurUserGold, Gold());
+                Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<SOLMEREN.GameBuyu.Cannon>(), c => c.labelNick.text == other.Nick);
+            }
+            // Esc shows the exit box too; its submit leaves for the hall.
+            Engine.PressKey(KeyCode.Escape);
+            GameFixture.Click(Game + "mExitTipPanel/mButtonSubmit");
+            GameFixture.Until(() => SOLMEREN.Lib.SceneManager.GetCurrentScene() == "main");
+            GameFixture.Shown(Hall + "/mDaNaoLongGong");
+        });
+        Assert.DoesNotContain("[Exception]", errors);
     }
 
     [Fact]

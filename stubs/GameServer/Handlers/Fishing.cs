@@ -10,6 +10,10 @@ partial class Session
 {
     const int FishMax = 12, FishLife = 15600;
     static readonly List<Room> rooms = new List<Room>();
+    /// <summary>
+    /// The hall's board games (gem city 9 and 25, DaNaoLongGong 12 and 13), which the client plays alone at its table.
+    /// </summary>
+    static readonly int[] soloScenes = { 9, 12, 13, 25 };
     int sceneId, lastMul = 1;
 
     static void Broadcast(Room r, PCK cmd, IMessage msg, Session except = null)
@@ -106,7 +110,7 @@ partial class Session
     int Enter(int tableId, string pwd)
     {
         int count = Cfg.Row("Cfg_Scene", "SceneId", sceneId)?.Int("TableCount") ?? 0;
-        Room r = rooms.FirstOrDefault(x => x.SceneId == sceneId && (tableId <= 0 ? x.Pwd == "" && x.Seats.Contains(null) : x.TableId == tableId));
+        Room r = rooms.FirstOrDefault(x => x.SceneId == sceneId && (tableId <= 0 ? x.Pwd == "" && (soloScenes.Contains(sceneId) ? x.Seats.All(p => p == null) : x.Seats.Contains(null)) : x.TableId == tableId));
         if (r == null && tableId > 0 && tableId <= count)
         {
             r = NewRoom(sceneId, tableId);

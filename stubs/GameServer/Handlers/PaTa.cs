@@ -261,7 +261,7 @@ partial class Session
             int pos = q.Type == 1 ? free : q.Pos;
             int err = q.Type == 1 ? (q.ItemNum <= 0 || q.ItemNum > 5 ? E.NotYet : free == 0 ? E.Full : !s.Pay(q.ItemID + ":" + q.ItemNum) ? E.Lack : 0)
                 : pos < 1 || pos > 4 || t.Chests[pos].item == 0 || s.Chest(pos).TreasureLevelTime > 0 ? E.NotYet : 0;
-            OpenOrPutInTreasureRep rep = Res<OpenOrPutInTreasureRep>(err, null, E.Done);
+            OpenOrPutInTreasureRep rep = Res<OpenOrPutInTreasureRep>(err, Lacks(err, q.ItemID), E.Done);
             rep.Type = q.Type;
             if (err == 0 && q.Type == 1)
             {

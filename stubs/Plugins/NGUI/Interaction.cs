@@ -311,9 +311,11 @@ public class UIInput : MonoBehaviour
     public Validation validation = Validation.None;
     public int characterLimit;
     public bool isSelected;
+    // The label that shows the text.
+    public UILabel label;
     [SerializeField] string mValue = "";
 
-    // The text; an Integer input keeps only digits (and a leading minus), a limit cuts the rest.
+    // The text (shown in the label); an Integer input keeps only digits (and a leading minus), a limit cuts the rest.
     public string value
     {
         get { return mValue; }
@@ -337,6 +339,10 @@ public class UIInput : MonoBehaviour
                 text = text.Substring(0, characterLimit);
             }
             mValue = text;
+            if (label != null)
+            {
+                label.text = text;
+            }
         }
     }
 
