@@ -333,6 +333,8 @@ public static class Prefabs
             slot.transform.Find("Input").GetComponent<UIInput>().label = slot.transform.Find("Input/Label").GetComponent<UILabel>();
             slot.transform.Find("Sprite").GetComponent<UISprite>();
         }
+        // The room found by its number shows a prize slot for each player, as the form does.
+        Parts(new List<GameObject>(), p.RoomSearchInfoPanel.GetComponent<SOLMEREN.FriendlyMatch.RoomSearchInfoPanel>().RewardList, "Reward", 4);
         // The keypad's keys 0-9, each showing its digit, and the six digits of the room number typed.
         for (int i = 0; i <= 9; i++)
         {

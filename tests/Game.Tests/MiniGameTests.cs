@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using SOLMEREN;
 using SOLMEREN.BaoShiMiCheng;
 using SOLMEREN.Common.View;
@@ -120,6 +121,22 @@ public class MiniGameTests
         return errors.ToString();
     }
 
+    /// <summary>
+    /// A new player's guide shows its first step in the first room that the account enters, and till it ends it holds the
+    /// room's shots and its menu's leave (issue 17 lets it finish by play); as in HotKeysWorkInARoomOnly, the account takes
+    /// that room from the lobby's start button first, and the guide ends with it.
+    /// </summary>
+    static void PastTheGuide()
+    {
+        GameFixture.Lobby();
+        if ((bool)typeof(SOLMEREN.Lib.Define).Assembly.GetType("SOLMEREN.Newbie.NewbieGuide").GetField("isNewbieStage", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))
+        {
+            GameFixture.Click("UI Root/Resolution/LobbyPanel/StartGame");
+            GameFixture.Shown("UI Root/Resolution/2DUI/NewbieGuide(Clone)/step1Button");
+            GameFixture.Lobby();
+        }
+    }
+
     static GameObject Enter(string button, string panel)
     {
         // ABManager frees the current bundle 1 s (wall clock) after a load: let the last test's release pass first.
@@ -133,27 +150,43 @@ public class MiniGameTests
     }
 
     [Fact]
-    public void GemCityRoundPaysWhatTheServerPlayed()
+    public void GemCityPlaysTwoRoundsAsTheServerPlayedAndLeavesForTheHall()
     {
+        const string Game = "UI Root/Resolution/GemCityMainPanel/";
         GameFixture.Lobby();
         long gold = Gold();
-        GameObject panel = Enter("mBaoShiMiCheng", "UI Root/Resolution/GemCityMainPanel");
+        GameObject panel = Enter("mBaoShiMiCheng", Game.TrimEnd('/'));
         Assert.Equal("SmallGame", SOLMEREN.Lib.SceneManager.GetCurrentScene());
         BaoShiMiChengModel gem = BaoShiMiChengModel.Instance;
         Assert.Equal(new long[] { 100, 1000, 10000 }, gem.ButNums);
-        int round = gem.RoundID, bricks = gem.RemainBrickNum;
-        GameFixture.Click("UI Root/Resolution/GemCityMainPanel/BtnStart");
-        GameFixture.Until(() => gem.RoundID == round + 1);
-        GameFixture.Until(() => !gem.isPlay && gem.flag, 60);
-        long shown = long.Parse(panel.GetComponent<GemCityMainPanel>().GlodNum.GetComponent<UILabel>().text);
-        Assert.Equal(gold - gem.userButNum + gem.userAwardGold, shown);
-        Assert.Equal(shown, Gold());
-        Assert.Equal(bricks - gem.GewList.Take(16).Count(x => x == 9), gem.RemainBrickNum);
+        for (int played = 0; played < 2; played++)
+        {
+            int round = gem.RoundID, bricks = gem.RemainBrickNum;
+            GameFixture.Click(Game + "BtnStart");
+            GameFixture.Until(() => gem.RoundID == round + 1);
+            if (played == 0)
+            {
+                // Leaving while the round plays is refused.
+                GameFixture.Click(Game + "BtnExit");
+                GameFixture.Until(() => UnityEngine.Object.FindObjectsOfType<GemMessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains("游戏进行中,无法退出")));
+            }
+            GameFixture.Until(() => !gem.isPlay && gem.flag, 60);
+            long shown = long.Parse(panel.GetComponent<GemCityMainPanel>().GlodNum.GetComponent<UILabel>().text);
+            Assert.Equal(gold - gem.userButNum + gem.userAwardGold, shown);
+            Assert.Equal(bricks - gem.GewList.Take(16).Count(x => x == 9), gem.RemainBrickNum);
+            gold = shown;
+        }
+        Assert.Equal(gold, Gold());
+        GameFixture.Click(Game + "BtnExit");
+        GameFixture.Click("UI Root/Resolution/mGemMessageBox(Clone)/BtnConfirm");
+        GameFixture.Until(() => SOLMEREN.Lib.SceneManager.GetCurrentScene() == "main");
+        GameFixture.Shown(Hall + "/mBaoShiMiCheng");
     }
 
     [Fact]
     public void DaNaoLongGongPlaysTwoRoundsBesideAnotherPlayerAndLeavesByItsExitBox()
     {
+        PastTheGuide();
         const string Game = "UI Root/Resolution/LongGongMainPanel/";
         var panel = Enter("mDaNaoLongGong", Game.TrimEnd('/')).GetComponent<SOLMEREN.DaNaoLongGong.DaNaoLongGongMainPanel>();
         var dn = SOLMEREN.DaNaoLongGong.DaNaoLongGongModel.Instance;
@@ -199,7 +232,7 @@ public class MiniGameTests
     }
 
     [Fact]
-    public void TowerHubShowsTheServersTowerAndRefusesAnUpgradeWithoutStones()
+    public void TowerHubShowsTheServersTowerAndChestsAndRefusesWhatThePlayerLacks()
     {
         Enter("mPaTa", Hub + "MainMenu");
         SOLMEREN.NewPaTa.PaTaMainPanel main = SOLMEREN.NewPaTa.NewPaTaController.Instance.paTaMainPanel;
@@ -213,11 +246,25 @@ public class MiniGameTests
         GameFixture.Click(Hub + "UserAttributePanel/upHJBtn");
         GameFixture.Until(() => GameFixture.Toast("幻金石不足"));
         Assert.Equal("0", Engine.Find(Hub + "UserAttributePanel/diamond1").GetComponent<UILabel>().text);
+        // The chests: the first slot is open and empty, the next one is for sale (Cfg_TreasurePos), and a chest put in
+        // needs one held.
+        GameFixture.Click(Hub + "MainMenu/btnTreasure");
+        GameFixture.Shown(Hub + "DreamlandCase/Site1/UnLock/IsEmpty");
+        Assert.Equal("点击购买", GameFixture.Text(Hub + "DreamlandCase/Site2/Locking/Hint"));
+        Assert.Equal("50", GameFixture.Text(Hub + "DreamlandCase/Site2/Locking/Price/Label"));
+        Assert.Equal("未开启", GameFixture.Text(Hub + "DreamlandCase/Site3/Locking/Hint"));
+        Assert.Equal("0", GameFixture.Text(Hub + "DreamlandCase/Chest1/Count"));
+        GameFixture.Click(Hub + "DreamlandCase/Chest1");
+        GameFixture.Until(() => GameFixture.Toast("幻境宝箱不足"));
+        GameFixture.Click(Hub + "DreamlandCase/btnClose");
+        GameFixture.Click(Hub + "MainMenu/btnClose");
+        GameFixture.Shown(Hall + "/mPaTa");
     }
 
     [Fact]
-    public void StoryStageOpensFromTheHubAndItsWinRaisesTheTopFloor()
+    public void StoryStageFiresOnSpaceAndItsWinRaisesTheTopFloor()
     {
+        PastTheGuide();
         Enter("mPaTa", Hub + "MainMenu");
         GameFixture.Click(Hub + "MainMenu/sence1");
         GameFixture.Shown(Hub + "StoryModePanel");
@@ -230,6 +277,11 @@ public class MiniGameTests
         GameFixture.Click(begin);
         GameFixture.Until(() => StoryModeController.Instance.IsFire);
         Assert.Equal(gold - 500, Gold());
+        // Space fires (MousePos: at most 5 shots a second by the wall clock, counted from the room's start).
+        int fired = fires;
+        System.Threading.Thread.Sleep(250);
+        Engine.PressKey(KeyCode.Space);
+        GameFixture.Until(() => fires > fired);
         lastEnd = null;
         ShootUntil(() => lastEnd != null && lastEnd.Tag != 0);
         Assert.Equal(1, lastEnd.Tag);
@@ -245,20 +297,43 @@ public class MiniGameTests
         GameFixture.Shown(Hub + "StoryModePanel");
         Assert.Equal(Math.Max(top, 1), StoryModeModel.Instance.HitTopStageID);
         Assert.Equal(lastEnd.StarNum, StoryModeModel.Instance.EverStageStar[0]);
+        GameFixture.Click(Hub + "StoryModePanel/CloseBtu");
+        GameFixture.Click(Hub + "MainMenu/btnClose");
+        GameFixture.Shown(Hall + "/mPaTa");
     }
 
     [Fact]
-    public void BaiGuiYeXingOpensItsRoomWhereCatchesPay()
+    public void BaiGuiYeXingPaysItsCatchesRefusesALockedMultipleAndLeavesForTheHall()
     {
+        PastTheGuide();
         Enter("mBaiGuiYeXing", "UI Root/Resolution/BaiGuiYeXingPanel");
         Assert.Equal("BuyuBaiGui", SOLMEREN.Lib.SceneManager.GetCurrentScene());
         Assert.Equal(GameType.BaiGuiYeXing, Game.GetOne().GetGameType());
         GameFixture.Until(() => SOLMEREN.GameBuyu.Cannon.GetRolePao() != null);
-        lastCatch = null;
-        ShootUntil(() => lastCatch != null && lastCatch.UserId == UserInfoModel.Instance.Id);
-        Assert.Equal(moneyBeforeCatch + lastCatch.AddGold, lastCatch.Gold);
+        for (int caught = 0; caught < 2; caught++)
+        {
+            lastCatch = null;
+            ShootUntil(() => lastCatch != null && lastCatch.UserId == UserInfoModel.Instance.Id);
+            Assert.Equal(moneyBeforeCatch + lastCatch.AddGold, lastCatch.Gold);
+        }
         // Shots still on their way are reported after the catch: the room shows the server's last gold.
         GameFixture.Until(() => SOLMEREN.GameBuyu.Model.User.Role.Money1 == money);
+        // A multiple above the unlocked one shows its unlock prompt and fires nothing.
+        var role = SOLMEREN.GameBuyu.Model.User.Role;
+        for (int up = 0; up < 12 && role.CurrCannonMul <= UserInfoMoreModel.Instance.UserMoreInfo.CurMultiple; up++)
+        {
+            Engine.PressKey(KeyCode.UpArrow);
+            Frames(3);
+        }
+        Assert.True(SOLMEREN.GameBuyu.Cannon.GetRolePao().PaoUnlockSprite.activeSelf);
+        int fired = fires;
+        Engine.PressKey(KeyCode.Space);
+        Frames(10);
+        Assert.Equal(fired, fires);
+        GameFixture.Click("UI Root/Resolution/2DUI/MainUI/MenuPanel/Btn_Leave");
+        GameFixture.Click("UI Root/Resolution/LeaveBuyuScenePanel/Btn_Leave");
+        GameFixture.Until(() => SOLMEREN.Lib.SceneManager.GetCurrentScene() == "main");
+        GameFixture.Shown(Hall + "/mBaiGuiYeXing");
     }
 
     [Fact]
@@ -349,6 +424,31 @@ public class MiniGameTests
         Assert.Equal(gold - 1000, Gold());
         Assert.Equal("击败赤炎龙", Engine.Find("UI Root/Resolution/2DUI/StoryModeInGame/Mission/MissionTypeB").GetComponent<UILabel>().text);
         GameFixture.Until(() => Singleton<SOLMEREN.GameBuyu.FishManager>.Instance.fishMap.Values.Any(f => f.Data.type == 401));
+    }
+
+    [Fact]
+    public void DungeonSeatsItsPlayersFiresAndLeavesForTheTower()
+    {
+        PastTheGuide();
+        Enter("mPaTa", Hub + "MainMenu");
+        const string Dungeon = "UI Root/Resolution/2DUI/DuoRenPanel/";
+        string errors = ErrorsOf(() =>
+        {
+            GameFixture.Click(Hub + "MainMenu/sence2");
+            GameObject seats = GameFixture.Shown(Dungeon + "TongYongPanel(Clone)/PaoPanel");
+            Assert.Equal(GameType.NewPaTa_DuoRen, Game.GetOne().GetGameType());
+            Assert.Equal(4, seats.GetComponentsInChildren<SOLMEREN.GameBuyu.Cannon>(true).Length);
+            GameFixture.Until(() => StoryModeController.Instance.IsFire && SOLMEREN.GameBuyu.Cannon.GetRolePao() != null);
+            int fired = fires;
+            System.Threading.Thread.Sleep(250);
+            Engine.PressKey(KeyCode.Space);
+            GameFixture.Until(() => fires > fired);
+            Engine.PressKey(KeyCode.Escape);
+            Confirm("是否退出幻境之塔？");
+            GameFixture.Until(() => SOLMEREN.Lib.SceneManager.GetCurrentScene() == "main");
+            GameFixture.Shown(Hub + "MainMenu");
+        });
+        Assert.DoesNotContain("[Exception]", errors);
     }
 
     [Fact]

@@ -132,37 +132,80 @@ public class RaceTests
     }
 
     [Fact]
-    public void FriendlyMatchTakesTheOwnersPrizesAndPaysThemByScoreToTheJoinedPlayers()
+    public void FriendlyMatchFormRefusesPrizesNotHeldAndAPlayerJoinsByTheRoomNumberAndIsPaidByScore()
     {
         GameFixture.Lobby();
-        const string Team = UI + "FriendlyMatchPanel/TeamInfoPanel(Clone)/";
-        long gold = Gold();
-        GameFixture.Click(UI + "LobbyPanel/functionMenu/FriendlyMatch/Icon");
-        GameFixture.Shown(UI + "FriendlyMatchPanel");
-        var model = SOLMEREN.FriendlyMatch.FriendlyMatchModel.Instance;
-        SOLMEREN.FriendlyMatch.FriendlyMatchController.Instance.Send_RoomCreateReq(new YouYiSaiCreateRoomReq { RewardItemID = 1, PlayMinute = 3, TargetScore = 500, PlayerNum = 2, RewardNum = "3000|1000" });
-        GameFixture.Shown(Team + "BtnStartGame");
-        int room = model.YouYiSaiEnterRoomRep.RoomID;
-        Assert.Equal(gold - 4000, Gold());
-        GameFixture.Click(Team + "BtnStartGame");
-        GameFixture.Until(() => GameFixture.Toast("条件尚未达成"));
-        using (Peer other = new Peer())
+        const string Panel = UI + "FriendlyMatchPanel/", Form = Panel + "RoomConfigPanel(Clone)/", Team = Panel + "TeamInfoPanel(Clone)/";
+        int held;
+        float wait = 0;
+        using (Peer owner = new Peer())
         {
-            other.Send(PCK.YouYiSaiEnterRoomReqId, new YouYiSaiEnterRoomReq { RoomID = room });
-            Assert.Equal(1, other.Wait<YouYiSaiEnterRoomRep>(PCK.YouYiSaiEnterRoomRepId).Tag);
-            GameFixture.Until(() => GameFixture.Text(Team + "TeamInfo/Member2/Nick/NickSprite/Name") == other.Nick);
-            GameFixture.Click(Team + "BtnStartGame");
+            // The owner buys two gold missiles in the shop (gold first, for its diamonds) and offers them as the prizes of a
+            // match of two.
+            foreach (int goods in new[] { 1001, 1010 })
+            {
+                owner.Send(PCK.BuyMallGoodsReqId, new BuyMallGoodsReq { GoodsId = goods, Count = 2 });
+                Assert.Equal(1, owner.Wait<BuyMallGoodsRep>(PCK.BuyMallGoodsRepId).Tag);
+            }
+            owner.Send(PCK.YouYiSaiCreateRoomReqId, new YouYiSaiCreateRoomReq { RewardItemID = 306, PlayMinute = 3, TargetScore = 500, PlayerNum = 2, RewardNum = "1|1" });
+            int room = owner.Wait<YouYiSaiEnterRoomRep>(PCK.YouYiSaiEnterRoomRepId).RoomID;
+
+            GameFixture.Click(UI + "LobbyPanel/functionMenu/FriendlyMatch/Icon");
+            held = int.Parse(GameFixture.Text(Panel + "HuangJinNum"));
+            // The form checks that each prize is filled in, and the server that the player holds them.
+            GameFixture.Click(Panel + "BtnCreateRoom");
+            GameFixture.Click(Form + "BtnSumbitCreateRoom");
+            GameFixture.Until(() => GameFixture.Toast("奖励数量有误"));
+            Commands.Run("type " + Form + "RewardList/Reward1/Input " + (held + 1), ref wait);
+            Commands.Run("type " + Form + "RewardList/Reward2/Input 1", ref wait);
+            GameFixture.Click(Form + "BtnSumbitCreateRoom");
+            GameFixture.Until(() => GameFixture.Toast("黄金导弹不足"));
+            GameFixture.Click(Form + "BtnCloseRoomConfigPanel");
+            // The keypad: a number with no room, then the owner's.
+            KeyIn(Panel, 999999);
+            GameFixture.Until(() => GameFixture.Toast("房间不存在"));
+            GameFixture.Until(() => GameFixture.Text(Panel + "ShowNums/Num6/label") == "");
+            KeyIn(Panel, room);
+            const string Found = Panel + "RoomSearchInfoPanel(Clone)/";
+            GameFixture.Until(() => GameFixture.Text(Found + "RoomId") == room.ToString());
+            Assert.Equal("2人", GameFixture.Text(Found + "PlayerNum"));
+            Assert.Equal("x1", GameFixture.Text(Found + "RewardList/Reward2/Num"));
+            GameFixture.Click(Found + "BtnEnterRoom");
+            GameFixture.Until(() => GameFixture.Text(Team + "TeamInfo/Member1/Nick/NickSprite/Name") == owner.Nick);
+            Assert.Equal(UserInfoModel.Instance.UserInfo.Nick, GameFixture.Text(Team + "TeamInfo/Member2/Nick/NickSprite/Name"));
+            Assert.Null(Engine.Find(Team + "BtnStartGame"));
+
+            // The owner starts; both sit at the match's table, the owner fires a shot and the player plays to the target score.
+            owner.Send(PCK.YouYiSaiStartGameReqId, new YouYiSaiStartGameReq { RoomID = room });
+            owner.Wait<SelectGameSvrRep>(PCK.SelectGameSvrRepId);
+            owner.Send(PCK.EnterTableReqId, new EnterTableReq());
+            owner.Wait<EnterTableRep>(PCK.EnterTableRepId);
+            owner.Send(PCK.SceneReadyReqId, new SceneReadyReq());
             GameFixture.Until(() => SOLMEREN.Lib.SceneManager.GetCurrentScene() == "BuyuFriendlyMatch" && Cannon.GetRolePao() != null);
+            owner.Send(PCK.FireReqId, new FireReq { Id = 1, Angle = 90 });
+            GameFixture.Until(() => UnityEngine.Object.FindObjectsOfType<Cannon>().Any(c => c.labelNick.text == owner.Nick));
             GameFixture.Until(() =>
             {
                 Cannon.GetRolePao().SendFireCMD(new Vector3(900, 500));
                 return Engine.Find(UI + "FMClearingPanel") != null;
             }, 60);
-            YouYiSaiEndReport end = other.Wait<YouYiSaiEndReport>(PCK.YouYiSaiEndReportId);
-            Assert.Equal(new[] { 3000, 1000 }, new[] { end.Info[0].RewardItemNum, end.Info[1].RewardItemNum });
-            Assert.Equal(UserInfoModel.Instance.UserInfo.Nick, end.Info[0].Nick);
+            YouYiSaiEndReport end = owner.Wait<YouYiSaiEndReport>(PCK.YouYiSaiEndReportId);
+            Assert.Equal((UserInfoModel.Instance.UserInfo.Nick, 1), (end.Info[0].Nick, end.Info[0].RewardItemNum));
+            Assert.Equal((owner.Nick, 1), (end.Info[1].Nick, end.Info[1].RewardItemNum));
         }
-        Assert.Equal(gold - 4000 + 3000, Gold());
+        GameFixture.Click(UI + "FMClearingPanel/mQueDing");
+        GameFixture.Until(() => SOLMEREN.Lib.SceneManager.GetCurrentScene() == "main");
+        GameFixture.Click(UI + "LobbyPanel/functionMenu/FriendlyMatch/Icon");
+        GameFixture.Until(() => GameFixture.Text(UI + "FriendlyMatchPanel/HuangJinNum") == (held + 1).ToString());
+    }
+
+    /// <summary>Types a room number on the friendly match's keypad.</summary>
+    static void KeyIn(string panel, int number)
+    {
+        foreach (char digit in number.ToString())
+        {
+            GameFixture.Click(panel + "InputNums/Key" + digit);
+        }
     }
 
 }
