@@ -342,8 +342,27 @@ public class DailyTests : IDisposable
         typeof(SOLMEREN.Lobby.LobbyController).GetMethod(handler).Invoke(SOLMEREN.Lobby.LobbyController.Instance, new object[] { null });
     }
 
+    const string Guide = UI + "2DUI/NewbieGuide(Clone)/", Badge = UI + "2DUI/MainUI/GameSenceUnlock/Info";
+    static Msg.NewPlayerGetGoldFishRep goldFish;
+    static Msg.NewPlayerGetBossGoldRep bossGold;
+
+    static DailyTests()
+    {
+        Msg.MessageCenter.Instance.addObsever(Msg.PCK.NewPlayerGetGoldFishRepId, d => goldFish = Msg.NewPlayerGetGoldFishRep.Parser.ParseFrom(d));
+        Msg.MessageCenter.Instance.addObsever(Msg.PCK.NewPlayerGetBossGoldRepId, d => bossGold = Msg.NewPlayerGetBossGoldRep.Parser.ParseFrom(d));
+    }
+
+    /// <summary>Waits for the guide's step panel, reads it a second (the guide's own timers go on meanwhile), clicks its button.</summary>
+    static void GuideStep(int step)
+    {
+        GameFixture.Play(() => Engine.Find(Guide + "step" + step) != null, 30);
+        float shown = Time.time;
+        GameFixture.Play(() => Time.time > shown + 1);
+        GameFixture.Click(Guide + "step" + step + "Button");
+    }
+
     [Fact]
-    public void NewPlayerGetsTheWelcomeGiftIntoTheGuidedRoomAndTheGuideGoldOnce()
+    public void NewPlayerGetsTheWelcomeGiftAndFollowsTheGuideToItsEndByPlay()
     {
         Register("newbie");
         GameFixture.Click(UI + "FirstLoginRewardPanel/zhezhao");
@@ -355,15 +374,45 @@ public class DailyTests : IDisposable
             Assert.Equal(SOLMEREN.Common.CfgModel.Instance.GetCfgItem(int.Parse(rewards[i][0])).ItemName + "x" + rewards[i][1], GameFixture.Text(UI + "QiHangPanel/Item" + (i + 1) + "/Label"));
         }
         Assert.Null(Engine.Find(UI + "FirstLoginRewardPanel"));
+        goldFish = null;
+        bossGold = null;
         GameFixture.Click(UI + "QiHangPanel/button");
-        GameFixture.Until(() => Engine.Find(UI + "2DUI/NewbieGuide(Clone)/tipsLabel") != null && GameFixture.Text(UI + "2DUI/NewbieGuide(Clone)/tipsLabel").Contains("开炮"));
-        long start = Me.Money1, role = SOLMEREN.GameBuyu.Model.User.Role.Money1;
+        GameFixture.Play(() => Engine.Find(Guide + "tipsLabel") != null && GameFixture.Text(Guide + "tipsLabel").Contains("开炮"));
+        GuideStep(1);
+        // The room's unlock badge offers what the guide shows: multiple 10 for the welcome diamonds, paying 300 gold.
+        Assert.Equal("10", GameFixture.Text(Badge + "/NeedHide/LabelNextBeishu"));
+        Assert.Equal("300", GameFixture.Text(Badge + "/NeedHide/HideUnlock/GlodNum"));
+        GameFixture.Click(Badge);
+        GameFixture.Play(() => GameFixture.Text(Guide + "tipsLabel").Contains("恭喜你成功升级炮倍"));
+        GuideStep(3);
+        GuideStep(4);
+        // The guide's volley catches its golden shark, whose gold it asks for.
+        GameFixture.Play(() => goldFish != null);
+        Assert.Equal(5000, goldFish.Gold);
+        GuideStep(5);
+        GameFixture.Click(UI + "ChouJiangPanel/btnChouJiang");
+        GameFixture.Play(() => Engine.Find(UI + "ChouJiangAnim/lingQuDesc") != null);
+        GameFixture.Click(UI + "ChouJiangAnim/transPai/pai1");
+        GameFixture.Click(UI + "ChouJiangAnim/btnLingQu");
+        GameFixture.Click(UI + "OpenGift/ButtonSubmit");
+        GameFixture.Play(() => Engine.Find(Guide + "tipsLabel") != null && GameFixture.Text(Guide + "tipsLabel").Contains("完成了首次抽奖"));
+        GameFixture.Play(() => Engine.Find(UI + "2DUI/NewbieGuide(Clone)") == null);
+        // Multiple 20 brings the guide's boss, and the missile that it drops finishes it.
+        GameFixture.Click(Badge);
+        GameFixture.Play(() => UserInfoMoreModel.Instance.UserMoreInfo.CurMultiple == 20);
+        GuideStep(3);
+        GuideStep(4);
+        GuideStep(6);
+        GuideStep(7);
+        GuideStep(8);
+        GameFixture.Play(() => bossGold != null);
+        Assert.Equal(20000, bossGold.Gold);
+        GameFixture.Play(() => Engine.Find(UI + "2DUI/NewbieGuide(Clone)") == null, 10);
         SOLMEREN.Newbie.NewbieNet.Instance.SendGetGoldFishReq();
-        GameFixture.Until(() => SOLMEREN.GameBuyu.Model.User.Role.Money1 == role + 5000);
-        SOLMEREN.Newbie.NewbieNet.Instance.SendGetGoldFishReq();
-        UserInfoNet.Instance.Send();
-        GameFixture.Until(() => Me.Money1 == start + 5000);
-        UserInfoNet.Instance.Send();
-        GameFixture.Until(() => Me.Money1 == start + 5000 && SOLMEREN.GameBuyu.Model.User.Role.Money1 == role + 5000);
+        SOLMEREN.Newbie.NewbieNet.Instance.SendGetBossGoldReq();
+        GameFixture.Play(() => goldFish.Gold == 0 && bossGold.Gold == 0);
+        GameFixture.Click(UI + "2DUI/MainUI/MenuPanel/Btn_Leave");
+        GameFixture.Click(UI + "LeaveBuyuScenePanel/Btn_Leave");
+        GameFixture.Shown(UI + "LobbyPanel");
     }
 }

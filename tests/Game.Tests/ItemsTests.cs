@@ -371,10 +371,10 @@ public class ItemsTests
             EnterRoom();
             long gold = Me.Money1, diamonds = Me.Money2;
             GameFixture.Click(Ui + Unlock + "/Info");
-            GameFixture.Until(() => Multiple == 2 && Me.Money2 == diamonds - 4 && Me.Money1 == gold + 1000);
-            Assert.Equal("1000金币", Object.FindObjectsOfType<UnlockPaoRewardPanel>().Single().labelRewardNum.text);
-            GameFixture.Until(() => Cannon.GetRolePao().labelCurrZuan.text == (diamonds - 4).ToString());
-            GameFixture.Until(() => GameFixture.Shown(Ui + Unlock + "/Info/NeedHide/LabelNextBeishu").GetComponent<UILabel>().text == "5");
+            GameFixture.Until(() => Multiple == 10 && Me.Money2 == diamonds - 10 && Me.Money1 == gold + 300);
+            Assert.Equal("300金币", Object.FindObjectsOfType<UnlockPaoRewardPanel>().Single().labelRewardNum.text);
+            GameFixture.Until(() => Cannon.GetRolePao().labelCurrZuan.text == (diamonds - 10).ToString());
+            GameFixture.Until(() => GameFixture.Shown(Ui + Unlock + "/Info/NeedHide/LabelNextBeishu").GetComponent<UILabel>().text == "20");
         }
         finally
         {
@@ -391,18 +391,18 @@ public class ItemsTests
             EnterRoom();
             Assert.Equal(20, Me.Money2);
             GameFixture.Click(Ui + Unlock + "/Info");
-            GameFixture.Until(() => Multiple == 2 && Me.Money2 == 16);
+            GameFixture.Until(() => Multiple == 10 && Me.Money2 == 10);
             GameFixture.Click(Ui + Unlock + "/Info");
-            GameFixture.Until(() => Multiple == 5 && Me.Money2 == 6);
+            GameFixture.Until(() => Multiple == 20 && Me.Money2 == 0);
             long diamonds = Me.Money2;
             GameFixture.Click(Ui + Unlock + "/Info");
             CannonItem next = Shown<CannonItem>("UnlockPanel", c => c.Choose.activeSelf);
-            Assert.Equal("10", next.Normal.text);
+            Assert.Equal("50", next.Normal.text);
             Commands.Click(next.gameObject);
             Confirm("钻石不足,是否前往商城购买?");
             Shown<MallGoodsItemPanel>("ShoppingMallPanel", m => m.itemData.GoodsId == 2001);
             GameFixture.Until(() => Engine.Find(Ui + "UnlockPanel") == null);
-            Assert.Equal(5, Multiple);
+            Assert.Equal(20, Multiple);
             Assert.Equal(diamonds, Me.Money2);
         }
         finally

@@ -186,7 +186,16 @@ partial class Session
             }
             s.Send(PCK.ReceiveShipwreckTreasureRepId, rep);
         });
-        On(PCK.NewPlayerGetGoldFishReqId, (s, b) => s.Send(PCK.NewPlayerGetGoldFishRepId, new NewPlayerGetGoldFishRep { Gold = s.Newbie("GoldFish") }));
+        On(PCK.NewPlayerGetGoldFishReqId, (s, b) =>
+        {
+            // The guide's golden shark is a golden fish caught: the guide's next step is its prize draw.
+            long gold = s.Newbie("GoldFish");
+            if (gold > 0)
+            {
+                s.Acc.Count("goldfish");
+            }
+            s.Send(PCK.NewPlayerGetGoldFishRepId, new NewPlayerGetGoldFishRep { Gold = gold });
+        });
         On(PCK.NewPlayerGetBossGoldReqId, (s, b) => s.Send(PCK.NewPlayerGetBossGoldRepId, new NewPlayerGetBossGoldRep { Gold = s.Newbie("BossGold") }));
         On(PCK.GetShakeInfoReqId, (s, b) => s.Send(PCK.GetShakeInfoRepId, new GetNewShakeInfoRep
         {
