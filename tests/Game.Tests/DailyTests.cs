@@ -99,11 +99,13 @@ public class DailyTests : IDisposable
     [Fact]
     public void DailyTaskOpensFromMultiple100AndPaysADoneTaskOnce()
     {
-        Fresh();
+        ItemsTests.NewPlayer("daily-tasks");
+        registered = true;
         GameFixture.Click(Menu + "Task/Icon");
         GameFixture.Until(() => GameFixture.Toast("炮倍达到100才能开启任务"));
         Assert.Null(Engine.Find(UI + "TaskPanel"));
-        TaskNet.Instance.DailyTaskGetListReq(true);
+        ItemsTests.PlayUpTo(100);
+        GameFixture.Click(Menu + "Task/Icon");
         GameFixture.Shown(UI + "TaskPanel");
         Transform row = Row("购买1次商品");
         Assert.False(row.Find("BtnGet").gameObject.activeSelf);

@@ -144,21 +144,29 @@ public class FishingTests
     public void TheRoomListSeatsThePlayerAtThePickedTable()
     {
         const string rooms = "UI Root/Resolution/RoomPanel/";
-        GameFixture.Lobby();
-        // What the hall's 聚龙 button does once its content is downloaded: 神秘海域 (scene 7) has tables to pick.
-        GamePuTongController.Instance.SendSelectGameSvr(7, false);
-        GameFixture.Shown(rooms + "contentTable/table2_0003");
-        Assert.Equal(Singleton<SOLMEREN.Common.CfgModel>.Instance.GetCfgScene(7).TableCount, RoomCreateModel.Instance.tableData.Count);
-        GameFixture.Click(rooms + "btnCreate");
-        GameFixture.Until(() => GameFixture.Toast("VIP6才能创建房间"));
-        GameFixture.Click(rooms + "contentTable/table2_0003");
-        GameFixture.Play(() => Cannon.GetRolePao() != null && Singleton<FishManager>.Instance.fishMap.Count > 0);
-        Assert.Equal("BuyuPet", SOLMEREN.Lib.SceneManager.GetCurrentScene());
-        Assert.Equal(GameType.ShenMi, Game.GetOne().GetGameType());
-        GameFixture.Click(Menu + "Btn_Leave");
-        Confirm("是否退出游戏？");
-        GameFixture.Shown("UI Root/Resolution/LobbyPanel");
-        Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+        ItemsTests.NewPlayer("rooms-300");
+        try
+        {
+            // The hall's 聚龙 button opens from multiple 300: 神秘海域 (scene 7) has tables to pick.
+            ItemsTests.PlayUpTo(300);
+            GameFixture.Click("UI Root/Resolution/LobbyPanel/Julong");
+            GameFixture.Shown(rooms + "contentTable/table2_0003");
+            Assert.Equal(Singleton<SOLMEREN.Common.CfgModel>.Instance.GetCfgScene(7).TableCount, RoomCreateModel.Instance.tableData.Count);
+            GameFixture.Click(rooms + "btnCreate");
+            GameFixture.Until(() => GameFixture.Toast("VIP6才能创建房间"));
+            GameFixture.Click(rooms + "contentTable/table2_0003");
+            GameFixture.Play(() => Cannon.GetRolePao() != null && Singleton<FishManager>.Instance.fishMap.Count > 0);
+            Assert.Equal("BuyuPet", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+            Assert.Equal(GameType.ShenMi, Game.GetOne().GetGameType());
+            GameFixture.Click(Menu + "Btn_Leave");
+            Confirm("是否退出游戏？");
+            GameFixture.Shown("UI Root/Resolution/LobbyPanel");
+            Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+        }
+        finally
+        {
+            ItemsTests.OwnPlayer();
+        }
     }
 
     [Fact]

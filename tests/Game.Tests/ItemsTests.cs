@@ -255,7 +255,7 @@ public class ItemsTests
     }
 
     /// <summary>Logs out and back in as a new guest account (50000 gold), so the test can spend all its gold.</summary>
-    static void NewPlayer(string name)
+    internal static void NewPlayer(string name)
     {
         GameFixture.Lobby();
         ManagerRoot.Instance.DoLogout(null);
@@ -267,7 +267,7 @@ public class ItemsTests
     }
 
     /// <summary>Back to the fixture's own guest account.</summary>
-    static void OwnPlayer()
+    internal static void OwnPlayer()
     {
         GameFixture.Lobby();
         ManagerRoot.Instance.DoLogout(null);
@@ -360,6 +360,29 @@ public class ItemsTests
         FishingTests.QuickStart();
         GameFixture.Shown(Ui + Unlock + "/Info");
         GameFixture.Until(() => Cannon.GetRolePao() != null);
+    }
+
+    /// <summary>
+    /// What a free player does to reach a multiple: claims the welcome mail, then unlocks multiples on a room's badge
+    /// with the welcome diamonds and the mail's; back in the lobby.
+    /// </summary>
+    internal static void PlayUpTo(int multiple)
+    {
+        GameFixture.Lobby();
+        GameFixture.Click(Ui + "LobbyPanel/functionMenu/Mail/Icon");
+        GameFixture.Until(() => GameFixture.Text(Ui + "MailPanel/contentMailTitle") == "欢迎");
+        long diamonds = Me.Money2;
+        GameFixture.Click(Ui + "MailPanel/singleBtnSp/BtnGetOne-1");
+        GameFixture.Until(() => Me.Money2 > diamonds);
+        GameFixture.Lobby();
+        EnterRoom();
+        while (Multiple < multiple)
+        {
+            int next = CfgModel.Instance.GetCfgMultiple(Multiple).Next;
+            GameFixture.Click(Ui + Unlock + "/Info");
+            GameFixture.Until(() => Multiple == next && GameFixture.Shown(Ui + Unlock + "/Info/NeedHide/LabelNextBeishu").GetComponent<UILabel>().text == CfgModel.Instance.GetCfgMultiple(next).Next.ToString());
+        }
+        GameFixture.Lobby();
     }
 
     [Fact]
