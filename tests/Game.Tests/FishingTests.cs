@@ -247,16 +247,29 @@ public class FishingTests
     }
 
     [Fact]
-    public void FreezeCardFreezesTheFishAndCostsOneCard()
+    public void FreezeCardFreezesTheFishForItsTimeAndWaitsOutItsCoolDown()
     {
         EnterRoom();
         int cards = SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(302);
-        Assert.True(cards > 0);
+        Assert.True(cards > 1);
+        Cfg_Item card = CfgModel.Instance.GetCfgItem(302);
+        Assert.True(card.LastTime > 1 && card.CDTime >= card.LastTime);
         string skill = "UI Root/Resolution/2DUI/MainUI/SkillPanel/SkillFreeze";
         GameFixture.Click(skill);
-        GameFixture.Play(() => Singleton<SkillModel>.Instance.isBingDong && SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(302) == cards - 1);
+        GameFixture.Play(() => Singleton<SkillModel>.Instance.isBingDong);
+        float used = Time.time;
         GameFixture.Play(() => Engine.Find(skill + "/txtNum").GetComponent<UILabel>().text == (cards - 1).ToString());
         Assert.Contains(Singleton<FishManager>.Instance.fishMap.Values, f => f.Data.freezeState);
+        // Within the cool-down the button sends nothing; the fish stay frozen for the card's LastTime.
+        GameFixture.Click(skill);
+        GameFixture.Play(() => Time.time > used + card.LastTime - 1, card.LastTime + 5);
+        Assert.True(Singleton<SkillModel>.Instance.isBingDong);
+        Assert.Contains(Singleton<FishManager>.Instance.fishMap.Values, f => f.Data.freezeState);
+        GameFixture.Play(() => !Singleton<SkillModel>.Instance.isBingDong && !Singleton<FishManager>.Instance.fishMap.Values.Any(f => f.Data.freezeState));
+        Assert.Equal(cards - 1, SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(302));
+        GameFixture.Play(() => Time.time > used + card.CDTime, card.CDTime + 5);
+        GameFixture.Click(skill);
+        GameFixture.Play(() => Singleton<SkillModel>.Instance.isBingDong && SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(302) == cards - 2);
     }
 
     [Fact]
