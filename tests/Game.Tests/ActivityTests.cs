@@ -49,7 +49,7 @@ public class ActivityTests
         Close();
         GameFixture.Lobby();
         ActivityBaseModel m = ActivityBaseModel.Instance;
-        GameFixture.Until(() => m.CfgListMap.Count > 0 && m.configMap.Count == m.CfgListMap.Count && m.currentCollectionNum >= m.needWaitNum);
+        GameFixture.Until(() => m.CfgListMap.Count > 0 && m.configMap.Count == m.needWaitNum && m.currentCollectionNum >= m.needWaitNum);
         GameFixture.Click(Panels + "LobbyPanel/functionMenu/Acticity/Icon");
         UILabel label = null;
         GameFixture.Until(() => (label = GameObject.Find(Panels + "ActivitiesPanel")?.GetComponentsInChildren<UILabel>().FirstOrDefault(l => l.name == "Label" && l.text == title)) != null);
@@ -165,6 +165,35 @@ public class ActivityTests
         GameFixture.Until(() => zi.All(one => Count(((CommonItemNum)SOLMEREN.Lib.GameObjectData.Get(one).GetValue()).itemId) == 0));
         GameFixture.Shown(Panels + "OpenGift");
         Close();
+    }
+
+    [Fact]
+    public void SuperCouponIsBoughtWithDiamondsAndDiscountsTheShop()
+    {
+        SocialTests.NewPlayer();
+        try
+        {
+            Open("超级优惠券");
+            string coupon = Right + "SuperCoupon(Clone)/";
+            Cfg_Mall goods = SOLMEREN.ShoppingMall.ShoppingMallModel.Instance.GetGoodsSortByMallType(18).First();
+            long diamonds = UserInfoModel.Instance.UserInfo.Money2;
+            Assert.Equal("Bth_goumai", GameFixture.Shown(coupon + "Btn").GetComponent<UISprite>().spriteName);
+            GameFixture.Click(coupon + "Btn");
+            Confirm(goods.GoodsTitle);
+            GameFixture.Until(() => UserInfoModel.Instance.UserInfo.Money2 == diamonds - goods.CostItemNum);
+            GameFixture.Until(() => GameObject.Find(coupon + "Btn").GetComponent<UISprite>().spriteName == "Bth_shiyong");
+            GameFixture.Click(coupon + "Btn");
+            GameFixture.Shown(Panels + "ShoppingMallPanel/BtnZheKouQuan");
+            // The shop's prices show the coupon's discount (80 in the data) beside the full price.
+            SOLMEREN.ShoppingMall.MallGoodsItemPanel gold = null;
+            GameFixture.Until(() => (gold = UnityEngine.Object.FindObjectsOfType<SOLMEREN.ShoppingMall.MallGoodsItemPanel>().FirstOrDefault(m => m.itemData.GoodsId == 1001)) != null);
+            GameFixture.Until(() => gold.allPrice.gameObject.activeSelf);
+            Assert.Equal(((long)CfgModel.Instance.GetCfgMall(1001).CostItemNum * 80 / 100).ToString(), gold.price.text);
+        }
+        finally
+        {
+            ItemsTests.OwnPlayer();
+        }
     }
 
     [Fact]

@@ -334,7 +334,7 @@ public class DailyTests : IDisposable
         Assert.Equal("6元可购买", GameFixture.Text(UI + "TelephoneBillActivityPanel/label_buyBtn"));
         EndsUnpaid(UI + "TelephoneBillActivityPanel/Btn_DayBuy");
         GameFixture.Lobby();
-        SeaGoldActivityCtrl.Instance.ShowPanel();
+        GameFixture.Click(Menu + "SeaGoldActivity");
         EndsUnpaid(UI + "SeaGodActivityPanel/DwonBuyBtn");
         Assert.Equal((diamonds, gold), (Me.Money2, Me.Money1));
     }

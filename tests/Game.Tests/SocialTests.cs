@@ -33,7 +33,7 @@ public class SocialTests
         string name = "social" + Environment.ProcessId + "x" + ++players;
         SOLMEREN.Login.LoginController.Instance.DoLogin(name, name, SOLMEREN.Login.LoginModel.LoginTypeGuest);
         GameFixture.Until(() => Engine.Find(Panels + "LobbyPanel") != null && UserInfoModel.Instance.Id != old && UserInfoModel.Instance.UserInfo.Nick == "游客" + UserInfoModel.Instance.Id);
-        GameFixture.Until(() => m.activityModelMap.Count > 0 && !m.activityModelMap.ContainsValue(act) && m.configMap.Count == m.CfgListMap.Count && m.currentCollectionNum >= m.needWaitNum);
+        GameFixture.Until(() => m.activityModelMap.Count > 0 && !m.activityModelMap.ContainsValue(act) && m.configMap.Count == m.needWaitNum && m.currentCollectionNum >= m.needWaitNum);
         GameFixture.Lobby();
     }
 

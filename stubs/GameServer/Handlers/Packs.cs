@@ -1,4 +1,4 @@
-// Stands in for the game server: the gift packs' states (first top-up, happy-play, daily, lucky bag, level-up, seven-day top-up, sea gold).
+// Stands in for the game server: the gift packs' states (first top-up, happy-play, daily, lucky bag, level-up, seven-day top-up, sea gold, super coupon).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,6 +13,18 @@ partial class Session
     static long TodayLeft()
     {
         return (long)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds;
+    }
+
+    /// <summary>
+    /// The super coupon's state (activity type 22): held once the mall's coupon goods (mall type 18) gave its item, it takes the
+    /// activity's Discount percent off the shop's prices until the activity ends.
+    /// </summary>
+    string Coupon(JsonElement act)
+    {
+        int item = Cfg.Rows("Cfg_Mall").First(g => g.Int("MallType") == 18).Int("GiveItemId");
+        long left = (long)(DateTime.Parse(act.Str("EndTime")) - DateTime.Now).TotalSeconds;
+        bool held = Acc[item] > 0 && left > 0;
+        return Json(act, new Dictionary<string, object> { ["Tag"] = held ? 1 : 0, ["LimitTime"] = held ? left : 0, ["Discount"] = act.GetProperty("Config").Int("Discount") });
     }
 
     /// <summary>
@@ -75,6 +87,28 @@ partial class Session
                 ["ActivityType"] = 36, ["StartTime"] = s.Acc.RegDay.ToString("yyyy-MM-dd HH:mm:ss"), ["EndTime"] = s.Acc.RegDay.AddDays(sea.Int("Days")).ToString("yyyy-MM-dd HH:mm:ss"), ["PackageList"] = packs
             });
             s.Send(PCK.ActivityUserInfoRepId, new ActivityUserInfoRep { JsonData = json });
+        });
+        Wrap(PCK.ActivityUserInfoReqId, (s, b, next) =>
+        {
+            JsonElement? act = Act(ActivityUserInfoReq.Parser.ParseFrom(b).ActivityID);
+            if (act?.Int("ActivityType") != 22)
+            {
+                next(s, b);
+                return;
+            }
+            s.Send(PCK.ActivityUserInfoRepId, new ActivityUserInfoRep { JsonData = s.Coupon(act.Value) });
+        });
+        // Buying the coupon changes the coupon activity's state, which is pushed as its progress.
+        Wrap(PCK.BuyMallGoodsReqId, (s, b, next) =>
+        {
+            next(s, b);
+            if (Cfg.Row("Cfg_Mall", "GoodsId", BuyMallGoodsReq.Parser.ParseFrom(b).GoodsId)?.Int("MallType") == 18)
+            {
+                foreach (JsonElement act in Acts().Where(a => a.Int("ActivityType") == 22))
+                {
+                    s.Send(PCK.ActivityUserProgressUpdId, new ActivityUserProgressUpd { JsonData = s.Coupon(act) });
+                }
+            }
         });
     }
 }
