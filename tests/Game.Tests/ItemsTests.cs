@@ -115,6 +115,7 @@ public class ItemsTests
         Give(301, friend);
         Toasted("赠送成功");
         GameFixture.Until(() => Count(301) == cards - 1);
+        Box("您向" + friend + "赠送了礼物, 是否加为好友?");
     }
 
     [Fact]
