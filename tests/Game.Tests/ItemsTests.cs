@@ -115,6 +115,7 @@ public class ItemsTests
         Give(301, friend);
         Toasted("赠送成功");
         GameFixture.Until(() => Count(301) == cards - 1);
+        Box("您向" + friend + "赠送了礼物, 是否加为好友?");
     }
 
     [Fact]
@@ -255,7 +256,7 @@ public class ItemsTests
     }
 
     /// <summary>Logs out and back in as a new guest account (50000 gold), so the test can spend all its gold.</summary>
-    static void NewPlayer(string name)
+    internal static void NewPlayer(string name)
     {
         GameFixture.Lobby();
         ManagerRoot.Instance.DoLogout(null);
@@ -267,7 +268,7 @@ public class ItemsTests
     }
 
     /// <summary>Back to the fixture's own guest account.</summary>
-    static void OwnPlayer()
+    internal static void OwnPlayer()
     {
         GameFixture.Lobby();
         ManagerRoot.Instance.DoLogout(null);
@@ -362,6 +363,29 @@ public class ItemsTests
         GameFixture.Until(() => Cannon.GetRolePao() != null);
     }
 
+    /// <summary>
+    /// What a free player does to reach a multiple: claims the welcome mail, then unlocks multiples on a room's badge
+    /// with the welcome diamonds and the mail's; back in the lobby.
+    /// </summary>
+    internal static void PlayUpTo(int multiple)
+    {
+        GameFixture.Lobby();
+        GameFixture.Click(Ui + "LobbyPanel/functionMenu/Mail/Icon");
+        GameFixture.Until(() => GameFixture.Text(Ui + "MailPanel/contentMailTitle") == "欢迎");
+        long diamonds = Me.Money2;
+        GameFixture.Click(Ui + "MailPanel/singleBtnSp/BtnGetOne-1");
+        GameFixture.Until(() => Me.Money2 > diamonds);
+        GameFixture.Lobby();
+        EnterRoom();
+        while (Multiple < multiple)
+        {
+            int next = CfgModel.Instance.GetCfgMultiple(Multiple).Next;
+            GameFixture.Click(Ui + Unlock + "/Info");
+            GameFixture.Until(() => Multiple == next && GameFixture.Shown(Ui + Unlock + "/Info/NeedHide/LabelNextBeishu").GetComponent<UILabel>().text == CfgModel.Instance.GetCfgMultiple(next).Next.ToString());
+        }
+        GameFixture.Lobby();
+    }
+
     [Fact]
     public void UnlockingTheNextCannonMultipleInARoom()
     {
@@ -371,10 +395,10 @@ public class ItemsTests
             EnterRoom();
             long gold = Me.Money1, diamonds = Me.Money2;
             GameFixture.Click(Ui + Unlock + "/Info");
-            GameFixture.Until(() => Multiple == 2 && Me.Money2 == diamonds - 4 && Me.Money1 == gold + 1000);
-            Assert.Equal("1000金币", Object.FindObjectsOfType<UnlockPaoRewardPanel>().Single().labelRewardNum.text);
-            GameFixture.Until(() => Cannon.GetRolePao().labelCurrZuan.text == (diamonds - 4).ToString());
-            GameFixture.Until(() => GameFixture.Shown(Ui + Unlock + "/Info/NeedHide/LabelNextBeishu").GetComponent<UILabel>().text == "5");
+            GameFixture.Until(() => Multiple == 10 && Me.Money2 == diamonds - 10 && Me.Money1 == gold + 300);
+            Assert.Equal("300金币", Object.FindObjectsOfType<UnlockPaoRewardPanel>().Single().labelRewardNum.text);
+            GameFixture.Until(() => Cannon.GetRolePao().labelCurrZuan.text == (diamonds - 10).ToString());
+            GameFixture.Until(() => GameFixture.Shown(Ui + Unlock + "/Info/NeedHide/LabelNextBeishu").GetComponent<UILabel>().text == "20");
         }
         finally
         {
@@ -391,18 +415,18 @@ public class ItemsTests
             EnterRoom();
             Assert.Equal(20, Me.Money2);
             GameFixture.Click(Ui + Unlock + "/Info");
-            GameFixture.Until(() => Multiple == 2 && Me.Money2 == 16);
+            GameFixture.Until(() => Multiple == 10 && Me.Money2 == 10);
             GameFixture.Click(Ui + Unlock + "/Info");
-            GameFixture.Until(() => Multiple == 5 && Me.Money2 == 6);
+            GameFixture.Until(() => Multiple == 20 && Me.Money2 == 0);
             long diamonds = Me.Money2;
             GameFixture.Click(Ui + Unlock + "/Info");
             CannonItem next = Shown<CannonItem>("UnlockPanel", c => c.Choose.activeSelf);
-            Assert.Equal("10", next.Normal.text);
+            Assert.Equal("50", next.Normal.text);
             Commands.Click(next.gameObject);
             Confirm("钻石不足,是否前往商城购买?");
             Shown<MallGoodsItemPanel>("ShoppingMallPanel", m => m.itemData.GoodsId == 2001);
             GameFixture.Until(() => Engine.Find(Ui + "UnlockPanel") == null);
-            Assert.Equal(5, Multiple);
+            Assert.Equal(20, Multiple);
             Assert.Equal(diamonds, Me.Money2);
         }
         finally
