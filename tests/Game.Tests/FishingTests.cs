@@ -144,21 +144,29 @@ public class FishingTests
     public void TheRoomListSeatsThePlayerAtThePickedTable()
     {
         const string rooms = "UI Root/Resolution/RoomPanel/";
-        GameFixture.Lobby();
-        // What the hall's 聚龙 button does once its content is downloaded: 神秘海域 (scene 7) has tables to pick.
-        GamePuTongController.Instance.SendSelectGameSvr(7, false);
-        GameFixture.Shown(rooms + "contentTable/table2_0003");
-        Assert.Equal(Singleton<SOLMEREN.Common.CfgModel>.Instance.GetCfgScene(7).TableCount, RoomCreateModel.Instance.tableData.Count);
-        GameFixture.Click(rooms + "btnCreate");
-        GameFixture.Until(() => GameFixture.Toast("VIP6才能创建房间"));
-        GameFixture.Click(rooms + "contentTable/table2_0003");
-        GameFixture.Play(() => Cannon.GetRolePao() != null && Singleton<FishManager>.Instance.fishMap.Count > 0);
-        Assert.Equal("BuyuPet", SOLMEREN.Lib.SceneManager.GetCurrentScene());
-        Assert.Equal(GameType.ShenMi, Game.GetOne().GetGameType());
-        GameFixture.Click(Menu + "Btn_Leave");
-        Confirm("是否退出游戏？");
-        GameFixture.Shown("UI Root/Resolution/LobbyPanel");
-        Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+        ItemsTests.NewPlayer("rooms-300");
+        try
+        {
+            // The hall's 聚龙 button opens from multiple 300: 神秘海域 (scene 7) has tables to pick.
+            ItemsTests.PlayUpTo(300);
+            GameFixture.Click("UI Root/Resolution/LobbyPanel/Julong");
+            GameFixture.Shown(rooms + "contentTable/table2_0003");
+            Assert.Equal(Singleton<SOLMEREN.Common.CfgModel>.Instance.GetCfgScene(7).TableCount, RoomCreateModel.Instance.tableData.Count);
+            GameFixture.Click(rooms + "btnCreate");
+            GameFixture.Until(() => GameFixture.Toast("VIP6才能创建房间"));
+            GameFixture.Click(rooms + "contentTable/table2_0003");
+            GameFixture.Play(() => Cannon.GetRolePao() != null && Singleton<FishManager>.Instance.fishMap.Count > 0);
+            Assert.Equal("BuyuPet", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+            Assert.Equal(GameType.ShenMi, Game.GetOne().GetGameType());
+            GameFixture.Click(Menu + "Btn_Leave");
+            Confirm("是否退出游戏？");
+            GameFixture.Shown("UI Root/Resolution/LobbyPanel");
+            Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+        }
+        finally
+        {
+            ItemsTests.OwnPlayer();
+        }
     }
 
     [Fact]
@@ -259,7 +267,7 @@ public class FishingTests
     }
 
     [Fact]
-    public void LockAndFreezeCardsActOnTheFishAndCostOneCardEach()
+    public void LockAndFreezeCardsActOnTheFishForTheirTimeAndCostOneCardEach()
     {
         EnterRoom();
         // The lock card waits for a fish: a press on a swimming one (no other fish near) sends the lock for it (request
@@ -282,12 +290,25 @@ public class FishingTests
         GameFixture.Play(() => SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(301) == locks - 1);
 
         int cards = SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(302);
-        Assert.True(cards > 0);
+        Assert.True(cards > 1);
+        Cfg_Item card = CfgModel.Instance.GetCfgItem(302);
+        Assert.True(card.LastTime > 1 && card.CDTime >= card.LastTime);
         string skill = "UI Root/Resolution/2DUI/MainUI/SkillPanel/SkillFreeze";
         GameFixture.Click(skill);
-        GameFixture.Play(() => Singleton<SkillModel>.Instance.isBingDong && SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(302) == cards - 1);
+        GameFixture.Play(() => Singleton<SkillModel>.Instance.isBingDong);
+        float used = Time.time;
         GameFixture.Play(() => Engine.Find(skill + "/txtNum").GetComponent<UILabel>().text == (cards - 1).ToString());
         Assert.Contains(Singleton<FishManager>.Instance.fishMap.Values, f => f.Data.freezeState);
+        // Within the cool-down the button sends nothing; the fish stay frozen for the card's LastTime.
+        GameFixture.Click(skill);
+        GameFixture.Play(() => Time.time > used + card.LastTime - 1, card.LastTime + 5);
+        Assert.True(Singleton<SkillModel>.Instance.isBingDong);
+        Assert.Contains(Singleton<FishManager>.Instance.fishMap.Values, f => f.Data.freezeState);
+        GameFixture.Play(() => !Singleton<SkillModel>.Instance.isBingDong && !Singleton<FishManager>.Instance.fishMap.Values.Any(f => f.Data.freezeState));
+        Assert.Equal(cards - 1, SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(302));
+        GameFixture.Play(() => Time.time > used + card.CDTime, card.CDTime + 5);
+        GameFixture.Click(skill);
+        GameFixture.Play(() => Singleton<SkillModel>.Instance.isBingDong && SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(302) == cards - 2);
     }
 
     [Fact]
