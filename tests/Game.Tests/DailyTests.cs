@@ -416,5 +416,14 @@ public class DailyTests : IDisposable
         GameFixture.Click(UI + "2DUI/MainUI/MenuPanel/Btn_Leave");
         GameFixture.Click(UI + "LeaveBuyuScenePanel/Btn_Leave");
         GameFixture.Shown(UI + "LobbyPanel");
+        // The guide over, Space fires in the prize race.
+        Singleton<SOLMEREN.Lobby.LobbyController>.Instance.OnJingJiChang(null);
+        GameFixture.Click(UI + "DaJiangSaiPanel/Btn_Start");
+        const string Hud = UI + "2DUI/MainUI/BuyuDaJiangSaiScene/";
+        GameFixture.Until(() => SOLMEREN.GameBuyu.Cannon.GetRolePao() != null && Engine.Find(Hud + "CurrentBulletNum") != null && GameFixture.Text(Hud + "CurrentBulletNum") == "100");
+        // MousePos fires at most 5 shots a second by the wall clock, counted from the room's start.
+        System.Threading.Thread.Sleep(250);
+        Engine.PressKey(KeyCode.Space);
+        GameFixture.Until(() => GameFixture.Text(Hud + "CurrentBulletNum") != "100");
     }
 }

@@ -367,39 +367,59 @@ public class FishingTests
     }
 
     [Fact]
-    public void TheBeginnerBountyCountsItsTaskAndPays()
+    public void TheBeginnerBountysTasksPayInTurnAndThenThePublicBountyShows()
     {
         const string anim = "UI Root/Resolution/ChouJiangAnim/";
-        // A fresh player's welcome panel (another test's new guest) posts the guide's start, which holds the bounty back
-        // until a guide's end; the stored guest has no guide to end, so its end is posted here.
-        MessageCenter.Instance.PostEvent(eGameLogicEventType.NewbieGuideFinish);
-        EnterRoom();
-        // The first shots in a classic room bring up the next beginner bounty the server hands out.
-        Shoot(f => true, () => SOLMEREN.Wanted.WantedController.Instance.XSBTasking || SOLMEREN.Wanted.WantedModel.Instance.XSBData.TaskID == 0);
-        Cfg_NewPlayerXuanShang task = SOLMEREN.Wanted.WantedModel.Instance.GetXSBData();
-        lastBounty = null;
-        if (task.TaskType == 1)
+        ItemsTests.NewPlayer("bounty");
+        try
         {
-            Shoot(f => true, () => lastBounty != null);
+            // A new player's welcome panel posts the guide's start, which holds the bounty back until a guide's end; a
+            // guest has no guide to end, so its end is posted here.
+            MessageCenter.Instance.PostEvent(eGameLogicEventType.NewbieGuideFinish);
+            EnterRoom();
+            while (true)
+            {
+                // The first shots in a classic room bring up the next beginner bounty the server hands out.
+                Shoot(f => true, () => SOLMEREN.Wanted.WantedController.Instance.XSBTasking || SOLMEREN.Wanted.WantedModel.Instance.XSBData.TaskID == 0);
+                Cfg_NewPlayerXuanShang task = SOLMEREN.Wanted.WantedModel.Instance.GetXSBData();
+                if (task.TaskID == 0)
+                {
+                    break;
+                }
+                lastBounty = null;
+                if (task.TaskType == 1)
+                {
+                    Shoot(f => true, () => lastBounty != null);
+                }
+                else if (task.TaskType == 5)
+                {
+                    CatchBonusFish();
+                    Jackpot();
+                    Draw();
+                    GameFixture.Until(() => Engine.Find(anim + "lingQuDesc") != null);
+                    GameFixture.Click(anim + "transPai/pai1");
+                    GameFixture.Click(anim + "btnLingQu");
+                    GameFixture.Click("UI Root/Resolution/OpenGift/ButtonSubmit");
+                    GameFixture.Until(() => lastBounty != null);
+                }
+                else
+                {
+                    // The next cannon multiple, on the room's unlock badge with the welcome diamonds.
+                    Assert.Equal(3, task.TaskType);
+                    GameFixture.Click("UI Root/Resolution/2DUI/MainUI/GameSenceUnlock/Info");
+                    GameFixture.Until(() => lastBounty != null);
+                }
+                Assert.Equal(1, lastBounty.Tag);
+                Assert.Equal(task.Next, lastBounty.NextId);
+                Assert.Equal(task.RequirNum + "/" + task.RequirNum, Engine.Find("UI Root/Resolution/2DUI/Scene").GetComponentInChildren<SOLMEREN.Wanted.Wanted_BeginnerPanel>().progress.text);
+            }
+            // With the beginner bounty done, the room's public bounties show.
+            Shoot(f => true, () => SOLMEREN.Wanted.WantedController.Instance.XSTTasking, 40);
         }
-        else if (task.TaskType == 5)
+        finally
         {
-            CatchBonusFish();
-            Jackpot();
-            Draw();
-            GameFixture.Until(() => Engine.Find(anim + "lingQuDesc") != null);
-            GameFixture.Click(anim + "transPai/pai1");
-            GameFixture.Click(anim + "btnLingQu");
-            GameFixture.Until(() => lastBounty != null);
+            ItemsTests.OwnPlayer();
         }
-        else
-        {
-            Assert.Equal(3, task.TaskType);
-            return;
-        }
-        Assert.Equal(1, lastBounty.Tag);
-        Assert.Equal(task.Next, lastBounty.NextId);
-        Assert.Equal(task.RequirNum + "/" + task.RequirNum, Engine.Find("UI Root/Resolution/2DUI/Scene").GetComponentInChildren<SOLMEREN.Wanted.Wanted_BeginnerPanel>().progress.text);
     }
 
     [Fact]
