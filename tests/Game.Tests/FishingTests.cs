@@ -413,7 +413,11 @@ public class FishingTests
                 Assert.Equal(task.Next, lastBounty.NextId);
                 Assert.Equal(task.RequirNum + "/" + task.RequirNum, Engine.Find("UI Root/Resolution/2DUI/Scene").GetComponentInChildren<SOLMEREN.Wanted.Wanted_BeginnerPanel>().progress.text);
             }
-            // With the beginner bounty done, the room's public bounties show.
+            // With the beginner bounty done, the public bounties show: at another table (this one's may be running
+            // since the beginner tasks), the one that its shots bring.
+            lastChange = null;
+            GameFixture.Click(Menu + "Btn_HuanFang");
+            GameFixture.Until(() => lastChange != null && Cannon.GetRolePao() != null && Singleton<FishManager>.Instance.fishMap.Count > 0);
             Shoot(f => true, () => SOLMEREN.Wanted.WantedController.Instance.XSTTasking, 40);
         }
         finally
