@@ -485,6 +485,14 @@ public class FishingTests
             GameFixture.Click(Menu + "Btn_HuanFang");
             GameFixture.Until(() => lastChange != null && Cannon.GetRolePao() != null && Singleton<FishManager>.Instance.fishMap.Count > 0);
             Shoot(f => true, () => SOLMEREN.Wanted.WantedController.Instance.XSTTasking, 40);
+            // Its panel shows the fish it asks for, and a catch of one counts on it and on the player's seat.
+            var panel = UnityEngine.Object.FindObjectsOfType<SOLMEREN.Wanted.Wanted_TaskPanel>().Single();
+            var need = SOLMEREN.Wanted.WantedModel.Instance.XSTNeedFish;
+            GameFixture.Play(() => panel.catchingFishNum[0].text != "");
+            Assert.Equal(need.Select(n => CfgModel.Instance.GetCfgFish(n.Key).FishImage), panel.catchingFishImg.Take(need.Count).Select(i => i.spriteName));
+            Assert.Equal(need.Select(n => "0/" + n.Value), panel.catchingFishNum.Take(need.Count).Select(l => l.text));
+            Shoot(f => need.ContainsKey(f.Data.type), () => panel.catchingFishNum.Take(need.Count).Any(l => l.text.StartsWith("1/")), 60);
+            Assert.Equal("1", panel.catchingSite[User.Role.Pit].transform.Find("Label").GetComponent<UILabel>().text);
         }
         finally
         {
