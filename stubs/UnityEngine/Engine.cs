@@ -101,7 +101,8 @@ namespace UnityEngine
             Time.EndFixed();
             foreach (MonoBehaviour mb in snap)
             {
-                if (mb.onEnabled && !mb.started && !mb.destroyed)
+                // A script destroyed in the frame it was made never starts (its Destroy is due at this frame's end).
+                if (mb.onEnabled && !mb.started && !mb.destroyed && !destroys.Any(d => (d.Key == mb || d.Key == mb.gameObject) && Time.Reached(d.Value)))
                 {
                     mb.started = true;
                     if (Call(mb, "Start") is IEnumerator e)

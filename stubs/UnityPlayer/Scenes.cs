@@ -100,6 +100,7 @@ public static class Scenes
         Part<ChangePaoButton>(main, "ChangePaoButton");
         Part<SOLMEREN.JiuJiJin.JiuJiJinPanel>(main, "JiuJiJinPanel");
         Part<SOLMEREN.WorldBoss.WorldBossTitle>(main, "WorldBossTitle");
+        Part<ZhenZhuPanel>(main, "ZhenZhuPanel");
     }
 
     /// <summary>A plain object at a path under parent (made where missing).</summary>

@@ -125,6 +125,8 @@ public class ActivityTests
         GameFixture.Click(free + "CloseBtn");
         GameFixture.Click(Right + "ZaJinDanPanel(Clone)/BtnZaYinDan");
         GameFixture.Until(() => Count(602) == hammers);
+        // The eggs' buttons come back once the smash has shown.
+        GameFixture.Until(() => !GameFixture.Shown(Right + "ZaJinDanPanel(Clone)").GetComponent<ZaJinDanPanel>().InZaDanState);
         Close();
     }
 

@@ -409,6 +409,11 @@ public class DailyTests : IDisposable
     [Fact]
     public void NewPlayerGetsTheWelcomeGiftAndFollowsTheGuideToItsEndByPlay()
     {
+        Assert.DoesNotContain("[Exception]", GameFixture.ErrorsOf(FollowTheGuide));
+    }
+
+    void FollowTheGuide()
+    {
         Register("newbie");
         GameFixture.Click(UI + "FirstLoginRewardPanel/zhezhao");
         var rewards = SOLMEREN.Common.CfgData.Instance.Cfg_NewPlayerRewards[0].ClientShowRewards.Split('|').Select(r => r.Split(':')).ToArray();
@@ -460,7 +465,7 @@ public class DailyTests : IDisposable
         GameFixture.Click(UI + "LeaveBuyuScenePanel/Btn_Leave");
         GameFixture.Shown(UI + "LobbyPanel");
         // The guide over, Space fires in the prize race.
-        Singleton<SOLMEREN.Lobby.LobbyController>.Instance.OnJingJiChang(null);
+        GameFixture.Click(UI + "LobbyPanel/JingJiChang");
         GameFixture.Click(UI + "DaJiangSaiPanel/Btn_Start");
         const string Hud = UI + "2DUI/MainUI/BuyuDaJiangSaiScene/";
         GameFixture.Until(() => SOLMEREN.GameBuyu.Cannon.GetRolePao() != null && Engine.Find(Hud + "CurrentBulletNum") != null && GameFixture.Text(Hud + "CurrentBulletNum") == "100");

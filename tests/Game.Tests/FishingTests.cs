@@ -349,14 +349,14 @@ public class FishingTests
         Draw();
         GameFixture.Until(() => Engine.Find(anim + "lingQuDesc") != null);
         lastTicket = null;
-        long gold = User.Role.Money1, bag = 0;
+        // What the player holds of each prize of the tier, before the pick (the bag's refresh may come with the reply).
+        var held = ChouJiangModel.Instance.getCfgByType(ChouJiangModel.Instance.caiJinType).Select(t => t.ItemId).Distinct().ToDictionary(i => i, Owned);
         GameFixture.Click(anim + "transPai/pai2");
         GameFixture.Until(() => lastTicket != null);
         Assert.Equal(1, lastTicket.Tag);
         Cfg_Ticket prize = ChouJiangModel.Instance.getCfgByType(ChouJiangModel.Instance.caiJinType).Single(t => t.PrizeId == lastTicket.PrizeId);
-        bag = Owned(prize.ItemId);
         Assert.Equal(prize.ItemId + ":" + prize.ItemNum, lastTicket.RewardList);
-        long had = prize.ItemId == 1 ? gold : bag;
+        long had = held[prize.ItemId];
         GameFixture.Until(() => Engine.Find(anim + "btnLingQu") != null);
         Assert.Equal(prize.ItemId == 1 || prize.ItemId == 2 ? NumberUtil.ToWan(prize.ItemNum, 1) : prize.ItemNum.ToString(), UnityEngine.Object.FindObjectsOfType<ChouJiangAnimPanel>()[0].selectBg.Find("txtNum").GetComponent<UILabel>().text);
         // (a beginner bounty finished meanwhile may pay on top)

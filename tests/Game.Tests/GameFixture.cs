@@ -101,6 +101,23 @@ public sealed class GameFixture : IDisposable
         return UnityEngine.Object.FindObjectsOfType<SOLMEREN.Common.View.MessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains(text));
     }
 
+    /// <summary>What the program printed on its error output while the steps ran.</summary>
+    public static string ErrorsOf(Action steps)
+    {
+        System.IO.TextWriter output = Console.Error;
+        System.IO.StringWriter errors = new System.IO.StringWriter();
+        Console.SetError(errors);
+        try
+        {
+            steps();
+        }
+        finally
+        {
+            Console.SetError(output);
+        }
+        return errors.ToString();
+    }
+
     /// <summary>Clicks the object once it shows and a frame has drawn it (its Start has run).</summary>
     public static void Click(string path)
     {

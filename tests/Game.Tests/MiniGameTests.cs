@@ -104,26 +104,9 @@ public class MiniGameTests
         }
     }
 
-    /// <summary>What the program printed on its error output while the steps ran.</summary>
-    static string ErrorsOf(Action steps)
-    {
-        System.IO.TextWriter output = Console.Error;
-        System.IO.StringWriter errors = new System.IO.StringWriter();
-        Console.SetError(errors);
-        try
-        {
-            steps();
-        }
-        finally
-        {
-            Console.SetError(output);
-        }
-        return errors.ToString();
-    }
-
     /// <summary>
     /// A new player's guide shows its first step in the first room that the account enters, and till it ends it holds the
-    /// room's shots and its menu's leave (issue 17 lets it finish by play); as in HotKeysWorkInARoomOnly, the account takes
+    /// room's shots and its menu's leave (it finishes by play); as in HotKeysWorkInARoomOnly, the account takes
     /// that room from the lobby's start button first, and the guide ends with it.
     /// </summary>
     static void PastTheGuide()
@@ -190,7 +173,7 @@ public class MiniGameTests
         const string Game = "UI Root/Resolution/LongGongMainPanel/";
         var panel = Enter("mDaNaoLongGong", Game.TrimEnd('/')).GetComponent<SOLMEREN.DaNaoLongGong.DaNaoLongGongMainPanel>();
         var dn = SOLMEREN.DaNaoLongGong.DaNaoLongGongModel.Instance;
-        string errors = ErrorsOf(() =>
+        string errors = GameFixture.ErrorsOf(() =>
         {
             using (Peer other = new Peer())
             {
@@ -435,7 +418,7 @@ public class MiniGameTests
         PastTheGuide();
         Enter("mPaTa", Hub + "MainMenu");
         const string Dungeon = "UI Root/Resolution/2DUI/DuoRenPanel/";
-        string errors = ErrorsOf(() =>
+        string errors = GameFixture.ErrorsOf(() =>
         {
             GameFixture.Click(Hub + "MainMenu/sence2");
             GameObject seats = GameFixture.Shown(Dungeon + "TongYongPanel(Clone)/PaoPanel");
