@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using SOLMEREN;
 using SOLMEREN.Common.View;
@@ -169,20 +168,13 @@ public class DailyTests : IDisposable
         ZhuanPanModel model = ZhuanPanModel.Instance;
         var held = new[] { 1, 2, 301, 302 }.ToDictionary(i => i, Held);
         // The spin makes the wheel's sound sources (the panel's art has none) and plays them with no exception.
-        TextWriter errors = Console.Error;
-        var spin = new StringWriter();
-        Console.SetError(spin);
-        try
+        string spin = GameFixture.ErrorsOf(() =>
         {
             GameFixture.Click(UI + "ZhuanPanPanel/btnZhuanFree");
             GameFixture.Until(() => model.prizeRewardList != null);
             GameFixture.Play(() => Engine.Find(UI + "ZhuanPanPanel").GetComponents<AudioSource>().Length == 3, 2);
-        }
-        finally
-        {
-            Console.SetError(errors);
-        }
-        Assert.DoesNotContain("ZhuanPanPanel", spin.ToString());
+        });
+        Assert.DoesNotContain("ZhuanPanPanel", spin);
         int item = int.Parse(model.prizeRewardList.Split(':')[0]), num = int.Parse(model.prizeRewardList.Split(':')[1]);
         Assert.Equal(num + SOLMEREN.Common.CfgModel.Instance.GetCfgItem(item).ItemName, Claim());
         GameFixture.Until(() => Held(item) == held[item] + num);
@@ -469,9 +461,7 @@ public class DailyTests : IDisposable
         GameFixture.Click(UI + "DaJiangSaiPanel/Btn_Start");
         const string Hud = UI + "2DUI/MainUI/BuyuDaJiangSaiScene/";
         GameFixture.Until(() => SOLMEREN.GameBuyu.Cannon.GetRolePao() != null && Engine.Find(Hud + "CurrentBulletNum") != null && GameFixture.Text(Hud + "CurrentBulletNum") == "100");
-        // MousePos fires at most 5 shots a second by the wall clock, counted from the room's start.
-        System.Threading.Thread.Sleep(250);
-        Engine.PressKey(KeyCode.Space);
+        GameFixture.Space();
         GameFixture.Until(() => GameFixture.Text(Hud + "CurrentBulletNum") != "100");
     }
 }

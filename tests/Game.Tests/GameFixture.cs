@@ -101,6 +101,13 @@ public sealed class GameFixture : IDisposable
         return UnityEngine.Object.FindObjectsOfType<SOLMEREN.Common.View.MessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains(text));
     }
 
+    /// <summary>Presses Space once MousePos may fire: at most 5 shots a second by the wall clock, counted from the room's start.</summary>
+    public static void Space()
+    {
+        Thread.Sleep(250);
+        Engine.PressKey(KeyCode.Space);
+    }
+
     /// <summary>What the program printed on its error output while the steps ran.</summary>
     public static string ErrorsOf(Action steps)
     {

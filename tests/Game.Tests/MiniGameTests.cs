@@ -260,10 +260,9 @@ public class MiniGameTests
         GameFixture.Click(begin);
         GameFixture.Until(() => StoryModeController.Instance.IsFire);
         Assert.Equal(gold - 500, Gold());
-        // Space fires (MousePos: at most 5 shots a second by the wall clock, counted from the room's start).
+        // Space fires.
         int fired = fires;
-        System.Threading.Thread.Sleep(250);
-        Engine.PressKey(KeyCode.Space);
+        GameFixture.Space();
         GameFixture.Until(() => fires > fired);
         lastEnd = null;
         ShootUntil(() => lastEnd != null && lastEnd.Tag != 0);
@@ -426,8 +425,7 @@ public class MiniGameTests
             Assert.Equal(4, seats.GetComponentsInChildren<SOLMEREN.GameBuyu.Cannon>(true).Length);
             GameFixture.Until(() => StoryModeController.Instance.IsFire && SOLMEREN.GameBuyu.Cannon.GetRolePao() != null);
             int fired = fires;
-            System.Threading.Thread.Sleep(250);
-            Engine.PressKey(KeyCode.Space);
+            GameFixture.Space();
             GameFixture.Until(() => fires > fired);
             Engine.PressKey(KeyCode.Escape);
             Confirm("是否退出幻境之塔？");
@@ -466,9 +464,7 @@ public class MiniGameTests
             GameFixture.Until(() => role.CurrCannonMul == mul);
             Assert.Equal(1, ups);
             int fired = fires;
-            // MousePos fires at most 5 shots a second by the wall clock (ServerTime), counted from the room's start.
-            System.Threading.Thread.Sleep(250);
-            Engine.PressKey(KeyCode.Space);
+            GameFixture.Space();
             GameFixture.Until(() => fires > fired);
             const string menu = "UI Root/Resolution/2DUI/MainUI/MenuPanel/Btn_Toggle";
             Engine.PressKey(KeyCode.Escape);

@@ -64,20 +64,13 @@ public class SocialTests
         GameFixture.Click(m + "singleBtnSp/BtnGetOne-1");
         GameFixture.Until(() => Gold == gold + 10000 && GameObject.Find(Panels + "OpenGift") != null);
         // The reward box flies its items for 1.3 s, then runs its callback, which the mail hands none.
-        System.IO.TextWriter log = Console.Error;
-        System.IO.StringWriter printed = new System.IO.StringWriter();
-        Console.SetError(printed);
-        try
+        string printed = GameFixture.ErrorsOf(() =>
         {
             GameFixture.Click(Panels + "OpenGift/ButtonSubmit");
             float closed = Time.time;
             GameFixture.Until(() => Time.time > closed + 2f && GameObject.Find(Panels + "OpenGift") == null);
-        }
-        finally
-        {
-            Console.SetError(log);
-        }
-        Assert.DoesNotContain("Exception", printed.ToString());
+        });
+        Assert.DoesNotContain("Exception", printed);
         GameFixture.Shown(m + "singleBtnSp/BtnGetOne-2");
         NoToasts();
         MailNet.Instance.Send_GetMailAttachmentReq(new GetMailAttachmentReq { MailId = id });
