@@ -421,10 +421,15 @@ public class DailyTests : IDisposable
         GameFixture.Click(UI + "QiHangPanel/button");
         GameFixture.Play(() => Engine.Find(Guide + "tipsLabel") != null && GameFixture.Text(Guide + "tipsLabel").Contains("开炮"));
         GuideStep(1);
-        // The room's unlock badge offers what the guide shows: multiple 10 for the welcome diamonds, paying 300 gold.
+        // The first catch drops the diamonds of the server's Newbie table, and tip 2 asks to unlock with them.
+        long diamonds = Held(2);
+        FishingTests.Shoot(f => true, () => Engine.Find(Guide + "step2") != null);
+        Assert.Contains("钻石奖励", GameFixture.Text(Guide + "tipsLabel"));
+        GameFixture.Until(() => Held(2) == diamonds + 10);
+        // The room's unlock badge offers what the guide shows: multiple 10 for diamonds, paying 300 gold.
         Assert.Equal("10", GameFixture.Text(Badge + "/NeedHide/LabelNextBeishu"));
         Assert.Equal("300", GameFixture.Text(Badge + "/NeedHide/HideUnlock/GlodNum"));
-        GameFixture.Click(Badge);
+        GuideStep(2);
         GameFixture.Play(() => GameFixture.Text(Guide + "tipsLabel").Contains("恭喜你成功升级炮倍"));
         GuideStep(3);
         GuideStep(4);

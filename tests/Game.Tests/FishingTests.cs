@@ -22,6 +22,7 @@ public class FishingTests
     static GetTicketRep lastTicket;
     static ReceiveShipwreckTreasureRep lastBox;
     static NewPlayerXuanShangGetRewardRep lastBounty;
+    static ReportUseSkill lastSkill;
 
     static FishingTests()
     {
@@ -30,13 +31,14 @@ public class FishingTests
         MessageCenter.Instance.addObsever(PCK.GetTicketRepId, d => lastTicket = GetTicketRep.Parser.ParseFrom(d));
         MessageCenter.Instance.addObsever(PCK.ReceiveShipwreckTreasureRepId, d => lastBox = ReceiveShipwreckTreasureRep.Parser.ParseFrom(d));
         MessageCenter.Instance.addObsever(PCK.NewPlayerXuanShangGetRewardRepId, d => lastBounty = NewPlayerXuanShangGetRewardRep.Parser.ParseFrom(d));
+        MessageCenter.Instance.addObsever(PCK.ReportUseSkillItemId, d => lastSkill = ReportUseSkill.Parser.ParseFrom(d));
     }
 
-    /// <summary>Lobby → quick start → the room's table with fish; a new player's first shot is the beginner guide's.</summary>
-    static void EnterRoom()
+    /// <summary>Lobby → quick start (or another way in) → the room's table with fish; a new player's first shot is the beginner guide's.</summary>
+    static void EnterRoom(Action enter = null)
     {
         GameFixture.Lobby();
-        QuickStart();
+        (enter ?? QuickStart)();
         GameFixture.Play(() => Cannon.GetRolePao() != null && Singleton<FishManager>.Instance.fishMap.Count > 0);
         float t = Time.time;
         GameFixture.Play(() => Engine.Find(Guide) != null || Time.time > t + 1.5f);
@@ -69,7 +71,7 @@ public class FishingTests
     /// Shoots (as the held mouse does: Cannon.SendFireCMD at the fish's place) at the fish that match, a few bullets
     /// in flight at a time, until done.
     /// </summary>
-    static void Shoot(Func<FishBase, bool> target, Func<bool> done, float seconds = 20f)
+    internal static void Shoot(Func<FishBase, bool> target, Func<bool> done, float seconds = 20f)
     {
         GameFixture.Play(() =>
         {
@@ -309,6 +311,47 @@ public class FishingTests
         GameFixture.Play(() => Time.time > used + card.CDTime, card.CDTime + 5);
         GameFixture.Click(skill);
         GameFixture.Play(() => Singleton<SkillModel>.Instance.isBingDong && SOLMEREN.Bag.UserItemsModel.Instance.GetCountById(302) == cards - 2);
+    }
+
+    [Fact]
+    public void AWarheadFromTheShopHitsABigFishAndPaysItsGold()
+    {
+        const string warheads = "UI Root/Resolution/2DUI/MainUI/DanTouPanel/";
+        ItemsTests.NewPlayer("warhead");
+        try
+        {
+            GameFixture.Click("UI Root/Resolution/LobbyPanel/functionMenu/Bag/Icon");
+            GameFixture.Click("UI Root/Resolution/UserInfoPanel/glod/AddGlod");
+            GameFixture.Click("UI Root/Resolution/ShoppingMallPanel/LeftBtns/SkillCard");
+            SOLMEREN.ShoppingMall.MallGoodsItemPanel goods = null;
+            GameFixture.Until(() => (goods = UnityEngine.Object.FindObjectsOfType<SOLMEREN.ShoppingMall.MallGoodsItemPanel>().FirstOrDefault(m => m.itemData.GoodsId == 1008)) != null
+                && UIEventListener.Get(goods.gameObject).onClick != null);
+            Commands.Click(goods.gameObject);
+            Confirm("青铜导弹");
+            GameFixture.Until(() => Owned(304) == 1);
+            // The newbie room's fish are too small for a warhead (Cfg_Fish.LockSign2): it says so and keeps the missile.
+            EnterRoom(() => { GameFixture.Click("UI Root/Resolution/LobbyPanel/Jingdian"); ModeIcon("Btn_XinShou"); });
+            GameFixture.Click(warheads + "danTou");
+            GameFixture.Click(warheads + "DanTou304");
+            GameFixture.Play(() => GameFixture.Toast("场上没有导弹可以攻击的鱼"));
+            // In the quick start's room it hits a big fish on the screen, pays its gold and is spent.
+            EnterRoom();
+            Assert.Equal(1, Owned(304));
+            GameFixture.Play(() => Singleton<FishManager>.Instance.fishMap.Values.Any(f => f.Data.config.LockSign2 == 1 && PositionUtil.InRange(f.GetFishPos(), new Rect(200, 200, 1520, 680))), 60);
+            long gold = Owned(1);
+            lastSkill = null;
+            GameFixture.Click(warheads + "danTou");
+            GameFixture.Click(warheads + "DanTou304");
+            GameFixture.Play(() => lastSkill != null && lastSkill.UserId == User.Role.Id);
+            FishBase fish = Singleton<FishManager>.Instance.GetFish(lastSkill.FishIds.Single());
+            Assert.Equal(1, fish.Data.config.LockSign2);
+            Assert.True(lastSkill.DaoDanMul > 1 && lastSkill.GetGold == lastSkill.DaoDanMul * User.Role.CurrCannonMul);
+            GameFixture.Play(() => Owned(304) == 0 && Owned(1) == gold + lastSkill.GetGold && fish.Data.DeadInfo != null);
+        }
+        finally
+        {
+            ItemsTests.OwnPlayer();
+        }
     }
 
     [Fact]

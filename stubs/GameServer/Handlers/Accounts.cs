@@ -120,6 +120,7 @@ partial class Session
                 a.Minor = q.IdCard != "" && Minor(q.IdCard);
                 s.LogIn(a);
                 rep.IsNew = rep.IsNeedGuide = 1;
+                a.Count("guide");
                 rep.MsgId = q.IdCard == "" ? RealName : 0;
                 rep.Nick = a.Nick;
                 rep.UserId = a.Id;

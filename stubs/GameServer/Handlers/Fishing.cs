@@ -170,7 +170,10 @@ partial class Session
         r.Fish.Remove(fishId);
         if (report)
         {
-            Broadcast(r, PCK.ReportCatchFishId, new ReportCatchFish { FishId = fishId, UserId = Acc.Id, Gold = (int)Acc[1], AddGold = gold, Mul = fishMul, RealDie = 1, Drop = "", SpecialStr = "" });
+            // A guided player's first catch drops the guide's diamonds (the data file's "Newbie" amount), once.
+            string drop = "2:" + Cfg.Root.GetProperty("Newbie").Long("Diamonds");
+            drop = Acc.Counted("guide") > 0 && Claim("newbieDiamonds", drop) == 0 ? drop : "";
+            Broadcast(r, PCK.ReportCatchFishId, new ReportCatchFish { FishId = fishId, UserId = Acc.Id, Gold = (int)Acc[1], AddGold = gold, Mul = fishMul, RealDie = 1, Drop = drop, SpecialStr = "" });
         }
         Spawn(r, 1);
         return gold;
@@ -262,12 +265,15 @@ partial class Session
             s.Acc[q.ItemId]--;
             s.Acc.Count("skill");
             ReportUseSkill report = new ReportUseSkill { ItemId = q.ItemId, UserId = s.Acc.Id };
-            if (q.ItemId == 300)
+            // The bomb card (300) and the warheads (304-307) catch the fish asked for; a warhead's multiple is its fish's.
+            if (q.ItemId == 300 || q.ItemId >= 304 && q.ItemId <= 307)
             {
                 foreach (int id in q.FishId.Where(r.Fish.ContainsKey).ToArray())
                 {
+                    int fishMul = FishMul(r, r.Fish[id]);
                     report.FishIds.Add(id);
-                    report.GetGold += s.Catch(r, id, FishMul(r, r.Fish[id]), s.lastMul, false);
+                    report.GetGold += s.Catch(r, id, fishMul, s.lastMul, false);
+                    report.DaoDanMul = q.ItemId == 300 ? 0 : fishMul;
                 }
             }
             // The summoned fish: the client makes it where the summon lands (ZhaoHuan), so it is not announced.
