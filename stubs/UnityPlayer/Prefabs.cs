@@ -26,6 +26,8 @@ public static class Prefabs
         Resources.Load<SOLMEREN.Lobby.LobbyPanel>(UIManager.GetInstance.GetPanelPath(UIPanelTypeEnum.LobbyPanel)).transform.Find("JiuJiJinPanel").gameObject.AddComponent<SOLMEREN.JiuJiJin.JiuJiJinPanel>();
         // The shop lays its goods out three a row (ShoppingMallPanel.ItemAnim places each tile by that count).
         Resources.Load<SOLMEREN.ShoppingMall.ShoppingMallPanel>(UIManager.GetInstance.GetPanelPath(UIPanelTypeEnum.ShoppingMallPanel)).scrollViewContent.GetComponent<UIGrid>().maxPerLine = 3;
+        // The bag's give form holds its nick input (ItemConform.OnSong reads it by name).
+        Resources.Load<SOLMEREN.UserInfo.ItemConform>(UIManager.GetInstance.GetPanelPath(UIPanelTypeEnum.ItemConform)).SongConform.transform.Find("InputId").GetComponent<UIInput>();
         Lobby();
         Room();
         MiniGames();

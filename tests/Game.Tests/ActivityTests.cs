@@ -217,7 +217,14 @@ public class ActivityTests
             SOLMEREN.ShoppingMall.MallGoodsItemPanel gold = null;
             GameFixture.Until(() => (gold = UnityEngine.Object.FindObjectsOfType<SOLMEREN.ShoppingMall.MallGoodsItemPanel>().FirstOrDefault(m => m.itemData.GoodsId == 1001)) != null);
             GameFixture.Until(() => gold.allPrice.gameObject.activeSelf);
-            Assert.Equal(((long)CfgModel.Instance.GetCfgMall(1001).CostItemNum * 80 / 100).ToString(), gold.price.text);
+            long price = (long)CfgModel.Instance.GetCfgMall(1001).CostItemNum * 80 / 100;
+            Assert.Equal(price.ToString(), gold.price.text);
+            // Buying it takes the price shown.
+            diamonds = UserInfoModel.Instance.UserInfo.Money2;
+            Commands.Click(gold.gameObject);
+            Confirm(gold.itemData.GoodsTitle);
+            GameFixture.Until(() => UserInfoModel.Instance.UserInfo.Money2 != diamonds);
+            Assert.Equal(diamonds - price, UserInfoModel.Instance.UserInfo.Money2);
         }
         finally
         {

@@ -81,7 +81,9 @@ public class ItemsTests
     {
         GameFixture.Click(Cell(item));
         GameFixture.Click(Ui + "ItemInfo/BtnSong");
-        GameFixture.Shown(Ui + "ItemConform/SongConform").transform.Find("InputId").GetComponent<UIInput>().value = nick;
+        float wait = 0;
+        GameFixture.Shown(Ui + "ItemConform/SongConform/InputId");
+        Commands.Run("type " + Ui + "ItemConform/SongConform/InputId " + nick, ref wait);
         GameFixture.Click(Ui + "ItemConform/SongConform/BtnSong");
     }
 

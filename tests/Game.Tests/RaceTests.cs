@@ -62,6 +62,9 @@ public class RaceTests
         ShootDownTo(0);
         const string End = UI + "DaJiangSaiRewardPanel/";
         GameFixture.Shown(End + "FinalScore");
+        // The bullets still flying land, and the server's answers to their hits come before its answer to a later request.
+        GameFixture.Until(() => Bullet.bulletMap.Count == 0);
+        Gold();
         int score = int.Parse(GameFixture.Text(Hud + "CurrentScore"));
         Assert.Equal(score.ToString(), GameFixture.Text(End + "BaseScore"));
         Assert.Equal("1%", GameFixture.Text(End + "ResetBuff"));
@@ -71,6 +74,8 @@ public class RaceTests
         gold = UserInfoModel.Instance.UserInfo.Money1;
         GameFixture.Click(End + "Btn_Match");
         GameFixture.Until(() => Engine.Find(End + "FinalScore") == null && Cannon.GetRolePao() != null && Engine.Find(Hud + "CurrentBulletNum") != null && GameFixture.Text(Hud + "CurrentBulletNum") == "100");
+        Engine.Step();
+        Assert.Equal((gold - 20000).ToString(), Cannon.GetRolePao().labelCurrGold.text);
         Assert.Equal(gold - 20000, Gold());
     }
 

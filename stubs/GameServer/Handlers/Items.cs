@@ -159,7 +159,8 @@ partial class Session
             BuyMallGoodsReq q = BuyMallGoodsReq.Parser.ParseFrom(b);
             JsonElement? g = Cfg.Row("Cfg_Mall", "GoodsId", q.GoodsId);
             int count = System.Math.Max(1, q.Count), cost = g == null ? 0 : g.Value.Int("CostItemId");
-            long price = g == null ? 0 : g.Value.Long("CostItemNum") * count;
+            // A coupon held takes its discount off each of the goods paid with gold or diamonds, as the shop's tiles price them.
+            long price = g == null ? 0 : g.Value.Long("CostItemNum") * (cost == 1 || cost == 2 ? s.PricePercent() : 100) / 100 * count;
             int err = g == null ? E.NoGoods : cost == 6 ? E.NeedPay : s.Acc.Vip < g.Value.Int("BuyVipLimit") ? E.Vip : s.Acc[cost] < price ? E.Lack : 0;
             BuyMallGoodsRep rep = Res<BuyMallGoodsRep>(err, err == E.Lack ? Cfg.Row("Cfg_Item", "ID", cost)?.Str("ItemName") : null, E.Bought);
             rep.GoodsId = q.GoodsId;

@@ -22,10 +22,26 @@ partial class Session
     /// </summary>
     string Coupon(JsonElement act)
     {
+        long left = CouponLeft(act);
+        return Json(act, new Dictionary<string, object> { ["Tag"] = left > 0 ? 1 : 0, ["LimitTime"] = left, ["Discount"] = act.GetProperty("Config").Int("Discount") });
+    }
+
+    /// <summary>
+    /// Seconds left of the coupon activity while the account holds the coupon; 0 when it is not held.
+    /// </summary>
+    long CouponLeft(JsonElement act)
+    {
         int item = Cfg.Rows("Cfg_Mall").First(g => g.Int("MallType") == 18).Int("GiveItemId");
         long left = (long)(DateTime.Parse(act.Str("EndTime")) - DateTime.Now).TotalSeconds;
-        bool held = Acc[item] > 0 && left > 0;
-        return Json(act, new Dictionary<string, object> { ["Tag"] = held ? 1 : 0, ["LimitTime"] = held ? left : 0, ["Discount"] = act.GetProperty("Config").Int("Discount") });
+        return Acc[item] > 0 && left > 0 ? left : 0;
+    }
+
+    /// <summary>
+    /// The percent of a price that a purchase pays: the Discount of a coupon held, else 100.
+    /// </summary>
+    int PricePercent()
+    {
+        return Acts().Where(a => a.Int("ActivityType") == 22 && CouponLeft(a) > 0).Select(a => a.GetProperty("Config").Int("Discount")).FirstOrDefault(100);
     }
 
     /// <summary>

@@ -364,7 +364,9 @@ partial class Session
     /// </summary>
     void PlayCatch(Room r, CollisionFishReq q)
     {
-        if (!r.Bullets.Remove((Acc.Id, q.BulletId), out int mul) || !r.Fish.TryGetValue(q.FishId, out int type))
+        // A race counts catches only while it plays: a bullet that lands after the end scores nothing.
+        Race race = IsRace(r.SceneId) ? MyRace(r.SceneId) : null;
+        if (!r.Bullets.Remove((Acc.Id, q.BulletId), out int mul) || race?.Playing == false || !r.Fish.TryGetValue(q.FishId, out int type))
         {
             return;
         }
@@ -374,7 +376,6 @@ partial class Session
             return;
         }
         r.Fish.Remove(q.FishId);
-        Race race = IsRace(r.SceneId) ? MyRace(r.SceneId) : null;
         Match m = race == null ? MatchOf(Acc) : null;
         int score = race != null ? race.Score += fishMul : m != null ? m.Score[Acc.Id] = m.Score.GetValueOrDefault(Acc.Id) + fishMul : 0;
         Broadcast(r, PCK.ReportCatchFishId, new ReportCatchFish { FishId = q.FishId, UserId = Acc.Id, Gold = Acc[1], Mul = fishMul, RealDie = 1, Drop = "", SpecialStr = "", Score1 = score });
@@ -462,12 +463,13 @@ partial class Session
             rep.Pos = s.Acc.Room == null ? -1 : Array.IndexOf(s.Acc.Room.Seats, s);
             s.Send(PCK.EnterTableRepId, rep);
         });
+        // A new match's cost is taken before the table is answered, so that the seat shows the gold left.
         Wrap(PCK.SceneReadyReqId, (s, b, next) =>
         {
-            next(s, b);
             Room r = s.Acc.Room;
             if (r == null || !IsRace(r.SceneId))
             {
+                next(s, b);
                 return;
             }
             Race race = s.MyRace(r.SceneId);
@@ -481,6 +483,7 @@ partial class Session
                 race.Score = race.Resets = 0;
                 race.Bullets = RaceCfg(r.SceneId).Int("Bullets");
             }
+            next(s, b);
             s.RaceSendStart(race);
         });
         Wrap(PCK.FireReqId, (s, b, next) =>
