@@ -203,9 +203,17 @@ public static class Prefabs
                 status.name = "User_PaTaPrefab";
                 status.AddComponent<SOLMEREN.NewPaTa.PlayerStatus>();
             }
+            // The dungeon's result (its reward) is hidden until a run ends.
+            dungeon.mDuoRenMode_Challenge.gameObject.SetActive(false);
         });
-        // The dungeon's shared panel: the four seats' cannons under "PaoPanel".
-        Engine.RegisterPrefab("TongYongPanel", g => Parts(new List<GameObject>(), g.transform.Find("PaoPanel"), "Pao", 4).ForEach(p => p.AddComponent<SOLMEREN.GameBuyu.Cannon>()));
+        // The dungeon's shared panel: the four seats' cannons under "PaoPanel", and in its main layout (hidden while a wave
+        // plays) the skill panel with the wave's key button.
+        Engine.RegisterPrefab("TongYongPanel", g =>
+        {
+            Parts(new List<GameObject>(), g.transform.Find("PaoPanel"), "Pao", 4).ForEach(p => p.AddComponent<SOLMEREN.GameBuyu.Cannon>());
+            g.transform.Find("MainUI/SkillPanel").gameObject.AddComponent<SOLMEREN.GameBuyu.SkillPanel>();
+            g.transform.Find("MainUI/SkillPanel/FuBenButton").gameObject.AddComponent<FuBenButton>();
+        });
         // Fish: each shows through the renderer of its "rendererObj" (BaiGuiYeXing aims at that renderer, FishBase.GetFishPos).
         foreach (string path in ResPrefabData.DicPrefabPath.Values)
         {

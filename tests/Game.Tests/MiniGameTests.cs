@@ -436,6 +436,89 @@ public class MiniGameTests
     }
 
     [Fact]
+    public void DungeonKeyFromTheBossTrialStartsTheTeamsWaveByItsButtonAndTheRewardIsPaid()
+    {
+        PastTheGuide();
+        Enter("mPaTa", Hub + "MainMenu");
+        const string Dungeon = "UI Root/Resolution/2DUI/DuoRenPanel/", Key = Dungeon + "TongYongPanel(Clone)/MainUI/SkillPanel/FuBenButton";
+        // Shots of a player (its sends) that hit a fish, as the bullets' collisions report them, till the condition holds.
+        void Hit(Action<Msg.PCK, Google.Protobuf.IMessage> send, Func<SOLMEREN.GameBuyu.FishBase> target, Func<bool> done)
+        {
+            int shot = 1 << 20;
+            GameFixture.Until(() =>
+            {
+                SOLMEREN.GameBuyu.FishBase fish = target();
+                if (fish != null)
+                {
+                    send(Msg.PCK.FireReqId, new Msg.FireReq { Id = ++shot, Mul = 1 });
+                    send(Msg.PCK.CollisionFishReqId, new Msg.CollisionFishReq { BulletId = shot, FishId = fish.Data.id });
+                }
+                return done();
+            });
+        }
+        System.Collections.Generic.IEnumerable<SOLMEREN.GameBuyu.FishBase> Sea() => Singleton<SOLMEREN.GameBuyu.FishManager>.Instance.fishMap.Values;
+        string errors = GameFixture.ErrorsOf(() =>
+        {
+            if (Held(312) == 0)
+            {
+                // The key (item 312) comes with the boss trial's first win (the hub's boss activity).
+                GameFixture.Click(Hub + "MainMenu/sence3");
+                BossModelPanel trial = GameFixture.Shown(Hub + "BossModelPanel").GetComponent<BossModelPanel>();
+                BossModelItem[] stages = null;
+                GameFixture.Until(() => (stages = trial.Grid.GetComponentsInChildren<BossModelItem>()).Length == 3);
+                Commands.Click(stages[0].beganGameBtu);
+                GameFixture.Click("UI Root/Resolution/2DUI/StoryModeInGame/StoryBosss/BeginBtu");
+                GameFixture.Until(() => StoryModeController.Instance.IsFire);
+                lastEnd = null;
+                Hit(SocketManager.Instance.SendMsg, () => Sea().FirstOrDefault(f => f.Data.type == 401), () => lastEnd?.Tag > 0);
+                Assert.Equal(1, lastEnd.Tag);
+                Engine.PressKey(KeyCode.Escape);
+                Confirm("是否退出幻境之塔？");
+                GameFixture.Shown(Hub + "BossModelPanel");
+            }
+            Assert.Equal(1, Held(312));
+            int chests = Held(58);
+            GameFixture.Click(Hub + "MainMenu/sence2");
+            GameFixture.Until(() => StoryModeController.Instance.IsFire && SOLMEREN.GameBuyu.Cannon.GetRolePao() != null);
+            using (Peer other = new Peer())
+            {
+                // A second player comes to the dungeon: each sees the other at a seat.
+                other.Send(Msg.PCK.SelectGameSvrReqId, new Msg.SelectGameSvrReq { GameServerType = 65 });
+                other.Wait<Msg.SelectGameSvrRep>(Msg.PCK.SelectGameSvrRepId);
+                other.Send(Msg.PCK.EnterTableReqId, new Msg.EnterTableReq());
+                other.Wait<Msg.EnterTableRep>(Msg.PCK.EnterTableRepId);
+                other.Send(Msg.PCK.SceneReadyReqId, new Msg.SceneReadyReq());
+                Assert.Contains(other.Wait<Msg.ReportTableUserList>(Msg.PCK.ReportTableUserListId).Tablelist, u => u.UserId == UserInfoModel.Instance.Id);
+                other.Send(Msg.PCK.StartDuoRenReqId, new Google.Protobuf.WellKnownTypes.Empty());
+                var seats = Engine.Find(Dungeon + "TongYongPanel(Clone)/PaoPanel").GetComponentsInChildren<SOLMEREN.GameBuyu.Cannon>(true);
+                GameFixture.Until(() => seats.Where(c => c.gameObject.activeSelf).Select(c => c.owner?.Id).OrderBy(id => id).SequenceEqual(new int?[] { UserInfoModel.Instance.Id, other.Id }));
+                // The key button starts the wave: the key is spent and both players' status bars show at their seats.
+                UILabel count = GameFixture.Shown(Key + "/NumLabel").GetComponent<UILabel>();
+                Assert.Equal("1", count.text);
+                GameFixture.Click(Key);
+                Func<int, bool> bar = id => SOLMEREN.NewPaTa.PlayerStatus.GetPlayerStatus((uint)id)?.gameObject.activeInHierarchy == true;
+                GameFixture.Until(() => bar(UserInfoModel.Instance.Id) && bar(other.Id));
+                Assert.Equal(0, Held(312));
+                int fired = fires;
+                GameFixture.Space();
+                GameFixture.Until(() => fires > fired);
+                // The team plays its three waves (Cfg_NPDRConfig): the other player's shots catch most, the last wave's golden
+                // sharks first; then the reward (DungeonReward) shows and is paid.
+                Hit(other.Send, () => Sea().OrderBy(f => f.Data.type == 9 && StoryModeModel.Instance.CurrectStageID == 3 ? 0 : f.Data.type).FirstOrDefault(),
+                    () => Engine.Find(Dungeon + "mDuoRenMode_Challenge/Win_Title") != null);
+                Assert.Equal(new[] { "x50000", "x1" }, Engine.Find(Dungeon + "mDuoRenMode_Challenge").GetComponentsInChildren<UILabel>().Where(l => l.name == "Label").Select(l => l.text));
+                Assert.Equal(chests + 1, Held(58));
+                // Back at the dungeon's main layout the button shows no key left and is refused.
+                GameFixture.Until(() => count.gameObject.activeInHierarchy);
+                Assert.Equal("0", count.text);
+                GameFixture.Click(Key);
+                GameFixture.Until(() => GameFixture.Toast("副本钥匙不足"));
+            }
+        });
+        Assert.DoesNotContain("[Exception]", errors);
+    }
+
+    [Fact]
     public void HotKeysWorkInARoomOnly()
     {
         int ups = 0;

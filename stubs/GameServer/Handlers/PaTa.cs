@@ -428,6 +428,14 @@ partial class Session
             s.T.Mode = err == 0 ? 65 : 0;
             s.Send(PCK.StartDuoRenRepId, Res<StartDuoRenRep>(err));
         });
+        // A dungeon's wave that starts or ends clears the sea on its players' screens (BackRoportDuoRenChangeStange,
+        // BackReportJuQingEnd): the room's fish go and new ones come.
+        void NewSea(Room r)
+        {
+            r.Fish.Clear();
+            r.Swim.Clear();
+            Spawn(r, FishMax);
+        }
         On(PCK.UseStartDuoRenItemReqId, (s, b) =>
         {
             Room r = s.Acc.Room;
@@ -440,6 +448,7 @@ partial class Session
                     (x.T.Dungeon, x.T.Progress, x.T.From) = (1, 0, x.Acc.Counted("catch"));
                 }
                 Broadcast(r, PCK.RoportDuoRenChangeStangeId, new RoportDuoRenChangeStange { StangeID = 1 });
+                NewSea(r);
             }
         });
         On(PCK.ReInitUserStatusReqId, (s, b) =>
@@ -526,6 +535,7 @@ partial class Session
                 if (stage > 0)
                 {
                     Broadcast(r, PCK.RoportDuoRenChangeStangeId, new RoportDuoRenChangeStange { StangeID = stage });
+                    NewSea(r);
                     return;
                 }
                 foreach (Session x in team)
@@ -535,6 +545,7 @@ partial class Session
                     x.Send(PCK.ReportUserScoreRewardId, new ReportUserScoreReward { Tag = 2, FishScore = (int)(x.Acc.Counted("catch") - x.T.From), RewardList = reward, IsGetItem = 1 });
                     x.Send(PCK.ReportJuQingEndId, new ReportJuQingEnd { Tag = 1, RewardList = reward, IsGetItem = 1 });
                 }
+                NewSea(r);
             }
         });
     }
