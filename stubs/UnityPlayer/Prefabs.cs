@@ -182,6 +182,16 @@ public static class Prefabs
                 }
             }
         });
+        // The story and boss stages' seat: its cannon at the pit where StoryModeInGame places it, with the boss trial's
+        // gold and diamond labels (Cannon.Start takes them from the "BossModel" look that SetUiPanel shows).
+        Engine.RegisterPrefab("pao_JuQing", g =>
+        {
+            SOLMEREN.GameBuyu.Cannon seat = g.AddComponent<SOLMEREN.GameBuyu.Cannon>();
+            (seat.PitX, seat.PitY) = (960, 118);
+            g.transform.Find("JuQing");
+            g.transform.Find("BossModel/BossModel_GoldLabel").GetComponent<UILabel>();
+            g.transform.Find("BossModel/BossModel_DiamondLabel").GetComponent<UILabel>();
+        });
         // The tower hub: its sound list (NewPaTa_SoundList), the story panel's star-reward boxes (Cfg_PataJuQing's three
         // tiers), a won stage's three stars, the chest panel's four slots (Cfg_TreasurePos) and its stock of chests
         // (item 58), and the dungeon's four players' status bars (each named as GetPlayerStatus finds it under a seat).
@@ -194,6 +204,17 @@ public static class Prefabs
             SettleAccountsPanel settle = g.transform.Find("StoryModeInGame").GetComponent<StoryModeInGame>().SettleAccountsPanel.GetComponent<SettleAccountsPanel>();
             ChallengeWin win = settle.ChallengeWin.GetComponent<ChallengeWin>();
             win.stars = Parts(new List<GameObject>(), win.transform, "Star", 3);
+            // The result panels sit on the settle panel (ChallengeWin and ChallengeFail take it as their parent), hidden
+            // until SettleAccountsPanel.Show shows one at the stage's end; the stage's status bar is named as
+            // GetPlayerStatus finds it under the seat's cannon (pao_JuQing) that it moves to.
+            foreach (GameObject result in new[] { settle.ChallengeWin, settle.ChallengeFail, settle.CompleteMessage, settle.DefeateMessage, settle.BossModelWin, settle.StoryMode_HaiShen })
+            {
+                result.transform.SetParent(settle.transform, false);
+                result.SetActive(false);
+            }
+            settle.GetComponentInParent<StoryModeInGame>().User.name = "User_PaTaPrefab";
+            // The boss's shield bar that BossHD_Hp.Show copies onto a shielded boss.
+            g.transform.Find("BossHD_Hp").gameObject.SetActive(false);
             SOLMEREN.NewPaTa.TreasurePanel chests = g.transform.Find("DreamlandCase").GetComponent<SOLMEREN.NewPaTa.TreasurePanel>();
             Parts(chests.siteList, chests.transform, "Site", 4);
             Parts(chests.treasureList, chests.transform, "Chest", 1);

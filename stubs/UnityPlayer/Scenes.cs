@@ -31,14 +31,14 @@ public static class Scenes
             Room();
             Part<SOLMEREN.DaoDanDuoBao.DuoBaoProgressPanel>(Engine.Find("UI Root/Resolution/2DUI/MainUI").transform, "DuoBaoProgressPanel");
         });
-        // The mini games' scene: a room whose "UI Root" carries SmallGameController, the boss trial's gold and diamond
-        // labels (Cannon.Start takes them from above the seats), and the "SoundList" they take clips from.
+        // The mini games' scene: a room without seats of its own (the tower's modes add their panels' cannons to the
+        // scene's seats: StoryModeInGame.SetPanel, DuoRenPanel.SetPanel), whose "UI Root" carries SmallGameController, and
+        // the "SoundList" they take clips from.
         Engine.RegisterScene("SmallGame", () =>
         {
-            Room();
+            RoomParts(UIRoot(), false);
+            Part<SOLMEREN.HotKeyController>(null, "HotKeyController");
             Engine.Find("UI Root").AddComponent<SOLMEREN.SmallGameController>();
-            Engine.Blank("BossModel_GoldLabel", Engine.Find("UI Root/Resolution/2DUI/MainUI").transform);
-            Engine.Blank("BossModel_DiamondLabel", Engine.Find("UI Root/Resolution/2DUI/MainUI").transform);
             Engine.SoundList(Engine.Blank("SoundList", null));
         });
     }
@@ -53,8 +53,8 @@ public static class Scenes
         Part<SOLMEREN.HotKeyController>(null, "HotKeyController");
     }
 
-    /// <summary>The room's "2DUI" and "3DGameObject" under res (a scene's Resolution, or a prefab that carries a room).</summary>
-    internal static void RoomParts(Transform res)
+    /// <summary>The room's "2DUI" and "3DGameObject" under res (a scene's Resolution, or a prefab that carries a room), with the four seats unless not seated.</summary>
+    internal static void RoomParts(Transform res, bool seated = true)
     {
         Transform ui = Node(res, "2DUI");
         foreach (string n in new[] { "Camera", "backgroundParent/Background", "JinbiPanel", "CoinPanel", "DropThingPanel" })
@@ -70,7 +70,7 @@ public static class Scenes
         var seats = (List<GameObject>)scene.GetType().GetField("userInfo").GetValue(scene);
         Transform main = Node(ui, "MainUI");
         Vector3[] pits = { new Vector3(1430, 70), new Vector3(1430, 1010), new Vector3(490, 1010), new Vector3(490, 70) };
-        for (int i = 0; i < pits.Length; i++)
+        for (int i = 0; seated && i < pits.Length; i++)
         {
             Cannon seat = Part<Cannon>(main, "Pao" + i);
             seat.transform.localPosition = pits[i];

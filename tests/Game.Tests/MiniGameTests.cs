@@ -120,12 +120,18 @@ public class MiniGameTests
         }
     }
 
-    static GameObject Enter(string button, string panel)
+    /// <summary>ABManager frees the current bundle 1 s (wall clock) after a load: lets that release pass before the next load.</summary>
+    static void Released()
     {
-        // ABManager frees the current bundle 1 s (wall clock) after a load: let the last test's release pass first.
         var clock = System.Diagnostics.Stopwatch.StartNew();
         var loader = typeof(SOLMEREN.Lib.Define).Assembly.GetType("SOLMEREN.Lib.ABManager").GetField("ResLoader");
         GameFixture.Until(() => loader.GetValue(null) == null || clock.Elapsed.TotalSeconds > 1.5);
+    }
+
+    static GameObject Enter(string button, string panel)
+    {
+        // The last test's release first.
+        Released();
         GameFixture.Lobby();
         GameFixture.Click("UI Root/Resolution/LobbyPanel/SmallGame");
         GameFixture.Click(Hall + "/" + button);
@@ -244,6 +250,44 @@ public class MiniGameTests
         GameFixture.Shown(Hall + "/mPaTa");
     }
 
+    const string InGame = "UI Root/Resolution/2DUI/StoryModeInGame/", Seat = InGame + "PaoPanel/pao_JuQing(Clone)/";
+
+    /// <summary>The stage's result panels that show.</summary>
+    static string[] Results()
+    {
+        return new[] { "ChallengeWin", "ChallengeFail", "CompleteMessage", "DefeateMessage", "BossModelWin", "StoryMode_HaiShen" }
+            .Where(r => Engine.Find(InGame + "SettleAccountsPanel/" + r) != null).ToArray();
+    }
+
+    /// <summary>The server's counts now of gold (1), diamonds (2) and the bag's items.</summary>
+    static Func<int, long> Holdings()
+    {
+        long gold = Gold();
+        Held(0);
+        var have = SOLMEREN.Bag.UserItemsModel.Instance.itemMap.Keys.ToDictionary(i => i, i => (long)Count(i));
+        (have[1], have[2]) = (gold, UserInfoModel.Instance.UserInfo.Money2);
+        return id => have.TryGetValue(id, out long n) ? n : 0;
+    }
+
+    /// <summary>Starts the boss trial's first stage from the hub (its locked third one refused first).</summary>
+    static void StartBossStage(bool tryLocked = false)
+    {
+        Enter("mPaTa", Hub + "MainMenu");
+        GameFixture.Click(Hub + "MainMenu/sence3");
+        BossModelPanel trial = GameFixture.Shown(Hub + "BossModelPanel").GetComponent<BossModelPanel>();
+        BossModelItem[] stages = null;
+        GameFixture.Until(() => (stages = trial.Grid.GetComponentsInChildren<BossModelItem>()).Length == 3 && Game.GetOne().GetGameType() == GameType.NewPaTa_BossModel);
+        if (tryLocked)
+        {
+            Commands.Click(stages[2].beganGameBtu);
+            GameFixture.Until(() => GameFixture.Toast("条件尚未达成"));
+            Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+        }
+        Commands.Click(stages[0].beganGameBtu);
+        GameFixture.Click(InGame + "StoryBosss/BeginBtu");
+        GameFixture.Until(() => StoryModeController.Instance.IsFire);
+    }
+
     [Fact]
     public void StoryStageFiresOnSpaceAndItsWinRaisesTheTopFloor()
     {
@@ -260,10 +304,11 @@ public class MiniGameTests
         GameFixture.Click(begin);
         GameFixture.Until(() => StoryModeController.Instance.IsFire);
         Assert.Equal(gold - 500, Gold());
-        // Space fires.
+        // Space fires; no result panel shows while the stage plays.
         int fired = fires;
         GameFixture.Space();
         GameFixture.Until(() => fires > fired);
+        Assert.Empty(Results());
         lastEnd = null;
         ShootUntil(() => lastEnd != null && lastEnd.Tag != 0);
         Assert.Equal(1, lastEnd.Tag);
@@ -271,9 +316,12 @@ public class MiniGameTests
         const string win = "UI Root/Resolution/2DUI/StoryModeInGame/SettleAccountsPanel/ChallengeWin";
         ChallengeWin panel = GameFixture.Shown(win).GetComponent<ChallengeWin>();
         GameFixture.Until(() => panel.itemNum.text == "X 3000");
+        Assert.Equal(new[] { "ChallengeWin" }, Results());
         Assert.Equal(lastEnd.StarNum, panel.stars.Count(x => x.activeSelf));
         Assert.Equal("3/3", Engine.Find("UI Root/Resolution/2DUI/StoryModeInGame/Mission").GetComponent<MissionPanel>().JinDuNum.text);
         int n = configs;
+        // Leaving reopens the hub from its bundle: the stage's load is released first.
+        Released();
         GameFixture.Click(win + "/confirmBtu");
         GameFixture.Until(() => configs > n && SOLMEREN.Lib.SceneManager.GetCurrentScene() == "main");
         GameFixture.Shown(Hub + "StoryModePanel");
@@ -388,27 +436,69 @@ public class MiniGameTests
     }
 
     [Fact]
-    public void BossTrialRefusesALockedStageAndStartsTheFirstWithItsBoss()
+    public void BossTrialRefusesALockedStageAndItsBossFallsToShotsForTheAward()
     {
-        Enter("mPaTa", Hub + "MainMenu");
-        GameFixture.Click(Hub + "MainMenu/sence3");
-        BossModelPanel trial = GameFixture.Shown(Hub + "BossModelPanel").GetComponent<BossModelPanel>();
-        BossModelItem[] stages = null;
-        GameFixture.Until(() => (stages = trial.Grid.GetComponentsInChildren<BossModelItem>()).Length == 3);
-        Assert.Equal(GameType.NewPaTa_BossModel, Game.GetOne().GetGameType());
-        Commands.Click(stages[2].beganGameBtu);
-        GameFixture.Until(() => GameFixture.Toast("条件尚未达成"));
-        Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
+        PastTheGuide();
         long gold = Gold();
-        Commands.Click(stages[0].beganGameBtu);
-        const string begin = "UI Root/Resolution/2DUI/StoryModeInGame/StoryBosss/BeginBtu";
-        GameFixture.Shown(begin);
+        StartBossStage(true);
         Assert.Equal("SmallGame", SOLMEREN.Lib.SceneManager.GetCurrentScene());
-        GameFixture.Click(begin);
-        GameFixture.Until(() => StoryModeController.Instance.IsFire);
         Assert.Equal(gold - 1000, Gold());
-        Assert.Equal("击败赤炎龙", Engine.Find("UI Root/Resolution/2DUI/StoryModeInGame/Mission/MissionTypeB").GetComponent<UILabel>().text);
-        GameFixture.Until(() => Singleton<SOLMEREN.GameBuyu.FishManager>.Instance.fishMap.Values.Any(f => f.Data.type == 401));
+        Assert.Equal("击败赤炎龙", Engine.Find(InGame + "Mission/MissionTypeB").GetComponent<UILabel>().text);
+        SOLMEREN.GameBuyu.FishBase boss = null;
+        GameFixture.Until(() => (boss = Singleton<SOLMEREN.GameBuyu.FishManager>.Instance.fishMap.Values.FirstOrDefault(f => f.Data.type == 401 && f.IsBossHD)) != null);
+        // The HUD: the player's gold and HP (Cfg_PataSkillMore), the boss's shield (its stage's Shield).
+        UILabel shown = GameFixture.Shown(Seat + "BossModel/BossModel_GoldLabel").GetComponent<UILabel>();
+        GameFixture.Until(() => shown.text == (gold - 1000).ToString());
+        Assert.Equal("150/150", GameFixture.Text(Seat + "User_PaTaPrefab/XueLabel"));
+        UILabel shield = GameFixture.Shown("UI Root/Resolution/2DUI/BossHD_Hp(Clone)/HP").GetComponent<UILabel>();
+        Assert.Equal("10", shield.text);
+        // Shots pressed on the boss take their multiple off its shield (the gold shown follows the server's), the last
+        // one catches it.
+        lastEnd = null;
+        void Shoot()
+        {
+            Vector3 at = SOLMEREN.Lib.PositionUtil.Default2RealPos(boss.GetFishPos());
+            GameFixture.Press("UI Root/Resolution/2DUI/MainUI/MousePos", at.x, at.y);
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            GameFixture.Play(() => clock.ElapsedMilliseconds > 250 || lastEnd?.Tag > 0);
+        }
+        while (shield.text == "10" && lastEnd == null)
+        {
+            Shoot();
+        }
+        Assert.NotEqual("10", shield.text);
+        while (lastEnd == null || lastEnd.Tag == 0)
+        {
+            Shoot();
+        }
+        Assert.Equal(1, lastEnd.Tag);
+        GameFixture.Play(() => shown.text == money.ToString());
+        // Its chests: the one picked shows the award, which the server pays; then the hub.
+        const string Chest = InGame + "SettleAccountsPanel/BossModelWin/item(Clone)/";
+        GameFixture.Shown(Chest + "BaoXiang");
+        var had = Holdings();
+        GameFixture.Click(Chest + "BaoXiang");
+        string got = GameFixture.Text(Chest + "Count");
+        int id = int.Parse(Engine.Find(Chest + "Icon").GetComponent<UISprite>().spriteName);
+        GameFixture.Shown(Hub + "BossModelPanel");
+        Assert.NotEqual("X 0", got);
+        Assert.Equal(had(id) + long.Parse(got.Substring(2)), Holdings()(id));
+    }
+
+    [Fact]
+    public void BossTrialOutOfTimeEndsInItsFailPanel()
+    {
+        PastTheGuide();
+        StartBossStage();
+        // No shot: the boss swims off at the stage's time (15 s), the player falls, and the fail panel shows.
+        lastEnd = null;
+        GameFixture.Play(() => lastEnd != null, 25);
+        Assert.Equal(2, lastEnd.Tag);
+        GameFixture.Shown(InGame + "SettleAccountsPanel/DefeateMessage");
+        GameFixture.Shown(InGame + "SettleAccountsPanel/ChallengeFail");
+        Assert.Equal(new[] { "ChallengeFail" }, Results());
+        GameFixture.Click(InGame + "SettleAccountsPanel/ChallengeFail/closeBtu");
+        GameFixture.Shown(Hub + "BossModelPanel");
     }
 
     [Fact]

@@ -15,6 +15,11 @@ class Tower
     public int Level, Reached = 1, AwardItem, Top, BossTop, Mode, Stage, Progress, Dungeon;
     public long AwardNum, From;
     public bool Awarded;
+    /// <summary>
+    /// The boss trial's boss and what is left of its shield; the server clock (ms) at which a story or boss run times out.
+    /// </summary>
+    public int Boss, Shield;
+    public long Ends;
     public readonly long[] Exp = new long[5];
     public int Slots = 1;
     /// <summary>
@@ -111,12 +116,17 @@ partial class Session
     }
 
     /// <summary>
-    /// Ends a story, boss or dungeon run of the account: Tag 1 won, 2 lost.
+    /// Ends a story, boss or dungeon run of the account: Tag 1 won, 2 lost (a run out of time: its player falls first, as
+    /// the client settles a lost stage on its player's fall).
     /// </summary>
     void StageEnd(int tag)
     {
         Tower t = T;
         ReportJuQingEnd end = new ReportJuQingEnd { Tag = tag, Num = t.Progress, IsGetItem = 1, RewardList = "" };
+        if (tag == 2)
+        {
+            Send(PCK.ReportUserDiedId, new ReportUserDied { UserID = Acc.Id });
+        }
         if (tag == 1 && t.Mode == 50)
         {
             JsonElement c = Cfg.Row("Cfg_NPLevelConfig", "StageID", t.Stage).Value;
@@ -142,6 +152,8 @@ partial class Session
         t.Mode = 0;
         Send(PCK.ReportJuQingEndId, end);
     }
+
+    static System.Threading.Timer stageClock;
 
     static void Towers()
     {
@@ -346,9 +358,22 @@ partial class Session
     /// <summary>
     /// Story stages (scene 50, Cfg_NPLevelConfig), boss trial (60, Cfg_NPBossConfig, whose start brings its boss) and the
     /// multiplayer dungeon (65, Cfg_NPDRConfig): a run is won when its FishTask ("fishType:num", -1 any fish) is caught at the table.
+    /// A story run lasts StageSeconds, a boss run as long as its boss swims (FishLife); the boss comes with its stage's Shield,
+    /// which each hit takes the shot's multiple off, and is caught when the shield is gone. A run out of time is lost.
     /// </summary>
     static void Stages()
     {
+        stageClock = new System.Threading.Timer(_ =>
+        {
+            lock (Lock)
+            {
+                foreach (Session s in all.Where(x => x.Acc?.Room != null && Tower.Of.TryGetValue(x.Acc.Id, out Tower t) && t.Mode == x.Acc.Room.SceneId
+                    && (t.Mode == 50 || t.Mode == 60) && t.Ends <= clock.ElapsedMilliseconds).ToList())
+                {
+                    s.StageEnd(2);
+                }
+            }
+        }, null, 1000, 1000);
         On(PCK.GetJuQingConfigReqId, (s, b) =>
         {
             JsonElement j = JuQing;
@@ -404,10 +429,15 @@ partial class Session
                 {
                     Tower t = s.T;
                     (t.Mode, t.Stage, t.Progress, t.From) = (scene, s.stageAsked, 0, s.Acc.Counted("fire"));
-                    rep.Descriptor.FindFieldByName("LeftSec").Accessor.SetValue(rep, TowerCfg.Long("StageSeconds"));
+                    long seconds = scene == 60 ? FishLife / 1000 : TowerCfg.Long("StageSeconds");
+                    t.Ends = clock.ElapsedMilliseconds + seconds * 1000;
+                    rep.Descriptor.FindFieldByName("LeftSec").Accessor.SetValue(rep, seconds);
                     if (scene == 60)
                     {
-                        Spawn(s.Acc.Room, 1, Cfg.Pairs(c.Value.Str("FishTask"))[0].id);
+                        ReportSendFish boss = Spawn(s.Acc.Room, 1, Cfg.Pairs(c.Value.Str("FishTask"))[0].id, false);
+                        (t.Boss, t.Shield) = (boss.Fishs[0].FishId, c.Value.Int("Shield"));
+                        boss.Fishs[0].NewPataBossShiled = t.Shield;
+                        Broadcast(s.Acc.Room, PCK.ReportSendFishId, boss);
                     }
                 }
                 s.Send(repId, rep);
@@ -485,11 +515,23 @@ partial class Session
         Wrap(PCK.CollisionFishReqId, (s, b, next) =>
         {
             Room r = s.Acc.Room;
-            int fish = CollisionFishReq.Parser.ParseFrom(b).FishId;
+            CollisionFishReq q = CollisionFishReq.Parser.ParseFrom(b);
+            int fish = q.FishId;
             int type = r != null && r.Fish.TryGetValue(fish, out int ft) ? ft : 0;
             long caught = s.Acc.Counted("catch");
-            next(s, b);
             Tower t = s.T;
+            if (t.Mode != 60 || fish != t.Boss || type == 0)
+            {
+                next(s, b);
+            }
+            else if (r.Bullets.Remove((s.Acc.Id, q.BulletId), out int mul) && (t.Shield -= mul) > 0)
+            {
+                Broadcast(r, PCK.ReportCatchFishId, new ReportCatchFish { FishId = fish, UserId = s.Acc.Id, Gold = s.Acc[1], DecShield = mul, Drop = "", SpecialStr = "" });
+            }
+            else if (mul > 0)
+            {
+                s.Catch(r, fish, FishMul(r, type), mul);
+            }
             if (type == 0 || s.Acc.Counted("catch") == caught)
             {
                 return;
