@@ -435,6 +435,20 @@ public class MiniGameTests
         Assert.Equal(missiles - 1, Held(304));
     }
 
+    /// <summary>Presses on the stage's boss (a shot at most each 250 ms) until the condition holds or the stage ends.</summary>
+    static void ShootTheBoss(Func<bool> done)
+    {
+        SOLMEREN.GameBuyu.FishBase boss = null;
+        GameFixture.Until(() => (boss = Singleton<SOLMEREN.GameBuyu.FishManager>.Instance.fishMap.Values.FirstOrDefault(f => f.Data.type == 401 && f.IsBossHD)) != null);
+        while (!done() && !(lastEnd?.Tag > 0))
+        {
+            Vector3 at = SOLMEREN.Lib.PositionUtil.Default2RealPos(boss.GetFishPos());
+            GameFixture.Press("UI Root/Resolution/2DUI/MainUI/MousePos", at.x, at.y);
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            GameFixture.Play(() => clock.ElapsedMilliseconds > 250 || lastEnd?.Tag > 0);
+        }
+    }
+
     [Fact]
     public void BossTrialRefusesALockedStageAndItsBossFallsToShotsForTheAward()
     {
@@ -444,8 +458,7 @@ public class MiniGameTests
         Assert.Equal("SmallGame", SOLMEREN.Lib.SceneManager.GetCurrentScene());
         Assert.Equal(gold - 1000, Gold());
         Assert.Equal("击败赤炎龙", Engine.Find(InGame + "Mission/MissionTypeB").GetComponent<UILabel>().text);
-        SOLMEREN.GameBuyu.FishBase boss = null;
-        GameFixture.Until(() => (boss = Singleton<SOLMEREN.GameBuyu.FishManager>.Instance.fishMap.Values.FirstOrDefault(f => f.Data.type == 401 && f.IsBossHD)) != null);
+        GameFixture.Until(() => Singleton<SOLMEREN.GameBuyu.FishManager>.Instance.fishMap.Values.Any(f => f.Data.type == 401 && f.IsBossHD));
         // The HUD: the player's gold and HP (Cfg_PataSkillMore), the boss's shield (its stage's Shield).
         UILabel shown = GameFixture.Shown(Seat + "BossModel/BossModel_GoldLabel").GetComponent<UILabel>();
         GameFixture.Until(() => shown.text == (gold - 1000).ToString());
@@ -455,22 +468,9 @@ public class MiniGameTests
         // Shots pressed on the boss take their multiple off its shield (the gold shown follows the server's), the last
         // one catches it.
         lastEnd = null;
-        void Shoot()
-        {
-            Vector3 at = SOLMEREN.Lib.PositionUtil.Default2RealPos(boss.GetFishPos());
-            GameFixture.Press("UI Root/Resolution/2DUI/MainUI/MousePos", at.x, at.y);
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            GameFixture.Play(() => clock.ElapsedMilliseconds > 250 || lastEnd?.Tag > 0);
-        }
-        while (shield.text == "10" && lastEnd == null)
-        {
-            Shoot();
-        }
+        ShootTheBoss(() => shield.text != "10");
         Assert.NotEqual("10", shield.text);
-        while (lastEnd == null || lastEnd.Tag == 0)
-        {
-            Shoot();
-        }
+        ShootTheBoss(() => false);
         Assert.Equal(1, lastEnd.Tag);
         GameFixture.Play(() => shown.text == money.ToString());
         // Its chests: the one picked shows the award, which the server pays; then the hub.
@@ -529,10 +529,9 @@ public class MiniGameTests
     public void DungeonKeyFromTheBossTrialStartsTheTeamsWaveByItsButtonAndTheRewardIsPaid()
     {
         PastTheGuide();
-        Enter("mPaTa", Hub + "MainMenu");
         const string Dungeon = "UI Root/Resolution/2DUI/DuoRenPanel/", Key = Dungeon + "TongYongPanel(Clone)/MainUI/SkillPanel/FuBenButton";
-        // Shots of a player (its sends) that hit a fish, as the bullets' collisions report them, till the condition holds.
-        void Hit(Action<Msg.PCK, Google.Protobuf.IMessage> send, Func<SOLMEREN.GameBuyu.FishBase> target, Func<bool> done)
+        // The second player's shots that hit a fish, as the bullets' collisions report them, till the condition holds.
+        void Hit(Peer by, Func<SOLMEREN.GameBuyu.FishBase> target, Func<bool> done)
         {
             int shot = 1 << 20;
             GameFixture.Until(() =>
@@ -540,8 +539,8 @@ public class MiniGameTests
                 SOLMEREN.GameBuyu.FishBase fish = target();
                 if (fish != null)
                 {
-                    send(Msg.PCK.FireReqId, new Msg.FireReq { Id = ++shot, Mul = 1 });
-                    send(Msg.PCK.CollisionFishReqId, new Msg.CollisionFishReq { BulletId = shot, FishId = fish.Data.id });
+                    by.Send(Msg.PCK.FireReqId, new Msg.FireReq { Id = ++shot, Mul = 1 });
+                    by.Send(Msg.PCK.CollisionFishReqId, new Msg.CollisionFishReq { BulletId = shot, FishId = fish.Data.id });
                 }
                 return done();
             });
@@ -552,19 +551,17 @@ public class MiniGameTests
             if (Held(312) == 0)
             {
                 // The key (item 312) comes with the boss trial's first win (the hub's boss activity).
-                GameFixture.Click(Hub + "MainMenu/sence3");
-                BossModelPanel trial = GameFixture.Shown(Hub + "BossModelPanel").GetComponent<BossModelPanel>();
-                BossModelItem[] stages = null;
-                GameFixture.Until(() => (stages = trial.Grid.GetComponentsInChildren<BossModelItem>()).Length == 3);
-                Commands.Click(stages[0].beganGameBtu);
-                GameFixture.Click("UI Root/Resolution/2DUI/StoryModeInGame/StoryBosss/BeginBtu");
-                GameFixture.Until(() => StoryModeController.Instance.IsFire);
+                StartBossStage();
                 lastEnd = null;
-                Hit(SocketManager.Instance.SendMsg, () => Sea().FirstOrDefault(f => f.Data.type == 401), () => lastEnd?.Tag > 0);
+                ShootTheBoss(() => false);
                 Assert.Equal(1, lastEnd.Tag);
                 Engine.PressKey(KeyCode.Escape);
                 Confirm("是否退出幻境之塔？");
                 GameFixture.Shown(Hub + "BossModelPanel");
+            }
+            else
+            {
+                Enter("mPaTa", Hub + "MainMenu");
             }
             Assert.Equal(1, Held(312));
             int chests = Held(58);
@@ -594,7 +591,7 @@ public class MiniGameTests
                 GameFixture.Until(() => fires > fired);
                 // The team plays its three waves (Cfg_NPDRConfig): the other player's shots catch most, the last wave's golden
                 // sharks first; then the reward (DungeonReward) shows and is paid.
-                Hit(other.Send, () => Sea().OrderBy(f => f.Data.type == 9 && StoryModeModel.Instance.CurrectStageID == 3 ? 0 : f.Data.type).FirstOrDefault(),
+                Hit(other, () => Sea().OrderBy(f => f.Data.type == 9 && StoryModeModel.Instance.CurrectStageID == 3 ? 0 : f.Data.type).FirstOrDefault(),
                     () => Engine.Find(Dungeon + "mDuoRenMode_Challenge/Win_Title") != null);
                 Assert.Equal(new[] { "x50000", "x1" }, Engine.Find(Dungeon + "mDuoRenMode_Challenge").GetComponentsInChildren<UILabel>().Where(l => l.name == "Label").Select(l => l.text));
                 Assert.Equal(chests + 1, Held(58));
