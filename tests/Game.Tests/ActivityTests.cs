@@ -188,7 +188,8 @@ public class ActivityTests
             Engine.Step();
             Commands.Click(one);
             GameFixture.Click(jizi + "btnDuiHuan");
-            GameFixture.Until(() => Gold == gold - 5000 && Count(id) == 1 && GameFixture.Toast("兑换成功") && one.transform.Find("Num").GetComponent<UILabel>().text == "1");
+            GameFixture.Until(() => GameFixture.Toast("兑换成功"));
+            GameFixture.Until(() => Gold == gold - 5000 && Count(id) == 1 && one.transform.Find("Num").GetComponent<UILabel>().text == "1");
         }
         GameFixture.Click(jizi + "btnChouJiang");
         GameFixture.Until(() => zi.All(one => Count(((CommonItemNum)SOLMEREN.Lib.GameObjectData.Get(one).GetValue()).itemId) == 0 && one.transform.Find("Num").GetComponent<UILabel>().text == "0"));
@@ -344,7 +345,8 @@ public class ActivityTests
             Assert.Equal("库存：20", award.labKuCunNum.text);
             NoToasts();
             Commands.Click(award.BtnGetClick);
-            GameFixture.Until(() => UserInfoModel.Instance.Money12 == points - 100 && GameFixture.Toast("兑换成功"));
+            GameFixture.Until(() => GameFixture.Toast("兑换成功"));
+            GameFixture.Until(() => UserInfoModel.Instance.Money12 == points - 100);
             GameFixture.Click(p + "jifenPanel/BtnGetRecord");
             GameFixture.Until(() => GameObject.Find(p + "getRecordPanel")?.GetComponentsInChildren<UILabel>().Any(l => l.text.Contains("5万金币")) == true);
         }

@@ -444,6 +444,10 @@ public class DailyTests : IDisposable
         GameFixture.Click(UI + "OpenGift/ButtonSubmit");
         GameFixture.Play(() => Engine.Find(Guide + "tipsLabel") != null && GameFixture.Text(Guide + "tipsLabel").Contains("完成了首次抽奖"));
         GameFixture.Play(() => Engine.Find(UI + "2DUI/NewbieGuide(Clone)") == null);
+        // The guide's end runs once for each guide window made in this run (each adds its listeners again), a few a frame;
+        // one that ran after the boss's part began would stop it. A player reads on a second before the next click.
+        float ended = Time.time;
+        GameFixture.Play(() => Time.time > ended + 1);
         // Multiple 20 brings the guide's boss, and the missile that it drops finishes it.
         GameFixture.Click(Badge);
         GameFixture.Play(() => UserInfoMoreModel.Instance.UserMoreInfo.CurMultiple == 20);

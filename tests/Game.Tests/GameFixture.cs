@@ -45,6 +45,37 @@ public sealed class GameFixture : IDisposable
         Environment.SetEnvironmentVariable("GAME_HOST_MAP", $"gate-a.example=127.0.0.1:{http};gate-b.example=127.0.0.1:{http};gate-c.example=127.0.0.1:{http}");
         Scenes.Register();
         UnityEngine.SceneManagement.SceneManager.LoadScene("main");
+        Msg.MessageCenter.Instance.addObsever(Msg.PCK.GetSystemConfigRepId, d => configs++);
+    }
+
+    static int configs;
+
+    /// <summary>
+    /// Runs frames until no reply is on its way (a login's, and those that its replies ask for): the server answers a
+    /// session's requests in turn, so a round trip that meets no other packet in the game's packet log comes last.
+    /// </summary>
+    public static void Settle()
+    {
+        var clock = Stopwatch.StartNew();
+        int packets;
+        do
+        {
+            Assert.True(clock.Elapsed.TotalSeconds < 60, "replies kept coming for 60 s");
+            int n = configs;
+            packets = SOLMEREN.GMPackage.count;
+            SOLMEREN.SocketManager.Instance.SendMsg(Msg.PCK.GetSystemConfigReqId, new Msg.GetSystemConfigReq());
+            Until(() => configs > n);
+        }
+        while (SOLMEREN.GMPackage.count != packets + 2);
+    }
+
+    /// <summary>
+    /// Runs frames until no bundle release is pending: ABManager frees the current bundle 1 s (wall clock) after each load,
+    /// so a release still pending from a game played before would free the next game's bundle.
+    /// </summary>
+    public static void Released()
+    {
+        Until(() => !SOLMEREN.Lib.GlobalTaskQueue.TaskQueue.Values.Any(t => t?.Method.DeclaringType.FullName.StartsWith("SOLMEREN.Lib.ABManager") == true));
     }
 
     /// <summary>Runs frames until the condition holds; the network gets real time between frames.</summary>
@@ -95,7 +126,7 @@ public sealed class GameFixture : IDisposable
         return Shown(path).GetComponent<UILabel>().text;
     }
 
-    /// <summary>Whether a message toast with that text shows.</summary>
+    /// <summary>Whether a message toast with that text shows (for a second or two of frames: wait for it apart from what later replies bring).</summary>
     public static bool Toast(string text)
     {
         return UnityEngine.Object.FindObjectsOfType<SOLMEREN.Common.View.MessageToast>().Any(t => t.labelContent.GetComponent<UILabel>().text.Contains(text));
@@ -144,7 +175,8 @@ public sealed class GameFixture : IDisposable
     /// <summary>
     /// Back to the lobby with no other panel open: leaves a room (the leave request that the room
     /// menu's confirm sends), logs in as a guest when the login screen shows (the guest button's
-    /// handler), then closes every other pushed panel through UIManager and every message box.
+    /// handler), waits out the replies on their way and the last game's bundle release, then closes every other pushed
+    /// panel through UIManager and every message box.
     /// </summary>
     public static void Lobby()
     {
@@ -160,6 +192,8 @@ public sealed class GameFixture : IDisposable
             Singleton<SOLMEREN.Login.LoginController>.Instance.DoGuestLogin(null);
             Shown(lobby);
         }
+        Settle();
+        Released();
         foreach (BasePanel panel in UnityEngine.Object.FindObjectsOfType<BasePanel>())
         {
             if (panel is SOLMEREN.Common.View.MessageBox)

@@ -401,8 +401,10 @@ public class ItemsTests
             EnterRoom();
             long gold = Me.Money1, diamonds = Me.Money2;
             GameFixture.Click(Ui + Unlock + "/Info");
-            GameFixture.Until(() => Multiple == 10 && Me.Money2 == diamonds - 10 && Me.Money1 == gold + 300);
+            // The reward shows for 3 s from the unlock's answer, before the balances that it asks for come.
+            GameFixture.Until(() => Object.FindObjectsOfType<UnlockPaoRewardPanel>().Any());
             Assert.Equal("300金币", Object.FindObjectsOfType<UnlockPaoRewardPanel>().Single().labelRewardNum.text);
+            GameFixture.Until(() => Multiple == 10 && Me.Money2 == diamonds - 10 && Me.Money1 == gold + 300);
             GameFixture.Until(() => Cannon.GetRolePao().labelCurrZuan.text == (diamonds - 10).ToString());
             GameFixture.Until(() => GameFixture.Shown(Ui + Unlock + "/Info/NeedHide/LabelNextBeishu").GetComponent<UILabel>().text == "20");
         }

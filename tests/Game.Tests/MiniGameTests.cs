@@ -120,18 +120,8 @@ public class MiniGameTests
         }
     }
 
-    /// <summary>ABManager frees the current bundle 1 s (wall clock) after a load: lets that release pass before the next load.</summary>
-    static void Released()
-    {
-        var clock = System.Diagnostics.Stopwatch.StartNew();
-        var loader = typeof(SOLMEREN.Lib.Define).Assembly.GetType("SOLMEREN.Lib.ABManager").GetField("ResLoader");
-        GameFixture.Until(() => loader.GetValue(null) == null || clock.Elapsed.TotalSeconds > 1.5);
-    }
-
     static GameObject Enter(string button, string panel)
     {
-        // The last test's release first.
-        Released();
         GameFixture.Lobby();
         GameFixture.Click("UI Root/Resolution/LobbyPanel/SmallGame");
         GameFixture.Click(Hall + "/" + button);
@@ -321,7 +311,7 @@ public class MiniGameTests
         Assert.Equal("3/3", Engine.Find("UI Root/Resolution/2DUI/StoryModeInGame/Mission").GetComponent<MissionPanel>().JinDuNum.text);
         int n = configs;
         // Leaving reopens the hub from its bundle: the stage's load is released first.
-        Released();
+        GameFixture.Released();
         GameFixture.Click(win + "/confirmBtu");
         GameFixture.Until(() => configs > n && SOLMEREN.Lib.SceneManager.GetCurrentScene() == "main");
         GameFixture.Shown(Hub + "StoryModePanel");
@@ -346,7 +336,8 @@ public class MiniGameTests
             ShootUntil(() => lastCatch != null && lastCatch.UserId == UserInfoModel.Instance.Id);
             Assert.Equal(moneyBeforeCatch + lastCatch.AddGold, lastCatch.Gold);
         }
-        // Shots still on their way are reported after the catch: the room shows the server's last gold.
+        // Shots still on their way are reported after the catch: once they are in, the room shows the server's last gold.
+        GameFixture.Settle();
         GameFixture.Until(() => SOLMEREN.GameBuyu.Model.User.Role.Money1 == money);
         // A multiple above the unlocked one shows its unlock prompt and fires nothing.
         var role = SOLMEREN.GameBuyu.Model.User.Role;
