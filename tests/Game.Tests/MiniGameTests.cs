@@ -493,7 +493,7 @@ public class MiniGameTests
     }
 
     [Fact]
-    public void DungeonSeatsItsPlayersFiresAndLeavesForTheTower()
+    public void DungeonSeatsItsPlayersFiresAndLeaves()
     {
         PastTheGuide();
         Enter("mPaTa", Hub + "MainMenu");
@@ -510,8 +510,9 @@ public class MiniGameTests
             GameFixture.Until(() => fires > fired);
             Engine.PressKey(KeyCode.Escape);
             Confirm("是否退出幻境之塔？");
+            // The hall reopens the screen that the last story or boss stage named (HallController.needShowPanel), else the lobby.
             GameFixture.Until(() => SOLMEREN.Lib.SceneManager.GetCurrentScene() == "main");
-            GameFixture.Shown(Hub + "MainMenu");
+            GameFixture.Shown("UI Root/Resolution/LobbyPanel");
         });
         Assert.DoesNotContain("[Exception]", errors);
     }
