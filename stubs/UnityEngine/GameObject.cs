@@ -250,7 +250,7 @@ namespace UnityEngine
         // With numbered (the host's paths), a segment "name#n" is the n-th active one of same-named siblings, counted from 1.
         internal static GameObject Find(string name, bool make, bool numbered = false)
         {
-            string[] path = name.TrimStart('/').Split('/');
+            string[] path = name.Trim('/').Split('/');
             int[] number = new int[path.Length];
             for (int i = 0; numbered && i < path.Length; i++)
             {

@@ -45,11 +45,13 @@ public static class Scenes
 
     /// <summary>
     /// A fishing room: under "2DUI" the Scene with its four seats (own seat first, at the bottom) and the room's
-    /// widgets; under "3DGameObject/Water" the layers that fish and bullets swim in.
+    /// widgets; under "3DGameObject/Water" the layers that fish and bullets swim in; "BuyuCanvas" with the "Skill" layer
+    /// that skill effects show under.
     /// </summary>
     static void Room()
     {
         RoomParts(UIRoot());
+        Node(new GameObject("BuyuCanvas").transform, "Skill");
         Part<SOLMEREN.HotKeyController>(null, "HotKeyController");
     }
 

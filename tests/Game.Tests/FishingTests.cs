@@ -340,13 +340,21 @@ public class FishingTests
             GameFixture.Play(() => Singleton<FishManager>.Instance.fishMap.Values.Any(f => f.Data.config.LockSign2 == 1 && PositionUtil.InRange(f.GetFishPos(), new Rect(200, 200, 1520, 680))), 60);
             long gold = Owned(1);
             lastSkill = null;
-            GameFixture.Click(warheads + "danTou");
-            GameFixture.Click(warheads + "DanTou304");
-            GameFixture.Play(() => lastSkill != null && lastSkill.UserId == User.Role.Id);
-            FishBase fish = Singleton<FishManager>.Instance.GetFish(lastSkill.FishIds.Single());
-            Assert.Equal(1, fish.Data.config.LockSign2);
-            Assert.True(lastSkill.DaoDanMul > 1 && lastSkill.GetGold == lastSkill.DaoDanMul * User.Role.CurrCannonMul);
-            GameFixture.Play(() => Owned(304) == 0 && Owned(1) == gold + lastSkill.GetGold && fish.Data.DeadInfo != null);
+            string errors = GameFixture.ErrorsOf(() =>
+            {
+                GameFixture.Click(warheads + "danTou");
+                GameFixture.Click(warheads + "DanTou304");
+                GameFixture.Play(() => lastSkill != null && lastSkill.UserId == User.Role.Id);
+                FishBase fish = Singleton<FishManager>.Instance.GetFish(lastSkill.FishIds.Single());
+                Assert.Equal(1, fish.Data.config.LockSign2);
+                Assert.True(lastSkill.DaoDanMul > 1 && lastSkill.GetGold == lastSkill.DaoDanMul * User.Role.CurrCannonMul);
+                GameFixture.Play(() => Owned(304) == 0 && Owned(1) == gold + lastSkill.GetGold && fish.Data.DeadInfo != null);
+                // The hit's popup shows the warhead's multiple, counts up to its gold and leaves by itself.
+                var popup = GameFixture.Shown("BuyuCanvas/Skill/Fx_DanTouFanBei(Clone)").GetComponent<DanTouFanBei>();
+                GameFixture.Play(() => popup.txtMuti.text == lastSkill.DaoDanMul + "" && popup.txtGold.text == lastSkill.GetGold + "");
+                GameFixture.Play(() => popup == null);
+            });
+            Assert.DoesNotContain("[Exception]", errors);
         }
         finally
         {
