@@ -20,6 +20,7 @@ public class TelephoneBillActivityCtrl : Singleton<TelephoneBillActivityCtrl>
         data = rep;
         isOpenActivity = rep.NeedChargeDay > 0;
         RewardHFNum = rep.RewardHuaFei;
+        SingletonMonoBehaviour<MessageCenter>.Instance.PostEvent(eGameLogicEventType.ContinuitySevenStatusChange, null);
         if (panel != null)
         {
             panel.InitPanel(rep);

@@ -313,7 +313,10 @@ public class DailyTests : IDisposable
     [Fact]
     public void GiftPacksShowTheirGoodsAndEveryPurchaseEndsUnpaid()
     {
+        // A run's first lobby is a new guest's first session: the phone-credit icon shows there too, as its state comes
+        // after the lobby has started.
         GameFixture.Lobby();
+        Assert.Equal("白送40元", GameFixture.Text(Menu + "ContinuitySeven/Label"));
         long diamonds = Me.Money2, gold = Me.Money1;
         Open("ChaoZhi", "FirstChargeGift/Icon");
         Assert.Equal("钻石100", GameFixture.Text(UI + "FirstBuySpecialPanel/Goods1/Num"));
@@ -335,7 +338,7 @@ public class DailyTests : IDisposable
         LobbyOpen("OnLuckBag");
         EndsUnpaid(UI + "ZhiShengLiBaoUIPanel/LeftViewItem/BuyItemBtn");
         GameFixture.Lobby();
-        TelephoneBillActivityCtrl.Instance.ShowPanel();
+        GameFixture.Click(Menu + "ContinuitySeven");
         Assert.Equal("6元可购买", GameFixture.Text(UI + "TelephoneBillActivityPanel/label_buyBtn"));
         EndsUnpaid(UI + "TelephoneBillActivityPanel/Btn_DayBuy");
         GameFixture.Lobby();
