@@ -226,8 +226,12 @@ public static class Prefabs
                 status.name = "User_PaTaPrefab";
                 status.AddComponent<SOLMEREN.NewPaTa.PlayerStatus>();
             }
-            // The dungeon's result (its reward) is hidden until a run ends.
-            dungeon.mDuoRenMode_Challenge.gameObject.SetActive(false);
+            // The dungeon's result (its reward) is hidden until a run ends, the revive button until a wave's revive
+            // countdown, and the scene animations until a run opens or closes.
+            foreach (GameObject due in new[] { dungeon.mDuoRenMode_Challenge.gameObject, dungeon.StatusReset, dungeon.CloseSceneAnimation, dungeon.OpenSceneAnimation })
+            {
+                due.SetActive(false);
+            }
         });
         // The dungeon's shared panel: the four seats' cannons under "PaoPanel", and in its main layout (hidden while a wave
         // plays) the skill panel with the wave's key button.

@@ -505,6 +505,8 @@ public class MiniGameTests
             Assert.Equal(GameType.NewPaTa_DuoRen, Game.GetOne().GetGameType());
             Assert.Equal(4, seats.GetComponentsInChildren<SOLMEREN.GameBuyu.Cannon>(true).Length);
             GameFixture.Until(() => StoryModeController.Instance.IsFire && SOLMEREN.GameBuyu.Cannon.GetRolePao() != null);
+            // Before any wave, the revive button and the scene animations are not shown.
+            Assert.All(new[] { "StatusReset", "CloseSceneAnimation", "OpenSceneAnimation" }, part => Assert.Null(Engine.Find(Dungeon + part)));
             int fired = fires;
             GameFixture.Space();
             GameFixture.Until(() => fires > fired);
