@@ -42,12 +42,12 @@ public sealed class Peer : IDisposable
         w.Write(body);
     }
 
-    /// <summary>Runs game frames until a reply of that id came that matches, and takes it.</summary>
-    public T Wait<T>(PCK cmd, Func<T, bool> match = null) where T : IMessage<T>, new()
+    /// <summary>Runs game frames (or, with frames false, none) until a reply of that id came that matches, and takes it.</summary>
+    public T Wait<T>(PCK cmd, Func<T, bool> match = null, bool frames = true) where T : IMessage<T>, new()
     {
         MessageParser<T> parser = new MessageParser<T>(() => new T());
         T found = default(T);
-        GameFixture.Until(() =>
+        Func<bool> took = () =>
         {
             lock (got)
             {
@@ -59,7 +59,15 @@ public sealed class Peer : IDisposable
                 }
                 return i >= 0;
             }
-        });
+        };
+        if (frames)
+        {
+            GameFixture.Until(took);
+        }
+        else
+        {
+            SpinWait.SpinUntil(took, 20000);
+        }
         return found;
     }
 

@@ -180,15 +180,27 @@ public class RaceTests
             Assert.Equal(UserInfoModel.Instance.UserInfo.Nick, GameFixture.Text(Team + "TeamInfo/Member2/Nick/NickSprite/Name"));
             Assert.Null(Engine.Find(Team + "BtnStartGame"));
 
-            // The owner starts; both sit at the match's table, the owner fires a shot and the player plays to the target score.
-            owner.Send(PCK.YouYiSaiStartGameReqId, new YouYiSaiStartGameReq { RoomID = room });
-            owner.Wait<SelectGameSvrRep>(PCK.SelectGameSvrRepId);
-            owner.Send(PCK.EnterTableReqId, new EnterTableReq());
-            owner.Wait<EnterTableRep>(PCK.EnterTableRepId);
-            owner.Send(PCK.SceneReadyReqId, new SceneReadyReq());
-            GameFixture.Until(() => SOLMEREN.Lib.SceneManager.GetCurrentScene() == "BuyuFriendlyMatch" && Cannon.GetRolePao() != null);
-            owner.Send(PCK.FireReqId, new FireReq { Id = 1, Angle = 90 });
-            GameFixture.Until(() => UnityEngine.Object.FindObjectsOfType<Cannon>().Any(c => c.labelNick.text == owner.Nick));
+            // The owner starts; both sit at the match's table at once, the owner being ready between the player's seat and
+            // the player's ready: each one sees the other's seat with no exception. The owner fires a shot and the player
+            // plays to the target score.
+            string errors = GameFixture.ErrorsOf(() =>
+            {
+                // Once the player has asked for its seat (observers run in the order they came, this one after the game's),
+                // the owner reports ready until its table list holds the player.
+                Action ready = () => System.Threading.SpinWait.SpinUntil(() =>
+                {
+                    owner.Send(PCK.SceneReadyReqId, new SceneReadyReq());
+                    return owner.Wait<ReportTableUserList>(PCK.ReportTableUserListId, frames: false).Tablelist.Any(u => u.UserId == UserInfoModel.Instance.Id);
+                }, 20000);
+                MessageCenter.Instance.addObsever(PCK.SelectGameSvrRepId, d => { ready?.Invoke(); ready = null; });
+                owner.Send(PCK.YouYiSaiStartGameReqId, new YouYiSaiStartGameReq { RoomID = room });
+                owner.Send(PCK.EnterTableReqId, new EnterTableReq());
+                owner.Wait<ReportTableUser>(PCK.ReportTableNewUserId, u => u.User.UserId == UserInfoModel.Instance.Id);
+                GameFixture.Until(() => SOLMEREN.Lib.SceneManager.GetCurrentScene() == "BuyuFriendlyMatch" && Cannon.GetRolePao() != null);
+                owner.Send(PCK.FireReqId, new FireReq { Id = 1, Angle = 90 });
+                GameFixture.Until(() => UnityEngine.Object.FindObjectsOfType<Cannon>().Any(c => c.labelNick.text == owner.Nick));
+            });
+            Assert.DoesNotContain("[Exception]", errors);
             GameFixture.Until(() =>
             {
                 Cannon.GetRolePao().SendFireCMD(new Vector3(900, 500));

@@ -15,6 +15,10 @@ partial class Session
     /// </summary>
     static readonly int[] soloScenes = { 9, 12, 13, 25 };
     int sceneId, lastMul = 1;
+    /// <summary>
+    /// Whether this player had its own table list at its table: only then is it told of the players who come after.
+    /// </summary>
+    bool listed;
 
     static void Broadcast(Room r, PCK cmd, IMessage msg, Session except = null)
     {
@@ -126,6 +130,7 @@ partial class Session
         r = r ?? NewRoom(sceneId);
         r.Seats[Array.IndexOf(r.Seats, null)] = this;
         Acc.Room = r;
+        listed = false;
         return 0;
     }
 
@@ -214,7 +219,11 @@ partial class Session
             ReportTableUserList list = new ReportTableUserList();
             list.Tablelist.AddRange(r.Seats.Where(x => x != null).Select(x => x.TableUser()));
             s.Send(PCK.ReportTableUserListId, list);
-            Broadcast(r, PCK.ReportTableNewUserId, new ReportTableUser { User = s.TableUser() }, s);
+            s.listed = true;
+            foreach (Session o in r.Seats.Where(x => x != null && x != s && x.listed))
+            {
+                o.Send(PCK.ReportTableNewUserId, new ReportTableUser { User = s.TableUser() });
+            }
             s.Send(PCK.ReportSendFishId, Swimming(r));
             Spawn(r, FishMax - r.Fish.Count);
         });
