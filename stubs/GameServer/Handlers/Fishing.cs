@@ -377,7 +377,8 @@ partial class Session
         On(PCK.ChangeTableReqId, (s, b) =>
         {
             // The player keeps its seat number at the new table (the client keeps its own seat); the old table's
-            // players leave its screen, the new table's players and fish come onto it.
+            // players leave its screen, the new table's players and fish come onto it; it comes onto the screens of those that
+            // had their own table list (one still loading gets it in its list).
             Room old = s.Acc.Room;
             int seat = old == null ? -1 : Array.IndexOf(old.Seats, s);
             Room r = old == null ? null : rooms.FirstOrDefault(x => x != old && x.SceneId == s.sceneId && x.Pwd == "" && x.Seats[seat] == null) ?? NewRoom(s.sceneId);
@@ -396,7 +397,10 @@ partial class Session
             foreach (Session o in r.Seats.Where(x => x != null && x != s))
             {
                 s.Send(PCK.ReportTableNewUserId, new ReportTableUser { User = o.TableUser() });
-                o.Send(PCK.ReportTableNewUserId, new ReportTableUser { User = s.TableUser() });
+                if (o.listed)
+                {
+                    o.Send(PCK.ReportTableNewUserId, new ReportTableUser { User = s.TableUser() });
+                }
             }
             s.Send(PCK.ReportSendFishId, Swimming(r));
             Spawn(r, FishMax - r.Fish.Count);
