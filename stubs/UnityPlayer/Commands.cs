@@ -105,6 +105,7 @@ public static class Commands
         int number = Engine.Number(t);
         string line = new string(' ', depth * 2) + t.name + (number > 1 ? "#" + number : "");
         foreach (UILabel label in t.gameObject.GetComponents<UILabel>()) line += " \"" + label.text + "\"";
+        foreach (UnityEngine.UI.Text text in t.gameObject.GetComponents<UnityEngine.UI.Text>()) line += " \"" + text.text + "\"";
         Console.WriteLine(line);
         foreach (Transform child in Engine.Children(t))
         {

@@ -349,10 +349,15 @@ public class FishingTests
                 Assert.Equal(1, fish.Data.config.LockSign2);
                 Assert.True(lastSkill.DaoDanMul > 1 && lastSkill.GetGold == lastSkill.DaoDanMul * User.Role.CurrCannonMul);
                 GameFixture.Play(() => Owned(304) == 0 && Owned(1) == gold + lastSkill.GetGold && fish.Data.DeadInfo != null);
-                // The hit's popup shows the warhead's multiple, counts up to its gold and leaves by itself.
-                var popup = GameFixture.Shown("BuyuCanvas/Skill/Fx_DanTouFanBei(Clone)").GetComponent<DanTouFanBei>();
-                GameFixture.Play(() => popup.txtMuti.text == lastSkill.DaoDanMul + "" && popup.txtGold.text == lastSkill.GetGold + "");
-                GameFixture.Play(() => popup == null);
+                // The hit's popup shows (in the player's tree) the warhead's multiple, counts up to its gold and leaves by itself.
+                const string Popup = "BuyuCanvas/Skill/Fx_DanTouFanBei(Clone)";
+                GameFixture.Shown(Popup);
+                GameFixture.Play(() =>
+                {
+                    string tree = GameFixture.Tree(Popup);
+                    return tree.Contains("txtMuti \"" + lastSkill.DaoDanMul + "\"") && tree.Contains("txtGold \"" + lastSkill.GetGold + "\"");
+                });
+                GameFixture.Play(() => Engine.Find(Popup) == null);
             });
             Assert.DoesNotContain("[Exception]", errors);
         }

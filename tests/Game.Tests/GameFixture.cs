@@ -156,6 +156,24 @@ public sealed class GameFixture : IDisposable
         return errors.ToString();
     }
 
+    /// <summary>What the player's tree command prints for a path.</summary>
+    public static string Tree(string path)
+    {
+        System.IO.TextWriter output = Console.Out;
+        System.IO.StringWriter printed = new System.IO.StringWriter();
+        Console.SetOut(printed);
+        try
+        {
+            float wait = 0;
+            Commands.Run("tree " + path, ref wait);
+        }
+        finally
+        {
+            Console.SetOut(output);
+        }
+        return printed.ToString();
+    }
+
     /// <summary>Clicks the object once it shows and a frame has drawn it (its Start has run).</summary>
     public static void Click(string path)
     {
