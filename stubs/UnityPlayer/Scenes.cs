@@ -15,7 +15,7 @@ public static class Scenes
             UIRoot();
             new GameObject("HallController").AddComponent<SOLMEREN.HallController>();
         });
-        foreach (string room in new[] { "Buyu", "BuyuPet", "BuyuFriendlyMatch", "BuyuBaiGui" })
+        foreach (string room in new[] { "Buyu", "BuyuPet", "BuyuBaiGui" })
         {
             Engine.RegisterScene(room, Room);
         }
@@ -24,6 +24,16 @@ public static class Scenes
         {
             Room();
             Part<SOLMEREN.BuyuDaJiangSaiScene>(Engine.Find("UI Root/Resolution/2DUI/MainUI").transform, "BuyuDaJiangSaiScene");
+        });
+        // The friendly match: a room with the match's live ranking (FriendyMatchRankPanel), whose row template (a
+        // FriendyMatchRankItem in its grid, cloned for each player) and rules stay hidden until shown.
+        Engine.RegisterScene("BuyuFriendlyMatch", () =>
+        {
+            Room();
+            var rank = Part<SOLMEREN.FriendlyMatch.FriendyMatchRankPanel>(Engine.Find("UI Root/Resolution/2DUI/MainUI").transform, "FriendyMatchRankPanel");
+            rank.Item.AddComponent<SOLMEREN.FriendlyMatch.FriendyMatchRankItem>().transform.SetParent(rank.MGrid.transform, false);
+            rank.Item.SetActive(false);
+            rank.GuiZe.SetActive(false);
         });
         // Missile treasure: a room with the score-target bar (DuoBaoProgressPanel, its give-up button).
         Engine.RegisterScene("BuyuDaoDanDuoBao", () =>

@@ -137,23 +137,28 @@ public class RaceTests
     }
 
     [Fact]
-    public void FriendlyMatchFormRefusesPrizesNotHeldAndAPlayerJoinsByTheRoomNumberAndIsPaidByScore()
+    public void FriendlyMatchFormRefusesPrizesNotHeldAndAPlayerJoinsByTheRoomNumberIsPaidByScoreKeptAfterTheEndAndPlaysASecondMatch()
     {
         GameFixture.Lobby();
         const string Panel = UI + "FriendlyMatchPanel/", Form = Panel + "RoomConfigPanel(Clone)/", Team = Panel + "TeamInfoPanel(Clone)/";
+        const string Found = Panel + "RoomSearchInfoPanel(Clone)/";
         int held;
         float wait = 0;
         using (Peer owner = new Peer())
         {
             // The owner buys two gold missiles in the shop (gold first, for its diamonds) and offers them as the prizes of a
             // match of two.
-            foreach (int goods in new[] { 1001, 1010 })
+            Func<int, int> create = target =>
             {
-                owner.Send(PCK.BuyMallGoodsReqId, new BuyMallGoodsReq { GoodsId = goods, Count = 2 });
-                Assert.Equal(1, owner.Wait<BuyMallGoodsRep>(PCK.BuyMallGoodsRepId).Tag);
-            }
-            owner.Send(PCK.YouYiSaiCreateRoomReqId, new YouYiSaiCreateRoomReq { RewardItemID = 306, PlayMinute = 3, TargetScore = 500, PlayerNum = 2, RewardNum = "1|1" });
-            int room = owner.Wait<YouYiSaiEnterRoomRep>(PCK.YouYiSaiEnterRoomRepId).RoomID;
+                foreach (int goods in new[] { 1001, 1010 })
+                {
+                    owner.Send(PCK.BuyMallGoodsReqId, new BuyMallGoodsReq { GoodsId = goods, Count = 2 });
+                    Assert.Equal(1, owner.Wait<BuyMallGoodsRep>(PCK.BuyMallGoodsRepId).Tag);
+                }
+                owner.Send(PCK.YouYiSaiCreateRoomReqId, new YouYiSaiCreateRoomReq { RewardItemID = 306, PlayMinute = 3, TargetScore = target, PlayerNum = 2, RewardNum = "1|1" });
+                return owner.Wait<YouYiSaiEnterRoomRep>(PCK.YouYiSaiEnterRoomRepId).RoomID;
+            };
+            int room = create(500);
 
             GameFixture.Click(UI + "LobbyPanel/functionMenu/FriendlyMatch/Icon");
             held = int.Parse(GameFixture.Text(Panel + "HuangJinNum"));
@@ -171,7 +176,6 @@ public class RaceTests
             GameFixture.Until(() => GameFixture.Toast("房间不存在"));
             GameFixture.Until(() => GameFixture.Text(Panel + "ShowNums/Num6/label") == "");
             KeyIn(Panel, room);
-            const string Found = Panel + "RoomSearchInfoPanel(Clone)/";
             GameFixture.Until(() => GameFixture.Text(Found + "RoomId") == room.ToString());
             Assert.Equal("2人", GameFixture.Text(Found + "PlayerNum"));
             Assert.Equal("x1", GameFixture.Text(Found + "RewardList/Reward2/Num"));
@@ -181,9 +185,8 @@ public class RaceTests
             Assert.Null(Engine.Find(Team + "BtnStartGame"));
 
             // The owner starts; both sit at the match's table at once, the owner being ready between the player's seat and
-            // the player's ready: each one sees the other's seat with no exception. The owner fires a shot and the player
-            // plays to the target score.
-            string errors = GameFixture.ErrorsOf(() =>
+            // the player's ready: each one sees the other's seat with no exception. The owner fires a shot.
+            Action start = () => Assert.DoesNotContain("[Exception]", GameFixture.ErrorsOf(() =>
             {
                 // Once the player has asked for its seat (observers run in the order they came, this one after the game's),
                 // the owner reports ready until its table list holds the player.
@@ -199,21 +202,65 @@ public class RaceTests
                 GameFixture.Until(() => SOLMEREN.Lib.SceneManager.GetCurrentScene() == "BuyuFriendlyMatch" && Cannon.GetRolePao() != null);
                 owner.Send(PCK.FireReqId, new FireReq { Id = 1, Angle = 90 });
                 GameFixture.Until(() => UnityEngine.Object.FindObjectsOfType<Cannon>().Any(c => c.labelNick.text == owner.Nick));
-            });
-            Assert.DoesNotContain("[Exception]", errors);
-            GameFixture.Until(() =>
+            }));
+            // The player plays to the target score (or while more holds): both are ranked.
+            Action<Func<bool>> play = more =>
             {
-                Cannon.GetRolePao().SendFireCMD(new Vector3(900, 500));
-                return Engine.Find(UI + "FMClearingPanel") != null;
-            }, 60);
-            YouYiSaiEndReport end = owner.Wait<YouYiSaiEndReport>(PCK.YouYiSaiEndReportId);
-            Assert.Equal((UserInfoModel.Instance.UserInfo.Nick, 1), (end.Info[0].Nick, end.Info[0].RewardItemNum));
-            Assert.Equal((owner.Nick, 1), (end.Info[1].Nick, end.Info[1].RewardItemNum));
+                GameFixture.Until(() =>
+                {
+                    Cannon.GetRolePao().SendFireCMD(new Vector3(900, 500));
+                    return Engine.Find(UI + "FMClearingPanel") != null || !more();
+                }, 60);
+                if (!more())
+                {
+                    return;
+                }
+                YouYiSaiEndReport end = owner.Wait<YouYiSaiEndReport>(PCK.YouYiSaiEndReportId);
+                Assert.Equal((UserInfoModel.Instance.UserInfo.Nick, 1), (end.Info[0].Nick, end.Info[0].RewardItemNum));
+                Assert.Equal((owner.Nick, 1), (end.Info[1].Nick, end.Info[1].RewardItemNum));
+            };
+            start();
+            // The owner fires a hundred bullets and lands them on the fish (the lowest multiple of the six newest that the
+            // player sees): until it scores, then the rest after the end.
+            Cannon[] seats = { Cannon.GetRolePao(), UnityEngine.Object.FindObjectsOfType<Cannon>().First(c => c.labelNick.text == owner.Nick) };
+            for (int shot = 2; shot < 102; shot++)
+            {
+                owner.Send(PCK.FireReqId, new FireReq { Id = shot, Angle = 90 });
+            }
+            int landed = 2;
+            Func<bool> land = () =>
+            {
+                FishBase fish = Singleton<FishManager>.Instance.fishMap.Values.Where(f => f.Data.DeadInfo == null).OrderByDescending(f => f.Data.id).Take(6).OrderBy(f => f.Data.fishMultiple).First();
+                owner.Send(PCK.CollisionFishReqId, new CollisionFishReq { BulletId = landed++, FishId = fish.Data.id });
+                return landed == 102;
+            };
+            GameFixture.Until(() => land() || seats[1].labelCurrGold.text != "0");
+            play(() => true);
+            // Bullets that land after the end score nothing: both seats keep their last scores.
+            string[] last = Array.ConvertAll(seats, c => c.labelCurrGold.text);
+            Assert.True(int.Parse(last[0]) >= 500 && last[1] != "0");
+            GameFixture.Until(land);
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            GameFixture.Play(() => clock.Elapsed.TotalSeconds > 2);
+            Assert.Equal(last, Array.ConvertAll(seats, c => c.labelCurrGold.text));
+            // Back in the hall the friendly match screen opens again, with the prize won.
+            GameFixture.Click(UI + "FMClearingPanel/mQueDing");
+            GameFixture.Until(() => GameFixture.Text(Panel + "HuangJinNum") == (held + 1).ToString());
+
+            // A second match in the same session (the owner takes its welcome mail's diamonds for the prizes): the match
+            // room's ranking lists both players, a shot scores and the match ends at its target score.
+            owner.Send(PCK.GetMailAttachmentReqId, new GetMailAttachmentReq());
+            Assert.Equal(1, owner.Wait<GetMailAttachmentRep>(PCK.GetMailAttachmentRepId).Tag);
+            room = create(100);
+            KeyIn(Panel, room);
+            GameFixture.Click(Found + "BtnEnterRoom");
+            GameFixture.Until(() => GameFixture.Text(Team + "TeamInfo/Member2/Nick/NickSprite/Name") == UserInfoModel.Instance.UserInfo.Nick);
+            start();
+            play(() => Cannon.GetRolePao().labelCurrGold.text == "0");
+            const string Rank = UI + "2DUI/MainUI/FriendyMatchRankPanel/MGrid/";
+            Assert.Equal((UserInfoModel.Instance.UserInfo.Nick, owner.Nick), (GameFixture.Text(Rank + "a/Name"), GameFixture.Text(Rank + "b/Name")));
+            play(() => true);
         }
-        GameFixture.Click(UI + "FMClearingPanel/mQueDing");
-        GameFixture.Until(() => SOLMEREN.Lib.SceneManager.GetCurrentScene() == "main");
-        GameFixture.Click(UI + "LobbyPanel/functionMenu/FriendlyMatch/Icon");
-        GameFixture.Until(() => GameFixture.Text(UI + "FriendlyMatchPanel/HuangJinNum") == (held + 1).ToString());
     }
 
     /// <summary>Types a room number on the friendly match's keypad.</summary>

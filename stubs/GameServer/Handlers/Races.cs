@@ -364,9 +364,11 @@ partial class Session
     /// </summary>
     void PlayCatch(Room r, CollisionFishReq q)
     {
-        // A race counts catches only while it plays: a bullet that lands after the end scores nothing.
+        // A race counts catches only while it plays, a friendly match only while it is in this room: a bullet that lands
+        // after the end scores nothing.
         Race race = IsRace(r.SceneId) ? MyRace(r.SceneId) : null;
-        if (!r.Bullets.Remove((Acc.Id, q.BulletId), out int mul) || race?.Playing == false || !r.Fish.TryGetValue(q.FishId, out int type))
+        Match m = race == null ? MatchOf(Acc) : null;
+        if (!r.Bullets.Remove((Acc.Id, q.BulletId), out int mul) || race?.Playing == false || (race == null && m?.Room != r) || !r.Fish.TryGetValue(q.FishId, out int type))
         {
             return;
         }
@@ -376,8 +378,7 @@ partial class Session
             return;
         }
         r.Fish.Remove(q.FishId);
-        Match m = race == null ? MatchOf(Acc) : null;
-        int score = race != null ? race.Score += fishMul : m != null ? m.Score[Acc.Id] = m.Score.GetValueOrDefault(Acc.Id) + fishMul : 0;
+        int score = race != null ? race.Score += fishMul : m.Score[Acc.Id] = m.Score.GetValueOrDefault(Acc.Id) + fishMul;
         Broadcast(r, PCK.ReportCatchFishId, new ReportCatchFish { FishId = q.FishId, UserId = Acc.Id, Gold = Acc[1], Mul = fishMul, RealDie = 1, Drop = "", SpecialStr = "", Score1 = score });
         Spawn(r, 1);
         if (race?.Bounty != null && race.Bounty.End > Now && race.Bounty.Need.ContainsKey(type))
