@@ -142,34 +142,28 @@ public sealed class GameFixture : IDisposable
     /// <summary>What the program printed on its error output while the steps ran.</summary>
     public static string ErrorsOf(Action steps)
     {
-        System.IO.TextWriter output = Console.Error;
-        System.IO.StringWriter errors = new System.IO.StringWriter();
-        Console.SetError(errors);
+        return Printed(steps, Console.Error, Console.SetError);
+    }
+
+    /// <summary>What the player's tree command prints for a path.</summary>
+    public static string Tree(string path)
+    {
+        float wait = 0;
+        return Printed(() => Commands.Run("tree " + path, ref wait), Console.Out, Console.SetOut);
+    }
+
+    /// <summary>What the steps printed on an output (its writer and setter), which is given back after.</summary>
+    static string Printed(Action steps, System.IO.TextWriter output, Action<System.IO.TextWriter> set)
+    {
+        System.IO.StringWriter printed = new System.IO.StringWriter();
+        set(printed);
         try
         {
             steps();
         }
         finally
         {
-            Console.SetError(output);
-        }
-        return errors.ToString();
-    }
-
-    /// <summary>What the player's tree command prints for a path.</summary>
-    public static string Tree(string path)
-    {
-        System.IO.TextWriter output = Console.Out;
-        System.IO.StringWriter printed = new System.IO.StringWriter();
-        Console.SetOut(printed);
-        try
-        {
-            float wait = 0;
-            Commands.Run("tree " + path, ref wait);
-        }
-        finally
-        {
-            Console.SetOut(output);
+            set(output);
         }
         return printed.ToString();
     }
