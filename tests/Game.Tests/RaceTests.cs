@@ -12,14 +12,20 @@ public class RaceTests
 {
     const string UI = "UI Root/Resolution/";
 
-    /// <summary>Shoots at the screen's middle (what a click on the water does) until the race has left bullets.</summary>
+    /// <summary>
+    /// Shoots at the screen's middle (what a click on the water does) at the player's pace until the race has left bullets,
+    /// each shot once the server has counted the ones before: its count (ReportFire) replaces the client's, so shots fired
+    /// ahead go past.
+    /// </summary>
     static void ShootDownTo(int left)
     {
-        GameFixture.Until(() =>
+        bool first = true;
+        GameFixture.Play(() =>
         {
-            if (DaJiangSaiUserModel.Instance.DaJiaSaiUserInfo.RemainBullet > left)
+            int remain = DaJiangSaiUserModel.Instance.DaJiaSaiUserInfo.RemainBullet;
+            if (remain > left && (first || SOLMEREN.GameBuyu.Model.User.Role.BulletCounts == remain) && Cannon.GetRolePao().SendFireCMD(new Vector3(900, 500)))
             {
-                Cannon.GetRolePao().SendFireCMD(new Vector3(900, 500));
+                first = false;
             }
             return GameFixture.Text(UI + "2DUI/MainUI/BuyuDaJiangSaiScene/CurrentBulletNum") == left.ToString();
         }, 30);
@@ -59,11 +65,13 @@ public class RaceTests
         GameFixture.Click(UI + "ResetDaJiangSaiPanel/mQueDing");
         GameFixture.Until(() => GameFixture.Text(Hud + "CurrentBulletNum") == "100" && GameFixture.Text(Hud + "CurrentScore") == "0");
         GameFixture.Until(() => UserInfoModel.Instance.UserInfo.Money1 == gold - 10000);
+        // The server ranks only a final score above 0: aimed shots until a catch scores, then the rest.
+        FishingTests.Shoot(f => true, () => GameFixture.Text(Hud + "CurrentScore") != "0", 60);
         ShootDownTo(0);
         const string End = UI + "DaJiangSaiRewardPanel/";
         GameFixture.Shown(End + "FinalScore");
         // The bullets still flying land, and the server's answers to their hits come before its answer to a later request.
-        GameFixture.Until(() => Bullet.bulletMap.Count == 0);
+        GameFixture.Play(() => Bullet.bulletMap.Count == 0);
         Gold();
         int score = int.Parse(GameFixture.Text(Hud + "CurrentScore"));
         Assert.Equal(score.ToString(), GameFixture.Text(End + "BaseScore"));
@@ -79,15 +87,17 @@ public class RaceTests
         Assert.Equal(gold - 20000, Gold());
     }
 
-    /// <summary>Shoots at the screen's middle until the deep-sea race has left bullets (none: until it ends).</summary>
+    /// <summary>Shoots at the screen's middle as ShootDownTo does until the deep-sea race has left bullets (none: until it ends).</summary>
     static void ShootDeepSeaTo(int left)
     {
         var race = SOLMEREN.ShenHaiXunBao.ShenHaiXunBaoModel.Instance;
-        GameFixture.Until(() =>
+        bool first = true;
+        GameFixture.Play(() =>
         {
-            if (race.GameStartInfoData.RemainBullet > left)
+            int remain = race.GameStartInfoData.RemainBullet;
+            if (remain > left && (first || SOLMEREN.GameBuyu.Model.User.Role.BulletCounts == remain) && Cannon.GetRolePao()?.SendFireCMD(new Vector3(900, 500)) == true)
             {
-                Cannon.GetRolePao()?.SendFireCMD(new Vector3(900, 500));
+                first = false;
             }
             return left > 0 ? GameFixture.Text(UI + "2DUI/SHXBScenePanel/UILabelCurrentBulletNum") == left.ToString() : race.GameEndInfoData != null;
         }, 30);
@@ -116,6 +126,7 @@ public class RaceTests
         GameFixture.Until(() => GameFixture.Text(Hud + "UILabelCurrentBulletNum") == "100" && GameFixture.Text(Hud + "UILabelCurrentScore") == "0");
         Assert.Equal(gold - cost - 10000, Gold());
         long diamonds = UserInfoModel.Instance.UserInfo.Money2;
+        FishingTests.Shoot(f => true, () => GameFixture.Text(Hud + "UILabelCurrentScore") != "0", 60);
         ShootDeepSeaTo(0);
         int score = int.Parse(GameFixture.Text(Hud + "UILabelCurrentScore")), final = race.GameEndInfoData.FinalScore;
         GameFixture.Until(() => GameFixture.Text(Hud + "UILabelEndScore") == final.ToString());
