@@ -31,6 +31,15 @@ public class RaceTests
         }, 30);
     }
 
+    /// <summary>
+    /// One of the six newest fish the player sees: the server stand-in keeps twelve a room and drops the oldest at each new
+    /// one, so an older fish still swimming here may be gone on the server, and shots at it catch nothing.
+    /// </summary>
+    static bool Newest(FishBase fish)
+    {
+        return Singleton<FishManager>.Instance.fishMap.Keys.OrderByDescending(id => id).Take(6).Contains(fish.Data.id);
+    }
+
     static int infos;
 
     static RaceTests()
@@ -66,7 +75,7 @@ public class RaceTests
         GameFixture.Until(() => GameFixture.Text(Hud + "CurrentBulletNum") == "100" && GameFixture.Text(Hud + "CurrentScore") == "0");
         GameFixture.Until(() => UserInfoModel.Instance.UserInfo.Money1 == gold - 10000);
         // The server ranks only a final score above 0: aimed shots until a catch scores, then the rest.
-        FishingTests.Shoot(f => true, () => GameFixture.Text(Hud + "CurrentScore") != "0", 60);
+        FishingTests.Shoot(Newest, () => GameFixture.Text(Hud + "CurrentScore") != "0", 60);
         ShootDownTo(0);
         const string End = UI + "DaJiangSaiRewardPanel/";
         GameFixture.Shown(End + "FinalScore");
@@ -126,7 +135,7 @@ public class RaceTests
         GameFixture.Until(() => GameFixture.Text(Hud + "UILabelCurrentBulletNum") == "100" && GameFixture.Text(Hud + "UILabelCurrentScore") == "0");
         Assert.Equal(gold - cost - 10000, Gold());
         long diamonds = UserInfoModel.Instance.UserInfo.Money2;
-        FishingTests.Shoot(f => true, () => GameFixture.Text(Hud + "UILabelCurrentScore") != "0", 60);
+        FishingTests.Shoot(Newest, () => GameFixture.Text(Hud + "UILabelCurrentScore") != "0", 60);
         ShootDeepSeaTo(0);
         int score = int.Parse(GameFixture.Text(Hud + "UILabelCurrentScore")), final = race.GameEndInfoData.FinalScore;
         GameFixture.Until(() => GameFixture.Text(Hud + "UILabelEndScore") == final.ToString());
