@@ -13,22 +13,29 @@ public class RaceTests
     const string UI = "UI Root/Resolution/";
 
     /// <summary>
-    /// Shoots at the screen's middle (what a click on the water does) at the player's pace until the race has left bullets,
-    /// each shot once the server has counted the ones before: its count (ReportFire) replaces the client's, so shots fired
-    /// ahead go past.
+    /// Shoots at the screen's middle (what a click on the water does) at the player's pace while more than left bullets
+    /// remain, until done: each shot once the server has counted the ones before, as its count (ReportFire) replaces the
+    /// client's, so shots fired ahead go past.
     /// </summary>
-    static void ShootDownTo(int left)
+    static void ShootDown(Func<int> remain, int left, Func<bool> done)
     {
         bool first = true;
         GameFixture.Play(() =>
         {
-            int remain = DaJiangSaiUserModel.Instance.DaJiaSaiUserInfo.RemainBullet;
-            if (remain > left && (first || SOLMEREN.GameBuyu.Model.User.Role.BulletCounts == remain) && Cannon.GetRolePao().SendFireCMD(new Vector3(900, 500)))
+            int now = remain();
+            if (now > left && (first || SOLMEREN.GameBuyu.Model.User.Role.BulletCounts == now) && Cannon.GetRolePao()?.SendFireCMD(new Vector3(900, 500)) == true)
             {
                 first = false;
             }
-            return GameFixture.Text(UI + "2DUI/MainUI/BuyuDaJiangSaiScene/CurrentBulletNum") == left.ToString();
+            return done();
         }, 30);
+    }
+
+    /// <summary>Shoots until the prize race has left bullets.</summary>
+    static void ShootDownTo(int left)
+    {
+        ShootDown(() => DaJiangSaiUserModel.Instance.DaJiaSaiUserInfo.RemainBullet, left,
+            () => GameFixture.Text(UI + "2DUI/MainUI/BuyuDaJiangSaiScene/CurrentBulletNum") == left.ToString());
     }
 
     /// <summary>
@@ -96,20 +103,12 @@ public class RaceTests
         Assert.Equal(gold - 20000, Gold());
     }
 
-    /// <summary>Shoots at the screen's middle as ShootDownTo does until the deep-sea race has left bullets (none: until it ends).</summary>
+    /// <summary>Shoots until the deep-sea race has left bullets (none: until it ends).</summary>
     static void ShootDeepSeaTo(int left)
     {
         var race = SOLMEREN.ShenHaiXunBao.ShenHaiXunBaoModel.Instance;
-        bool first = true;
-        GameFixture.Play(() =>
-        {
-            int remain = race.GameStartInfoData.RemainBullet;
-            if (remain > left && (first || SOLMEREN.GameBuyu.Model.User.Role.BulletCounts == remain) && Cannon.GetRolePao()?.SendFireCMD(new Vector3(900, 500)) == true)
-            {
-                first = false;
-            }
-            return left > 0 ? GameFixture.Text(UI + "2DUI/SHXBScenePanel/UILabelCurrentBulletNum") == left.ToString() : race.GameEndInfoData != null;
-        }, 30);
+        ShootDown(() => race.GameStartInfoData.RemainBullet, left,
+            () => left > 0 ? GameFixture.Text(UI + "2DUI/SHXBScenePanel/UILabelCurrentBulletNum") == left.ToString() : race.GameEndInfoData != null);
     }
 
     [Fact]
