@@ -166,10 +166,10 @@ public class AnimitionPostEvent : MonoBehaviour
         anmitionShotEffectEvent.time = 0;
         anmitionShotEffectEvent.stringParameter = fish.name.Split(new char[] { '_' })[1] + "_" + nextName + "_" + skillType +"_" + tagets;
 
-        // Events are cleared on the default clip only, while the new events are added to the clip
-        // named by name. When these are different clips, events on the named clip keep adding up
-        // across calls, which is why the once-only flags are needed.
+        // Events are cleared on the default clip and on the clip named by name before the new
+        // events are added, so events on the named clip do not add up across calls.
         fish.m_animation.clip.events = null;
+        cilp.events = null;
         cilp.AddEvent(anmitionDeathEvent);
         cilp.AddEvent(anmitionShotEffectEvent);
     }
