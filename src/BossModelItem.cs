@@ -20,6 +20,7 @@ public class BossModelItem : MonoBehaviour {
     
     //-----------------
 	public void SetData(Cfg_NPBossConfig data,int id){
+        bool lockShown = Global.FindChild(transform, "Lock").activeSelf;
         Global.FindChild(transform, "Lock").SetActive(false);
 		UIEventListener.Get (beganGameBtu).onClick = OnClick_BeganGame;
 
@@ -38,9 +39,10 @@ public class BossModelItem : MonoBehaviour {
 		if(StoryModeController.Instance.BossStageID.Count>0)
 		if(StoryModeController.Instance.BossStageID[0]==id){
 			StoryModeController.Instance.BossStageID.Clear();
-			// The lock was hidden at the start of this method, so it only counts as shown here if
-			// it was shown again in between.
-			if(Global.FindChild(transform, "Lock").activeSelf){
+			// The lock state is read before this method hides it; a shown lock is shown again so
+			// it can play the unlock animation.
+			if(lockShown){
+                Global.FindChild(transform, "Lock").SetActive(true);
                 StartCoroutine(GetComponent<BossModelItem>().KaiSuo());
             }
 		}
