@@ -87,11 +87,11 @@ public class BossModelWin : MonoBehaviour {
 		// Award is "id:num" pairs joined by '|'. The pair matching the picked item is removed so
 		// the other chests show only the remaining rewards.
 		List<string> itemNameList = data.Award.Split ('|').ToList ();
-		// Removing inside this forward loop skips the next entry; if two pairs are identical only
-		// one may be removed.
+		// Only the first matching pair is removed; an identical pair stays for another chest.
 		for (int i = 0; i < itemNameList.Count; i++) {
 			if (int.Parse (itemNameList [i].Split (':') [1]) == data.ItemNum && data.ItemId == int.Parse (itemNameList [i].Split (':') [0])) {
-				itemNameList.Remove (itemNameList [i]);
+				itemNameList.RemoveAt (i);
+				break;
 			}
 		}
 
