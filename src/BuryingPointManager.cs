@@ -100,6 +100,9 @@ public class BuryingPointManager : MonoBehaviour {
 		isInSendBpState = true;
 		StartCoroutine(SOLMEREN.Lib.NetUtil.HttpPost(SOLMEREN.Lib.Define.ChannelAddress+"/report/event", param, delegate(string result) {
 			Debug.Log("post result is --> " + result);
+			if(sendBpointMsgList.Count == 0 || sendBpointMsgList[0].param != param) {
+				return;
+			}
 			CancelInvoke("onSendTimeOut");
 			isInSendBpState = false;
 			// IndexOf returns -1 or higher, so this branch can never be taken and isServerClose is
