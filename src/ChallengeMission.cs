@@ -37,7 +37,7 @@ public class ChallengeMission : MonoBehaviour {
 		} else {
             Mission1.SetActive(true);
             Mission2.SetActive(false);
-            Mission2.GetComponentInChildren<UILabel>().SetText(Singleton<SOLMEREN.Common.CfgModel>.Instance.GetErrMsg(17000025));
+            Mission2.GetComponentInChildren<UILabel>(true).SetText(Singleton<SOLMEREN.Common.CfgModel>.Instance.GetErrMsg(17000025));
             AwardLabel.SetText ("可获得奖励");
 		}
 

@@ -230,7 +230,7 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 
         // On a placeholder, a component that no object of the subtree has is made on a child named after its type.
-        internal T GetComponentInChildren<T>(bool includeInactive)
+        public T GetComponentInChildren<T>(bool includeInactive)
         {
             T found = Tree(includeInactive).SelectMany(g => g.GetComponents<T>()).FirstOrDefault();
             if (found != null || !placeholder)
