@@ -21,8 +21,8 @@ public class ChenChuanPanel : BasePanel
     private long delayCheckOver;
 
     /// <summary>
-    /// Blocks further clicks from the click until the reveal check 0.8 s after the reply; set again
-    /// only there.
+    /// Blocks further clicks during the click effect, and from the confirmation until the reveal
+    /// check 0.8 s after the reply.
     /// </summary>
     private Boolean isClickBox = false;
 
@@ -79,6 +79,7 @@ public class ChenChuanPanel : BasePanel
             go.transform.Find("dianji_effect").gameObject.SetActive(false);
             // The box id comes from the value set in showBox, the 1-based index.
             selectBoxId = (int)SOLMEREN.Lib.GameObjectData.Get(go).GetValue();
+            isClickBox = false;
             Singleton<SOLMEREN.UserInfo.UserInfoController>.Instance.ShowFcmMessageBox(onConfirm);
         },
         1);
@@ -91,6 +92,7 @@ public class ChenChuanPanel : BasePanel
         {
             return;
         }
+        isClickBox = true;
         Singleton<ChenChuanNet>.Instance.ReceiveShipwreckTreasureReq(selectBoxId);
         // Reset after sending so a stale id is not reused.
         selectBoxId = 0;
