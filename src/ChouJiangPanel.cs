@@ -120,6 +120,7 @@ public class ChouJiangPanel : BasePanel
     {
         // A null go means open on the player's current tier, falling back to menu1 when that tier
         // has no menu.
+        bool refresh = go == null;
         if (go == null)
         {
             Transform t = transMenu.Find("menu" + Singleton<ChouJiangModel>.Instance.caiJinType);
@@ -134,7 +135,7 @@ public class ChouJiangPanel : BasePanel
         }
         // Menu objects must be named "menu" plus the tier number.
         int typeClick = int.Parse(go.name.Substring(4));
-        if (typeClick == type)
+        if (typeClick == type && !refresh)
             return;
         type = typeClick;
         foreach (Transform item in transMenu)
