@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using SOLMEREN.Lib;
 
 namespace Demo.Buyu.Model
@@ -59,7 +60,7 @@ namespace Demo.Buyu.Model
 					}
 					string[] values = line.Split(',');
 					FishPathPoint point = new FishPathPoint();
-					point.pos = new Vector3(float.Parse(values[0]), float.Parse(values[1]), float.Parse(values[2]));
+					point.pos = new Vector3(float.Parse(values[0], CultureInfo.InvariantCulture), float.Parse(values[1], CultureInfo.InvariantCulture), float.Parse(values[2], CultureInfo.InvariantCulture));
 					points.Add(point);
 				}
 				PathMap.Add(pathId, points);
