@@ -252,6 +252,7 @@ namespace Demo.Buyu.View
                 speedX = speed * Mathf.Cos(rotationHudu);
                 speedY = speed * Mathf.Sin(rotationHudu);
                 angle = rotationHudu * 180 / Mathf.PI;
+                divX = divY = 1;
 
                 isLockedAngle = true;
             }
@@ -292,10 +293,13 @@ namespace Demo.Buyu.View
                 angle = -angle;
             }
 
-            // This also applies the flipped signs to a homing heading that was just set, so after
-            // a bounce the homing direction is mirrored on that axis.
-            offsetY *= divY;
-            offsetX *= divX;
+            // A homing heading that was just set already points at the fish, so the flipped signs
+            // are not applied to it.
+            if (!isLockedAngle)
+            {
+                offsetY *= divY;
+                offsetX *= divX;
+            }
 
 			//如果不是暂停状态
 			if (!isStop) {
