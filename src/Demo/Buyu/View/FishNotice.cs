@@ -25,6 +25,7 @@ namespace Demo.Buyu.View
 		private static GameObject notice = null;
 
 		private void Start(){
+			StartCoroutine (lateKill ());
 			// The message must hold at least three '|'-separated parts: name, multiplier and
 			// award. Fewer parts throw an index error.
 			string[] list = fishMessage.Split ('|');
