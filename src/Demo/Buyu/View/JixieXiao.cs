@@ -36,7 +36,7 @@ namespace Demo.Buyu.View
 					if (fishMap.ContainsKey (fishId)) {
 						// Ids in the list can be reused by other fish, so the cast object's
 						// ownerPit is checked again before removing it.
-						if (((JixieXiao)GetOne (fishId)).ownerPit == pitId) {
+						if (GetOne (fishId) is JixieXiao && ((JixieXiao)GetOne (fishId)).ownerPit == pitId) {
 							GetOne (fishId).Disapear (); 
 						}
 					}
