@@ -1097,12 +1097,13 @@ using AutoChangePaoPanel = SOLMEREN.GameBuyu.AutoChangePaoPanel;
 
 		private void clickHideBasicInfo(GameObject go)
 		{
+			bool wasShown = this.basicInfoIsShow;
 			hideBasicInfoAll();
 			// Called with null from SetOwner, this only re-applies the current state without
 			// toggling it.
 			if (go)
 			{
-				this.basicInfoIsShow = !this.basicInfoIsShow;
+				this.basicInfoIsShow = !wasShown;
 			}
 			this.hideBasicInfo();
 		}
