@@ -104,8 +104,9 @@ namespace Demo.Buyu.View
                 spriteItemIcon.width = 200;
                 spriteItemIcon.height = 200;
             }
-            // Each call starts its own timer, so overlapping calls can move the panel away while a
-            // newer display is still running.
+            // Each call restarts the timer, so the panel is parked 4.3 seconds after the latest call.
+            StopAllCoroutines();
+            movingBig = true;
             StartCoroutine(killself());
         }
         public bool HaveZhuanPanByID() {
@@ -169,17 +170,24 @@ namespace Demo.Buyu.View
             //执行预制体方法 进入后2倍显示 显示完后一倍显示 0.8秒一次 无延时 单次播放
             TweenUtil.TweenScale(panels[ownerId], Vector3.one * 2, Vector3.one, 0.8f,0,UITweener.Style.Once, UITweener.Method.BounceIn);
             panels[ownerId].GetComponent<ScorePanel>().isSelf = true;
+            GameObject target = panels[ownerId];
             //0.2秒后运行
             GlobalTaskQueue.AddTask(new GlobalTaskQueue.DelegateTask(() =>
             {
-                // The effect shows from 0.2 s to 1 s after the call; the delayed lookups fail if
-                // ClearOne or ClearAll has removed this owner by then.
-                panels[ownerId].GetComponent<ScorePanel>().Fx.SetActive(true);
+                // The effect shows from 0.2 s to 1 s after the call; nothing happens if
+                // ClearOne or ClearAll has destroyed this panel by then.
+                if (target != null)
+                {
+                    target.GetComponent<ScorePanel>().Fx.SetActive(true);
+                }
             }), .2f);
             //1秒后关闭
             GlobalTaskQueue.AddTask(new GlobalTaskQueue.DelegateTask(() =>
             {
-                panels[ownerId].GetComponent<ScorePanel>().Fx.SetActive(false);
+                if (target != null)
+                {
+                    target.GetComponent<ScorePanel>().Fx.SetActive(false);
+                }
             }), 1f);
             // The catch sound plays for the local player at any level and for others only at level
             // 1.
