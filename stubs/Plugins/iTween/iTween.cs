@@ -1,6 +1,7 @@
 // Stands in for the iTween plug-in: MoveTo/ScaleTo/FadeTo/ValueTo/Shake* as components on the target, run on the frame clock.
 using System;
 using System.Collections;
+using System.Runtime.CompilerServices;
 using DG.Tweening.Core.Easing;
 using DG.Tweening.Plugins.Core.PathCore;
 using UnityEngine;
@@ -16,6 +17,7 @@ public class iTween : MonoBehaviour
     Action<float> apply;
     float time, delay, elapsed;
     bool done;
+    string type;
 
     public static Hashtable Hash(params object[] args)
     {
@@ -27,7 +29,7 @@ public class iTween : MonoBehaviour
         return h;
     }
 
-    static iTween Launch(GameObject target, Hashtable args, Func<iTween, Func<Action<float>>> setup)
+    static iTween Launch(GameObject target, Hashtable args, Func<iTween, Func<Action<float>>> setup, [CallerMemberName] string type = null)
     {
         var h = new Hashtable();
         foreach (DictionaryEntry e in args)
@@ -36,6 +38,7 @@ public class iTween : MonoBehaviour
         }
         iTween it = target.AddComponent<iTween>();
         it.args = h;
+        it.type = type.ToLowerInvariant();
         it.time = it.Num("time", 1f);
         it.delay = it.Num("delay", 0f);
         it.setup = setup(it);
@@ -177,6 +180,18 @@ public class iTween : MonoBehaviour
         foreach (iTween it in target.GetComponents<iTween>())
         {
             it.Finish();
+        }
+    }
+
+    // type is the tween's kind as iTween names it ("value", "move", "scale", "fade", "shake").
+    public static void Stop(GameObject target, string type)
+    {
+        foreach (iTween it in target.GetComponents<iTween>())
+        {
+            if (it.type.StartsWith(type.ToLowerInvariant()))
+            {
+                it.Finish();
+            }
         }
     }
 

@@ -72,6 +72,7 @@ namespace Demo.Buyu.View
 
             // The tween counts down from the remaining seconds to 0 over that many seconds, so
             // each tween second equals one real second.
+            iTween.Stop(this.gameObject, "value");
             iTween.ValueTo(this.gameObject, iTween.Hash(
                 "from", rewardGameTime.nextSec - rewardGameTime.gameTimeSec
                 , "to", 0
