@@ -85,7 +85,7 @@ namespace Demo.Common.Guild
         void SetUIContent()
         {
             List<GuildRankRep> data = MonoSingleton<GuildModel>.Instance.guildRankRepList;
-            if (data.Count > 0)
+            if (CloneGameObject.Count > 0)
             {
                 for (int i = 0; i < GetOne().CloneGameObject.Count; i++)
                 {
