@@ -110,7 +110,7 @@ namespace Demo.Common.Network
             SVerifyPhoneReq info = new SVerifyPhoneReq();
             info.wKey = string.Empty;
             info.wCode = verify;
-            Demo.Lib.NetUtil.SendGameRequest(Message_First_CMD.CMD_LOGIN_CLOSE_REP, info);
+            Demo.Lib.NetUtil.SendGameRequest(Message_First_CMD.CMD_LOGIN_CLOSE_REQ, info);
         }
         #endregion
 
