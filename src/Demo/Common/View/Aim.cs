@@ -33,6 +33,7 @@ namespace Demo.Common.View
 			instances [userId].transform.localEulerAngles = Vector3.zero;
 			instances [userId].transform.localScale = Vector3.one;
 			instances [userId].GetComponent<Aim> ().targetId = fishId;
+			instances [userId].GetComponent<Aim> ().pos = Vector3.zero;
 
 			instances [userId].GetComponent<Aim> ().ownerId = userId;
 
