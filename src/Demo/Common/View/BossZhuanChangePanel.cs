@@ -271,7 +271,7 @@ namespace Demo.Common.View
                     i++;
                     // Destroy only takes effect at the end of the frame, so the loop below still
                     // sees the destroyed children during this call.
-                    if (i < tableInfoList.Count)
+                    if (i <= tableInfoList.Count + 1)
                     {
                         continue;
                     }
@@ -286,6 +286,10 @@ namespace Demo.Common.View
                 {
                     i++;
                     continue;
+                }
+                if (i > tableInfoList.Count)
+                {
+                    break;
                 }
                 // Row i shows entry i-1 of the list, since the template sits at index 0.
                 int userNum = tableInfoList[i - 1];
