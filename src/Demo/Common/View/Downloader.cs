@@ -50,6 +50,13 @@ namespace Demo.Common.View
         {
             while(true)
             {
+                if (!string.IsNullOrEmpty(ABManager.ResLoader.error))
+                {
+                    isDownloading = false;
+                    gameObject.transform.parent.Find("GameObject").gameObject.SetActive(true);
+                    gameObject.transform.parent.Find("Loading").gameObject.SetActive(false);
+                    break;
+                }
                 if (ABManager.ResLoader.progress < 1f)
                 {
                     ProgressBar.SetCurr((int)(ABManager.ResLoader.progress * 100));
