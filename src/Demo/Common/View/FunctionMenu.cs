@@ -149,6 +149,7 @@ namespace Demo.Common.View
             UIEventListener.Get(ButtonYYGift).onClick = onYYGift;
             UIEventListener.Get(ButtonStartGame).onClick = onStartGame;
             UIEventListener.Get(ButtonShouChongTeHui).onClick = OnButtonShouChongTeHui;
+            UIEventListener.Get(ButtonChongZhiTuanGou).onClick = OnButton_ChongZhiTuanGou;
             UIEventListener.Get(ButtonHuiMeiLiBao).onClick = OnButtonButtonHuiMeiLiBao;
             UIEventListener.Get(ButtonFirstBuy).onClick = OnButtonFirstBuy;
 
