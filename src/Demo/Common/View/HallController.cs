@@ -61,11 +61,11 @@ namespace Demo.Common.View
 
 		public void HideWindowRegister ()
 		{
-			// Channels 136 and 172 use WindowRegister; elsewhere the real-name flag picks which
+			// Channels 136 and 172 use WindowRegister2; elsewhere the real-name flag picks which
 			// register window to close.
 			if (SdkConnect.SdkOthers.getCpsID () == 136 || SdkConnect.SdkOthers.getCpsID () == 172) {
-				if (WindowRegister != null) {
-					WindowRegister.SetActive (false);
+				if (WindowRegister2 != null) {
+					WindowRegister2.SetActive (false);
 				}
 			} else {
 				if (!SdkConnect.SdkOthers.IsShiMing ()) {
