@@ -534,9 +534,10 @@ namespace Demo.Common.View
 
         public static void SetTableUserMap(List<InTableUser> tableUserList)
         {
-            // Only the user map is cleared; Site2UserMap keeps earlier entries, so a user already
-            // holding site tableId*2 pushes the next one to tableId*2+1.
+            // Both maps are cleared; a user already holding site tableId*2 pushes the next one to
+            // tableId*2+1.
             TableUserMap.Clear();
+            Site2UserMap.Clear();
             foreach (var user in tableUserList)
             {
                 TableUserMap[user.userId] = user;
