@@ -663,19 +663,19 @@ namespace Demo.Common.View
         /// </summary>
         public static void setResult(ResultResponse dataTmp)
         {
-            // A failure is shown as a toast. The reasonCode check below runs either way, so codes
-            // 1 to 4 mark the matching gift claimed whatever isSuccessed says.
+            // A failure is shown as a toast. The reasonCode check below runs only on success, so
+            // codes 1 to 4 mark the matching gift claimed only when isSuccessed is true.
             if (!dataTmp.isSuccessed)
             {
                 MessageToast.Show(dataTmp.reason, MessageToast.speed.normal, "[73BDEE]");
             }
-            if (dataTmp.reasonCode == 1)
+            if (dataTmp.isSuccessed && dataTmp.reasonCode == 1)
                 data.LZ_DailyRewardGet = true;
-            if (dataTmp.reasonCode == 2)
+            if (dataTmp.isSuccessed && dataTmp.reasonCode == 2)
                 data.LZ_NormalRewardGet = true;
-            if (dataTmp.reasonCode == 3)
+            if (dataTmp.isSuccessed && dataTmp.reasonCode == 3)
                 data.LZ_HighRewardGet = true;
-            if (dataTmp.reasonCode == 4)
+            if (dataTmp.isSuccessed && dataTmp.reasonCode == 4)
                 data.LZ_YearRewardGet = true;
             setStatus();
             // Show creates the window when none is open, so a result arriving after close reopens
