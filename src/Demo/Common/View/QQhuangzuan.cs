@@ -530,10 +530,11 @@ namespace Demo.Common.View
         {
             if(!dataTmp.isSuccessed)
             {
-                // The toast only reports the failure; the flag below is still set from reasonCode
-                // whether or not the claim succeeded, and Show then redraws the tab.
+                // The toast only reports the failure; no flag is set, and Show then redraws the tab.
                 MessageToast.Show(dataTmp.reason, MessageToast.speed.normal, "[73BDEE]");
             }
+            else
+            {
             // reasonCode uses the same numbers the claim buttons send: 1 is the daily pack (set in
             // the daily list), 2 the starter pack, 3 the deluxe pack and 4 the annual pack
             // (RewardType in showLibao).
@@ -548,6 +549,7 @@ namespace Demo.Common.View
             }
             if(dataTmp.reasonCode == 4){
                 data.HZ_YearRewardGet = true;
+            }
             }
 
             setStatus();
