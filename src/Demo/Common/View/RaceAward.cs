@@ -70,6 +70,11 @@ namespace Demo.Common.View
                         lateSend,false,
                         1,1,-999);
                 }
+
+                if (BaoMingPanel.GetAwardByRank(selfRank)[1] <= 0 && BaoMingPanel.GetAwardByRank(selfRank)[101] <= 0)
+                {
+                    lateSend();
+                }
             }
             else
             {
