@@ -66,7 +66,7 @@ namespace Demo.Common.View
             // On a panel that is already open Start has already run, so a new delayClose only
             // restarts the label countdown from the old end time and does not lock the buttons
             // again.
-            instance.GetComponent<TaskDanTouTipsPanel>().countdownSec = delayClose;
+            instance.GetComponent<TaskDanTouTipsPanel>().countdownSec = Math.Max(instance.GetComponent<TaskDanTouTipsPanel>().countdownSec, delayClose);
             instance.GetComponent<TaskDanTouTipsPanel>().body1.SetActive(false);
             instance.GetComponent<TaskDanTouTipsPanel>().body2.SetActive(false);
             instance.GetComponent<TaskDanTouTipsPanel>().body3.SetActive(false);
