@@ -190,8 +190,11 @@ namespace Demo.Common.View
         }
         public void finishTipsTypewriter()
         {
-            TypewriterEffect tw = tipsLabel.AddComponent<TypewriterEffect>();
-            tw.Finish();
+            TypewriterEffect tw = tipsLabel.GetComponent<TypewriterEffect>();
+            if (tw != null)
+            {
+                tw.Finish();
+            }
         }
 
         public void onFinishTipsTypewriter()
