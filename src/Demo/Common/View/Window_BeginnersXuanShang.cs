@@ -400,16 +400,19 @@ public class Window_BeginnersXuanShang : MonoBehaviour {
 
     IEnumerator goOnLoad()
     {
-		// Only the first reward entry is shown, and this line relies on the reward list having at
-		// least one entry.
-		CommonItemNum Tmp = Demo.Lib.ArrayUtil.GetItemList(currentTask.reward)[0];
+		// Only the first reward entry is shown, and no gift window opens when the reward list is
+		// empty.
+		List<CommonItemNum> rewardList = Demo.Lib.ArrayUtil.GetItemList(currentTask.reward);
+		bool hasReward = rewardList.Count > 0;
+		CommonItemNum Tmp = hasReward ? rewardList[0] : default(CommonItemNum);
+		if (hasReward)
 		Window_OpenGift.show(new List<CommonItemNum> ()  { Tmp }, "悬赏奖励",
             "恭喜您完成了悬赏任务，获得了", 0, null, Window_OpenGift.titleType.congregation, "领 取");
         
         step4.SetActive(false);
         step5.SetActive(true);
         yield return new WaitForSeconds(4);
-		if(Tmp.itemId == 9)
+		if(hasReward && Tmp.itemId == 9)
 	        TaskDanTouTipsPanel.Show (2, 4);
         // 新手悬赏完成
         if (currentTask.taskType == 3 && currentTask.requirNum == 30)
