@@ -59,6 +59,7 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(IEnumerator routine) { Engine.StopRoutines(this, c => c.root == routine); }
+        public void StopCoroutine(Coroutine routine) { Engine.StopRoutines(this, c => c == routine); }
         public void StopCoroutine(string methodName) { Engine.StopRoutines(this, c => c.method == methodName); }
         public void StopAllCoroutines() { Engine.StopRoutines(this, c => true); }
 

@@ -44,6 +44,7 @@ namespace Demo.Common.View
         public GameObject[] needHide;
 
         private XuanshangConfigStart XuanshangConfig;
+        private Coroutine lateLoadRoutine;
 
         private Dictionary<int, int> needFish = new Dictionary<int, int>();
         private Dictionary<int, int> hasFish = new Dictionary<int, int>();
@@ -84,7 +85,7 @@ namespace Demo.Common.View
                 }
                 GetOne().isTasking = true;
                 GetOne().XuanshangConfig = data;
-                GetOne().StartCoroutine(GetOne().lateLoad());
+                GetOne().lateLoadRoutine = GetOne().StartCoroutine(GetOne().lateLoad());
             }
         }
         /// <summary>
@@ -277,6 +278,18 @@ namespace Demo.Common.View
 
         private void onClose()
         {
+            if (lateLoadRoutine != null)
+            {
+                StopCoroutine(lateLoadRoutine);
+                lateLoadRoutine = null;
+            }
+            step1.SetActive(false);
+            step2.SetActive(false);
+            step3_3.SetActive(false);
+            step3_2.SetActive(false);
+            step3_1.SetActive(false);
+            step3.SetActive(false);
+            step4.SetActive(false);
             step5.SetActive(false);
             step5failed.SetActive(false);
             if (GetOne().needHide.Length > 0)
