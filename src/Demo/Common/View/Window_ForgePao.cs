@@ -27,8 +27,8 @@ namespace Demo.Common.View{
 		private  int checkboxValue = 1;
 		
 		/// <summary>
-		/// Never set false here, so OnSubmit always sends the gold request even while the materials
-		/// tab is showing.
+		/// Follows the chosen tab, so OnSubmit sends the gold request only while the gold tab is
+		/// showing.
 		/// </summary>
 		private  bool IsGoldShow = true;
 		public GameObject BtnGold;
@@ -68,6 +68,7 @@ namespace Demo.Common.View{
 		/// isGlod, and the chosen tab's data is refilled each switch.
 		/// </summary>
 		public void setBtnInfo(bool isGlod) {
+			IsGoldShow = isGlod;
 			BtnMaterials.transform.Find("Choose").gameObject.SetActive(!isGlod);
 			BtnGold.transform.Find("Choose").gameObject.SetActive(isGlod);
 			ContentGlod.SetActive(isGlod);
