@@ -253,7 +253,10 @@ namespace Demo.Common.View
 
         private void AutoClickButtonStart2()
         {
-            showDriftDown();
+            if (NeverLingJiang)
+            {
+                showDriftDown();
+            }
         }
 
         private void onButtonStart(GameObject button)
