@@ -67,7 +67,7 @@ namespace Demo.Common.View
                 UIEventListener.Get(tabButtons[i]).onClick = tabShow;
             }
             this.labelJiangChi.text = JiangJinYuConfig.JiangJinYuUserInfo.CaijinFishGold.ToString();
-            int currLevel = GetCurrentChouJiangLevel();
+            int currLevel = Math.Max(GetCurrentChouJiangLevel(), 0);
             ShowTabIndex(currLevel);
             SetYuInfo(currLevel);
             SetAwardInfo(currLevel);
