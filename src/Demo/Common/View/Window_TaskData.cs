@@ -43,6 +43,7 @@ namespace Demo.Common.View
 						break;
 					}
 				}
+				if(flag){CheckHasNew();}
 			}
 		}
 		//接收完成某一个任务的数据
