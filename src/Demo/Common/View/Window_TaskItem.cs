@@ -137,9 +137,9 @@ namespace Demo.Common.View
             {
                 AllNum = Num;
             }
-            // If AllNum is 0 (or -1 with Num 0) this divides by zero; with Num 0 the bar is hidden
+            // If AllNum is 0 (or -1 with Num 0) the bar counts as full; with Num 0 the bar is hidden
             // below anyway.
-            float xs = (float)Num / (float)AllNum;
+            float xs = AllNum == 0 ? 1f : (float)Num / (float)AllNum;
             
             TaskJinDuNum.GetComponent<UILabel>().text = Num + "/" + AllNum;
             // Bar width scales a full bar of 442: for 3 of 10 done, 0.3 * 442 rounds to 133.
