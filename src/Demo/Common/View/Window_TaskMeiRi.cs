@@ -158,14 +158,14 @@ namespace Demo.Common.View
                     "[B6EDF2FF]提醒，完成任务所需使用最低炮倍 [-][FFF272FF]" + data[0].cannonMultiple + " 倍[-]";
             }
             // The bar is 810 units per full set plus 20 while incomplete; for example, 2 of 5
-            // claimed gives 324+20 = 344. With no tasks this divides by zero.
+            // claimed gives 324+20 = 344. With no tasks the bar is empty.
             if (num2 < data.Count) 
             {
                 this.jindutiao_jindu.GetComponent<UISprite>().width = System.Convert.ToInt32((float)num / (float)data.Count * 810f) + 20;
             }
             else
             {
-                this.jindutiao_jindu.GetComponent<UISprite>().width = System.Convert.ToInt32((float)num / (float)data.Count * 810f);
+                this.jindutiao_jindu.GetComponent<UISprite>().width = System.Convert.ToInt32((float)num / (float)Math.Max(data.Count, 1) * 810f);
             }
             for (int i = 0; i < GetOne().cloneGameObject2.Count; i++)
             {
