@@ -188,6 +188,10 @@ namespace Demo.Common.View
                 // win animation.
                 if (Pit == 0 && data.userId != Demo.Common.Model.UserInfo.Role.Id)
                 {
+                    GetOne().isTasking = false;
+                    LeanTween.cancel(instance);
+                    GetOne().step1.SetActive(false);
+                    GetOne().step4.SetActive(false);
                     GetOne().onClose();
                     return;
                 }
