@@ -472,6 +472,7 @@ namespace Demo.Common.View
             // The static reference is cleared before destroying, so show() builds a new instance
             // next time.
             instance = null;
+            if (info != null) GameObject.Destroy(info);
             GameObject.Destroy(gameObject);
         }
     }
