@@ -173,14 +173,16 @@ namespace Demo.Common.View{
 				MessageToast.Show("贵族" + UserInfo.Role.viplv + "每天只可以赠送1组！", MessageToast.speed.normal, "[73BDEE]");
 			} else {
 				// Integer division: with 25 owned and TradeCount 10 the cap is 2 groups.
-				if (SongNum < UserItems.GetCountById(SelectedItem.ID) / SelectedItem.TradeCount) {
+				if (SelectedItem.TradeCount > 0 && SongNum < UserItems.GetCountById(SelectedItem.ID) / SelectedItem.TradeCount) {
 					setSongNum(SongNum + 1);
 				}
 			}
 		}
 		
 		private void OnSongConformBtnMax(GameObject button) {
-			setSongNum(UserItems.GetCountById(SelectedItem.ID) / SelectedItem.TradeCount);
+			if (SelectedItem.TradeCount > 0) {
+				setSongNum(UserItems.GetCountById(SelectedItem.ID) / SelectedItem.TradeCount);
+			}
 		}
 		
 		private void setSongNum(int data = 1) {
