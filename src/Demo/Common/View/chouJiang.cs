@@ -546,6 +546,7 @@ namespace Demo.Common.View
                 EventDelegate.Remove(zhuan.GetComponent<TweenRotation>().onFinished, xuanZhuanFinish);
                 xuanZuanNowNum = 0;
                 Skipping = false;
+                skipBtn.SetActive(false);
                 StartCoroutine(laterShowResult());
             }
         }
