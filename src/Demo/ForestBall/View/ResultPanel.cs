@@ -21,6 +21,7 @@ namespace Demo.ForestBall.View
         private GameUserResult myData = new GameUserResult();
         private List<GameUserResult> ranksData = new List<GameUserResult>();
         List<GameObject> rankObj = new List<GameObject>();
+        private int addedBgHeight = 0;
 
         /// <summary>
         /// Splits the round's results: entries with rank 0 are this player's own result, the rest
@@ -99,8 +100,9 @@ namespace Demo.ForestBall.View
             nickInfo.SetActive(false);
             nickInfo.transform.parent.GetComponent<UIGrid>().repositionNow = true;
             // The parent background grows by 140 per row beyond the first, for example 3 rows add
-            // 280. It is never shrunk, so repeated calls keep adding height.
-            nickInfo.transform.parent.parent.GetComponent<UISprite>().height += 140 * (ranksData.Count - 1);
+            // 280. The height added by the previous call is taken back first.
+            nickInfo.transform.parent.parent.GetComponent<UISprite>().height += 140 * (ranksData.Count - 1) - addedBgHeight;
+            addedBgHeight = 140 * (ranksData.Count - 1);
         }
 
         //动物出结果展示
