@@ -253,6 +253,7 @@ namespace Demo.Lib
                     break;
 				case OPTION_TYPE.open_mallYuanBao:
 				{
+					UniWebDemo.OnOutClose();
 					Demo.Common.View.Window_Mall.show(10);
 					}
 					break;
