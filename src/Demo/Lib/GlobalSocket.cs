@@ -314,21 +314,23 @@ namespace Demo.Lib
             {
                 DebugLog.Error("@#@#@#!#@ REnd:" + REnd);
                 DebugLog.Error(" e "+e.ToString());
+                // A connect is retried only if the error comes before any data has been received
+                // since the last connect.
+                if (recvBuffTime == 0 && isZhuDongClose == false)
+                {
+                    if (connectTimes < 5)
+                    {
+                        OfflineTips.needReconnect = true;
+                        connect(callback);
+                        connectTimes++;
+                        return;
+                    }
+                }
                 if (isZhuDongClose == false)
                 {
                     //断线了，设置statuc状态
                     OfflineTips.needReconnect = true;
                     OnSocketClose();
-                }
-                // A connect is retried only if the error comes before any data has been received
-                // since the last connect.
-                if (recvBuffTime == 0)
-                {
-                    if (connectTimes < 5)
-                    {
-                        connect(callback);
-                        connectTimes++;
-                    }
                 }
                 return;
             }
