@@ -36,9 +36,12 @@ namespace Demo.LongGong.View{
 
 			List<GameObject> itemGOList = new List<GameObject> ();
 			// Seat position is converted to centre-origin coordinates by subtracting (960,540); if
-			// the user has no seat, GetSiteByUserId returns null and this throws.
-			Vector3 endPos = SitePanel.GetOne ().GetSiteByUserId (userId).transform.localPosition-(new Vector3(960, 540, 0));
-			FishDropItems (userId, itemInfoList, transform.localPosition, endPos);
+			// the user has no seat, GetSiteByUserId returns null and no items are dropped.
+			var site = SitePanel.GetOne ().GetSiteByUserId (userId);
+			if (site != null) {
+				Vector3 endPos = site.transform.localPosition-(new Vector3(960, 540, 0));
+				FishDropItems (userId, itemInfoList, transform.localPosition, endPos);
+			}
 
 			yield return new WaitForSeconds (0.6f);
 			Destroy(this.gameObject);
