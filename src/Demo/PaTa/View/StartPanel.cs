@@ -117,7 +117,7 @@ namespace Demo.PaTa.View
         {
             float delta = -960;
             float currX = scrollview.transform.localPosition.x;
-            if (currX <= delta * 2 - 50)
+            if (currX <= delta * 2 + 50)
                 return;
             if (scrollview.GetComponent<SpringPanel>().enabled)
                 return;
