@@ -59,6 +59,7 @@ public class DuoRenMode_Challenge : MonoBehaviour {
 			itemList.Clear ();
 
 			title.SetActive (true);
+			Item.transform.parent.gameObject.SetActive (true);
 
 			for (int i = 0; i < rewardList.Length; i++) {
 				GameObject temp = GameObject.Instantiate (Item);
@@ -91,8 +92,8 @@ public class DuoRenMode_Challenge : MonoBehaviour {
 
 		zhezhao.GetComponent<BoxCollider> ().enabled = true;
 
-		// += adds one more handler per Show, so a later Show will run earlier closures too.
-		UIEventListener.Get (zhezhao).onClick += (GameObject btu) => {
+		// = replaces any earlier handler, so only the latest Show's closure runs.
+		UIEventListener.Get (zhezhao).onClick = (GameObject btu) => {
 			gameObject.SetActive (false);
 
 			// IsGetItem 0 means the chest was not granted, and a notice is shown.
