@@ -61,6 +61,7 @@ public class RoomCreateModel : Singleton<RoomCreateModel> {
     /// Rebuilds the default tables 1..TableCount, each empty with four seats.
     /// </summary>
     public void setServerType(int sverType, bool reset = true) {
+        int oldType = this.serverType;
         this.serverType = sverType;
 
         Cfg_Scene cfg = Singleton<CfgModel>.Instance.GetCfgScene(sverType);
@@ -68,6 +69,12 @@ public class RoomCreateModel : Singleton<RoomCreateModel> {
 
         if (this.tableData == null) {
             this.tableData = new Dictionary<int, TableInfo>();
+        } else if (oldType != sverType) {
+            // A different server type uses other table ids, so every old table is dropped.
+            foreach (int id in this.tableData.Keys) {
+                this.updTableIds.Add(id);
+            }
+            this.tableData.Clear();
         } else {
             this.clear();
         }
