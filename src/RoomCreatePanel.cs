@@ -106,9 +106,10 @@ public class RoomCreatePanel : BasePanel
 
         if (num > 0)
         {
-            GameSvrTypeInfo svrInfo = new GameSvrTypeInfo();
+            GameSvrTypeInfo svrInfo = null;
+            GameSvrTypeInfo firstInfo = null;
             // Every listed server is checked and the last match wins. If nothing matches, the
-            // empty GameSvrTypeInfo from above is sent.
+            // first configured server is used, as in initServer.
             for (int i = 0; i < num; i++)
             {
                 if (!cfgScene.ContainsKey(data[i].GameServerType))
@@ -117,6 +118,8 @@ public class RoomCreatePanel : BasePanel
                 }
                 else
                 {
+                    if (firstInfo == null)
+                        firstInfo = data[i];
                     // Same priority as initServer: last game played, else "jlcx" for a multiple of
                     // 1000 or more, else "smlx".
                     if (Game.GetOne().lastGameId != string.Empty)
@@ -142,6 +145,8 @@ public class RoomCreatePanel : BasePanel
                     }
                 }
             }
+            if (svrInfo == null)
+                svrInfo = firstInfo ?? new GameSvrTypeInfo();
             OnFastJuLong(svrInfo.GameServerType.ToString(), svrInfo.ServerName);
         }
     }
@@ -349,11 +354,17 @@ public class RoomCreatePanel : BasePanel
             //===================================
             //排序
             Dictionary<int, TableInfo> tableData = new Dictionary<int, TableInfo>();
-            for (int i = 0; i < Singleton<RoomCreateModel>.Instance.tableData.Count; i++)
+            List<int> sortedIds = new List<int>();
+            foreach (TableInfo item in Singleton<RoomCreateModel>.Instance.tableData.Values)
+            {
+                sortedIds.Add(item.TableId);
+            }
+            sortedIds.Sort();
+            for (int i = 0; i < sortedIds.Count; i++)
             {
                 foreach (TableInfo item in Singleton<RoomCreateModel>.Instance.tableData.Values)
                 {
-                    if (item.TableId == i + 1)
+                    if (item.TableId == sortedIds[i])
                     {
                         tableData.Add(item.TableId, item);
                     }
