@@ -122,17 +122,23 @@ namespace SOLMEREN.Activity
 
             // Players whose Id is below startUID never see this event; a missing startUID or
             // unparsable Config throws and is ignored, so the event is shown to everyone.
+            bool belowStartUID = false;
             try
             {
                 JsonData detailData = JsonMapper.ToObject(config.config);
-                // An early return here also leaves needWaitNum unchanged.
+                // A skipped event is no longer expected, so needWaitNum is lowered below.
                 if (Singleton<UserInfoModel>.Instance.Id < int.Parse(detailData["startUID"].ToString()))
                 {
-                    return;
+                    belowStartUID = true;
                 }
             }
             catch (Exception)
             {
+            }
+            if (belowStartUID)
+            {
+                ReduceWaitNum();
+                return;
             }
 
             // Stored before the type switch so GetDetailConfig inside SetData can find it.
@@ -287,8 +293,8 @@ namespace SOLMEREN.Activity
                     {
                         // Unknown types are removed and uncounted so needWaitNum still matches the
                         // number of replies that will complete.
-                        needWaitNum--;
                         configMap.Remove(config.id);
+                        ReduceWaitNum();
                         return;
                     }
             }
@@ -317,6 +323,16 @@ namespace SOLMEREN.Activity
                 Singleton<ActivityNet>.Instance.Send_Activity_UserInfo(config.id);
             }
         }
+        private void ReduceWaitNum()
+        {
+            ActivityBaseModel instance = Singleton<ActivityBaseModel>.Instance;
+            instance.needWaitNum--;
+            if (instance.needWaitNum == instance.currentCollectionNum)
+            {
+                MessageCenter.Instance.PostEvent(eGameLogicEventType.ActivityCollect, null);
+            }
+        }
+
         /// <summary>
         ///  更新data数据
         /// </summary>
@@ -332,10 +348,10 @@ namespace SOLMEREN.Activity
             // Subclasses set their own canShowRedDot first; this combines all models, true if any
             // one is set.
             bool canShowRedDot = CanShowRedDotOutside();
-            // lastCanShowRedDot is per instance, so each model tracks its own last posted value.
-            if (canShowRedDot != lastCanShowRedDot)
+            // lastCanShowRedDot is kept on the singleton, so all models share the last posted value.
+            if (canShowRedDot != Singleton<ActivityBaseModel>.Instance.lastCanShowRedDot)
             {
-                lastCanShowRedDot = canShowRedDot;
+                Singleton<ActivityBaseModel>.Instance.lastCanShowRedDot = canShowRedDot;
                 int t = canShowRedDot ? 1 : 0;
                 MessageCenter.Instance.PostEvent(eGameLogicEventType.ActivityRedDotStatusChange, t);
             }
