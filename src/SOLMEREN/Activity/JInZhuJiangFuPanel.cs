@@ -183,7 +183,7 @@ namespace SOLMEREN.Activity
                 long num = model.StockInfoList[i].StockNum;
                 // A scene 5 entry absorbs the following entry when that one is scene 28, e.g. 1000
                 // + 250 shows 1250. The Count >= 4 check alone does not guarantee i + 1 exists.
-                if (model.StockInfoList[i].SceneID == 5 && model.StockInfoList.Count >= 4)
+                if (model.StockInfoList[i].SceneID == 5 && model.StockInfoList.Count >= 4 && i + 1 < model.StockInfoList.Count)
                 {
                     if (model.StockInfoList[i + 1].SceneID == 28)
                     {
