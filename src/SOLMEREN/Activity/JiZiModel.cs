@@ -238,9 +238,8 @@ namespace SOLMEREN.Activity
                 Singleton<ActivityNet>.Instance.Send_Activity_UserInfo(this.id);
                 int num3 = int.Parse(data["OperationType"].ToString());
                 string input = data["PrizeIDs"].ToString();
-                // PrizeIDs must be a non-empty pipe list here, because an empty string makes
-                // int.Parse throw.
-                int[] numArray = Array.ConvertAll<string, int>(input.Split(new char[] { '|' }), int.Parse);
+                // PrizeIDs is a pipe list here, and an empty string yields an empty id array.
+                int[] numArray = Array.ConvertAll<string, int>(input.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries), int.Parse);
                 ActivityBasePanel childActivityPanel = Singleton<ActivityController>.Instance.GetChildActivityPanel(this.id);
                 switch (num3)
                 {
