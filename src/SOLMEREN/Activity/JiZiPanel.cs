@@ -144,11 +144,15 @@ namespace SOLMEREN.Activity
             foreach (GameObject item in ziClones)
             {
                 CommonItemNum ziCommon = (CommonItemNum)GameObjectData.Get(item).GetValue();
-                // A character the player no longer holds keeps its previous count on screen.
+                // A character the player no longer holds shows a count of zero.
                 if (UserItemsModel.Instance.itemMap.ContainsKey(ziCommon.itemId))
                 {
                     item.transform.Find("Num").GetComponent<UILabel>().SetText(UserItemsModel.Instance.itemMap[ziCommon.itemId].ItemNum.ToString());                    
-                }                    
+                }
+                else
+                {
+                    item.transform.Find("Num").GetComponent<UILabel>().SetText("0");
+                }
             }
         }
 
