@@ -32,9 +32,10 @@ namespace SOLMEREN.Activity
 
         void Awake()
         {
-            // mButton_GetDiamond is never assigned in this class, so this listener is attached to
-            // whatever the field holds when Awake runs.
-            UIEventListener.Get(mButton_GetDiamond).onClick = OnButtonGetDiamond;
+            // mButton_GetDiamond is never assigned in this class, so this listener is attached only
+            // when the field holds an object by the time Awake runs.
+            if (mButton_GetDiamond != null)
+                UIEventListener.Get(mButton_GetDiamond).onClick = OnButtonGetDiamond;
            
             mLabel_ActivityTitle = Global.FindChild<UILabel>(this.transform, "Label_ActivityTitle");
 
