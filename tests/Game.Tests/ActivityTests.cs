@@ -131,6 +131,28 @@ public class ActivityTests
     }
 
     [Fact]
+    public void ZaJinDanRewardShowsOnceASmash()
+    {
+        SocialTests.NewPlayer();
+        Open("砸金蛋");
+        GameFixture.Click(Right + "ZaJinDanPanel(Clone)/FreeGetXiaoYinChuiBtn");
+        string free = Panels + "ZaJinDan_GetChuiZiPanel/";
+        GameFixture.Click(free + "silverBtnGet");
+        // The hammer comes as a gift; the smash's gift shows once its animation has played.
+        GameFixture.Click(Panels + "OpenGift/ButtonSubmit");
+        GameFixture.Until(() => Engine.Find(Panels + "OpenGift") == null);
+        GameFixture.Click(free + "CloseBtn");
+        GameFixture.Click(Right + "ZaJinDanPanel(Clone)/BtnZaYinDan");
+        GameFixture.Click(Panels + "OpenGift/ButtonSubmit");
+        GameFixture.Until(() => Engine.Find(Panels + "OpenGift") == null);
+        // The idle animation starts 0.2 s (wall clock) after the smash and loops every second; its loops show no reward.
+        System.Threading.Thread.Sleep(300);
+        Engine.Run(3);
+        Assert.Null(Engine.Find(Panels + "OpenGift"));
+        Close();
+    }
+
+    [Fact]
     public void LotteryTenDrawsCountTowardsTheDailyLimit()
     {
         SocialTests.NewPlayer();

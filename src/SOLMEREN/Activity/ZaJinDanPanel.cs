@@ -112,14 +112,17 @@ namespace SOLMEREN.Activity
         //栽蛋spine动作结束回调
         public void ZaDanSpineEnd(Spine.TrackEntry trackEntry)
         {
+            if (trackEntry.Loop)
+            {
+                return;
+            }
             // The looping idle animation is started after 0.2 seconds rather than right away, so
             // the smash animation's last frame stays on screen briefly.
             GlobalTaskQueue.AddTask(() => {
                 FX.GetComponent<Spine.Unity.SkeletonAnimation>().AnimationState.SetAnimation(0, "jingzhi", true);
             }, 0.2f);
             
-            // Shows whatever reward list was stored last; a completion with no new smash would
-            // show the previous rewards again.
+            // Shows the reward list stored by the smash whose animation has just ended.
             OpenGift.Show(rewardListSave, Vector3.zero);
         }
 

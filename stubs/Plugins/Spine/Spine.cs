@@ -51,6 +51,7 @@ namespace Spine
         public float TrackTime;
         public float timeScale = 1f;
         internal bool loop, ended;
+        public bool Loop { get { return loop; } set { loop = value; } }
         internal float nextComplete;
     }
 
