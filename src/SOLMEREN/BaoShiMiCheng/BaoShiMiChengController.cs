@@ -258,14 +258,17 @@ namespace SOLMEREN.BaoShiMiCheng
             }
             else
             {
-                //开始按钮显示
-                baoshiPanel.SetBtnButNumColor(true);
-                //押注按钮显示
-                baoshiPanel.SetBtnStartColor(true);
-                //设置自动按钮的文字状态
-                baoshiPanel.PlayAutoTexiao(false);
-                //开始按钮读取状态
-                baoshiPanel.NextWaitting.SetActive(false);
+                if (baoshiPanel != null)
+                {
+                    //开始按钮显示
+                    baoshiPanel.SetBtnButNumColor(true);
+                    //押注按钮显示
+                    baoshiPanel.SetBtnStartColor(true);
+                    //设置自动按钮的文字状态
+                    baoshiPanel.PlayAutoTexiao(false);
+                    //开始按钮读取状态
+                    baoshiPanel.NextWaitting.SetActive(false);
+                }
 
                 //设置开始按钮为非自动状态
                 BaoShiMiChengModel.Instance.isAuto = false;
