@@ -180,10 +180,14 @@ namespace SOLMEREN.BaoShiMiCheng
                 // or across combos.
                 for (int ii = 0; ii < 4; ii++)
                 {
-                    // Indexes PlayingGewList as [Row][Column] from the board size. That assumes
-                    // every column list is filled to Row entries and that Row equals Column, which
-                    // holds for the three shown sizes.
-                    var posData = PlayingGewList[UnityEngine.Random.Range(0, worldGewRowNum.Row)][UnityEngine.Random.Range(0, worldGewRowNum.Column)];
+                    // Picks a random column of PlayingGewList, then a random cell within the
+                    // entries that column actually holds; an empty column yields no cell.
+                    var columnGews = PlayingGewList[UnityEngine.Random.Range(0, PlayingGewList.Count)];
+                    if (columnGews.Count == 0)
+                    {
+                        continue;
+                    }
+                    var posData = columnGews[UnityEngine.Random.Range(0, columnGews.Count)];
                     comboGews.Add(posData);
                 }
                 killData.Add(comboGews);
