@@ -43,6 +43,7 @@ namespace SOLMEREN.BaoShiMiCheng
                 if (bgm)
                 {
                     bgm.Stop();
+                    Singleton<BaoShiMiChengModel>.Instance.mAudioSourceList.Remove(bgm);
                     // Destroys the AudioSource component, not its GameObject, so the empty object
                     // remains in the scene.
                     UnityEngine.Object.Destroy(bgm);
@@ -61,6 +62,7 @@ namespace SOLMEREN.BaoShiMiCheng
                 if (bgm)
                 {
                     bgm.Stop();
+                    Singleton<BaoShiMiChengModel>.Instance.mAudioSourceList.Remove(bgm);
                     UnityEngine.Object.Destroy(bgm);
                 }
             }
@@ -76,6 +78,7 @@ namespace SOLMEREN.BaoShiMiCheng
                 if (bgm)
                 {
                     bgm.Stop();
+                    Singleton<BaoShiMiChengModel>.Instance.mAudioSourceList.Remove(bgm);
                     UnityEngine.Object.Destroy(bgm);
                 }
             }
