@@ -394,6 +394,10 @@ namespace SOLMEREN.BaoShiMiCheng
             else
             {
                 GemMessageToast.Show(CfgModel.Instance.GetErrMsg(data.MsgID, data.MsgParam), GemMessageToast.speed.normal);
+                if (chouJiangPanel != null)
+                {
+                    chouJiangPanel.OnTrunFailed();
+                }
             }
         }
 

@@ -225,7 +225,23 @@ namespace SOLMEREN.BaoShiMiCheng
             // Only the chosen card is remembered here. The reveal happens in OnTrun once the
             // server has replied.
             card = go;
+            foreach (var item in CardItems)
+            {
+                UIEventListener.Get(item).onClick = null;
+            }
+            StopAllCoroutines();
             Singleton<BaoShiMiChengController>.Instance.SendFinalRewardGetReq();
+        }
+
+        /// <summary>
+        /// After a rejected reward request the cards can be picked again.
+        /// </summary>
+        public void OnTrunFailed()
+        {
+            foreach (var item in CardItems)
+            {
+                UIEventListener.Get(item).onClick = OnTrunRecord;
+            }
         }
 
         //翻牌
