@@ -163,6 +163,7 @@ namespace SOLMEREN.BaoShiMiCheng
                 instance.targetProgress = 0;
                 instance.progress.SetProgress(instance.displayProgress);
                 instance.autoCloseTime = autoCloseTime;
+                instance.StopAllCoroutines();
                 // An autoCloseTime of zero or less falls back to a 60s safety close.
                 instance.StartCoroutine(instance.Close(autoCloseTime <= 0 ? 60 : autoCloseTime));
                 instance.StartCoroutine(instance.changeDisplayProgress());
