@@ -100,6 +100,7 @@ namespace SOLMEREN
 
         private void before1()
         {
+            if (this == null) return;
             foreach (Transform item in transPai)
             {
                 item.Find("fan").gameObject.SetActive(true);
@@ -109,6 +110,7 @@ namespace SOLMEREN
             // card with neither face.
             DelayedTask.Instance.AddDelayedTask(() =>
             {
+                if (this == null) return;
                 foreach (Transform item in transPai)
                 {
                     item.Find("zheng").gameObject.SetActive(false);
@@ -118,6 +120,7 @@ namespace SOLMEREN
 
         private void before2()
         {
+            if (this == null) return;
             transPai.gameObject.SetActive(false);
             spineXiPai.gameObject.SetActive(true);
             SoundCommon.playXiPai();
@@ -125,6 +128,7 @@ namespace SOLMEREN
 
         private void before3()
         {
+            if (this == null) return;
             lingQuDesc.gameObject.SetActive(true);
             transPai.gameObject.SetActive(true);
             spineXiPai.gameObject.SetActive(false);
