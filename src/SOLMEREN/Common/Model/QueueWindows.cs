@@ -126,7 +126,7 @@ namespace SOLMEREN.Common.Model
             int index = -1;
             foreach (var get in dicWindows)
             {
-                if (get.Value.Value())
+                if (get.Value.Value == null || get.Value.Value())
                 {
                     get.Value.Key();
                     index = get.Key;
@@ -167,7 +167,7 @@ namespace SOLMEREN.Common.Model
             int index = -1;
             foreach (var get in dicLobbyWindows)
             {
-                if (get.Value.Value())
+                if (get.Value.Value == null || get.Value.Value())
                 {
                     get.Value.Key();
                     index = get.Key;
