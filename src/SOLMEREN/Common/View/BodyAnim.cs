@@ -29,8 +29,8 @@ namespace SOLMEREN.Common.View
             if (mDestination)
             {
                 // The destination's world x and y are captured once in Awake with z forced to 0.
-                // Only FormRight uses this snapshot. The other types read mDestination.position
-                // directly.
+                // Only FormRight uses this snapshot. FormTop, FormBottom and FormLeft read
+                // mDestination.position directly.
                 temp = new Vector3(mDestination.position.x, mDestination.position.y, 0);
             }
             switch (animType)
@@ -43,8 +43,8 @@ namespace SOLMEREN.Common.View
                             comp = gameObject.AddComponent<TweenScale>();
                         }
                         comp.from = Vector3.zero;
-                        // For Biger the destination's world position is used as the target scale.
-                        comp.to = (mDestination) ? mDestination.position : Vector3.one;
+                        // For Biger the destination's local scale is used as the target scale.
+                        comp.to = (mDestination) ? mDestination.localScale : Vector3.one;
                         // The curve passes 1.0 at 0.84, overshoots to 1.05 at 0.92, and settles at
                         // 1.0 at the end, which gives a small bounce.
                         comp.animationCurve = new AnimationCurve(new Keyframe(0.0f, 0.0f, 0.0f, 0.0f), new Keyframe(0.84f, 1.0f, 1.848042f, 1.848042f), new Keyframe(0.92f, 1.05f, -0.00888514f, -0.00888514f), new Keyframe(1.0f, 1.0f, -0.6249995f, -0.6249995f));
@@ -182,6 +182,12 @@ namespace SOLMEREN.Common.View
                             comp.ResetToBeginning();
                             comp.enabled = true;
                         }
+                        TweenScale comp1 = gameObject.GetComponent<TweenScale>();
+                        if (comp1 != null)
+                        {
+                            comp1.ResetToBeginning();
+                            comp1.enabled = true;
+                        }
                         break;
                     }
                 default:
@@ -194,16 +200,20 @@ namespace SOLMEREN.Common.View
         /// </summary>
         public void BodyPlayReverse(EventDelegate.Callback data)
         {
-            // Only the position tween gets the finish callback. A panel that has only a
-            // TweenScale, such as Biger, never calls data back.
+            // The position tween gets the finish callback, or the scale tween when there is
+            // no position tween. The callback runs once.
             if (gameObject && gameObject.GetComponent<TweenPosition>())
             {
                 gameObject.GetComponent<TweenPosition>().PlayReverse();
-                gameObject.GetComponent<TweenPosition>().AddOnFinished(data);
+                EventDelegate.Add(gameObject.GetComponent<TweenPosition>().onFinished, data, true);
             }
             if (gameObject && gameObject.GetComponent<TweenScale>())
             {
                 gameObject.GetComponent<TweenScale>().PlayReverse();
+                if (!gameObject.GetComponent<TweenPosition>())
+                {
+                    EventDelegate.Add(gameObject.GetComponent<TweenScale>().onFinished, data, true);
+                }
             }
         }
 
