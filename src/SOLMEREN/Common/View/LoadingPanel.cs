@@ -292,6 +292,8 @@ namespace SOLMEREN.Common.View
             // A Show while the panel is already open only updates progress and text.
             if (!isOpen)
             {
+                instance.StopAllCoroutines();
+                instance.CancelInvoke("DemoOnLoadingPanelCloseEnd");
                 instance.tp = instance.transform.Find("Camera/" + instance.tpName).GetComponent<TweenPosition>();
                 instance.tp.from = new Vector3(0, 1080);
                 instance.tp.to = Vector3.zero;
