@@ -21,6 +21,7 @@ namespace SOLMEREN.Common.View
         private string content;
 
         private string poit;
+        private Coroutine autoCloseRoutine;
         void Start()
         {
             StartCoroutine(Animate());
@@ -28,7 +29,15 @@ namespace SOLMEREN.Common.View
             // closes by itself; the Show comment that says "0 means no auto close" does not match.
             // SetInfo runs right after instantiation and before Start, which is why the value is
             // already set here.
-            StartCoroutine(autoClose(autoCloseTime <= 0 ? 60 : autoCloseTime));
+            autoCloseRoutine = StartCoroutine(autoClose(autoCloseTime <= 0 ? 60 : autoCloseTime));
+        }
+
+        void Update()
+        {
+            if (OtherThreadClose)
+            {
+                Close();
+            }
         }
 
 
@@ -45,6 +54,11 @@ namespace SOLMEREN.Common.View
             Zhezhao.color = new Color(0, 0, 0, bgAlpha);
             TextAddFunc.SetText(Content, content);
             this.autoCloseTime = autoCloseTime;
+            if (autoCloseRoutine != null)
+            {
+                StopCoroutine(autoCloseRoutine);
+                autoCloseRoutine = StartCoroutine(autoClose(autoCloseTime <= 0 ? 60 : autoCloseTime));
+            }
             this.isAnimate = isAnimate;
         }
 
