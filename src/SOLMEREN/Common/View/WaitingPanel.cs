@@ -38,6 +38,7 @@ namespace SOLMEREN.Common.View
             }
             Zhezhao.color = new Color(0, 0, 0, bgAlpha);
             Content.SetText(content);
+            this.content = content;
             this.autoCloseTime = autoCloseTime;
             this.isAnimate = isAnimate;
         }
@@ -59,8 +60,8 @@ namespace SOLMEREN.Common.View
 
         IEnumerator Animate()
         {
-            // The base text is captured once; dots are then cycled from none to six and back every
-            // half second.
+            // The base text is captured here and updated by SetInfo; dots are then cycled from none
+            // to six and back every half second.
             content = Content.GetText();
             poit = string.Empty;
 
