@@ -147,6 +147,12 @@ namespace SOLMEREN.DaNaoLongGong
             this.StopAllCoroutines();
         }
 
+        private void OnDestroy()
+        {
+            // Also covers a teardown that happens before OnClose runs.
+            MessageCenter.Instance.RemoveEventListener(eGameLogicEventType.MulRotateEnd, ShowBigWin);
+        }
+
     }
 
 }
