@@ -1356,9 +1356,9 @@ namespace SOLMEREN.DaNaoLongGong
             TT.to = curUserGold;
             TT.duration = 1.4f;
             TT.PlayForward();
-            // EndCurrentRound is driven by the count-up tween finishing, so the next round step
-            // waits for the gold display to settle.
-            TT.AddOnFinished(new EventDelegate.Callback(EndCurrentRound));
+            // EndCurrentRound is driven by the count-up tween finishing, once per call, so the next
+            // round step waits for the gold display to settle.
+            EventDelegate.Add(TT.onFinished, EndCurrentRound, true);
         }
         public void EndCurrentRound()
         {
