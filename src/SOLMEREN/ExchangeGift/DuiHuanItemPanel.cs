@@ -203,7 +203,9 @@ namespace SOLMEREN.ExchangeGift
 
         public void Dispose() 
         {
-            this.Dispose(); 
+            UIEventListener.Get(this.gameObject).onClick = null;
+            UIEventListener.Get(this.btnBuyGift).onClick = null;
+            this.ParentPanel = null;
         }
 	}
 
