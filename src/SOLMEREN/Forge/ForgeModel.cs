@@ -34,7 +34,7 @@ namespace SOLMEREN.Forge
             int next = config.Next;
             for (int i = 0; i < 3; i++)
             {
-                if (next <= 1000)
+                if (next > 0 && next <= 1000)
                 {
                     cfg.Add(CfgModel.Instance.GetCfgMultiple(next));
                     next = CfgModel.Instance.GetCfgMultiple(next).Next;
