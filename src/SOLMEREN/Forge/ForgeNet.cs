@@ -106,7 +106,8 @@ namespace SOLMEREN.Forge
         {
             Singleton<ForgeModel>.Instance.multipleVipUpdata = SocketManager.ProtoBuf_Deserialize<Msg.MultipleVipUp>(_msgData);
             Singleton<UserInfoModel>.Instance.UserInfo.Vip = Singleton<ForgeModel>.Instance.multipleVipUpdata.NewVip;
-            Singleton<SOLMEREN.UserInfo.UserInfoMoreModel>.Instance.UserMoreInfo.CurMultiple = Singleton<ForgeModel>.Instance.multipleVipUpdata.NewMul;
+            if (Singleton<SOLMEREN.UserInfo.UserInfoMoreModel>.Instance.UserMoreInfo != null)
+                Singleton<SOLMEREN.UserInfo.UserInfoMoreModel>.Instance.UserMoreInfo.CurMultiple = Singleton<ForgeModel>.Instance.multipleVipUpdata.NewMul;
             SingletonMonoBehaviour<MessageCenter>.Instance.PostEvent(eGameLogicEventType.UserMaxCannonMultipleChange, Singleton<ForgeModel>.Instance.multipleVipUpdata.NewMul);
             // The model and the multiplier event are updated before the panel opens, so the panel
             // reads the new values.
