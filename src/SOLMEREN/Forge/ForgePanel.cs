@@ -179,6 +179,7 @@ namespace SOLMEREN.Forge{
 
 			// Only slots Item1 to Item4 exist in the layout, so any materials past the fourth are
 			// neither shown nor checked.
+			Materials = true;
 			int i = 1;
 			List<CommonItemNum> needItemList = ArrayUtil.GetItemList(cfgNext.NeedCailiao);
 			foreach(CommonItemNum itemNum in needItemList){
@@ -187,8 +188,8 @@ namespace SOLMEREN.Forge{
 				obj.transform.Find("Icon").GetComponent<UISprite>().spriteName = itemNum.itemId.ToString();
 				obj.transform.Find("Num").GetComponent<UILabel>().SetText(Singleton<UserItemsModel>.Instance.GetCountById(itemNum.itemId) + "/" + itemNum.itemNum);
 				if(Singleton<UserItemsModel>.Instance.GetCountById(itemNum.itemId) < itemNum.itemNum){
-					// Materials is set to false here and is only ever reset to true inside the
-					// cost loop below. A short material therefore keeps the whole materials path
+					// Materials is set to false here and is reset to true before this loop on
+					// each call. A short material therefore keeps the whole materials path
 					// unaffordable.
 					Materials = false;
 					obj.transform.Find("Guang").gameObject.SetActive(false);
