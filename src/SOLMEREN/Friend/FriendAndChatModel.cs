@@ -294,7 +294,9 @@ namespace SOLMEREN.Friend
             else
             {
                 this.dicIsRead[num] = false;
+                int prevChatId = this.curChatId;
                 this.changeChatFriend(num, false);
+                this.curChatId = prevChatId;
             }
             SingletonMonoBehaviour<MessageCenter>.Instance.PostEvent(eGameLogicEventType.ChatPrivate, num);
             NewPrivateChatTisp();
