@@ -109,7 +109,9 @@ namespace SOLMEREN.FriendlyMatch
             // id it was made for.
             for (int i = 0; i < iteList.Count; ++i)
             {
-                iteList[i].GetComponent<FriendyMatchRankItem>().SetData(RankList[i]);
+                iteList[i].SetActive(i < RankList.Count);
+                if (i < RankList.Count)
+                    iteList[i].GetComponent<FriendyMatchRankItem>().SetData(RankList[i]);
             }
             MGrid.repositionNow = true;
         }
