@@ -45,6 +45,7 @@ namespace SOLMEREN.GameBuyu
         /// <param name="pos">点位置</param>
         public void SetPos(Vector3 pos)
         {
+            _targetId = -1;
             _pos = pos;
         }
 
@@ -224,9 +225,8 @@ namespace SOLMEREN.GameBuyu
 
         public static void Show(Vector3 pos, int userId)
         {
-            // Assumes the stored marker is still alive; a destroyed one would make GetComponent
-            // throw.
-            if (userAimDic.ContainsKey(userId))
+            // A stored marker that has already been destroyed is replaced with a new one.
+            if (userAimDic.ContainsKey(userId) && userAimDic[userId] != null)
             {
                 GameObject lockObj = userAimDic[userId];
                 lockObj.GetComponent<Aim>().SetPos(pos);
