@@ -216,6 +216,8 @@ namespace SOLMEREN.GameBuyu
                 speedX = speed * Mathf.Cos(rotationHudu);
                 speedY = speed * Mathf.Sin(rotationHudu);
                 angle = rotationHudu * 180 / Mathf.PI;
+                divX = 1.0f;
+                divY = 1.0f;
                 AutoRotation = true;
            }
             // Uses the local clock here, while Start uses server time. oldTime is reset each
