@@ -1102,7 +1102,7 @@ namespace SOLMEREN.GameBuyu
             }
             else
             {
-                if (cost > User.Role.Money1)
+                if ((User.Role.isBigLocked2 ? 3 * cost : User.Role.isBigLocked ? 2 * cost : cost) > User.Role.Money1)
                 {
                     ShoppingMallController.Instance.AutoShow();
                     MousePos.SetAutoFire(false);
