@@ -205,6 +205,7 @@ namespace SOLMEREN.GameBuyu
                 Destroy(cloneGameObject[i]);
             }
             cloneGameObject.Clear();
+            totalPage = 0;
             for (int i = 0; i < dayRankList.Count; i++)
             {
                 GameObject tempItem = Instantiate<GameObject>(Item, Item.transform.parent);
@@ -365,7 +366,7 @@ namespace SOLMEREN.GameBuyu
         }
         /// <summary>
         /// Three rows per page, so 7 rows give (7-1)/3+1 = 3 pages. The count is cached once it is
-        /// nonzero and is not reset when the list is rebuilt.
+        /// nonzero and is reset when the list is rebuilt.
         /// </summary>
         private int GetTotalPage()
         {
