@@ -165,6 +165,10 @@ namespace SOLMEREN.GameBuyu
             }
             else
             {
+                RewardItemPic.gameObject.SetActive(true);
+                RewardItemNum.gameObject.SetActive(true);
+                Rank.gameObject.SetActive(true);
+
                 mWeiShangBang.SetActive(false);
             }
         }
