@@ -242,7 +242,7 @@ namespace SOLMEREN.GameBuyu
 
                 // Tween length is 0.065 s per point, e.g. 40 points run for 2.6 s. Disapear runs
                 // when the tween ends.
-                leanTweenDescr = LeanTween.moveSplineLocal(this.gameObject, Data.pathPos_offset.ToArray(), 0.065f * Data.pathPos_offset.Count).setDelay(Data.delay / 1000f).setEase(LeanTweenType.linear).setOnComplete(Disapear);
+                leanTweenDescr = LeanTween.moveSplineLocal(this.gameObject, Data.pathPos_offset.ToArray(), 0.065f * Data.pathPos_offset.Count).setDelay(Data.delay).setEase(LeanTweenType.linear).setOnComplete(Disapear);
 				if(Data.config.SkillId == SkillType.ZhuanPanYu)
 				{
 					// A path heading left on its first step gets a fixed tilt for this skill fish.
@@ -255,7 +255,7 @@ namespace SOLMEREN.GameBuyu
 			}
 			else
             {
-                leanTweenDescr = LeanTween.moveSplineLocal(this.gameObject, Data.pathPos_offset.ToArray(), 0.065f * Data.pathPos_offset.Count).setOrientToPath(true).setDelay(Data.delay / 1000f).setEase(LeanTweenType.linear).setOnComplete(Disapear);
+                leanTweenDescr = LeanTween.moveSplineLocal(this.gameObject, Data.pathPos_offset.ToArray(), 0.065f * Data.pathPos_offset.Count).setOrientToPath(true).setDelay(Data.delay).setEase(LeanTweenType.linear).setOnComplete(Disapear);
             }
 
             // Subclasses override BossAppearance for entry effects; the base version finishes
@@ -1477,10 +1477,6 @@ namespace SOLMEREN.GameBuyu
                 {
                     Color newColor = ColorUtil.GetColorByString("FF8B8BFF");
                     Color oldColor = needChangeRenderer[i].materials[j].GetColor("_Color");
-                    if (needChangeRenderer[i].materials[j].shader.name == "Standard")
-                    {
-                        oldColor = needChangeRenderer[i].materials[j].GetColor("_EmissionColor");
-                    }
                     if (oldColor != newColor)
                     {
                         this.oldColor = oldColor;
