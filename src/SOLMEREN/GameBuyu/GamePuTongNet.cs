@@ -124,9 +124,12 @@ namespace SOLMEREN.GameBuyu
 		private void ReportTableUserInfoChange_F(byte[] _data)
 		{
 			ReportTableUserInfoChange gsp = SocketManager.ProtoBuf_Deserialize<ReportTableUserInfoChange>(_data);
-			// This indexes the map without a key check, so it assumes the user is still seated at
-			// the table.
-			UserData.UserMap[(uint)gsp.UserId].Money2 = gsp.Money2;
+			// The user may already have left the table, so the map entry is only updated if it
+			// still exists.
+			if (UserData.UserMap.ContainsKey((uint)gsp.UserId))
+			{
+				UserData.UserMap[(uint)gsp.UserId].Money2 = gsp.Money2;
+			}
 			Director.Start(false);
 		}
 
@@ -409,8 +412,12 @@ namespace SOLMEREN.GameBuyu
 			if (UserData.UserMap.ContainsKey((uint)gsp.UserId))
 			{
 				UserData.UserMap[(uint)gsp.UserId].CurrCannonMul = gsp.CannonMul;
-				// This assumes a cannon exists for every user in UserMap.
-				Cannon.GetUserPao((uint)gsp.UserId).UpdateBulletTypeScore(gsp.CannonMul);
+				// A user in UserMap may not have a cannon yet, or it may already be removed.
+				Cannon cannon = Cannon.GetUserPao((uint)gsp.UserId);
+				if (cannon != null)
+				{
+					cannon.UpdateBulletTypeScore(gsp.CannonMul);
+				}
 			}
 		}
 
