@@ -64,13 +64,13 @@ namespace SOLMEREN.GameBuyu
             BossSpeech.Show(1, null);
             yield return new WaitUntil(() => (200 - (BossCountDownPanel.Instance.endTimeTick - DateTime.Now.Ticks) / 10000000L) >= 50);
             BossSpeech.Show(2, null);
-            yield return new WaitUntil(() => (200 - (BossCountDownPanel.Instance.endTimeTick - DateTime.Now.Ticks) / 10000000L) >= 110000);
+            yield return new WaitUntil(() => (200 - (BossCountDownPanel.Instance.endTimeTick - DateTime.Now.Ticks) / 10000000L) >= 110);
             BossSpeech.Show(3, null);
-            yield return new WaitUntil(() => (200 - (BossCountDownPanel.Instance.endTimeTick - DateTime.Now.Ticks) / 10000000L) >= 140000);
+            yield return new WaitUntil(() => (200 - (BossCountDownPanel.Instance.endTimeTick - DateTime.Now.Ticks) / 10000000L) >= 140);
             BossSpeech.Show(4, null);
-            yield return new WaitUntil(() => (200 - (BossCountDownPanel.Instance.endTimeTick - DateTime.Now.Ticks) / 10000000L) >= 170000);
+            yield return new WaitUntil(() => (200 - (BossCountDownPanel.Instance.endTimeTick - DateTime.Now.Ticks) / 10000000L) >= 170);
             BossSpeech.Show(5, null);
-            yield return new WaitUntil(() => (200 - (BossCountDownPanel.Instance.endTimeTick - DateTime.Now.Ticks) / 10000000L) >= 190000);
+            yield return new WaitUntil(() => (200 - (BossCountDownPanel.Instance.endTimeTick - DateTime.Now.Ticks) / 10000000L) >= 190);
             BossSpeech.Show(6, null);
 
         }
