@@ -16,7 +16,7 @@ namespace SOLMEREN.GameBuyu
         private static KuangBao _instance;
         public Transform tip;
         public Transform btnCancel;
-        private int lastFishId;
+        private int lastFishId = -1;
         private float lastTime = 3f;
         private int skillId = 0;
 
@@ -159,7 +159,10 @@ namespace SOLMEREN.GameBuyu
         {
             AimManager.HideNormalAim();
             Singleton<SkillModel>.Instance.isKuangBaoReady = false;
-            Destroy(this.gameObject);
+            if (!Singleton<SkillModel>.Instance.isKuangBao)
+            {
+                Destroy(this.gameObject);
+            }
         }
 
         /// <summary>
