@@ -123,6 +123,8 @@ public class ScorePanel : MonoBehaviour
             spriteItemIcon.height = 200;
         }     
         // The panel is parked 4.3 seconds after this call.
+        StopAllCoroutines();
+        _movingBig = true;
         StartCoroutine(killself());
     }
 
@@ -206,14 +208,17 @@ public class ScorePanel : MonoBehaviour
         TweenUtil.TweenScale(panels[ownerId], Vector3.one * 2f, Vector3.one, 0.8f, 0, UITweener.Style.Once, UITweener.Method.BounceIn);
 
         panels[ownerId].GetComponent<ScorePanel>().isSelf = true;
+        GameObject panelGo = panels[ownerId];
         GlobalTaskQueue.AddTask(new GlobalTaskQueue.DelegateTask(() =>
         {
-            panels[ownerId].GetComponent<ScorePanel>().Fx.SetActive(true);
+            if (panelGo != null)
+                panelGo.GetComponent<ScorePanel>().Fx.SetActive(true);
         }),0.2f);
         
         GlobalTaskQueue.AddTask(new GlobalTaskQueue.DelegateTask(() =>
         {
-            panels[ownerId].GetComponent<ScorePanel>().Fx.SetActive(false);
+            if (panelGo != null)
+                panelGo.GetComponent<ScorePanel>().Fx.SetActive(false);
         }),1f);
 
         // Catches by the local user always play the sound. Other players' catches play it only on
