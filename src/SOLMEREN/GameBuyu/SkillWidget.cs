@@ -124,7 +124,7 @@ namespace SOLMEREN.GameBuyu {
 		private void HotKeyEClick(object o) {
             if (SetNoEffect()) return;
 			if (this.skillId == 302) {				//冰冻
-				if (!Singleton<FishManager>.Instance.ContainsFishType (FishType.Fish_JiJiaShou) ||
+				if (!Singleton<FishManager>.Instance.ContainsFishType (FishType.Fish_JiJiaShou) &&
 				   !Singleton<FishManager>.Instance.ContainsFishType (FishType.Fish_XinJiJiaShou)) {
 					this.onClick (null);
 				}
@@ -133,7 +133,7 @@ namespace SOLMEREN.GameBuyu {
 		private void HotKeyQClick(object o) {
             if (SetNoEffect()) return;
             if (this.skillId == 303) {				//召唤
-				if (!Singleton<FishManager>.Instance.ContainsFishType (FishType.Fish_JiJiaShou) ||
+				if (!Singleton<FishManager>.Instance.ContainsFishType (FishType.Fish_JiJiaShou) &&
 				   !Singleton<FishManager>.Instance.ContainsFishType (FishType.Fish_XinJiJiaShou)) {
 					this.onClick (null);
 				}
@@ -142,7 +142,7 @@ namespace SOLMEREN.GameBuyu {
 		private void HotKeyWClick(object o) {
             if (SetNoEffect()) return;
             if (this.skillId == 300) {				//炸弹
-				if (!Singleton<FishManager>.Instance.ContainsFishType (FishType.Fish_JiJiaShou) ||
+				if (!Singleton<FishManager>.Instance.ContainsFishType (FishType.Fish_JiJiaShou) &&
 				   !Singleton<FishManager>.Instance.ContainsFishType (FishType.Fish_XinJiJiaShou)) {
 					// The bomb hotkey is also blocked in DaJiang, JuLong and ShenMi games.
 					if (Game.GetOne().GetGameType () != GameType.DaJiang &&
