@@ -17,6 +17,7 @@ namespace SOLMEREN.GameBuyu
         public Transform btnCancel;
         public Transform tip;
         private int lastFishId;
+        private bool aimApplied;
         private float lastTime = 3f;
 
         // Use this for initialization
@@ -50,10 +51,11 @@ namespace SOLMEREN.GameBuyu
             else if (Singleton<SkillModel>.Instance.isSuoDing)
             {
                 // Aiming is changed only when the selected fish changes.
-                if (lastFishId == Singleton<SkillModel>.Instance.selectFishId)
+                if (aimApplied && lastFishId == Singleton<SkillModel>.Instance.selectFishId)
                 {
                     return;
                 }
+                aimApplied = true;
                 lastFishId = Singleton<SkillModel>.Instance.selectFishId;
 
                 if (Singleton<SkillModel>.Instance.selectFishId == 0)
