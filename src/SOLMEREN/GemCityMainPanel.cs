@@ -127,7 +127,7 @@ namespace SOLMEREN
             {
                 // Server balance updates overwrite the local value, including any change the tween
                 // has not shown yet.
-                curUserGold = Singleton<UserInfoModel>.Instance.UserInfo.Money1;
+                curUserGold = Game.GetOne().isPlayingBaoShiMiCheng() ? Singleton<UserInfoModel>.Instance.UserInfo.Money1 : Singleton<LongJingModel>.Instance.LongJingNum;
                 this.GlodNum.GetComponent<UILabel>().text = curUserGold.ToString();
             }
 
