@@ -49,12 +49,9 @@ namespace SOLMEREN
             {
                 return;
             }
-            this.isHit = true;
-            this.hitCount++;
             // Only the first tap of a round goes through the FCM message box; later taps start the
-            // swing directly. If that box is dismissed without confirming, isHit stays true and
-            // taps stay blocked.
-            if (this.hitCount == 1)
+            // swing directly. isHit and hitCount change only once the swing is confirmed.
+            if (this.hitCount == 0)
             {
                 Singleton<UserInfoController>.Instance.ShowFcmMessageBox(new UIEventListener.VoidDelegate(this.onConfirm), null);
             }
@@ -253,6 +250,12 @@ namespace SOLMEREN
 
         private void onConfirm(GameObject go)
         {
+            if (this.isHit)
+            {
+                return;
+            }
+            this.isHit = true;
+            this.hitCount++;
             // Started by name so the coroutine can be stopped by name.
             base.StartCoroutine("hitHit");
         }
