@@ -83,12 +83,8 @@ namespace SOLMEREN
                         break;
 
                     case ShowPanel.ShenHaiXunBao:
-                        Singleton<LobbyController>.Instance.OnSmallGame(null);
-                        // Checked once, with no wait; OpenPaTa waits for the same field instead.
-                        if (Singleton<LobbyController>.Instance.SeletSmallGame != null)
-                        {
-                            Singleton<LobbyController>.Instance.SeletSmallGame.OnClick_mShenHaiXunBaoSai(null);
-                        }
+                        // Waits over later frames for the same field as OpenPaTa.
+                        base.StartCoroutine(this.OpenShenHaiXunBao());
                         break;
 
                     // These run as a coroutine because the small-game and PaTa panels are waited
@@ -120,6 +116,13 @@ namespace SOLMEREN
         private void showGuildRoom()
         {
             GuildPanel.GetOne().OnBtnChooseRoom(null);
+        }
+
+        private IEnumerator OpenShenHaiXunBao()
+        {
+            Singleton<LobbyController>.Instance.OnSmallGame(null);
+            yield return new WaitUntil(() => Singleton<LobbyController>.Instance.SeletSmallGame != null);
+            Singleton<LobbyController>.Instance.SeletSmallGame.OnClick_mShenHaiXunBaoSai(null);
         }
 
         private IEnumerator OpenPaTa()
