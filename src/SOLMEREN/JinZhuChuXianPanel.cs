@@ -14,8 +14,8 @@ namespace SOLMEREN
     {
         public UILabel CurrentLabel;
         /// <summary>
-        /// Only one instance is tracked. A second Show before Close finishes overwrites it, and the
-        /// first Close then destroys the newer pop-up.
+        /// Only one instance is tracked. A second Show before Close finishes overwrites it; each
+        /// pop-up still destroys only itself.
         /// </summary>
         private static GameObject instance = null;
         public static void Show()
@@ -43,8 +43,11 @@ namespace SOLMEREN
             yield return new WaitForSeconds(2);
             JinZhuTopPanel.Show();
             yield return new WaitForSeconds(1);
-            Destroy(instance);
-            instance = null;
+            Destroy(gameObject);
+            if (instance == gameObject)
+            {
+                instance = null;
+            }
         }
     }
 }
