@@ -144,8 +144,12 @@ namespace SOLMEREN.JiuJiJin
             {
                 jiuJiJinPanel.onClose();
             }
-            // Dropping lifeGold and t without killing the tween lets a running tween keep writing
+            // The running tween is killed before lifeGold and t are dropped, so it does not write
             // to the cleared model.
+            if (t != null)
+            {
+                t.Kill();
+            }
             Singleton<JiuJiJinModel>.Instance.lifeGold = null;
             hasJiuJiJinWaiting = false;
             CanGet = false;
