@@ -79,14 +79,15 @@ namespace SOLMEREN.Lib {
                 string tmpName = name + "." + properties[i].Name;
                 switch (properties[i].FieldType.Name) {
                     case "String":
-                        SetString(tmpName, properties[i].GetValue(o).ToString());
+                        SetString(tmpName, Convert.ToString(properties[i].GetValue(o)));
                         break;
                     case "Int32":
                     case "Int64":
                     case "Int":
                     case "uInt":
-                        SetInt(tmpName, (int)properties[i].GetValue(o));
+                        SetInt(tmpName, Convert.ToInt32(properties[i].GetValue(o)));
                         break;
+                    case "Single":
                     case "Float":
                         SetFloat(tmpName, (float)properties[i].GetValue(o));
                         break;
@@ -111,8 +112,9 @@ namespace SOLMEREN.Lib {
                     case "Int64":
                     case "Int":
                     case "uInt":
-                        properties[i].SetValue(ret, GetInt(tmpName));
+                        properties[i].SetValue(ret, Convert.ChangeType(GetInt(tmpName), properties[i].FieldType));
                         break;
+                    case "Single":
                     case "Float":
                         properties[i].SetValue(ret, GetFloat(tmpName, 0));
                         break;
