@@ -1183,6 +1183,7 @@ namespace SOLMEREN.Lobby
             MessageCenter.Instance.RemoveEventListener(eGameLogicEventType.GuildStatusChange, this.ChangeGuildShow);
             MessageCenter.Instance.RemoveEventListener(eGameLogicEventType.GoldPig, ChangeGoldPig);
             MessageCenter.Instance.RemoveEventListener(eGameLogicEventType.BagTip, ChangeBagTip);
+            MessageCenter.Instance.RemoveEventListener(eGameLogicEventType.DuiHuanJianTou, ShowExchangeTip);
             MessageCenter.Instance.RemoveEventListener(eGameLogicEventType.TouZiStatusChange, this.TouZiShow);
             MessageCenter.Instance.RemoveEventListener(eGameLogicEventType.DailyLibaoStatusChange, DailyLiBaoShow);
             MessageCenter.Instance.RemoveEventListener(eGameLogicEventType.UserSwitchStatusByVip, GetSwitchShow);
