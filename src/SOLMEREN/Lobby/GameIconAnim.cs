@@ -51,6 +51,8 @@ namespace SOLMEREN.Lobby
 
 		private TweenScale ts;
 
+		private Coroutine hideCoroutine;
+
 		private Dictionary<UnityEngine.Object, Color> SourceColor = new Dictionary<UnityEngine.Object, Color>();
 
 		public int SceneId;
@@ -200,6 +202,11 @@ namespace SOLMEREN.Lobby
 		public void MoveToLpace(bool Anim, Place place)
 		{
 					CurrentPlace = place;
+					if (hideCoroutine != null)
+					{
+						StopCoroutine(hideCoroutine);
+						hideCoroutine = null;
+					}
 					this.gameObject.SetActive(true);
 
 					// The slide animates only for an icon leaving the centre; others jump into
@@ -296,7 +303,7 @@ namespace SOLMEREN.Lobby
 		{
 			if (Anim)
 			{
-				StartCoroutine(HideAnim());
+				hideCoroutine = StartCoroutine(HideAnim());
 			}
 			else
 			{
