@@ -30,6 +30,8 @@ namespace SOLMEREN.Lobby
 			// Set first so the hall knows this panel is open; ExchangeScene resets it to None on
 			// close.
 			HallController.needShowPanel = ShowPanel.JingDian;
+			MessageCenter.Instance.AddEventListener(eGameLogicEventType.UpdataStockNum, new Callback_GameLogic_Handle(this.SetStockNum));
+			MessageCenter.Instance.AddEventListener(eGameLogicEventType.ActivityCollect, new Callback_GameLogic_Handle(this.SetStockNumStart));
 			UIEventListener.Get(Btn_Close).onClick = new UIEventListener.VoidDelegate(OnclickBtn_Close);
 			UIEventListener.Get(Btn_XinShou).onClick += new UIEventListener.VoidDelegate(OnClickBtn_XinShou);
 			UIEventListener.Get(Btn_30).onClick += new UIEventListener.VoidDelegate(OnClickBtn_30);
