@@ -76,9 +76,9 @@ namespace SOLMEREN.Lobby
             mShenHaiXunBaoSai.SetActive(state);
             mBaoShiMiCheng.SetActive(Singleton<SwitchStatusModel>.Instance.GetSmallGameStatu(SmallGameType.BaoShiMiCheng));
             mBaoShiMiCheng_BingJing.SetActive(Singleton<SwitchStatusModel>.Instance.GetSmallGameStatu(SmallGameType.BaoShiMiChengBingJing));
-            // Unlike Start, these lines use the two optional buttons without a null check.
-            mDaNaoLongGong.SetActive(Singleton<SwitchStatusModel>.Instance.GetSmallGameStatu(SmallGameType.DaNaoLongGong));          
-            mDaNaoLongGong_BingJing.SetActive(Singleton<SwitchStatusModel>.Instance.GetSmallGameStatu(SmallGameType.DaNaoLongGong_BingJing));
+            // As in Start, the two optional buttons are used only when assigned.
+            if (mDaNaoLongGong) mDaNaoLongGong.SetActive(Singleton<SwitchStatusModel>.Instance.GetSmallGameStatu(SmallGameType.DaNaoLongGong));
+            if (mDaNaoLongGong_BingJing) mDaNaoLongGong_BingJing.SetActive(Singleton<SwitchStatusModel>.Instance.GetSmallGameStatu(SmallGameType.DaNaoLongGong_BingJing));
             mBaiGuiYeXing.SetActive(Singleton<SwitchStatusModel>.Instance.GetSmallGameStatu(SmallGameType.BaiGuiYeXing));
             // When the switch is on, visibility changes only if Money1 exceeds a non-zero MaxGold
             // for scene 50. Otherwise the button keeps whatever active state it had before.
