@@ -56,7 +56,7 @@ namespace SOLMEREN.NewPaTa {
                 transform.position = tagePoint;
                 isMove = false;
                 transform.rotation = quaternion;
-                transform.Find("Fish").transform.rotation = new Quaternion(0, 0, 0, 0);
+                transform.Find("Fish").transform.rotation = Quaternion.identity;
                 mMoveEnd();
                 return;
             }
