@@ -224,8 +224,8 @@ namespace SOLMEREN.NewPaTa
             for (int i = 0; i < userCannons.Count; i++)
             {
                 userList[i].transform.parent = userCannons[i].transform;
-                userCannons[i].PitX = (int)pitPuTongVector3s[i].x;
-                userCannons[i].PitY = (int)pitPuTongVector3s[i].y;
+                userCannons[i].PitX = (int)pitFuBenVector3s[i].x;
+                userCannons[i].PitY = (int)pitFuBenVector3s[i].y;
                 userCannons[i].transform.Find("paoTypeScore").localPosition = new Vector3(0f, i == 3 ? -11 : 11, 0f);
             }
             userCannons[0].transform.Find("paotai").localPosition = new Vector3(0f, 20f, 0f);
