@@ -252,7 +252,7 @@ using System;
         {
             return;
         }
-        if (fish.Data.id== fish.Data.DeadInfo.FishId && fish.Data.DeadInfo.RealDie == 1)
+        if (fish.Data.DeadInfo != null && fish.Data.id== fish.Data.DeadInfo.FishId && fish.Data.DeadInfo.RealDie == 1)
         {
             return;
         }
@@ -260,7 +260,7 @@ using System;
         {
             return;
         }
-        if (fishID != 0 && Singleton<FishManager>.Instance.GetFish(fishID).Data.DeadInfo.FishId == fishID && fish.Data.DeadInfo.RealDie == 1)
+        if (fishID != 0 && Singleton<FishManager>.Instance.GetFish(fishID).Data.DeadInfo != null && Singleton<FishManager>.Instance.GetFish(fishID).Data.DeadInfo.FishId == fishID && fish.Data.DeadInfo != null && fish.Data.DeadInfo.RealDie == 1)
         {
             return;
         }
