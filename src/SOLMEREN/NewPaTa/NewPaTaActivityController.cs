@@ -60,11 +60,11 @@ namespace SOLMEREN.NewPaTa
         }
 
         /// <summary>
-        /// Reads the field directly, so this throws if the cache is null, as it is after ReSet.
+        /// Reads the field directly, so this does nothing if the cache is null, as it is after ReSet.
         /// </summary>
         public void RemoveIdPanel(int Id)
         {
-            if(dicChildActivityPanel.ContainsKey(Id))
+            if(dicChildActivityPanel != null && dicChildActivityPanel.ContainsKey(Id))
             {
                 UnityEngine.Object.Destroy(dicChildActivityPanel[Id].gameObject);
                 dicChildActivityPanel.Remove(Id);
