@@ -41,6 +41,7 @@ namespace SOLMEREN.NewPaTa
 		public static void Show(List<CommonItemNum> userItemList, int id,int num ,DelayedTask.DelayedTaskDelegate callBack = null)
 		{	
 			OpenComplete w = NewPaTaController.Instance.mNewPaTaPanel.transform.Find("OpenComplete").GetComponent<OpenComplete>();
+			w.callBack = callBack;
 			w.transform.localPosition = Vector3.zero;
 			w.transform.localScale = Vector3.one;
 			w.transform.localEulerAngles = Vector3.zero;
@@ -113,6 +114,10 @@ namespace SOLMEREN.NewPaTa
 			if(cloneGameObject.Count>0)
 			{
 				RewardMove.ShowList(cloneGameObject,new Vector3(-586f, -450f, 0), 1.0f + cloneGameObject.Count * 0.3f, 0.3f,callBack);
+			}
+			else if (callBack != null)
+			{
+				callBack();
 			}
 			// The popup closes immediately while the reward animation continues.
 			OnClose(null);
