@@ -183,6 +183,10 @@ namespace SOLMEREN.NewPaTa
             else if (data.Type == (int)PaTaSkillPrefab.FishPataJH)
             {
                 FishBase fish = FishManager.Instance.GetFish(data.FishID);
+                if (fish == null)
+                {
+                    return;
+                }
                 if (Psatus.JingHua == null)
                 {
                     Psatus.JingHua = ShowUserSkillFX(ResPrefabEnum.JingHua_effect);
