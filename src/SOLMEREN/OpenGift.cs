@@ -276,6 +276,8 @@ namespace SOLMEREN
             ButtonSubmit.GetComponent<BoxCollider>().enabled = false;
             if (cloneGameObject.Count > 0)
                 RewardMove.ShowList(cloneGameObject, EndPos, 1 + 0.3f * cloneGameObject.Count, 0.3f, callBack);
+            else if (callBack != null)
+                callBack();
             OnClose(null);
             //User Experience Codes - BEGIN
             ClickMonitor.recordClick(ClickMonitorType.pub_reward_get);
