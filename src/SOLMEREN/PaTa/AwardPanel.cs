@@ -205,13 +205,6 @@ public class AwardPanel : MonoBehaviour
 			// next remaining entry.
 			if (index != lastSelectedBoxIndex)
 			{
-				if (itemCount[i2].itemId == awardItem.ItemId)
-				{
-					if (itemCount[i2].itemNum == awardItem.ItemNum)
-					{
-						i2++;
-					}
-				}
 				temp.transform.Find("icon").GetComponent<UISprite>().spriteName = Singleton<CfgModel>.Instance.GetCfgItem(itemCount[i2].itemId).PicID.ToString();
 				temp.transform.Find("icon/name").GetComponent<UILabel>().text = Singleton<CfgModel>.Instance.GetCfgItem(itemCount[i2].itemId).ItemName;
 				temp.transform.Find("icon/num").GetComponent<UILabel>().text = "x" + itemCount[i2].itemNum;
