@@ -143,7 +143,7 @@ namespace SOLMEREN.PaTa
 
                 // Shifted by one so the cycle begins at frame 1 and ends when it wraps back to
                 // frame 0, which also stops the flash.
-                index = (index + 1) % (spriteHuoNum);
+                index = (index + 1 >= spriteHuoNum) ? 0 : index + 1;
 
                 if (this.huo != null)
                 {
