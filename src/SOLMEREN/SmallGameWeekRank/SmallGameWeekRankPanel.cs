@@ -205,11 +205,12 @@ namespace SOLMEREN.SmallGameWeekRank
 
         private void TrunFirst()
         {
-            // Right stays enabled even with three rows or fewer; UpdateLeftRightButtons only runs
-            // after a page turn.
+            // Right is disabled at once when three rows or fewer fit on the first page.
             DisableLeftButton();
             EnableRightButton();
             page = 1;
+            GetTotalPage();
+            UpdateLeftRightButtons();
             TrunScrollView();
         }
 
