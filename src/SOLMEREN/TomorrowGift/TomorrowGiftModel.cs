@@ -51,12 +51,17 @@ namespace SOLMEREN.TomorrowGift
             MessageCenter.Instance.PostEvent(eGameLogicEventType.TomorrowRedDotStatusChange, status);
         }
         /// <summary>
-        /// Creates the countdown only once. Later SetData calls change times, and the existing
-        /// tween's getter and setter share that field.
+        /// Restarts the countdown on every call. Any previous tween is killed first, and the
+        /// new tween's getter and setter share the times field.
         /// </summary>
         public void SetTime()
         {
             long a = times;
+            if (dt != null && dt.IsActive())
+            {
+                dt.Kill();
+            }
+            dt = null;
             if (dt == null)
             {
 

@@ -232,6 +232,7 @@ namespace DG.Tweening
     public static class TweenExtensions
     {
         public static void Kill(this Tween t, bool complete = false) { t?.Stop(complete); }
+        public static bool IsActive(this Tween t) { return t != null && !t.killed; }
     }
 
     public static class TweenSettings
