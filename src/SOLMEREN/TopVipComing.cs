@@ -103,16 +103,18 @@ namespace SOLMEREN
             }
             else
             {
+                userShowedMap.Remove(userId);
                 DelayedTask.Instance.AddDelayedTask(new DelayedTask.DelayedTaskDelegate(delegate {
                     Show(vipLv, userNick, userId);
                 }), 5.0f);
+                return;
             }
             instance.GetComponent<TopVipComing>().init();
 
         }
         public static bool isShowing()
         {
-            return instance.activeSelf;
+            return instance != null && instance.activeSelf;
         }
 #endif
 
