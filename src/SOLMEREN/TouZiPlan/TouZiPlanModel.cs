@@ -229,15 +229,6 @@ namespace SOLMEREN.TouZiPlan
                 tempinvestmentState.Today = item["Today"].ToString();
                 investmentStates.Add(tempinvestmentState);
 
-                // The label red dot is worked out before this entry's received list is parsed
-                // below. It can therefore use the previous received list, and for plans that come
-                // later in the array it can hit a missing state.
-                if (Singleton<TouZiPlanController>.Instance.TouZiPanel)
-                {
-                    Singleton<TouZiPlanController>.Instance.TouZiPanel.SetLabelRedDot((TouZiType)tempinvestmentState.Type, !IsThisTypeNothingCanReceive((TouZiType)tempinvestmentState.Type));
-                }
-
-
                 switch (tempinvestmentState.Type)
                 {
                     case 1:
@@ -251,6 +242,12 @@ namespace SOLMEREN.TouZiPlan
                         break;
                     default:
                         break;
+                }
+
+                // The label red dot is worked out after this entry's received list is parsed above.
+                if (Singleton<TouZiPlanController>.Instance.TouZiPanel)
+                {
+                    Singleton<TouZiPlanController>.Instance.TouZiPanel.SetLabelRedDot((TouZiType)tempinvestmentState.Type, !IsThisTypeNothingCanReceive((TouZiType)tempinvestmentState.Type));
                 }
             }
             // The icon is recomputed from the new data, which also posts the status-change event.
@@ -414,7 +411,7 @@ namespace SOLMEREN.TouZiPlan
             {
                 case TouZiType.GoldTouZi:
                     // 没有领取时.
-                    if (GetGoldInvestmentState().State == 0)
+                    if (GetGoldInvestmentState() == null || GetGoldInvestmentState().State == 0)
                     {
                         return true;
                     }
@@ -427,7 +424,7 @@ namespace SOLMEREN.TouZiPlan
                     return true;
 
                 case TouZiType.DiamondTouZi:
-                    if (GetDiamondInvestmentState().State == 0)
+                    if (GetDiamondInvestmentState() == null || GetDiamondInvestmentState().State == 0)
                     {
                         return true;
                     }
@@ -441,7 +438,7 @@ namespace SOLMEREN.TouZiPlan
                 case TouZiType.CannonMultiplyingTouZi:
                     // Cannon plan payouts are due by level, counted by GetCanReceiveCannonCount,
                     // not by days since purchase.
-                    if (GetMultInvestmentState().State == 0)
+                    if (GetMultInvestmentState() == null || GetMultInvestmentState().State == 0)
                     {
                         return true;
                     }
