@@ -112,6 +112,7 @@ namespace SOLMEREN
                 Close();
                 DelayedTask.Instance.AddDelayedTask(new DelayedTask.DelayedTaskDelegate(delegate
                 {
+                        userShowedMap.Remove(notices[0].userId);
                         Show(notices[0].Avatar, notices[0].vip, notices[0].name, notices[0].userId);
                         notices.Remove(notices[0]);
                 }), 0.3f);
@@ -131,7 +132,7 @@ namespace SOLMEREN
 
         public static bool isShowing()
         {
-            return instance.activeSelf;
+            return instance != null && instance.activeSelf;
         }
 
 #endif
