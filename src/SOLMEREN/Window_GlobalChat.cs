@@ -104,10 +104,13 @@ namespace SOLMEREN
                 StartNotice(str, go);
             } else {
                 // Closes once the queue is empty. A notice added during the 0.5 s wait joins this
-                // dying window's queue and is lost with it.
+                // window's queue and is shown on the other label instead of closing.
+                closingLabel = go == TextLabel ? TextLabelReady : TextLabel;
                 StartCoroutine(lateClose());
             }
         }
+        private GameObject closingLabel = null;
+
         void StartNotice(string notice, GameObject go = null)
         {
             if (go == null) {
@@ -123,6 +126,10 @@ namespace SOLMEREN
         public IEnumerator lateClose()
         {
             yield return new WaitForSeconds(0.5f);
+            if (notices.Count > 0) {
+                StartNotice(notices[0].StartNick + "：" + notices[0].ChatMsg, closingLabel);
+                yield break;
+            }
             instance = null;
             Destroy(this.gameObject);
         }
