@@ -111,7 +111,11 @@ namespace SOLMEREN
         public IEnumerator lateClose()
         {
             yield return new WaitForSeconds(0.5f);
-            Close();
+            if (notices.Count > 0) {
+                StartNotice(notices[0].NoticeMsg);
+            } else {
+                Close();
+            }
         }
 
         public void Close()
