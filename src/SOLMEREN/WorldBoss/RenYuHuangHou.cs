@@ -194,7 +194,7 @@ namespace SOLMEREN.WorldBoss
 
         /// <summary>
         /// Flees to whichever exit point (±2300, 100) is closer, destroys the object at 4 s, then
-        /// fades in the "background" child 2 s later. type is not read here.
+        /// fades in the "Background" child 2 s later. type is not read here.
         /// </summary>
         public void KuaiPao(int type)
         {
@@ -218,7 +218,7 @@ namespace SOLMEREN.WorldBoss
                     //开启换图面板
                     GlobalTaskQueue.AddTask(new GlobalTaskQueue.DelegateTask(() =>
                     {
-                        if (this)
+                        if (isKuaiPao)
                         {
                             HuanTuQiPaoPanel.Show();
                             GameObject backgroundParent = GameObject.Find("backgroundParent");
@@ -226,7 +226,7 @@ namespace SOLMEREN.WorldBoss
                             {
                                 TweenUtil.TweenAlpha(backgroundParent.transform.GetChild(i).gameObject, 1, 0, 3f, 0, UITweener.Style.Once, UITweener.Method.EaseInOut);
                             }
-                            GameObject background = backgroundParent.transform.Find("background").gameObject;
+                            GameObject background = backgroundParent.transform.Find("Background").gameObject;
                             background.SetActive(true);
                             background.GetComponent<UITexture>().color = ColorUtil.GetColorByString("FFFFFF01");
                             TweenUtil.TweenAlpha(background, 0, 1, 3f, 0, UITweener.Style.Once, UITweener.Method.EaseInOut);
