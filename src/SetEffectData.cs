@@ -16,7 +16,7 @@ public class SetEffectData : MonoBehaviour
     {
         for (int i = 0; i < go.emission.burstCount; i++)
         {
-            go.emission.SetBursts(new ParticleSystem.Burst[] { new ParticleSystem.Burst(0.00f, data[i], data[i]) });
+            go.emission.SetBurst(i, new ParticleSystem.Burst(0.00f, data[i], data[i]));
         }
     }
 }

@@ -47,6 +47,7 @@ namespace UnityEngine
             public bool enabled { get { return ps.emissionEnabled; } set { ps.emissionEnabled = value; } }
             public int burstCount { get { return ps.bursts.Length; } }
             public void SetBursts(Burst[] bursts) { ps.bursts = (Burst[])bursts.Clone(); }
+            public void SetBurst(int index, Burst burst) { ps.bursts[index] = burst; }
         }
 
         public struct MainModule
