@@ -359,18 +359,19 @@ public class Tool_Volume : MonoBehaviour
 	private static string basePath = "Buyu/sound/";
 
 	/// <summary>
-	/// Plays one clip on a reusable AudioSource host. Does nothing while the sound switch is off.
+	/// Plays one clip on a fresh AudioSource host. Does nothing while the sound switch is off.
 	/// </summary>
 	public void Play(string pathName, float delay = 0f, float volScaling = 1f)
 	{
 		bool isSound = Demo.Common.View.Window_Setting.GetSoundSwith();
 		if(!isSound) return;
-		// Once a scheduled Destroy has run, obj compares equal to null, so the next play builds a
-		// new host.
-		if (this.obj == null)
+		// Each play replaces the previous host with a new one, so a Destroy scheduled for an
+		// earlier clip cannot end this one.
+		if (this.obj != null)
 		{
-			this.obj = new GameObject();
+			UnityEngine.Object.Destroy(this.obj);
 		}
+		this.obj = new GameObject();
 		if (this.obj.GetComponent<AudioSource>() == null)
 		{
 			this.obj.AddComponent<AudioSource>();
