@@ -89,7 +89,7 @@ public class TopVipComing : MonoBehaviour
 		{
 			return;
 		}
-		if(!canShow(userId))
+		if(instance == null && !canShow(userId))
 		{
 			return;
 		}
@@ -111,6 +111,7 @@ public class TopVipComing : MonoBehaviour
 			Demo.Lib.GlobalTaskQueue.AddTask (() => {
 				TopVipComing.Show (vipLv, userNick,userId);						
 			}, 5f);
+			return;
 		}
 		instance.GetComponent<TopVipComing> ().init ();
 		
