@@ -77,18 +77,18 @@ public class Window_MoJingTransform : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs every frame and fills the crystal label from the role's gold, not from MoJingNum, so
-    /// the text set in Awake or SetInfo is replaced on the next frame.
+    /// Runs every frame and fills the crystal label from MoJingNum, the same value that Awake and
+    /// SetInfo use.
     /// </summary>
     void Update()
     {
         if (instance != null)
         {
             //显示魔晶数量
-            if (User.Role.Gold <= 0)
+            if (Singleton<MoJingModel>.Instance.MoJingNum <= 0)
                 mLabel_MoJingNum.text = "0";
             else
-                mLabel_MoJingNum.text = Demo.Buyu.Model.User.Role.Gold.ToString();
+                mLabel_MoJingNum.text = Singleton<MoJingModel>.Instance.MoJingNum.ToString();
             mLabel_DaoDanNum.text = Singleton<MoJingModel>.Instance.GetBaiJinDaoDanNum().ToString();
         }
     }
