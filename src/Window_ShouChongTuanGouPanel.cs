@@ -167,7 +167,10 @@ public class Window_ShouChongTuanGouPanel : MonoBehaviour
 			Global.FindChild<UIPanel>(instance.transform, "Scroll View").sortingOrder = 400;
         }
         GetOne().SetInfo();
-        GetOne().redDotList[0].SetActive(false);
+        if (null != instance)
+        {
+            GetOne().redDotList[0].SetActive(false);
+        }
     }
 
     /// <summary>
@@ -189,6 +192,7 @@ public class Window_ShouChongTuanGouPanel : MonoBehaviour
             {
                 spriteDic[i][k].GetComponent<UISprite>().spriteName = "renwushuzidilan";
                 spriteDic[i][k].transform.localPosition = new Vector3((float)(k * 200), 0, 0);
+                spriteDic[i][k].SetActive(true);
             }
         }
         but_300.GetComponentInChildren<UILabel>().text = "团购" + GroupPayData.Instance.gBPerson[2] + "人";
