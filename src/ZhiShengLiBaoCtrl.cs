@@ -83,12 +83,17 @@ public class ZhiShengLiBaoCtrl : Singleton<ZhiShengLiBaoCtrl>
 
     private void ShowPanel()
     {
+        if (ZhishengLiBaoDatas.Count == 0)
+        {
+            showZhiShengCount = -1;
+            return;
+        }
         if (uiPanel == null)
         {
             uiPanel = (ZhiShengLiBaoUIPanel)SOLMEREN.UIManager.GetInstance.PushPanel(UIPanelTypeEnum.ZhiShengLiBaoUIPanel, true);
         }
         // A negative index means no pack was asked for, so the last entry is shown; after sorting
-        // by cannon level that is the highest one. This throws if the list is empty.
+        // by cannon level that is the highest one. An empty list opens nothing.
         if (showZhiShengCount < 0)
         {
             uiPanel.ShowUIPanel(ZhishengLiBaoDatas.Count-1);//如果没有跳转，并且已经显示的最大的是3000炮倍，则默认显示
