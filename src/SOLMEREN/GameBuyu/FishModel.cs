@@ -185,7 +185,7 @@ namespace SOLMEREN.GameBuyu
                 {
                     string[] v = raw.Trim().Split(',');
                     if (v.Length < 3) continue;
-                    points.Add(new FishPathPoint { pos = new Vector3(float.Parse(v[0]), float.Parse(v[1]), float.Parse(v[2])) });
+                    points.Add(new FishPathPoint { pos = new Vector3(float.Parse(v[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[2], System.Globalization.CultureInfo.InvariantCulture)) });
                 }
                 for (int i = 0; i < points.Count; i++)
                 {
