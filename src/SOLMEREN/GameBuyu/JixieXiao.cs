@@ -46,7 +46,7 @@ namespace SOLMEREN.GameBuyu
                 foreach (int id in JiXieYuMap[onerPit])
                 {
                     //如果场景内的机械鱼，所属炮台等于用户炮台，则销毁
-                    if (Singleton<FishManager>.Instance.fishMap.ContainsKey(id) && ((JixieXiao)Singleton<FishManager>.Instance.GetFish(id)).ownerPit == onerPit && Singleton<FishManager>.Instance.GetFish(id) != null)
+                    if (Singleton<FishManager>.Instance.fishMap.ContainsKey(id) && Singleton<FishManager>.Instance.GetFish(id) is JixieXiao && ((JixieXiao)Singleton<FishManager>.Instance.GetFish(id)).ownerPit == onerPit && Singleton<FishManager>.Instance.GetFish(id) != null)
                     {
                         // This only starts the fish leaving the scene. The map entry stays until
                         // ClearById is called for that id.
