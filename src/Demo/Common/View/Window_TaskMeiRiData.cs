@@ -68,6 +68,10 @@ namespace Demo.Common.View
                     break;
                 }
             }
+            if (flag)
+            {
+                Window_TaskMeiRiData.CheckHasNew();
+            }
         }
 
         /// <summary>
