@@ -95,11 +95,11 @@ namespace Demo.Common.View
 
         /// <summary>
         /// Bar width is the completed fraction of 548 pixels, e.g. 3 of 4 gives 411; an AllNum of 0
-        /// makes the division produce infinity or NaN rather than throw.
+        /// counts as a full bar.
         /// </summary>
         public void SetTaskJinDuNum(int Num,int AllNum)
         {
-            float j = (float)Num / (float)AllNum;
+            float j = AllNum == 0 ? 1f : (float)Num / (float)AllNum;
             TaskJinDuNum.GetComponent<UILabel>().text = Num + "/" + AllNum;
             TaskJindu.transform.GetComponent<UISprite>().width = Convert.ToInt32(j * 548);
         }
