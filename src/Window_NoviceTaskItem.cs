@@ -139,9 +139,9 @@ public class Window_NoviceTaskItem : MonoBehaviour
 
     public void SetTaskJinDuNum(int Num, int AllNum)
     {
-        // The bar fills up to 400 units, so 3 of 5 gives 240. With an AllNum of zero the ratio is
-        // infinite or NaN, and Convert.ToInt32 throws.
-        float value = (float)Num / AllNum;
+        // The bar fills up to 400 units, so 3 of 5 gives 240. An AllNum of zero counts as a full
+        // bar.
+        float value = AllNum == 0 ? 1f : (float)Num / AllNum;
         taskJinDuNum.GetComponent<UILabel>().text = Num + "/" + AllNum;
         jinDuComplete.width = Convert.ToInt32(value * 400);
     }
