@@ -126,11 +126,11 @@ namespace SOLMEREN.PaTa
         {
             float width = -960;
             float x = this.scrollview.transform.localPosition.x;
-            if (x <= 2 * width - 50)
+            if (x <= 2 * width + 50)
             {
                 return;
             }
-            // Same limit on the other side: −1970 is two pages left.
+            // Same limit on the other side: the move stops once x reaches −1870 (2 × −960 + 50).
             if (this.scrollview.GetComponent<SpringPanel>().enabled)
             {
                 return;
