@@ -270,15 +270,6 @@ public class AwardPanel : MonoBehaviour
             item.transform.Find("SpriteBox").gameObject.SetActive(false);
             if (count != lastSelectedBoxIndex)
             {
-                // If the same prize is still in the list, it is skipped so the won item is not
-                // shown twice.
-                if (items[offset].itemId == currAwardItem.itemId)
-                {
-                    if (items[offset].itemNum == currAwardItem.itemNum)
-                    {
-                        offset += 1;
-                    }
-                }
                 UISprite sb = item.transform.Find("icon").GetComponent<UISprite>();
 
                 
