@@ -145,9 +145,9 @@ namespace Demo.PaTa.View
 				time += Time.deltaTime;
 				huoFramePerSec = MousePos.bulletPerSec * spriteHuoNum;
 				// Frame index comes from time spent firing. The +1 makes the first frame shown be
-				// 1, and reaching 0 again means the cycle wrapped, which ends the recoil.
+				// 1, and passing the last frame gives 0, which ends the recoil.
 				int index = (int)(time * huoFramePerSec);
-				index = ((index + 1) % spriteHuoNum);
+				index = (index + 1 >= spriteHuoNum) ? 0 : index + 1;
 				if(huo != null)
 				{
 					ChangeHuoSprite(index);
