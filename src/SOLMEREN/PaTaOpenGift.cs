@@ -199,6 +199,10 @@ namespace SOLMEREN
                 // Fly time grows with the item count: 5 items take 1 + 0.3*5 = 2.5.
                 RewardMove.ShowList(cloneGameObject, EndPos, 1 + 0.3f * cloneGameObject.Count, 0.3f, callBack);
             }
+            else if (callBack != null)
+            {
+                callBack();
+            }
 
             OnClose(null);
 
