@@ -199,6 +199,10 @@ namespace Demo.Common.View
                 Vector3 rewardEndPos = Main.IsBuyuGaming() ? new Vector3(470, -400) : FunctionMenu.BagIconPosition;
                 RewardMove1.ShowList(cloneGameObject, rewardEndPos, 1f + 0.3f * cloneGameObject.Count, 0.3f, callBack);
             }
+            else if (callBack != null)
+            {
+                callBack();
+            }
             OnClose(null);
         }
 
