@@ -698,10 +698,10 @@ namespace SOLMEREN.GameBuyu
                 // is 25 frames per second.
                 huoFramePerSec = MousePos.bulletPerSec * spriteHuoNum;
                 int spriteIndex = (int) (time * huoFramePerSec);
-                // The +1 shift makes the first frame after firing show flash 1. When the index
-                // wraps back to 0 the flash cycle is over and firing stops. At 25 frames per
+                // The +1 shift makes the first frame after firing show flash 1. Passing the last
+                // flash gives 0: the flash cycle is over and firing stops. At 25 frames per
                 // second that happens at 0.16 s.
-                spriteIndex = (spriteIndex + 1) % spriteHuoNum;
+                spriteIndex = (spriteIndex + 1 >= spriteHuoNum) ? 0 : spriteIndex + 1;
                 if (huo != null && cannonId != 222)
                 {
                     ChangeHuoSprite(spriteIndex);
