@@ -387,11 +387,11 @@ using AutoChangePaoPanel = SOLMEREN.GameBuyu.AutoChangePaoPanel;
 			if (this.isFiring)
 			{
 				this.time += Time.deltaTime;
-				// Frame index is elapsed seconds times 25, offset by one and wrapped over 5
-				// frames. Example: at 0.1s, 0.1*25 = 2, (2+1)%5 = 3. When the index wraps back to
-				// 0 the shot animation ends and the timer resets.
+				// Frame index is elapsed seconds times 25, offset by one over 5 frames. Example:
+				// at 0.1s, 0.1*25 = 2, 2+1 = 3. Passing the last frame gives 0, which ends the
+				// shot animation and resets the timer.
 				int num3 = (int)(this.time * (float)this.huoFramePerSec);
-				num3 = (num3 + 1) % this.spriteHuoNum;
+				num3 = (num3 + 1 >= this.spriteHuoNum) ? 0 : num3 + 1;
 				if (this.huo != null)
 				{
 					this.ChangeHuoSprite(num3);
