@@ -561,7 +561,7 @@ using AutoChangePaoPanel = SOLMEREN.GameBuyu.AutoChangePaoPanel;
 				// Cost above the balance blocks the shot. The change panel is only offered when
 				// gold is not zero; at zero the low-money and mall windows above have already been
 				// opened.
-				if (Demo.Buyu.Model.GameCommon.BulletTypeArray[(int)Demo.Buyu.Model.User.Role.CurrBulletType] > Demo.Buyu.Model.User.Role.Gold)
+				if ((Demo.Buyu.Model.User.Role.isBigLocked2 ? 3 : Demo.Buyu.Model.User.Role.isBigLocked ? 2 : 1) * Demo.Buyu.Model.GameCommon.BulletTypeArray[(int)Demo.Buyu.Model.User.Role.CurrBulletType] > Demo.Buyu.Model.User.Role.Gold)
 				{
 					if (Demo.Buyu.Model.User.Role.Gold != 0L)
 					{
@@ -633,7 +633,7 @@ using AutoChangePaoPanel = SOLMEREN.GameBuyu.AutoChangePaoPanel;
 			{
 				// Other modes compare against BaseInfo.Gold but deduct from Gold, and also need a
 				// remaining DaJiang bullet. A missing DaJiang panel blocks firing.
-				if (Demo.Buyu.Model.GameCommon.BulletTypeArray[(int)Demo.Buyu.Model.User.Role.CurrBulletType] > Demo.Buyu.Model.User.Role.BaseInfo.Gold)
+				if ((Demo.Buyu.Model.User.Role.isBigLocked2 ? 3 : Demo.Buyu.Model.User.Role.isBigLocked ? 2 : 1) * Demo.Buyu.Model.GameCommon.BulletTypeArray[(int)Demo.Buyu.Model.User.Role.CurrBulletType] > Demo.Buyu.Model.User.Role.BaseInfo.Gold)
 				{
 					Window_Mall.AutoShow(12, true);
 					return false;
