@@ -23,10 +23,10 @@ namespace Demo
             // Preloading and the splash timeline run side by side; loadMainScene is the completion
             // callback and OnPreloading runs once per loaded resource.
             StartCoroutine(ResManager.getOne().preLoad(loadMainScene, OnPreloading));
-            StartCoroutine(aaa());
+            StartCoroutine(playSplash());
         }
 
-        IEnumerator aaa()
+        IEnumerator playSplash()
         {
             // Fixed 3 s before the first fade, whatever the preload progress.
             yield return new WaitForSeconds(3f);
