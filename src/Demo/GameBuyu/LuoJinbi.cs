@@ -30,8 +30,8 @@ namespace Demo.GameBuyu{
                         
         }
         public static void Show(int num , Vector3 pos){
-            GameObject tttt = ResManager.getOne().Load(ResKey.Buyu_LuoJinBi, string.Empty) as GameObject;
-            GameObject luojinbi = GameObject.Instantiate (tttt) as GameObject;
+            GameObject prefab = ResManager.getOne().Load(ResKey.Buyu_LuoJinBi, string.Empty) as GameObject;
+            GameObject luojinbi = GameObject.Instantiate (prefab) as GameObject;
             luojinbi.transform.parent = GOManager.getOne().Get ("UI Root/Resolution/3DGameObject/Water") .transform;
             
             luojinbi.transform.localPosition = pos;

@@ -103,8 +103,8 @@ namespace Demo.Common.View{
             if(pifuType == 1){
                 _msgboxStr = ResKey.Common_Widget_MessageBoxA;
             }
-            GameObject tttt = ResManager.getOne().Load(_msgboxStr, string.Empty) as GameObject;
-            instance = GameObject.Instantiate(tttt) as GameObject;
+            GameObject prefab = ResManager.getOne().Load(_msgboxStr, string.Empty) as GameObject;
+            instance = GameObject.Instantiate(prefab) as GameObject;
             instance.transform.parent = GOManager.getOne().Get("UI Root/Resolution").transform;
             instance.transform.localPosition = Vector3.zero;
             instance.transform.localScale = Vector3.one;

@@ -38,8 +38,8 @@ namespace Demo.Common.View{
             }
             
             GameObject instance;
-            GameObject tttt = ResManager.getOne().Load(ResKey.Common_Widget_MessageToast, string.Empty) as GameObject;
-            instance = GameObject.Instantiate(tttt) as GameObject;
+            GameObject prefab = ResManager.getOne().Load(ResKey.Common_Widget_MessageToast, string.Empty) as GameObject;
+            instance = GameObject.Instantiate(prefab) as GameObject;
             instance.transform.parent = GOManager.getOne().Get("UI Root/Resolution").transform;
             instance.transform.localPosition = new Vector3(0, -100, 0);
             instance.transform.localScale = Vector3.one;

@@ -28,8 +28,8 @@ namespace Demo.Common.View{
             Vector3 postion = new Vector3(x, y) -  new Vector3(960 , 540);
 
 
-            GameObject tttt = ResManager.getOne().Load(ResKey.Buyu_Widget_Miss, string.Empty) as GameObject;
-            GameObject o = GameObject.Instantiate(tttt) as GameObject;
+            GameObject prefab = ResManager.getOne().Load(ResKey.Buyu_Widget_Miss, string.Empty) as GameObject;
+            GameObject o = GameObject.Instantiate(prefab) as GameObject;
             o.transform.parent = GOManager.getOne().Get("UI Root/Resolution/3DGameObject").transform;
             o.transform.localPosition = postion;
             o.transform.localScale = Vector3.one;
@@ -75,8 +75,8 @@ namespace Demo.Common.View{
             
             Vector3 postion = pos -  new Vector3(960 , 540);
             
-            GameObject tttt = ResManager.getOne().Load(ResKey.Buyu_Widget_Miss, string.Empty) as GameObject;
-            GameObject o = GameObject.Instantiate(tttt) as GameObject;
+            GameObject prefab = ResManager.getOne().Load(ResKey.Buyu_Widget_Miss, string.Empty) as GameObject;
+            GameObject o = GameObject.Instantiate(prefab) as GameObject;
             o.transform.parent = GOManager.getOne().Get("3DGameObject").transform;
             o.transform.localPosition = postion;
             o.transform.localScale = Vector3.one;
