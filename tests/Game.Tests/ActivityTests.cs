@@ -119,6 +119,9 @@ public class ActivityTests
         Assert.Equal("1", GameFixture.Shown(free + "userCanGetItem2").GetComponent<UILabel>().text);
         GameFixture.Click(free + "silverBtnGet");
         GameFixture.Until(() => Count(602) == hammers + 1 && GameObject.Find(free + "silverBtnGray") != null);
+        // The hammer comes as a gift; the smash's gift shows once its animation has played.
+        GameFixture.Click(Panels + "OpenGift/ButtonSubmit");
+        GameFixture.Until(() => Engine.Find(Panels + "OpenGift") == null);
         NoToasts();
         GameObject.Find(Panels + "ZaJinDan_GetChuiZiPanel").GetComponent<ZaJinDanGetXiaoYinChuiPanel>().UserOperation_GetSilver(null);
         GameFixture.Until(() => GameFixture.Toast("奖励已领取"));
@@ -127,22 +130,6 @@ public class ActivityTests
         GameFixture.Until(() => Count(602) == hammers);
         // The eggs' buttons come back once the smash has shown.
         GameFixture.Until(() => !GameFixture.Shown(Right + "ZaJinDanPanel(Clone)").GetComponent<ZaJinDanPanel>().InZaDanState);
-        Close();
-    }
-
-    [Fact]
-    public void ZaJinDanRewardShowsOnceASmash()
-    {
-        SocialTests.NewPlayer();
-        Open("砸金蛋");
-        GameFixture.Click(Right + "ZaJinDanPanel(Clone)/FreeGetXiaoYinChuiBtn");
-        string free = Panels + "ZaJinDan_GetChuiZiPanel/";
-        GameFixture.Click(free + "silverBtnGet");
-        // The hammer comes as a gift; the smash's gift shows once its animation has played.
-        GameFixture.Click(Panels + "OpenGift/ButtonSubmit");
-        GameFixture.Until(() => Engine.Find(Panels + "OpenGift") == null);
-        GameFixture.Click(free + "CloseBtn");
-        GameFixture.Click(Right + "ZaJinDanPanel(Clone)/BtnZaYinDan");
         GameFixture.Click(Panels + "OpenGift/ButtonSubmit");
         GameFixture.Until(() => Engine.Find(Panels + "OpenGift") == null);
         // The idle animation starts 0.2 s (wall clock) after the smash and loops every second; its loops show no reward.
