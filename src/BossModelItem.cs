@@ -83,9 +83,9 @@ public	IEnumerator KaiSuo (){
 }
 
 	public void SetGray(){
-		// SetData assigned this handler with =, so -= removes it. The button keeps its own
-		// handler.
+		// SetData assigned these handlers with =, so -= removes them.
 		UIEventListener.Get (gameObject).onClick -= OnClick_BeganGame;
+		UIEventListener.Get (beganGameBtu).onClick -= OnClick_BeganGame;
 		BoosSprite.SetEnabled(false);
 		GetComponent<UISprite_shader>().SetGray();
 		BoosLabel.transform.parent.GetComponent<UISprite_shader>().SetEnabled(false);

@@ -106,10 +106,9 @@ public class Window_ShouChongTeHuiPanel : MonoBehaviour
         }
 
          // GetRewardInfo appends to the cached lists on every call, and this loop reads only the
-         // first cells.Count entries. If the reward has fewer items than there are cells, the
-         // indexing here throws.
+         // first entries, at most one per cell.
          GetRewardInfo();
-         for (int i = 0; i < cells.Count; i++)
+         for (int i = 0; i < cells.Count && i < cellSpriteName.Count; i++)
          {
 
              cells[i].spriteName = cellSpriteName[i];

@@ -172,6 +172,8 @@ public class ItemsTests
         Confirm("钻石不足,是否前往商城购买?");
         Assert.Equal("60钻石", Shown<MallGoodsItemPanel>("ShoppingMallPanel", m => m.itemData.GoodsId == 2001).goodsName.text);
         Assert.Equal("6", Shown<MallGoodsItemPanel>("ShoppingMallPanel", m => m.itemData.GoodsId == 2001).price.text);
+        // Only cannon skins carry the hours badge.
+        Assert.Equal("", Shown<MallGoodsItemPanel>("ShoppingMallPanel", m => m.itemData.GoodsId == 2001).CannonTime.text);
         Assert.Equal(gold, Me.Money1);
         Assert.Equal(diamonds, Me.Money2);
     }

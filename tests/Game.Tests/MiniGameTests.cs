@@ -259,7 +259,7 @@ public class MiniGameTests
         return id => have.TryGetValue(id, out long n) ? n : 0;
     }
 
-    /// <summary>Starts the boss trial's first stage from the hub (its locked third one refused first).</summary>
+    /// <summary>Starts the boss trial's first stage from the hub (its locked third one tried first, which asks nothing of the server).</summary>
     static void StartBossStage(bool tryLocked = false)
     {
         Enter("mPaTa", Hub + "MainMenu");
@@ -270,7 +270,8 @@ public class MiniGameTests
         if (tryLocked)
         {
             Commands.Click(stages[2].beganGameBtu);
-            GameFixture.Until(() => GameFixture.Toast("条件尚未达成"));
+            GameFixture.Settle();
+            Assert.False(GameFixture.Toast("条件尚未达成"));
             Assert.Equal("main", SOLMEREN.Lib.SceneManager.GetCurrentScene());
         }
         Commands.Click(stages[0].beganGameBtu);

@@ -138,13 +138,13 @@ namespace SOLMEREN.Activity
         }
 
         /// <summary>
-        /// Only RewardGetStatus is read here; targetNum is never assigned in this class, so it
-        /// keeps its default of 0.
+        /// Reads the target pack id from TargetNum and the claimed packs from RewardGetStatus.
         /// </summary>
         public void SetUserData(string json)
         {
             rewardGetted.Clear();
             JsonData js = JsonMapper.ToObject(json);
+            targetNum = int.Parse(js["TargetNum"].ToString());
             string rewardStatus = js["RewardGetStatus"].ToString();
             if (rewardStatus != string.Empty)
             {

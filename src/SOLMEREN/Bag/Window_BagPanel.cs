@@ -131,10 +131,10 @@ namespace SOLMEREN.Bag
             {
                 ItemsInputCell(Singleton<UserItemsModel>.Instance.userItems);
             }
-            if (cells.Count > 0)
+            if (cells.Count > 0 && GameObjectData.Get(Global.FindChild(cells[0].transform, "ItemIcon")).GetValue() != null)
             {
-                // The first cell is selected whenever any cells exist, so the details panel is
-                // never left blank after a refresh.
+                // The first cell is selected whenever it holds an item, so the details panel is
+                // not left blank after a refresh.
                 SelectItem(Global.FindChild(cells[0].transform, "ItemIcon"));
             }
             

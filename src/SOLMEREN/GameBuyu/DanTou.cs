@@ -97,8 +97,8 @@ namespace SOLMEREN.GameBuyu
 
             data.FishId = this.fishId;
             data.UserId = this.userId;
-            // The reported balance is the current money plus this payout.
-            data.Gold = Role.Money1 + this.addGold;
+            // The reported balance is the thrower's current money plus this payout.
+            data.Gold = Cannon.GetUserPao((uint)this.userId).owner.Money1 + this.addGold;
             data.AddGold = this.addGold;//+这个才是真实客户端加金币
             data.Score1 = 0;
             Singleton<FishManager>.Instance.clientDead(data);

@@ -166,11 +166,11 @@ namespace SOLMEREN.GameBuyu {
             if (cannon) {
                 cannon.HotKeyRotation(true);
                 if (autoFire) {
-                    // Under auto-fire the aim point is rebuilt from the cannon's position and its
-                    // new angle in radians, so later auto shots follow the hotkey rotation.
-                    float newX = cannon.transform.localPosition.x * Mathf.Cos(cannon.RotationHudu);
-                    float newY = cannon.transform.localPosition.y * Mathf.Sin(cannon.RotationHudu);
-                    pos = new Vector3(newX, newY, 0);
+                    // Under auto-fire the aim point is rebuilt as a point 100 units from the seat
+                    // along the new angle in radians, so later auto shots follow the hotkey rotation.
+                    float newX = cannon.PitX + 100 * Mathf.Cos(cannon.RotationHudu);
+                    float newY = cannon.PitY + 100 * Mathf.Sin(cannon.RotationHudu);
+                    pos = PositionUtil.Default2RealPos(new Vector3(newX, newY, 0));
                 }
             }
         }
@@ -183,9 +183,9 @@ namespace SOLMEREN.GameBuyu {
             if (cannon) {
                 cannon.HotKeyRotation(false);
                 if (autoFire) {
-                    float newX = cannon.transform.localPosition.x * Mathf.Cos(cannon.RotationHudu);
-                    float newY = cannon.transform.localPosition.y * Mathf.Sin(cannon.RotationHudu);
-                    pos = new Vector3(newX, newY, 0);
+                    float newX = cannon.PitX + 100 * Mathf.Cos(cannon.RotationHudu);
+                    float newY = cannon.PitY + 100 * Mathf.Sin(cannon.RotationHudu);
+                    pos = PositionUtil.Default2RealPos(new Vector3(newX, newY, 0));
                 }
             }
         }

@@ -117,12 +117,12 @@ namespace SOLMEREN.Lib
         /// <returns></returns>
         static IEnumerator asyncLoad(string sceneName)
         {
-            // The load starts half a second after LoadScene returns.
-            yield return new WaitForSeconds(0.5f);
             async = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(sceneName);
             // Activation is held back, so Unity's progress stops at 0.9 until ShowSceneActivation
             // sets this flag.
             async.allowSceneActivation = false;
+            // Activation is first asked for half a second after LoadScene returns.
+            yield return new WaitForSeconds(0.5f);
             // This object survives the scene change so its coroutine can keep polling and
             // re-enable messages afterwards. It destroys itself when done.
             GameObject obj = new GameObject();

@@ -103,7 +103,7 @@ namespace SOLMEREN.ShoppingMall
 
         void SetCannonInfo()
         {
-            if ((MallType)itemData.MallType != MallType.CannonSkinBuy)
+            if ((MallType)itemData.MallType == MallType.CannonSkinBuy)
             {
                 Cannon.SetActive(true);
                 CannonTime.SetText(itemData.SendItemNum + "小时");

@@ -106,9 +106,9 @@ namespace SOLMEREN.YY
                         newIconNames[i].GetComponent<UILabel>().text = "[FCFFE0FF]" + itemConfig.ItemName + "[-]  [F5FF59FF]x" + itemList[i].itemNum + "[-]";
                     }
 
-                    // Zero means the starter gift has not been claimed yet, so the claim button is
-                    // shown; any other value shows newBtn[1] in its place.
-                    if (YYModel.Instance.newPlayerRewardGet == 0)
+                    // One means the starter gift can be claimed, so the claim button is shown; any
+                    // other value shows newBtn[1] in its place.
+                    if (YYModel.Instance.newPlayerRewardGet == 1)
                     {
                         newBtn[0].SetActive(true);
                     }

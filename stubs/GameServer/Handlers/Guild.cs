@@ -688,7 +688,7 @@ partial class Session
         }
         return new GetYYUserInfoRep
         {
-            LeiJiLoginDays = Acc.Claimed.Count(k => k.StartsWith("yylogin")), YYLevel = Acc.Vip, NewPlayerRewardGet = Acc.Claimed.Contains("yy1") ? 1 : 0,
+            LeiJiLoginDays = Acc.Claimed.Count(k => k.StartsWith("yylogin")), YYLevel = Acc.Vip, NewPlayerRewardGet = Acc.Claimed.Contains("yy1") ? 2 : 1,
             LeiJiLoginRewardGet = (int)Acc.Counted("yyloginclaimed"), YYMltipleRewardGet = Got(3), YYLevelRewardGet = Got(4)
         };
     }

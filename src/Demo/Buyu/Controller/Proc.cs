@@ -288,6 +288,7 @@ namespace Demo.Buyu.Controller
                 ProcMap.Add(257, new ProcFunction(Proc_REPORT_USE_CALLSRY_ITEM));
 
                 ProcMap.Add(278, new ProcFunction(Proc_EXCHANGE_LONGjING_RESPONSE));
+                ProcMap.Add(280, new ProcFunction(Proc_GET_BOSS_LEAVE_TIME_RESPONSE));
                 ProcMap.Add(282, new ProcFunction(Proc_EXCHANGE_DANTOU_FROM_LONGJING_RESPONSE));
 
                 //世界boss的协议

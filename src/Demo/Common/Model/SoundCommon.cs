@@ -48,6 +48,7 @@ namespace Demo.Common.Model
 			{"BombDown",new SoundInfo(80f,1.0f)},
 			{"boom",new SoundInfo(80f,1.0f)},
 			{"bossLaixi",new SoundInfo(70f,1.0f)},
+			{"bossComing",new SoundInfo(70f,1.0f)},
 
             {"buhuidebukeneng",new SoundInfo(80f,1.0f)},
             {"button",new SoundInfo(60f,1.0f)},
@@ -58,6 +59,7 @@ namespace Demo.Common.Model
 
             {"close",new SoundInfo(50f,1f)},
             {"coin",new SoundInfo(50f,1.0f)},
+            {"coinMulti",new SoundInfo(50f,1.0f)},
             {"coinluoru",new SoundInfo(55f,0.15f)},
             {"croom1",new SoundInfo(75f,0.6f)},
             {"croom2",new SoundInfo(75f,0.6f)},
@@ -442,8 +444,6 @@ namespace Demo.Common.Model
 
 		public static void PlayCoinMulti()
         {
-			// "coinMulti" has no soundDb entry, so this always plays at volume 0 and logs an
-			// error.
 			string tag = "coinMulti";
 			string path = basePath + tag;
 
@@ -656,7 +656,6 @@ namespace Demo.Common.Model
 
 		public static void PlayBossComing()
         {
-			// "bossComing" is not in soundDb, so it plays at volume 0.
 			string tag = "bossComing";
 			string path = basePath + tag;
 

@@ -51,10 +51,10 @@ namespace Demo.Common.Model
         public void OnWeeklyActiveGetReward(DailyTaskGetHuoyueReward reward)
         {
             DailyTaskHuoyueConfig item = new DailyTaskHuoyueConfig();
-            // Keyed by requirNum, the same key SetActiveConfigData uses.
-            item = activeConfigMap[reward.huoyueduNum];
+            // Keyed by type and requirNum, the same key SetActiveConfigData uses.
+            item = activeConfigMap[ActiveKey(reward.huoyueType, reward.huoyueduNum)];
             item.alreadyGet = true;
-            activeConfigMap[reward.huoyueduNum] = item;
+            activeConfigMap[ActiveKey(reward.huoyueType, reward.huoyueduNum)] = item;
             refreshRedDotData();
         }
 
@@ -170,9 +170,9 @@ namespace Demo.Common.Model
             for (int i = 0; i < rawDailyTaskActiveConfigList.Count; i++ )
             {
                 DailyTaskHuoyueConfig item = rawDailyTaskActiveConfigList[i];
-                // Keyed by requirNum, so a daily and a weekly entry with the same requirement
-                // overwrite each other; the last one wins.
-                activeConfigMap[item.requirNum] = item;
+                // Keyed by type and requirNum, so a daily and a weekly entry with the same
+                // requirement stay apart.
+                activeConfigMap[ActiveKey(item.huoyueType, item.requirNum)] = item;
                 if(item.huoyueType == 1)
                 {
                     // Each daily entry overwrites these, so the last daily entry in the list sets
@@ -196,7 +196,12 @@ namespace Demo.Common.Model
 
         public int GetActiveIdByIndex(int index)
         {
-            return rawDailyTaskActiveConfigList[index].requirNum;
+            return ActiveKey(rawDailyTaskActiveConfigList[index].huoyueType, rawDailyTaskActiveConfigList[index].requirNum);
+        }
+
+        static int ActiveKey(int huoyueType, int requirNum)
+        {
+            return huoyueType * 100000 + requirNum;
         }
 
         public DailyTaskHuoyueConfig GetActiveConfigByIndex(int index)

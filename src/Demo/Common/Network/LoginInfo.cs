@@ -10,12 +10,9 @@ namespace Demo.Common.Network
         /// </summary>
         public int LenAccount;                                                  //+原大厅登录数据包，增加长度
         public int LenPsw;                                                      //+原大厅登录数据包，增加长度
-        /// <summary>
-        /// SizeConst = 60 sits on a single byte field rather than an array.
-        /// </summary>
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 60)]
-        public byte bUserName;                                                  //登录用户名
+        public byte[] bUserName;                                                  //登录用户名
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 64)]
-        public byte bPassword;                                                  //登录密码
+        public byte[] bPassword;                                                  //登录密码
     }
 }

@@ -115,7 +115,7 @@ namespace Demo.Common.View
 			// Only boxes the model reports as claimable send a request; others only log an error.
 			if(Singleton<TaskModel>.Instance.boxCanReward(boxId))
 			{
-				PackSender.Send_CMD_DAILYTASK_HUOYUE_GETREWARD_REQ(Singleton<TaskModel>.Instance.GetBoxActiveType(boxId),boxId);
+				PackSender.Send_CMD_DAILYTASK_HUOYUE_GETREWARD_REQ(Singleton<TaskModel>.Instance.GetBoxActiveType(boxId),Singleton<TaskModel>.Instance.GetActiveConfigById(boxId).requirNum);
 			}else{
 				SOLMEREN.Lib.YLog.Error(" 不能领奖 ");
 			}

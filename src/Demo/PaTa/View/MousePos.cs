@@ -131,6 +131,7 @@ namespace Demo.PaTa.View
                                     DanTouCatchFish danTouCatchFish = new DanTouCatchFish();
                                     danTouCatchFish.dantouType = User.Role.readyDanTouType;
                                     danTouCatchFish.fishId = fishBase.id;
+                                    RequestSender.Send_USE_DANTOU_CATCH_FISH_REQUEST(danTouCatchFish);
                                 }
                                 else
                                 {
